@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds every project of the solution and runs all tests under Mono and Xvfb, with the stand-in for Windows' path rules.
+set -e
+cd "$(dirname "$0")"
+gcc -shared -fPIC -O2 -o stubs/winpath/libwinpath.so stubs/winpath/winpath.c -ldl
+dotnet build Veltetec.sln -nologo -v q
+t=tests/bin/Debug/net48
+xvfb-run -a env LD_PRELOAD="$PWD/stubs/winpath/libwinpath.so" mono $t/xunit.console.exe $t/Veltetec.Tests.dll -parallel none
