@@ -8,7 +8,7 @@ namespace Veltetec
     using System.Linq;
     using System.Text;
 
-    public partial class MainForm : KoFormForLayout.KoPaLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         private void cf_btTo_Sdut_DiaoDin_MouseEnter(object sender, EventArgs e)
         {

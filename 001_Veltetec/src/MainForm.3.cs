@@ -32,7 +32,7 @@ namespace Veltetec
     /// <summary>
     /// 處理畫面顯示與usb連接到裝置時顯示訊息
     /// </summary>
-    public partial class MainForm : oComponent.FormEx.KoPaLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region"wifi"
         /// <summary>

@@ -14,7 +14,7 @@ using Veltetec.videoParam;
 using log4net.Core;
 namespace Veltetec
 {
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         public FrameClass frame;
         private const int WM_RBUTTONUP = 0x0205;

@@ -41,7 +41,7 @@ using System.Numerics;
 
 namespace Veltetec
 {
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         private void TaskProc(object o)
         {

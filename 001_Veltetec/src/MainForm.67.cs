@@ -21,7 +21,7 @@ using Size = System.Drawing.Size;
 
 namespace Veltetec
 {
-    public partial class MainForm: SelneZoLayoutForm,IMessageFilter,IMyParentForm
+    public partial class MainForm: KoPaLayoutForm,IMessageFilter,IMyParentForm
     {
         private void MultiChannelform_rd1_CheckedChanged(object sender, EventArgs e)
         {

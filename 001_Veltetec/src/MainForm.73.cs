@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Veltetec
 {
-    public partial class MainForm : oTool.KoPaLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region 显示图层操作
 

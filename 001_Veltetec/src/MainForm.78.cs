@@ -26,7 +26,7 @@ using System.Web;
 namespace Veltetec
 {
 	#region class MainForm
-	public partial class MainForm : Veltetec.oComponent.KoPaLayoutForm, IMessageFilter, IMyParentForm
+	public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
 	{
 		#region 自訂函數
 

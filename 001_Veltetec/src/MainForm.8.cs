@@ -6,7 +6,7 @@ using Veltetec.oComponent;
 
 namespace Veltetec
 {
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region "画线工具"
 

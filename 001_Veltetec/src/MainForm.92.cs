@@ -35,7 +35,7 @@ using HHSDK = csPublish.HHSDK;
 
 namespace Veltetec
 {
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm  
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm  
     {
 
 

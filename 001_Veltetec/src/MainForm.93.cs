@@ -34,7 +34,7 @@ namespace Veltetec
     using System.Windows.Forms;
     using Point = System.Drawing.Point;
 
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         public FrameClass frame;
         public KoWindow wnds;

@@ -43,7 +43,7 @@ namespace Veltetec
     /// <summary>
     /// 主窗体类
     /// </summary>
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
 
     {
 

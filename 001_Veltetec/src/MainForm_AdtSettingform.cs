@@ -27,7 +27,7 @@ using Veltetec.tools;
 
 namespace Veltetec
 {
-    public partial class MainForm : SelneZoLayoutForm, IMessageFilter, IMyParentForm
+    public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region AdtSettingform相关事件
         #region 默认值
