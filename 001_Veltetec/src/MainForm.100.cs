@@ -24,22 +24,18 @@ namespace Veltetec
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         public KoWindow wnds;
-        private const int WM_CLOSE = 0x0010;
         private const int CSIDL_COMMON_DESKTOPDIRECTORY = 0x0019;
-        private hw[] hw_Players;
 
         private const int MAX_PUSH_NUM = 40;
 
         private System.Timers.Timer tmClose;
 
-        private byte GAIN;
 
         #region ?? ?? ??
 
         private const int VERTRES = 10;
         private const int LOGPIXELSY = 90;
 
-        public PictureBox pictureBox1;
 
         #endregion
 
@@ -51,38 +47,23 @@ namespace Veltetec
 
         public int USBCamera1200WorkMode = 0;   //0: ??? 1: ???? ?? 2: ???? 3: ?? ?? 4: ???? UD 5: ???? LR
 
-        private oUvc selectedCam = null;
 
-        private List<IPCam> mTeacherIPCam = null;
 
         #region IPCAM_??????
 
-        private string Pttp_IP_select;
 
         private int MaxGain;
         private int MinGain;
         #endregion
 
-        private int mServerHandle;
 
-        private byte isAec;
-        private byte isAwb;
 
-        private byte BRIGHTNESS;
-        private byte CONTRAST;
-        private byte SHARPNESS;
         private byte GAMMA;
-        private byte SATURATION;
         private byte AUTOBLC;
         private byte BLCLEVEL;
         private byte AGCLEVEL;
         private int HUE;
         private byte ANTIFOG;
-        private ushort wbR;
-        private ushort wbG;
-        private ushort wbB;
-        private uint expValue;   // IPCAM?? ExpTimeS ??
-        private uint wExpTimeMax; // IPCAM?? ExpTimeS, G3MaxExpTime ?? ? ?? Max
 
         private int G3MaxExpTime; // IPCAM?? MaxExpTime ??
         private int ExpTimeS; // IPCAM?? ExpTimeS ??

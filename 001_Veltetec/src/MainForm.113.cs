@@ -641,7 +641,6 @@ namespace Veltetec
         }
 
         public static Hashtable workModeOpenStatus = new Hashtable();
-        public static int IsImageMode = 2;
         private static int doubleCount = 0;
 
         private static Thread StartLisin_str_Send_thread = null;

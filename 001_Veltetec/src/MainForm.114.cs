@@ -528,11 +528,6 @@ namespace Veltetec
             public int Y;
         }
 
-        public struct POINTAPI
-        {
-            public int x;
-            public int y;
-        }
 
         public class hw
         {

@@ -17,11 +17,8 @@ namespace Veltetec
         public CalibrationForm cf;
         #region 控件定义
         public ContextMenuStrip mnRightSlideshow;
-        public TextBox tbResult;
         public DoctheLowerToolbar DoctheLowerToolbar;
         public ContextMenuStrip mnFullScreenRight;
-        public AxKoDraw MultipleScreen;
-        TrackEditBarEx trackZoom;
         #endregion
 
 
@@ -40,7 +37,6 @@ namespace Veltetec
         List<string[]> Measured_output1 = new List<string[]>();
         List<string[]> Measured_output2 = new List<string[]>();
         List<string[]> Measured_output3 = new List<string[]>();
-        public int bClearResult;
         private int UI_mode;
 
         #region doc1事件定义

@@ -25,7 +25,6 @@ namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter,IMyParentForm
     {
-        public TextBox tbResult;
         /// <summary>
         /// Each Measured_outputN list belongs to the pnDocN_OnAddCalcEntity handler with the same
         /// number. Each stored array holds the split lines of one event after translation. Element
@@ -44,7 +43,6 @@ namespace Veltetec
         /// next of these handlers clear and rebuild the box.
         /// </summary>
         public int bClearResult = 0;
-        const int VERTRES = 10;
         /// <summary>
         /// Handles a new measurement on document 9. When the previous event came from another
         /// document, it first refills the result box from Measured_output9. It then translates the

@@ -16,21 +16,17 @@ namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
-        public FrameClass frame;
         private const int WM_RBUTTONUP = 0x0205;
         private const int WM_LBUTTONDOWN = 0x0201;
         private const int WM_RBUTTONDOWN = 0x0204;
-        public KoWindow wnds;
         public const int CR_INVALID_DATA = 31;  // device driver returned invalid data
         private const int WM_CLOSE = 0x0010;   //关闭预览/视频窗体
         private hw[] hw_Players;               //包含图像宽高座标
         private const int WM_MOUSEWHEEL = 0x020a;
         private const int WM_LBUTTONUP = 0x0202;
-        private const int VERTRES = 10;
         private const int LOGPIXELSX = 88;
         public Veltetec.oTool.measure Docmeasure;
         public Veltetec.oTool.TheLowerToolbar theLowerToolbar;
-        public Veltetec.oTool.VideoParam videoParam;
         public Veltetec.oComponent.ComboBoxEx cbPreRes;
         public Veltetec.oComponent.ComboBoxEx cbPreFormat;
         public Veltetec.oComponent.TipButton btautoqiaozhinsheng;
@@ -39,9 +35,7 @@ namespace Veltetec
         private Label lbPreFormat;
         private bool IsG3_FW = false;
         private bool is_wx32 = false;
-        private bool is_1200USBCamera = false;
         private List<oUac> listAudios;
-        private oUvc selectedCam;
         private System.IO.Ports.SerialPort comport;
         public string selectWifiMac;
         private oUac curAudio;
@@ -119,8 +113,6 @@ namespace Veltetec
             }
             return isValid;
         }
-        public static int setFontSize = 0;
-        private static bool hasShownSerialIsInvalid = false;
         private void InitDeivcePreview(oUvc cam, Rectangle videoRegion, string wifiKey)
         {
             // Device sync is held off while the combo boxes are refilled, and turned back on right

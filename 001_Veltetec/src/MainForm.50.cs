@@ -26,7 +26,6 @@ namespace Veltetec
 {
     public partial class MainForm: KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
-        public KoWindow wnds;
         /// <summary>
         /// Shared by every click of the drawing-tool button. A window that has not been disposed is
         /// shown again instead of a new one being built.
@@ -36,7 +35,6 @@ namespace Veltetec
         /// This field is tested before a calibration window is opened. A new one is created only
         /// when the field is null or the earlier window has been disposed.
         /// </summary>
-        public CalibrationForm cf;
         /// <summary>
         /// A single field serves both the snapshot-format and the save-path settings. Opening
         /// either one closes whichever settings window is currently shown.
@@ -48,8 +46,6 @@ namespace Veltetec
         /// <summary>
         /// This is a private constant equal to 10. Nothing in the code shown here reads it.
         /// </summary>
-        private const int VERTRES = 10;
-        public DoctheLowerToolbar DoctheLowerToolbar;
 
         TipButton btRedo;
         TipButton btUndo;
@@ -97,7 +93,6 @@ namespace Veltetec
         public TipButton btMeasuePolygon;
         public TipButton btMeasuScale;
         public TipButton btqiaozhinsheng;
-        public TipButton btautoqiaozhinsheng;
 
         public TipButton btmnMenu;
         public TipButton btqeiqi;

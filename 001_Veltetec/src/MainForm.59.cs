@@ -504,13 +504,6 @@ namespace Veltetec
             }
         }
 
-        enum PortType
-        {
-            RTSP = 0,
-            HTTP,
-            MJPG,
-            UPDataFile
-        };
         /// <summary>
         /// Returns the base port of the type plus the number given as WanCameraIP_. For example,
         /// RTSP 554 with "100" gives 654. When the text is not an integer, the base port alone is

@@ -26,7 +26,6 @@ namespace Veltetec
         #region Constructor
 
         #region FrameNew
-        public FrameClass frame;
 
         //启动后台
         public HideMainForm Hidemainform;
@@ -54,7 +53,6 @@ namespace Veltetec
 
         List<WifiCameraInfo> wifiInfo = new List<WifiCameraInfo>();
         List<IPCam> mIPCamApc = new List<IPCam>();
-        List<IPCam> mTeacherIPCam = new List<IPCam>();
         #endregion
 
         /// <summary>

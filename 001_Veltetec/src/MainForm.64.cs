@@ -189,16 +189,6 @@ namespace Veltetec
             return true;
         }
 
-        public class iperfTestDataFamt
-        {
-            public string ID;
-            public string Interval;
-            public string Interval_Unit;
-            public double Transfer;
-            public string Transfer_Unit;
-            public double BandWidth;
-            public string BandWidth_Unit;
-        }
         #endregion
         #region UpDataClient
         public void UpDataFwform_btUpData_Click(object sender, EventArgs e)

@@ -39,8 +39,6 @@ namespace Veltetec
 	public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
 	{
 		#region Common
-		public FrameClass frame;
-		public KoWindow wnds;
 		/// <summary>
 		/// Also used as the Wi-Fi setup HTTP timeout in milliseconds.
 		/// </summary>
@@ -67,17 +65,11 @@ namespace Veltetec
         #endregion
         #region Field
 
-        private const int MAX_PULL_ADDR_NUM = 100;
-		public oTool.TheLowerToolbar theLowerToolbar;
-		public oTool.VideoParam videoParam;
-		private BufferedTreeView treeDevices;
 		public AxKoDrawLib.AxKoDraw MultipleScreen;  //device 1
 		public AxKoDrawLib.AxKoDraw VideoDraw;       //view device 1
 		/// <summary>
 		/// Student cameras are searched before teacher cameras when renaming.
 		/// </summary>
-		private List<IPCam> mIPCamApc;
-		private List<IPCam> mTeacherIPCam;
 		/// <summary>
 		/// Address for the UDP LED-off message on shutdown. It must parse as an IP address.
 		/// </summary>

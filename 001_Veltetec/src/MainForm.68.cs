@@ -34,7 +34,6 @@ namespace Veltetec
         private const int MAX_PULL_ADDR_NUM = 100;  // 최대 위치 조정(픽셀)
         #endregion
 
-        private const int VERTRES = 10;
         public PictureBox pictureBox1;//merge last image
         public int MultiChannelMode = 0;
         public int MultiChannel_PreviewMode = 0;

@@ -7,7 +7,6 @@ namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
-        public delegate void CallbackDelegateVideoSizeCB(uint width, uint height, IntPtr user);
 
         public void ShowRusform1_btAdSetOK_Click(object sender, EventArgs e)
         {//标尺显示或隐藏设置

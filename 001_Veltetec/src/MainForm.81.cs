@@ -19,7 +19,6 @@ namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
-        public KoWindow wnds;
 
         //影像參數
         //VideoParmForm
@@ -27,15 +26,9 @@ namespace Veltetec
         //wifioptionform
         private WifiOptionForm wifioptionform = null;
         public WifiListFrom wifiListform = null;
-        private const int WM_CLOSE = 0x0010;
         private byte GAIN;//現在的增益值
-        private const int MAX_PUSH_NUM = 40;
-        private const int MAX_PULL_ADDR_NUM = 100;
-        private const int VERTRES = 10;
 
 
-        public VideoParam videoParam;
-        private bool is_1200USBCamera = false;
 
         private Veltetec.oDShow.oUvc selectedCam;
         private List<IPCam> mTeacherIPCam = new List<IPCam>();//教師端IPCam,有{ 常連結 ,有線,無線,固定IP,變動IP}
@@ -47,8 +40,6 @@ namespace Veltetec
         private int before_TeBrightness_Value;              //Track亮度,之前的值
         private int before_TeExposure_Value;                //Track曝光值,之前的值
         public Thread TeExposure_oThread = null;
-        private int MaxGain;
-        private int MinGain;
         private int SaveAutoWbTo_R = 0;                     //記錄上一次IPCam, 自動白平衡結果, Track_R值
         private int SaveAutoWbTo_B = 0;                     //記錄上一次IPCam, 自動白平衡結果, Track_B值
         private int before_TeWBR_value;                     //Track白平衡R值,之前的值
@@ -76,23 +67,13 @@ namespace Veltetec
         private byte BRIGHTNESS=0;
         private byte CONTRAST=0;
         private byte SHARPNESS=0;
-        private byte GAMMA;
         private byte SATURATION=0;
-        private byte AUTOBLC;
-        private byte BLCLEVEL;
-        private byte AGCLEVEL;
-        private int HUE;
-        private byte ANTIFOG;
         private ushort wbR = 0;
         private ushort wbG = 0;
         private ushort wbB = 0;
         private uint expValue = 0;
         private uint wExpTimeMax = 0;
-        private int G3MaxExpTime;
-        private int ExpTimeS;
-        private byte MaxBrightness;
         //直版最新影像改成另一個映像型態
-        private DVS_MACHINE_TYPE Pttp_DVS_MACHINE_TYPE_select;
 
         #region 影像參數 //http://msdn.microsoft.com/en-us/library/system.management.managementobject_members.aspx
         #region 韌性, 曝光, 白平衡

@@ -15,7 +15,6 @@ namespace Veltetec
 {
     public partial class MainForm : Veltetec.KoPaLayoutForm, System.Windows.Forms.IMessageFilter, IMyParentForm
     {
-        private bool is_1200USBCamera;
 
         /// <summary>
         /// 台镜视频

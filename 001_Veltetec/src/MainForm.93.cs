@@ -36,34 +36,20 @@ namespace Veltetec
 
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
-        public FrameClass frame;
-        public KoWindow wnds;
         public QDCodeForm QDCodeform;
         public UserChangeForm userChangeForm;
-        public const int MAX_SIZE_DEVICE_DESCRIPTION = 0x3e8;
         public IntPtr publisher_handle_;
         private Point mouseOff;
         private bool leftFlag;
-        public oPhotoAlbum2.oListView olv;
-        public CalibrationForm cf;
-        public AdtSettingForm AdtSettingform;
         public StudentHandUPList studentHandUPList;
         public StudentAskForm StudentAskform;
         public Str_StudentAskForm Str_StudentAskform;
         public toSelcetPullCountForm toSelcetPullCountform;
         public SetScaleForm SetScaleform;
         public AutoFocusForm AutoFocusForm;
-        private const int WM_CLOSE = 0x10;
-        private hw[] hw_Players;
-        private const int MAX_PULL_ADDR_NUM = 100;
         private byte[] Temp_bytes;
-        private Panel P1;
-        private Panel P2;
-        private Panel P3;
         private nt_stream_relay_wrapper[] UsbCamera_Pusher_;
         public Veltetec.oComponent.ComboBoxEx cbFileTypeFilter;
-        public TheLowerToolbar theLowerToolbar;
-        public VideoParam videoParam;
         private SplitContainer tabVideoPage;
         private string filename;
 
@@ -73,15 +59,12 @@ namespace Veltetec
         private static extern IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData);
         [DllImport("Gdi32.dll")]
         public static extern int BitBlt(IntPtr hDC, int x, int y, int nWidth, int nHeight, IntPtr hSrcDC, int xSrc, int ySrc, int dwRop);
-        private oUvc selectedCam;
         private int ddd_left;
         private int ddd_top;
         public bool is_recordVideoing_;
         public bool IS_WM_LBUTTONDBLCLK_Working;
         public Thread SnapKeyThread;
         public FocusMarker FocusMarker;
-        private int ddMainWidth;
-        private int ddMainHeight;
         public int snapKeyCount;
         public bool IsPausePreview;
         private bool ssss99999;

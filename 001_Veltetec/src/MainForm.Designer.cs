@@ -219,7 +219,6 @@ namespace Veltetec
         }
 
         //白平衡调节通道
-        private enum AdjWb_Mode { WB_R,WB_G, WB_B };
 
         private bool HttpSetManualWb_Adj(string sIP, AdjWb_Mode adjwb_mode, int wbValue)
         {

@@ -475,8 +475,6 @@ namespace Veltetec
         }
         [DllImport("user32.dll")]
         public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
-        [DllImport("Gdi32.dll")]
-        public static extern int BitBlt(IntPtr hDC, int x, int y, int nWidth, int nHeight, IntPtr hSrcDC, int xSrc, int ySrc, int dwRop);
         [DllImport("user32.dll")]
         private static extern IntPtr GetDC(IntPtr ptr);
         [DllImport("gdi32.dll")]

@@ -32,7 +32,6 @@ namespace Veltetec
         /// A single field holds the refresh thread for panels 7, 8 and 9. Null means no wait is
         /// running, so the next event may start one.
         /// </summary>
-        public Thread OnCalcEntityChanged_count_oThread;
 
         /// <summary>
         /// Panel 7's result rows, indexed by nCalcIndex - 1. Columns 2 and 3 make up a row's header
@@ -48,22 +47,16 @@ namespace Veltetec
         private List<string[]> Measured_output8; 
         private List<string[]> Measured_delSave8; 
 
-        private List<string[]> Measured_output9; 
         private List<string[]> Measured_delSave9; 
 
-        private List<string[]> Measured_output10; 
         private List<string[]> Measured_delSave10; 
 
-        private List<string[]> Measured_output11; 
         private List<string[]> Measured_delSave11; 
 
-        private List<string[]> Measured_output12; 
         private List<string[]> Measured_delSave12; 
 
-        private List<string[]> Measured_output13; 
         private List<string[]> Measured_delSave13; 
 
-        private List<string[]> Measured_output14; 
         private List<string[]> Measured_delSave14; 
 
         private List<string[]> Measured_output15; 

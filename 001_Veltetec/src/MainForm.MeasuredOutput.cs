@@ -12,7 +12,6 @@ namespace Veltetec
         #region DEL_20191029_Mark All
 
         //添加設計圖紙時，會隨著測量結果，改變測量內容結果
-        public System.Windows.Forms.TextBox tbResult;
         /// <summary>
         /// bClearResult holds the last document whose list was redrawn: 0x20 (32) for document 33,
         /// 33 for document 34 and 34 for document 35. Each add handler compares it with its own
@@ -25,10 +24,8 @@ namespace Veltetec
         /// thread runs at a time. While it is set, no handler starts another. Each redraw routine
         /// sets it back to null when it finishes.
         /// </summary>
-        public Thread OnCalcEntityChanged_count_oThread;
 
         //存放所有測量資訊文件1
-        private List<string[]> Measured_output1;
         /// <summary>
         /// Holds copies of document 1 entries taken before they were blanked. A restore event looks
         /// up its copy here by the bare index in element 3.
@@ -36,11 +33,9 @@ namespace Veltetec
         private List<string[]> Measured_delSave1;
 
         //存放所有測量資訊文件2
-        private List<string[]> Measured_output2;
         private List<string[]> Measured_delSave2;
 
         //存放所有測量資訊文件3
-        private List<string[]> Measured_output3;
         private List<string[]> Measured_delSave3;
 
         //存放所有測量資訊文件4
@@ -56,7 +51,6 @@ namespace Veltetec
         private List<string[]> Measured_delSave6;
 
         //存放所有測量資訊文件7
-        private List<string[]> Measured_output7;
 
         //存放所有測量資訊文件33
         private List<string[]> Measured_output33;
@@ -78,13 +72,11 @@ namespace Veltetec
         private int pnDoc4_count;
         private int pnDoc5_count;
         private int pnDoc6_count;
-        private int pnDoc7_count;
 
         /// <summary>
         /// Any value other than the calling document's tag makes the next add on that document
         /// clear the box and rebuild it from the stored list first.
         /// </summary>
-        public int bClearResult;
         /// <summary>
         /// Handles a new measurement on document 33. The first add after another document was shown
         /// rebuilds the box from Measured_output33. Then the new entry is translated, stored and
