@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Veltetec.oComponent;
+using Veltetec.oComponent.FormEx;
+using Xunit;
+
+namespace Veltetec.Tests
+{
+    public class ComponentTests
+    {
+        /// <summary>
+        /// Types text into c as the keyboard would: one WM_CHAR per character through the
+        /// control's window procedure (SendKeys needs an active window, which Xvfb without a
+        /// window manager never has).
+        /// </summary>
+        private static void Type(Control c, string text)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (char ch in text)
+                wndProc.Invoke(c, new object[] { Message.Create(c.Handle, 0x0102, (IntPtr)ch, IntPtr.Zero) });
+        }
+
+        [Fact]
+        public void TrackEditBarEx_TypedValueAndEnter_SetsValueAndRaisesOnce()
+        {
+            using (var form = new Form())
+            {
+                var bar = new TrackEditBarEx { Min = 0, Max = 10 };
+                form.Controls.Add(bar);
+                int raised = 0;
+                bar.TrackValueChaned += (s, e) => raised++;
+                form.Show();
+                bar.numBox.Focus();
+                bar.numBox.SelectAll();
+                Type(bar.numBox, "7\r");
+                Assert.Equal(7, bar.Value);
+                Assert.Equal(1, raised);
+            }
+        }
+
+        [Fact]
+        public void MsgBox_Show_ReturnsIndexOfClickedButton()
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.OfType<MsgBoxInternal>().FirstOrDefault();
+                if (box == null || !box.Visible)
+                    return;
+                timer.Stop();
+                box.bt2.PerformClick();
+            };
+            timer.Start();
+            int index = MsgBox.Show("caption", "delete?", "Yes", "No", 0);
+            timer.Dispose();
+            Assert.Equal(2, index);
+        }
+    }
+}
