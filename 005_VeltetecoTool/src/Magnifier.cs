@@ -54,6 +54,12 @@ namespace Veltetec.oTool
         /// </summary>
         public void AttachTo(Control targetControl)
         {
+            // A second call moves the lens: it leaves the previous target first.
+            Detach();
+            _targetControl = targetControl;
+            _targetControl.Controls.Add(this);
+            this.BringToFront();
+            _refreshTimer.Start();
         }
 
         public void Detach()
