@@ -1,0 +1,45 @@
+// Stand-in for the KoDraw canvas type library: the enums the program passes to the canvas as ints.
+// Values the program also writes as plain numbers keep those numbers (argSetFont = 6, the scale position = 72).
+namespace KoDrawLib
+{
+    public enum EDrawArgument
+    {
+        argSetLineType = 1, argSetLineWidth = 2, argSetForeColor = 3, argSetBackColor = 4, argSetAlpha = 5, argSetFont = 6,
+        argSetTextColor, argSetTextFont_WIDTH, argSetEditBoxFont, argSetEntryFont,
+        argSetCalcLineType, argSetCalcLineWidth, argSetCalcAlphe, argSetCalcFontColor,
+        argSetArrowLineWidth, argSetRectLineType, argSetRectLineWidth, argSetTextLineType, argSetTextLineWidth,
+        argSetCurveLineType, argSetCurveLineWidth
+    }
+
+    public enum EEntityType
+    {
+        etNone, etLine, etLineSeg, etMPLine, etRectangle, etCircle, et3PCircle, etCircleFix1Point, etConcentriCircles, etEllipse,
+        et3PArc, etFix1PArc, etSector, etIsosceles_tri, etPencil, etHighlighter, etText, etTag, etCalibration,
+        etDimLength, etDimPtos, etDimRadius, etDimDiameter, etAngleDim, etPtoLine, etLinesToDist, etPara, etPara2Line, etPLine2Line
+    }
+
+    public enum EFunctionMode { fmNone, fmMouse, fmDraw, fmOp, fmLabel, fmExit }
+    public enum EWorkingMode { wmDocment, ewmDrawDrag }
+    public enum EDrawMode { dmPreview }
+    public enum EKoParam { osOperation, kpUseTool }
+    public enum EToolMode { tmNone, tmRuler, tmTag, tmWLoop }
+    public enum EMouseState { msNormal, msDraw }
+    public enum EDrawMouseState { msNone }
+    public enum EDrawOperate { kofSelect, kofUndo, kofRedo, kofRemoveAll }
+    public enum EDrawEntity { ket_Line, ket_BezArrow, ket_HighLightPen }
+    public enum EDrawEntityType { etLine, etText }
+    public enum EDrawFunction { kofMode_Select, kofMode_MouseDraw, kofMode_Erase }
+    public enum EDrawFunctionMode { ofmModifying, ofmDrawEntity, ofmEraser }
+    public enum EDrawEntityOperMode { OTK_KEY_DELETE_ALL, OTK_KEY_UNDO_Z, OTK_KEY_REDO_Y }
+    public enum enumEntityOperate { KMO_DEL, KMO_UNDO, KMO_CUT, KMO_PASTE, KMO_SELALL }
+    public enum EDrawAreaType { atNone }
+    public enum EEarseType { earse_algin_obj }
+    public enum ObjsType { UD_LINE, UD_REALITY_CURSOR }
+    public enum KODataIndex { UK_OPTION, UKou_ELineType }
+    public enum UOption { UO_SELECT }
+    public enum KO_CM_UNIT { UM, MM, CM, INCH, MIL, THOU }
+    public enum KO_FLOAT_TYPES { KP_CM_SCALE_LENGTH }
+    public enum KO_INTEGER_TYPES { KP_CM_UNIT_NAME = 73, KP_CM_SCALE_LINEWIDTH, KP_CM_SCALE_LOGFONT, IVL_CM_SCALE_POSITION = 72 }
+    public enum KO_SCALE_IN_DEVICE { SHOW_IN_DEVICE = 1 }
+    public enum KO_SELECTED_STATE { FIT_OR_LOCKED }
+}
