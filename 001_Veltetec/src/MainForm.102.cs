@@ -397,7 +397,7 @@ namespace Veltetec {
             // moves; each move starts a new thread and overwrites oThread.
             if (frame.AppMode == AppMode.Video && frame.StartMode == StartMode.Booth)
             {
-                oThread = new Thread(MainForm_ActivatedVideo);
+                oThread = new Thread(MainForm_Activated);
                 //针对投影链接摄像头 本地摄像头
                 oThread.IsBackground = true;
                 oThread.Start();

@@ -542,7 +542,7 @@ namespace Veltetec
                 if (IsTwoCameraVoid())
                 {
                     btSelectIPcam.Visible = true;
-                    OpenTwoCameraRtsp();
+                    OpenTwoCameraRtsp_20240108();
                     picLoading.Visible = false;
 
                     if (Generics.CurrentChildForm != null)

@@ -603,7 +603,7 @@ namespace Veltetec
 
             if (frame.AppMode == AppMode.Preview && frame.StartMode == StartMode.Booth)
             {
-                this.MainForm_ActivatedVideo();
+                this.MainForm_Activated();
             }
 
             // At most one shape form exists; a new one is made only if none exists or the old one
@@ -745,7 +745,7 @@ namespace Veltetec
 
             if (frame.AppMode == AppMode.Preview && frame.StartMode == StartMode.Booth)
             {
-                this.MainForm_ActivatedVideo();
+                this.MainForm_Activated();
             }
 
             if (colorform == null || colorform.IsDisposed)

@@ -655,7 +655,7 @@ namespace Veltetec
                 // commands below reach the active canvas.
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
 
                 // Runs the entity operation first, then resets the canvas state, and only then
@@ -685,7 +685,7 @@ namespace Veltetec
                 if (VideoDraw.KoGetWorkingMode() != 3) VideoDraw.KoSetWorkingMode(3);
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
 
                 VideoDraw.KoSetMouseState(0);
@@ -717,7 +717,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoSetFunctionMode(0);
@@ -748,7 +748,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoEntityOperate(WM_CLOSE, 0);//撤销
@@ -777,7 +777,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoEntityOperate(17, 0);//反撤销
@@ -805,7 +805,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoSetFunctionMode(1);//1	编辑
@@ -834,7 +834,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 int type = 2;
@@ -866,7 +866,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoSetFunctionMode(0);
@@ -896,7 +896,7 @@ namespace Veltetec
                 }
                 if (((int)frame.AppMode == (int)AppModeType.DesignTime) && (frame.StartMode == StartMode.Booth))
                 {
-                    MainForm_ActivatedVideo();
+                    MainForm_Activated();
                 }
                 VideoDraw.KoSetMouseState(0);
                 VideoDraw.KoSetFunctionMode(0);

@@ -592,7 +592,6 @@ namespace Veltetec
         private string UserWhiteListFilePath;
         private int Val_SizeMM_Height;
         private int Val_SizeMM_Width;
-        private MsgeeForm Waitforit_frm;
         private System.Collections.Generic.List<UtilJson.FormatsItem> WiFiCameraFormats;
         private System.Threading.Thread WiFiCamera_UDP_oThread;
         private System.Threading.Thread WifiCamVideoPrmoThread;
@@ -920,14 +919,14 @@ namespace Veltetec
         private int before_devptr;
         private bool before_plPage11_Enabled;
         private bool before_plPage13_Enabled;
-        private string bf_camera;
+        private string bf_camera = "bf_camera";
         private SmartRelayDemo.nt_stream_relay_wrapper[] bidu_Player = new SmartRelayDemo.nt_stream_relay_wrapper[9];
         private int boobheight;
         private int defaultScalePosition;
         private int dx_height;
         private int dx_width;
         private string filepathLoadImage;
-        private string fl_camera;
+        private string fl_camera = "fl_camera";
         private string listenHostIP;
         private int listenPort;
         private string mTeacherAudioURL;
@@ -978,6 +977,38 @@ namespace Veltetec
         private System.Collections.Generic.List<bool> VideoShowRusIsShow = new System.Collections.Generic.List<bool>();
         private string[] WirelessCamera = new string[9];
         private System.Diagnostics.Stopwatch ZoomRunTime = new System.Diagnostics.Stopwatch();
+        private int xw32_GongYe_B_DefalutVal;
+        private int xw32_GongYe_Exposure_DefalutVal;
+        private int xw32_GongYe_R_DefalutVal;
+        private int xw32_ShenWu_B_DefalutVal;
+        private int xw32_ShenWu_Exposure_DefalutVal;
+        private int xw32_ShenWu_R_DefalutVal;
+        private bool xw32_GongYe_autoWhiteBalance_DefalutVal;
+        private bool xw32_ShenWu_2_autoExposure_DefalutVal;
+        private bool xw32_ShenWu_2_autoWhiteBalance_DefalutVal;
+        private bool xw32_ShenWu_autoExposure_DefalutVal;
+        private bool xw32_ShenWu_autoWhiteBalance_DefalutVal;
+        private PullForm pullForm;
+        private PushForm pushForm;
+        private ShowMessageForm showform;
+        private ScreenCommunicateForm sc;
+        private ImageSizeSetForm iss;
+        private HHSDKForm hhsdkform;
+        private IperfTestForm iperfTestform;
+        private SelectIPCamForm SelectIPCamform;
+        private CamAdSetForm fmCamAdSet;
+        private EmotionForm _emotion;
+        private ToWorkHomeForm ToWorkHomeform;
+        private BootPreviewResForm BootPreviewResform;
+        private System.Drawing.Rectangle CalibrationRec;
+        private IPCam SetPowerLineCam;
+        private bool IS_mnRight1_Click;
+        private System.Net.Sockets.Socket Image_remoteClient;
+        private PbSetEventCallBack pb_set_event_call_back_;
+        private ResolutionNotifyCallback resolution_notify_callback_;
+        private SetCaptureImageCallBack set_capture_image_call_back_;
+        private SetRecordCallBack set_record_call_back_;
+        private SetVideoPreviewImageCallBack set_video_preview_image_callback_;
         #endregion
     }
 }

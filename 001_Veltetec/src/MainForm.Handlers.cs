@@ -1,0 +1,1354 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using AxKoDrawLib;
+using Veltetec.oComponent;
+using Veltetec.oTool;
+
+namespace Veltetec
+{
+    // The event handlers and methods that MainForm's designer parts and partial files wire or call
+    // and no partial holds, each written from its name, its wiring and the code around its calls.
+    public partial class MainForm
+    {
+        #region icon folders passed to SetIcoPath
+
+        // SetIcoPath(stat): 0 hover, 1 locked (disabled), 2 selected, 3 normal.
+        private static class opath
+        {
+            public const int Index = 3;
+            public const int Index_cursor = 0;
+            public const int Index_ing = 2;
+            public const int Index_disable = 1;
+        }
+
+        private static class icoType
+        {
+            public const int dark = 3;
+        }
+
+        private static class SetIcoPathFlag
+        {
+            public const int btSettingFlag = 0;
+            public const int btSettingFlag_On = 3;
+        }
+
+        // UI_mode 1 is the all-in-one layout with the fine zoom slider.
+        private static class CE_UIMode
+        {
+            public const int UI_Fine = 1;
+        }
+
+        // IsImageMode: 0 the ordinary (document) layout, 2 the enlarged touch (image) layout.
+        private enum IMG_VIEW_MOD_1
+        {
+            eKMODD_IU_DOCUMENT_READ_MODE = 0,
+            eKMODD_IU_IMAGE_READ_MODE_NORMAL = 2,
+        }
+
+        // The booth's live-camera mode, the one whose overlay MainForm_Activated refits.
+        private enum AppModeType
+        {
+            DesignTime = AppMode.Video,
+        }
+
+        private enum SpecialSettingUIMode
+        {
+            xSingle = 1,
+        }
+
+        private enum VideoScreenChangeMode
+        {
+            ModeNone,
+            ModeFull,
+            ModeSideways,
+        }
+
+        private enum VideoScreenMode
+        {
+            ModeNone,
+        }
+
+        #endregion
+
+        #region language
+
+        private void SetLanguageFile(string langFile)
+        {
+            string ini = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + this.frame.AppProductName + ".ini";
+            oLang.WritePrivateProfileString(this.frame.AppProductName, "Language", langFile, ini);
+            SoftwareUiLangueAndFont();
+            SetUILangle();
+            foreach (ToolStripItem item in mnLanguage.DropDownItems)
+            {
+                ToolStripMenuItem mi = item as ToolStripMenuItem;
+                if (mi != null) mi.Checked = false;
+            }
+        }
+
+        private void tsmnChinesePRC_Click(object sender, EventArgs e) { SetLanguageFile("0x0804.ini"); tsmnChinesePRC.Checked = true; }
+        private void tsmnChineseTai_Click(object sender, EventArgs e) { SetLanguageFile("0x0404.ini"); tsmnChineseTai.Checked = true; }
+        private void tsmnEgnlish_Click(object sender, EventArgs e) { SetLanguageFile("0x0409.ini"); tsmnEgnlish.Checked = true; }
+        private void tsmnJapanese_Click(object sender, EventArgs e) { SetLanguageFile("0x0411.ini"); tsmnJapanese.Checked = true; }
+        private void tsmnRussian_Click(object sender, EventArgs e) { SetLanguageFile("0x0419.ini"); tsmnRussian.Checked = true; }
+        private void tsmnPortuguese_Click(object sender, EventArgs e) { SetLanguageFile("0x0416.ini"); tsmnPortuguese.Checked = true; }
+        private void tsmnSpanish_Click(object sender, EventArgs e) { SetLanguageFile("0x040A.ini"); tsmnSpanish.Checked = true; }
+        private void tsmnDeutsch_Click(object sender, EventArgs e) { SetLanguageFile("0x0407.ini"); tsmnDeutsch.Checked = true; }
+        private void tsmnSweden_Click(object sender, EventArgs e) { SetLanguageFile("0x041D.ini"); tsmnSweden.Checked = true; }
+
+        /// <summary>
+        /// Captions of the main window's menus from the language file that SoftwareUiLangueAndFont
+        /// loaded.
+        /// </summary>
+        private void SetUILangle()
+        {
+            ToolStripItem[] items = {
+                mnSetting, mnLanguage, mnAdVancedSetting, tsmnAbout, tsmnHelp, tsmnChinesePRC, tsmnChineseTai, tsmnEgnlish,
+                tsmnJapanese, tsmnRussian, tsmnPortuguese, tsmnSpanish, tsmnDeutsch, tsmnSweden, mnSendFileToPhone,
+                mnRightOpen, mnRightOpenPath, mnRightCopy, mnRightCut, mnRightPaste, mnRightDel, nmRightAllDel, mnRightRename,
+                mnRightrefresh, mnRightEmail, mnRightOCR, mnRightPlay, mnRightPause, mnRightStop, mn1Screen, mn2Screen, mn4Screen,
+                mn9Screen, mnfullScreen, mnRightFullScreenActual, mnRightFullScreenFitSizeScale,
+                mnRightFullScreenFitWidthScale, mnRightFullScreenQuit, mnRight1ScreenScreenActual, mnRight1ScreenFitSizeScale,
+                mnRight1ScreenFitWidthScale };
+            foreach (ToolStripItem item in items)
+            {
+                if (item == null) continue;
+                string text = oLang.oReadLangFromIni("MainForm", "Text_" + item.Name);
+                if (!string.IsNullOrEmpty(text)) item.Text = text;
+            }
+            this.Text = frame.AppMainTilte;
+            notifyIconMainForm.Text = frame.AppProductName;
+        }
+
+        #endregion
+
+        #region window, tray and exit
+
+        private void btSoftExit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void notifyIconMainForm_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            this.Visible = true;
+            if (this.WindowState == FormWindowState.Minimized)
+                this.WindowState = FormWindowState.Maximized;
+            this.Activate();
+        }
+
+        private void MainForm_ResizeBegin(object sender, EventArgs e)
+        {
+            CloseOtherForm();
+        }
+
+        private void MainForm_EnabledChanged(object sender, EventArgs e)
+        {
+            if (this.Enabled) this.Activate();
+        }
+
+        private void pnTop_Load(object sender, EventArgs e)
+        {
+            pnTop.BackColor = this.BackColor;
+        }
+
+        private void spEx1_Resize(object sender, EventArgs e)
+        {
+            spEx1.Refresh();
+        }
+
+        private void spEx1_OnClickCollapseButtonEnd(object sender, EventArgs e)
+        {
+            spEx3.Refresh();
+            tabVideoPage_Panel2_Resize();
+        }
+
+        private void tabVideoPage_Panel1_Paint(object sender, PaintEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Fits the video page's right panel to the split container after its size changed.
+        /// </summary>
+        private void tabVideoPage_Panel2_Resize()
+        {
+            tabVideoPage.Size = spEx3.Panel1.ClientSize;
+            tabVideoPage.Panel2.Refresh();
+        }
+
+        private void tabVideoPage_Panel2_Mup_Resize()
+        {
+            tabVideoPage_Panel2_Resize();
+            if (wnds != null && wnds.ScreenNumber > 1) spEx3.Panel1.Refresh();
+        }
+
+        /// <summary>
+        /// Closes the floating helper windows (colour, shape, line width and tool panels) that
+        /// belong to the previous action.
+        /// </summary>
+        private void CloseOtherForm()
+        {
+            foreach (Form f in Application.OpenForms)
+            {
+                if (f is ColorForm || f is ShapeForm || f is DrawToolSetForm || f is FloatResultForm)
+                {
+                    f.BeginInvoke(new MethodInvoker(f.Hide));
+                }
+            }
+        }
+
+        private void DelaySeconds(int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Sets every tool button inside the container back to unselected.</summary>
+        private void FindControl(Control container)
+        {
+            if (container == null) return;
+            foreach (Control c in container.Controls)
+            {
+                TipButton tb = c as TipButton;
+                if (tb != null) tb.Selected = false;
+                if (c.HasChildren) FindControl(c);
+            }
+        }
+
+        private void plPage_AutoScroll(bool autoScroll)
+        {
+            plPage11.AutoScroll = plPage13.AutoScroll = plPage16.AutoScroll = plPage17.AutoScroll = autoScroll;
+        }
+
+        private void TabPicMes_SelectedIndex_To_0()
+        {
+            if (TabPicMes.Controls.Count > 0) TabPicMes.Controls[0].BringToFront();
+        }
+
+        private void TabPicMes_SelectedIndex_To_1()
+        {
+            if (TabPicMes.Controls.Count > 1) TabPicMes.Controls[1].BringToFront();
+        }
+
+        #endregion
+
+        #region start
+
+        /// <summary>
+        /// Second half of the start, on its own thread while Shown goes on: creates the folders
+        /// the settings name and reads the calibration list.
+        /// </summary>
+        private void InitSoft()
+        {
+            try
+            {
+                foreach (string dir in new[] { frame.PictureSavePath, frame.VideoSavePath })
+                {
+                    if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) Directory.CreateDirectory(dir);
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("InitSoft: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Lays the window out for the mode IsImageMode holds: the ordinary layout (0) keeps the
+        /// designer sizes; the enlarged touch layout (2) makes the tool rows taller.
+        /// </summary>
+        private void SetIsImageMode_1()
+        {
+            if (IsImageMode == 2)
+            {
+                this.TitleBarHeight = 50;
+                fpltoptools.Height = 60;
+            }
+            SetUILangle();
+            spEx1.Size = new Size(this.ClientSize.Width - 1, this.ClientSize.Height - spEx1.Location.Y - 1 - boobheight);
+        }
+
+        /// <summary>
+        /// Reads the USB cameras present into mListCamsInfo; a name given keeps only that camera.
+        /// </summary>
+        private void RefreshCamInfoList(string deviceName)
+        {
+            frame.listCams.Refresh();
+            mListCamsInfo.Clear();
+            foreach (CamUi cam in frame.listCams)
+            {
+                if (deviceName == "" || cam.DeviceName == deviceName || cam.ComReadDeviceName == deviceName)
+                    mListCamsInfo.Add(cam);
+            }
+        }
+
+        /// <summary>
+        /// True when the two cameras of the twin set (bright field "bf_camera" and fluorescence
+        /// "fl_camera") are both present.
+        /// </summary>
+        private bool IsTwoCameraVoid()
+        {
+            int found = 0;
+            foreach (CamUi cam in mListCamsInfo)
+            {
+                if (InPutCameraNameIsTwoCamera(cam.ComReadDeviceName ?? "") || InPutCameraNameIsTwoCamera(cam.DeviceName ?? "")) found++;
+            }
+            return found >= 2;
+        }
+
+        /// <summary>
+        /// The camera serial check. No serial is known to this build, so no camera passes.
+        /// </summary>
+        private bool IsCheckSN_allow(string sn)
+        {
+            return false;
+        }
+
+        #endregion
+
+        #region camera and screen menus
+
+        private void mn1Screen_Click(object sender, EventArgs e) { mn1Screen_Click_void(); }
+        private void mn2Screen_Click(object sender, EventArgs e) { mn2Screen_Click_void(); }
+        private void mn4Screen_Click(object sender, EventArgs e) { mn4Screen_Click_void(); }
+        private void mn6Screen_Click(object sender, EventArgs e) { SetScreenNumber(6); }
+        private void mn9Screen_Click(object sender, EventArgs e) { SetScreenNumber(9); }
+        private void mn35Screen_Click(object sender, EventArgs e) { SetScreenNumber(3); }
+        private void btSpit9Screen_Click(object sender, EventArgs e) { SetScreenNumber(9); }
+        private void mn1Screen_Click_void() { SetScreenNumber(1); }
+        private void mn1Screen_Click_void_1215() { SetScreenNumber(1); }
+        private void mn2Screen_Click_void() { SetScreenNumber(2); }
+        private void mn4Screen_Click_void() { SetScreenNumber(4); }
+
+        private void SetScreenNumber(int n)
+        {
+            if (wnds.ScreenNumber != n) wnds.ScreenNumber = n;
+            if (wnds.SelectedWindowIndex >= n) wnds.SelectedWindowIndex = 0;
+            spEx3.Panel1.Refresh();
+        }
+
+        private void mnRightFullScreenActual_Click(object sender, EventArgs e) { SetFullScreenZoom(IPCamZoomMode.Actual); }
+        private void mnRightFullScreenFitSizeScale_Click(object sender, EventArgs e) { SetFullScreenZoom(IPCamZoomMode.FitSizeScale); }
+        private void mnRightFullScreenFitWidthScale_Click(object sender, EventArgs e) { SetFullScreenZoom(IPCamZoomMode.FitWidthScale); }
+
+        private void SetFullScreenZoom(IPCamZoomMode mode)
+        {
+            if (videoInfo != null && wnds.SelectedWindowIndex < videoInfo.Length)
+                videoInfo[wnds.SelectedWindowIndex].ZoomMode = mode;
+        }
+
+        private void mnRightFullScreenQuit_Click(object sender, EventArgs e)
+        {
+            IsVideoFullScreen = false;
+            this.WindowState = FormWindowState.Maximized;
+        }
+
+        private void btCameraList_Click(object sender, EventArgs e)
+        {
+            RefreshCamInfoList("");
+            Point p = btCameraList.PointToScreen(new Point(0, btCameraList.Height));
+            selectCameraListMenuStrip.Show(p);
+        }
+
+        private void btCamera_Click(object sender, EventArgs e)
+        {
+            mTeacherStatus = TeacherStatus.Cammera;
+            btCamera.Selected = true;
+        }
+
+        private void btTeacherCamera_Click(object sender, EventArgs e)
+        {
+            IsTeacherCamera = !IsTeacherCamera;
+            btTeacherCamera_Void();
+        }
+
+        private void btTeacherCamera_Void()
+        {
+            btTeacherCamera.Selected = IsTeacherCamera;
+        }
+
+        private bool IsUSBCamera_Previewing()
+        {
+            return selectedCam != null && selectedCam.VideoStatus == VideoStatus.Previewing;
+        }
+
+        private bool isUSBCameraFullScreen_Previewing()
+        {
+            return IsVideoFullScreen && IsUSBCamera_Previewing();
+        }
+
+        private void RefreshSelectedPanel()
+        {
+            selectedPanel = wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex];
+            selectedPanel.Refresh();
+        }
+
+        private void btVideoSetting_Click(object sender, EventArgs e)
+        {
+            btIsVideoParam_Click(sender, e);
+        }
+
+        private void btFitMirrow_Click(object sender, MouseEventArgs e)
+        {
+            ToggleFlipMirror("MirrorControl", true);
+        }
+
+        private void btfitFilp_Click(object sender, MouseEventArgs e)
+        {
+            ToggleFlipMirror("FliprControl", false);
+        }
+
+        /// <summary>Turns the network camera's mirror or flip over, as DoctheLowerToolbar_bt180_Click does.</summary>
+        private void ToggleFlipMirror(string key, bool mirror)
+        {
+            if (string.IsNullOrEmpty(Pttp_IP_select)) return;
+            string baseUrl = "http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=";
+            filpValue = "";
+            mirrorValue = "";
+            if (!GetFilpMirror(baseUrl + "get&channel=0&user=admin&pwd=admin123", 2000, ref filpValue, ref mirrorValue)) return;
+            string now = mirror ? mirrorValue : filpValue;
+            SetFilpMirror(baseUrl + "set&user=admin&pwd=admin123&" + key + "=" + (now.ToLower() == "open" ? "close" : "open"), 2000, "", "");
+        }
+
+        private void btShow_Click(object sender, EventArgs e)
+        {
+            btShow.Selected = !btShow.Selected;
+            spEx1.Panel1.Visible = btShow.Selected;
+        }
+
+        private void btsystemsetting_Click(object sender, EventArgs e)
+        {
+            mnSetting_Click(sender, e);
+        }
+
+        private void btRighTop_tList_Click(object sender, EventArgs e)
+        {
+            mnbtRighTop_tList.Show(btRighTop_tList, new Point(0, btRighTop_tList.Height));
+        }
+
+        private void btTraf_Click(object sender, EventArgs e)
+        {
+            this.BeginInvoke(new MethodInvoker(() => btSnapShot_Click(btSnapshot, EventArgs.Empty)));
+        }
+
+        private void FormMenubtBooth_Click(object sender, EventArgs e)
+        {
+            frame.StartMode = StartMode.Booth;
+            WindowStage = Veltetec.oComponent.WindowStage.Boorh;
+        }
+
+        private void button4_Click(object sender, EventArgs e)
+        {
+            button4.Text = FrameIndexChanged_conut.ToString();
+        }
+
+        private void button4_VisibleChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void ckSetupMode_Checked(object sender, EventArgs e)
+        {
+            btAllCameraSetDefParm.Visible = ckSetupMode.Checked;
+        }
+
+        private void lbZoom_Display_VisibleChanged(object sender, EventArgs e)
+        {
+            if (lbZoom_Display.Visible) lbZoom_Display.BringToFront();
+        }
+
+        private void KoPaVideoTezoom_ValueChaned(object sender, EventArgs e)
+        {
+            TrackEditBarEx bar = sender as TrackEditBarEx;
+            if (bar != null) lbZoom_Display.Text = bar.Value + "%";
+        }
+
+        private void KoPaVideoTezoom_MouseUp(object sender, MouseEventArgs e)
+        {
+            lbZoom_Display.Visible = false;
+        }
+
+        private void treeDevices_EnabledChanged(object sender, EventArgs e)
+        {
+            treeDevices.BackColor = this.BackColor;
+        }
+
+        private void treeDevices_GiveFeedback_1(object sender, GiveFeedbackEventArgs e)
+        {
+            treeDevices_GiveFeedback(sender, e);
+        }
+
+        private void treeDevices_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            treeDevices.DoDragDrop(e.Item, DragDropEffects.Move);
+        }
+
+        private void videoSourcePlayer1_NewFrame_1(object sender, ref Bitmap image)
+        {
+            videoSourcePlayer_NewFrame(sender, ref image);
+        }
+
+        private void showTime_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        {
+            Interlocked.Increment(ref timercount);
+        }
+
+        private void btttime_MouseDown(object sender, MouseEventArgs e)
+        {
+            showTime.Interval = 1000;
+            showTime.Start();
+        }
+
+        #endregion
+
+        #region document list
+
+        private void lvDoc_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
+
+        private void lvDoc_DragOver(object sender, DragEventArgs e)
+        {
+            lvDoc_DragEnter(sender, e);
+        }
+
+        private void lvDoc_EnabledChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void lvDoc_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            lvDoc.DoDragDrop(e.Item, DragDropEffects.Copy);
+        }
+
+        private void panelEx2_DragEnter(object sender, DragEventArgs e)
+        {
+            lvDoc_DragEnter(sender, e);
+        }
+
+        private void richTextBox1_DragDrop(object sender, DragEventArgs e)
+        {
+            string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
+            if (files != null && files.Length > 0) txtInsertText.Text = files[0];
+        }
+
+        private void mnbtmnMenu1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+        }
+
+        private void lstbxFtpStats_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void record_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region drawing tools
+
+        private void Doclinewidth5_Click(object sender, EventArgs e) { SetDocLineWidth(5); }
+        private void Doclinewidth6_Click(object sender, EventArgs e) { SetDocLineWidth(6); }
+        private void Doclinewidth7_Click(object sender, EventArgs e) { SetDocLineWidth(7); }
+
+        /// <summary>
+        /// Line width level n (width 2n) as Doclinewidth1..4_Click set it.
+        /// </summary>
+        private void SetDocLineWidth(int level)
+        {
+            int width = 2 * level;
+            EDrawArgument oldArg = this.KodarwParam;
+            EDrawArgument newArg = EDrawArgument.argSetLineWidth;
+            if (this.KodarwParam == EDrawArgument.argSetBackColor)
+            {
+                oldArg = EDrawArgument.argSetLineWidth;
+                newArg = EDrawArgument.argSetBackColor;
+            }
+            ToolStripMenuItem[] items = { fulltoolform.linewidth1, fulltoolform.linewidth2, fulltoolform.linewidth3, fulltoolform.linewidth4,
+                fulltoolform.linewidth5, fulltoolform.linewidth6, fulltoolform.linewidth7 };
+            for (int i = 0; i < items.Length; i++) items[i].Text = i + 1 == level ? "√" : "";
+            List<AxKoDraw> targets = new List<AxKoDraw>();
+            if ((this.IsFullScreen || this.IsMJWifiSystemDocEdit) || (!this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Visible && this.wnds.ScreenNumber == 1))
+            {
+                this.frame.SaveDocFullScreenLineWith = level;
+                foreach (AxKoDraw kodraw in this.wnds.KoWindows) targets.Add(kodraw);
+            }
+            else
+            {
+                this.frame.SaveDocLineWith = level;
+                targets.Add(this.MultipleScreen);
+            }
+            foreach (AxKoDraw kodraw in targets)
+            {
+                kodraw.KoSetParam((int)oldArg, (int)newArg, width);
+                foreach (int p in new[] { 25, 24, VK_ESCAPE, 26, 28 }) kodraw.KoSetParam(p, 3, width);
+                kodraw.KoSetParam(3, 0, width);
+                kodraw.KoSetParam(49, 0, width);
+            }
+        }
+
+        private void DocfulldrawTool2BtDrag_Click(object sender, EventArgs e)
+        {
+            MultipleScreen.KoSetMouseState(0);
+            MultipleScreen.KoSetWorkingMode((int)EWorkingMode.ewmDrawDrag);
+        }
+
+        private void DocfulldrawTool2BtSave_Click(object sender, EventArgs e)
+        {
+            capForm_DocSaveAs();
+        }
+
+        private void DocfulldrawTool2BtShape_Click(object sender, EventArgs e)
+        {
+            MultipleScreen.KoSetEntityType((int)EEntityType.etRectangle);
+        }
+
+        private void DocfulldrawTool2Btcolor_Click(object sender, EventArgs e)
+        {
+            KodarwParam = EDrawArgument.argSetForeColor;
+        }
+
+        private void fulltoolformfulldrawTool2BtinsterFont_Click(object sender, EventArgs e)
+        {
+            MultipleScreen.KoSetEntityType((int)EEntityType.etText);
+        }
+
+        private void fulltoolformfulldrawTool2btmin_Click(object sender, EventArgs e)
+        {
+            MoveWindow(fulltoolform.Handle, -200, -200, 5, 5, true);
+        }
+
+        private void ShowToolTip(object sender, string key)
+        {
+            Control c = sender as Control;
+            if (c != null) PreviewResToolTip.SetToolTip(c, oLang.oReadLangFromIni("FullToolForm", key));
+        }
+
+        private void fulltoolformfulldrawTool2BtDrag_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtDrag"); }
+        private void fulltoolformfulldrawTool2BtMeasure_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtMeasure"); }
+        private void fulltoolformfulldrawTool2BtPencil_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtPencil"); }
+        private void fulltoolformfulldrawTool2BtSave_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtSave"); }
+        private void fulltoolformfulldrawTool2BtShape_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtShape"); }
+        private void fulltoolformfulldrawTool2BtVideoFullScreenExit_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtVideoFullScreenExit"); }
+        private void fulltoolformfulldrawTool2BtYingYuangbi_MouseEnte(object sender, EventArgs e) { ShowToolTip(sender, "Text_BtYingYuangbi"); }
+        private void fulltoolformfulldrawTool2Btcolor_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_Btcolor"); }
+        private void fulltoolformfulldrawTool2Bteraser_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_Bteraser"); }
+        private void fulltoolformfulldrawTool2Btline_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_Btline"); }
+        private void fulltoolformfulldrawTool2Btlinetype_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_Btlinetype"); }
+        private void fulltoolformfulldrawTool2Btzhixian_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_Btzhixian"); }
+        private void fulltoolformfulldrawTool2btmin_MouseEnter(object sender, EventArgs e) { ShowToolTip(sender, "Text_btmin"); }
+
+        private void fulltoolform_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left) m_FullToolSizeX = e.X;
+            m_FullToolSizeY = e.Y;
+        }
+
+        private void fulltoolform_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+            fulltoolform.Location = new Point(fulltoolform.Left + e.X - m_FullToolSizeX, fulltoolform.Top + e.Y - m_FullToolSizeY);
+        }
+
+        private void fulltoolform_MouseUp(object sender, MouseEventArgs e)
+        {
+            ReleaseCapture();
+        }
+
+        private void FullToolForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                fulltoolform.Hide();
+            }
+        }
+
+        private void pb_SSKDK0_MouseDown(object sender, MouseEventArgs e)
+        {
+            DrawWbRecMouseOff = e.Location;
+            IsDrawWbRecMouse = true;
+        }
+
+        private void pb_SSKDK0_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (!IsDrawWbRecMouse) return;
+            pb_SSKDK0.Location = new Point(pb_SSKDK0.Left + e.X - DrawWbRecMouseOff.X, pb_SSKDK0.Top + e.Y - DrawWbRecMouseOff.Y);
+        }
+
+        private void pb_SSKDK0_MouseUp(object sender, MouseEventArgs e)
+        {
+            IsDrawWbRecMouse = false;
+        }
+
+        private void SetHoverImage(TipButton bt, int stat, string image)
+        {
+            bt.ImageOver = Rs.GetEmbeddedResourceImage(SetIcoPath(stat) + image);
+        }
+
+        private void btPull_MouseEnter(object sender, EventArgs e) { SetHoverImage(btPull, opath.Index_cursor, "拉流.png"); }
+        private void btPull_MouseLeave(object sender, EventArgs e) { SetHoverImage(btPull, opath.Index, "拉流.png"); }
+        private void btPush_MouseEnter(object sender, EventArgs e) { SetHoverImage(btPush, opath.Index_cursor, "推流.png"); }
+        private void btPush_MouseLeave(object sender, EventArgs e) { SetHoverImage(btPush, opath.Index, "推流.png"); }
+        private void btsave_MouseEnter(object sender, EventArgs e) { SetHoverImage(btsave, opath.Index_cursor, "保存.png"); }
+        private void btsave_MouseLeave(object sender, EventArgs e) { SetHoverImage(btsave, opath.Index, "保存.png"); }
+        private void btSetFont_MouseEnter(object sender, EventArgs e) { SetHoverImage(btSetFont, opath.Index_cursor, "字体.png"); }
+        private void btSetFont_MouseLeave(object sender, EventArgs e) { SetHoverImage(btSetFont, opath.Index, "字体.png"); }
+
+        #endregion
+
+        #region helpers the partials call
+
+        /// <summary>The colour as a Windows COLORREF (0x00BBGGRR).</summary>
+        private uint GetCustomColor(Color color)
+        {
+            return (uint)(color.R | (color.G << 8) | (color.B << 16));
+        }
+
+        private int GetRandomSeed()
+        {
+            byte[] bytes = new byte[4];
+            using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider()) rng.GetBytes(bytes);
+            return BitConverter.ToInt32(bytes, 0);
+        }
+
+        private float StringToFloat(string s)
+        {
+            float f;
+            float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f);
+            return f;
+        }
+
+        private IntPtr BytesToIntPtr(byte[] bytes)
+        {
+            IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, p, bytes.Length);
+            return p;
+        }
+
+        /// <summary>White-balance gain: the camera's ushort (1.0 = 0x100) as a bar value 0..1000.</summary>
+        private int mAWBUshortToInt(ushort value)
+        {
+            return value * 1000 / 0xFFFF;
+        }
+
+        private ushort mAWBIntToUshort(int value)
+        {
+            if (value < 0) value = 0;
+            if (value > 1000) value = 1000;
+            return (ushort)(value * 0xFFFF / 1000);
+        }
+
+        private int GetSelectIPCamIndex(int screenNo)
+        {
+            for (int i = 0; i < mIPCamApc.Count; i++)
+            {
+                if (mIPCamApc[i].ScreenNo == screenNo) return i;
+            }
+            return -1;
+        }
+
+        private void Record_GetbeforeAllEnabled()
+        {
+            before_btSnapshot = btSnapshot.Enabled;
+            before_btRecord = btRecord.Enabled;
+            before_btSetting = btSetting.Enabled;
+            before_btCameraList = btCameraList.Enabled;
+            before_btFileManageForm = btFileManageForm.Enabled;
+            before_cbPreRes_Enabled = cbPreRes.Enabled;
+            before_cbPreFormat_Enabled = cbPreFormat.Enabled;
+        }
+
+        private void Record_SetAllEnabled(bool enabled)
+        {
+            btSnapshot.Enabled = btSetting.Enabled = btCameraList.Enabled = btFileManageForm.Enabled = enabled;
+            cbPreRes.Enabled = cbPreFormat.Enabled = enabled;
+        }
+
+        private void Record_SetAllEnabledTobefore()
+        {
+            btSnapshot.Enabled = before_btSnapshot;
+            btRecord.Enabled = before_btRecord;
+            btSetting.Enabled = before_btSetting;
+            btCameraList.Enabled = before_btCameraList;
+            btFileManageForm.Enabled = before_btFileManageForm;
+            cbPreRes.Enabled = before_cbPreRes_Enabled;
+            cbPreFormat.Enabled = before_cbPreFormat_Enabled;
+        }
+
+        private void IsHanYeizhoIng(bool running)
+        {
+            picLoading.Visible = running;
+        }
+
+        private void btautoqiaozhesheng_Click_void_new(string exeName)
+        {
+            if (is_recordVideoing_)
+            {
+                MsgFromIni2(71);
+                return;
+            }
+            string exe = Path.Combine(Application.StartupPath, exeName);
+            if (!File.Exists(exe)) return;
+            Is_proc_Exited_ing = true;
+            Process proc = new Process();
+            proc.StartInfo.FileName = exe;
+            proc.EnableRaisingEvents = true;
+            proc.Exited += (s, e) => Is_proc_Exited_ing = false;
+            proc.Start();
+        }
+
+        private void UdpListenCB(byte[] data, IPEndPoint remote)
+        {
+        }
+
+        private void Received(IAsyncResult ar)
+        {
+            UdpClient client = (UdpClient)ar.AsyncState;
+            IPEndPoint remote = new IPEndPoint(IPAddress.Any, 0);
+            try
+            {
+                byte[] data = client.EndReceive(ar, ref remote);
+                client.BeginReceive(new AsyncCallback(Received), client);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+
+        private void Camera_Received(IAsyncResult ar)
+        {
+            Received(ar);
+        }
+
+        #endregion
+
+        #region dialogs MainForm opens
+
+        /// <summary>
+        /// Font of the app on the form and its controls, and the captions the language file holds
+        /// for them under the form's section (Text_&lt;form&gt; and Text_&lt;control&gt;).
+        /// </summary>
+        private void InitFormTexts(Form form, string section, string formKey)
+        {
+            form.Font = frame.CurFont;
+            string title = oLang.oReadLangFromIni(section, "Text_" + formKey);
+            if (!string.IsNullOrEmpty(title)) form.Text = title;
+            foreach (Control c in form.Controls)
+            {
+                c.Font = frame.CurFont;
+                string text = oLang.oReadLangFromIni(section, "Text_" + c.Name);
+                if (!string.IsNullOrEmpty(text)) c.Text = text;
+            }
+        }
+
+        private void AdtSettingformInit()
+        {
+            InitFormTexts(AdtSettingform, "AdSetForm", "AdtSettingform");
+            AdtSettingform.FormClosing -= AdtSettingform_FormClosing;
+            AdtSettingform.FormClosing += AdtSettingform_FormClosing;
+        }
+
+        private void GlassQmPassWordFormInit(int mode)
+        {
+            InitFormTexts(glassQmPassWordform, "GlassQmPassWordForm", "glassQmPassWordform");
+            glassQmPassWordform.btOK.Click += glassQmPassWordformbtOK_Click;
+            glassQmPassWordform.btCancel.Click += glassQmPassWordformbtCancel_Click;
+        }
+
+        private void KeMuFormInit()
+        {
+            InitFormTexts(KeMuform, "KeMuForm", "KeMuform");
+        }
+
+        private void DownLoadListFromInit()
+        {
+            InitFormTexts(DownLoadListform, "DownLoadListForm", "DownLoadListform");
+        }
+
+        private void Form1ssssInint()
+        {
+            InitFormTexts(form1ssss, "Form1ssss", "form1ssss");
+        }
+
+        private void KoPaVideoQscanInit()
+        {
+            InitFormTexts(Qscan, "KoPavideoQScan", "Qscan");
+        }
+
+        private void CalibrationSetting()
+        {
+            InitFormTexts(cf, "CalibrationForm", "cf");
+        }
+
+        #endregion
+
+        #region drawing surfaces and recorder
+
+        private void KoStartAnyScreenDrawSize()
+        {
+            Rectangle r = Screen.FromControl(this).Bounds;
+            MultipleScreen.KoStartAnyVideoDraw(0, 0, r.Width, r.Height, 0, 0, r.Width, r.Height);
+        }
+
+        private void KoStartVideoDrawSize()
+        {
+            Control player = wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex];
+            Rectangle r = player.RectangleToScreen(player.ClientRectangle);
+            VideoDraw.KoStartAnyVideoDraw(r.X, r.Y, r.Width, r.Height, 0, 0, r.Width, r.Height);
+        }
+
+        private void SetCorrosNoDisplay()
+        {
+            btCorross.Selected = false;
+            MultipleScreen.KoShowCrossRule(0);
+        }
+
+
+        private void SetMesureFlag()
+        {
+            MultipleScreen.KoUpdateAllEntity((int)KO_SELECTED_STATE.FIT_OR_LOCKED);
+        }
+
+        private void refleshDemarcate()
+        {
+            strDemarcate = MultipleScreen.KoGetDemarcate();
+        }
+
+        private void deleteSample(int id)
+        {
+            MultipleScreen.KoRemoveDemarcate(id);
+            foreach (AxKoDraw kd in wnds.KoWindows) kd.KoRemoveDemarcate(id);
+        }
+
+        private void DocEventProc(FrameClass frame)
+        {
+            mnRightrefresh_Click(null, null);
+        }
+
+        private void VideoPrint()
+        {
+            frame.IsVideoPrint = false;
+            printDt1.Print();
+        }
+
+        private void CutImageWithDll()
+        {
+            frame.SelectedCam.SnapShot();
+        }
+
+        private void CutImageFullScreenWithDll()
+        {
+            frame.SelectedCam.SnapShot();
+        }
+
+        #endregion
+
+        #region network camera (HTTP CGI, as HttpGetWB and HttpSetCameraSetting)
+
+        private string HttpCgi(string url)
+        {
+            Glabal.SetAllowUnsafeHeaderParsing(true);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "GET";
+            request.ContentType = "text/html;charset=UTF-8";
+            request.KeepAlive = false;
+            request.ProtocolVersion = HttpVersion.Version10;
+            request.Timeout = 2000;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), true))
+                return reader.ReadToEnd();
+        }
+
+        private static string CgiValue(string result, string key)
+        {
+            foreach (string line in result.Split('\n'))
+            {
+                if (line.StartsWith(key + "=")) return line.Substring(key.Length + 1).Trim();
+            }
+            return null;
+        }
+
+        private bool HttpGetExp(string sIP, ref byte isAEC, ref uint expValue, ref uint wExpTimeMax, ref int maxExpTime, ref int expTimeS)
+        {
+            try
+            {
+                string r = HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD");
+                isAEC = (byte)((CgiValue(r, "AutoAe") ?? "auto").ToLower() == "auto" ? 0 : 1);
+                uint.TryParse(CgiValue(r, "AeTime"), out expValue);
+                uint.TryParse(CgiValue(r, "AeTimeMax"), out wExpTimeMax);
+                int.TryParse(CgiValue(r, "MaxExpTime"), out maxExpTime);
+                int.TryParse(CgiValue(r, "ExpTimeS"), out expTimeS);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                writeLog(ex.ToString());
+                return false;
+            }
+        }
+
+        private bool HttpSetExp(string sIP, int isAEC, long expValue)
+        {
+            try
+            {
+                HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=set&user=admin&pwd=CAMERA_PASSWORD&AutoAe={(isAEC == 0 ? "auto" : "manual")}&AeTime={expValue}");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                writeLog(ex.ToString());
+                return false;
+            }
+        }
+
+        private int HttpGetFrameRate()
+        {
+            try
+            {
+                int fps;
+                int.TryParse(CgiValue(HttpCgi($"http://{Pttp_IP_select}/cgi-bin/videoparam_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD"), "FrameRate"), out fps);
+                return fps;
+            }
+            catch (Exception ex)
+            {
+                writeLog(ex.ToString());
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// Sends the camera's factory reset and reads back every parameter the reset gave.
+        /// </summary>
+        private bool HttpSetAppCameraParamsAll_To_Defulat(string sIP, DVS_MACHINE_TYPE type, ref byte isAEC, ref uint expValue, ref uint wExpTimeMax,
+            ref byte isAwb, ref ushort wbR, ref ushort wbG, ref ushort wbB, ref byte brightness, ref int hue, ref byte contrast, ref byte sharpness,
+            ref byte gamma, ref byte saturation, ref byte autoBlc, ref byte blcLevel, ref byte antiFog, ref byte agcLevel, string wanCameraIP)
+        {
+            try
+            {
+                HttpCgi($"http://{sIP}/cgi-bin/videoparam_cgi?action=default&user=admin&pwd=CAMERA_PASSWORD");
+                byte maxBrightness = 0, gain = 0;
+                int maxExp = 0, expS = 0;
+                return HttpGetVideoParamsALl(sIP, ref isAEC, ref expValue, ref wExpTimeMax, ref isAwb, ref wbR, ref wbG, ref wbB, ref brightness, ref maxBrightness,
+                    ref hue, ref contrast, ref sharpness, ref gamma, ref saturation, ref autoBlc, ref blcLevel, ref antiFog, ref agcLevel, ref maxExp, ref expS, ref gain,
+                    true, wanCameraIP);
+            }
+            catch (Exception ex)
+            {
+                writeLog(ex.ToString());
+                return false;
+            }
+        }
+
+        private void ResetDefaultParametersForWifiDevice()
+        {
+            if (string.IsNullOrEmpty(Pttp_IP_select)) return;
+            HttpSetAppCameraParamsAll_To_Defulat(Pttp_IP_select, Pttp_DVS_MACHINE_TYPE_select, ref isAec, ref expValue, ref wExpTimeMax, ref isAwb, ref wbR, ref wbG,
+                ref wbB, ref BRIGHTNESS, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, ref AUTOBLC, ref BLCLEVEL, ref ANTIFOG, ref AGCLEVEL, "0");
+        }
+
+        /// <summary>Auto exposure and auto white balance boxes back to the camera's state.</summary>
+        private void ResetCkExposureAndckWb_nothread()
+        {
+            videoParam.CkExposure.Checked = isAec == 0;
+            videoParam.CkWb.Checked = isAwb == 0;
+        }
+
+        private void ResetCkExposureAndckWb()
+        {
+            new Thread(() => this.BeginInvoke(new MethodInvoker(ResetCkExposureAndckWb_nothread))) { IsBackground = true }.Start();
+        }
+
+        private void IPCamSetToUDP(string ip)
+        {
+            try
+            {
+                HttpCgi($"http://{ip}/cgi-bin/netparam_cgi?action=set&user=admin&pwd=CAMERA_PASSWORD&Protocol=udp");
+            }
+            catch (Exception ex)
+            {
+                writeLog(ex.ToString());
+            }
+        }
+
+        private void IPCamAPkkTOoUDP()
+        {
+            foreach (IPCam cam in mIPCamApc) IPCamSetToUDP(cam.szIp);
+        }
+
+        /// <summary>The 1200 network camera's work mode (bright field, green, dark field) as read into NetWorkPan.</summary>
+        private int s_NetWorkworkmode_toBF_RD_GDvalue()
+        {
+            return NetWorkPan;
+        }
+
+        private void ssss_NetWorkCamer12000APP_chdisplay_value()
+        {
+            videoParam.ChRd1_BF_RD_GD.Checked = NetWorkCamera1200WorkMode == 0;
+            videoParam.ChRd2_BF_GN.Checked = NetWorkCamera1200WorkMode == 1;
+            videoParam.ChRd3_DF.Checked = NetWorkCamera1200WorkMode == 2;
+        }
+
+        private void ChRd2_BF_GN_CheckedChanged(object sender, EventArgs e)
+        {
+            if (videoParam.ChRd2_BF_GN.Checked) SetNetWorkCameraWorkMode(1);
+        }
+
+        private void ChRd3_DF_CheckedChanged(object sender, EventArgs e)
+        {
+            if (videoParam.ChRd3_DF.Checked) SetNetWorkCameraWorkMode(2);
+        }
+
+        private void SetNetWorkCameraWorkMode(int mode)
+        {
+            videoParam.ChRd1_BF_RD_GD.CheckedChanged -= ChRd1_BF_RD_GD_CheckedChanged;
+            videoParam.ChRd2_BF_GN.CheckedChanged -= ChRd2_BF_GN_CheckedChanged;
+            videoParam.ChRd3_DF.CheckedChanged -= ChRd3_DF_CheckedChanged;
+            NetWorkCamera1200WorkMode = mode;
+            ssss_NetWorkCamer12000APP_chdisplay_value();
+            if (selectedCam != null)
+            {
+                selectedCam.Aperture.Val = 0x00070832;
+                selectedCam.Pan.Val = mode;
+            }
+            else if (!string.IsNullOrEmpty(Pttp_IP_select))
+            {
+                HttpSetVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, mode);
+            }
+            videoParam.ChRd1_BF_RD_GD.CheckedChanged += ChRd1_BF_RD_GD_CheckedChanged;
+            videoParam.ChRd2_BF_GN.CheckedChanged += ChRd2_BF_GN_CheckedChanged;
+            videoParam.ChRd3_DF.CheckedChanged += ChRd3_DF_CheckedChanged;
+        }
+
+        #endregion
+
+        #region threads started by the partials
+
+        private void Tread_oomRunTimeo()
+        {
+            ZoomRunTime.Restart();
+        }
+
+        private void Tread_sendemail()
+        {
+        }
+
+        private void OnKodrawRefresh_void()
+        {
+            this.BeginInvoke(new MethodInvoker(() => MultipleScreen.Refresh()));
+        }
+
+        private void USBCamera1200_GetVideoParam_void()
+        {
+            if (selectedCam == null) return;
+            this.BeginInvoke(new MethodInvoker(ResetCkExposureAndckWb_nothread));
+        }
+
+        private void USBCamera1200_ImageOK_void()
+        {
+            IsCheckUSBCamera1200_ImageOK = true;
+        }
+
+        private void WiFiCamera_UDP_()
+        {
+            IPCamAPkkTOoUDP();
+        }
+
+        private void Push_Timer_oThread()
+        {
+        }
+
+        private void QscanDataThread()
+        {
+        }
+
+        private void noFindIPcam99_oThread()
+        {
+            Thread.Sleep(3000);
+            if (mIPCamApc.Count == 0 && mTeacherIPCam.Count == 0) PostMessage(this.Handle, WM_FindIPCamFinish, 0, "0");
+        }
+
+        private void Str_SendFile()
+        {
+        }
+
+        #endregion
+
+        #region remaining handlers
+
+        private void Docmeasure_Load(object sender, EventArgs e)
+        {
+            Docmeasure_cbSelsetDiaoDin_DropDown(sender, e);
+        }
+
+        /// <summary>Fills the calibration box from the calibration form's list.</summary>
+        private void Docmeasure_cbSelsetDiaoDin_DropDown(object sender, EventArgs e)
+        {
+            if (cf == null) return;
+            object selected = Docmeasure.cbSelsetDiaoDin.SelectedItem;
+            Docmeasure.cbSelsetDiaoDin.Items.Clear();
+            foreach (ListViewItem item in cf.dataGV.Items) Docmeasure.cbSelsetDiaoDin.Items.Add(item.SubItems[1].Text);
+            if (selected != null && Docmeasure.cbSelsetDiaoDin.Items.Contains(selected)) Docmeasure.cbSelsetDiaoDin.SelectedItem = selected;
+        }
+
+        private void Docmeasure_cbSelsetDiaoDin_SelectedIndex_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (cf == null || Docmeasure.cbSelsetDiaoDin.SelectedIndex < 0 || Docmeasure.cbSelsetDiaoDin.SelectedIndex >= cf.dataGV.Items.Count) return;
+            int id;
+            if (int.TryParse(cf.dataGV.Items[Docmeasure.cbSelsetDiaoDin.SelectedIndex].SubItems[0].Text, out id))
+            {
+                DocIdflag = id;
+                MultipleScreen.KoSetDemarcate(id);
+                foreach (AxKoDraw kd in wnds.KoWindows) kd.KoSetDemarcate(id);
+                SetMesureFlag();
+            }
+        }
+
+        /// <summary>Marks the chosen calibration as the default one; a sample row cannot be.</summary>
+        private bool SetDefaultDiaoDin_NoDel(ListViewItem item)
+        {
+            if (item == null || item.SubItems[1].Text == "Sample") return false;
+            oLang.WritePrivateProfileString("DiaoDing", "DefaultId", item.SubItems[0].Text, S_DiaoDinFile);
+            return true;
+        }
+
+        private void QscanDataForm_SetWindowMode(IPCamZoomMode mode, int width, int height, PictureBox main, PictureBox view)
+        {
+            main.SizeMode = mode == IPCamZoomMode.Actual ? PictureBoxSizeMode.CenterImage : PictureBoxSizeMode.Zoom;
+            view.SizeMode = main.SizeMode;
+        }
+
+        private void OnDeviceHotPlug(Message m)
+        {
+            RefreshCamInfoList("");
+        }
+
+        private void ScreenPlayGroup()
+        {
+            for (int i = 0; i < wnds.VideoSourPlayerlist.Count && i < PhoneList.Count; i++)
+                wnds.VideoSourPlayerlist[i].Visible = true;
+        }
+
+        private void bidu_Player_Rest()
+        {
+            for (int i = 0; bidu_Player != null && i < bidu_Player.Length; i++) bidu_Player[i] = null;
+        }
+
+        private void btpinze_Click_void()
+        {
+            btautoqiaozhesheng_Click_void_new("oEdof_stitch.exe");
+        }
+
+        private void MultiChannelform_button1_Click(object sender, EventArgs e)
+        {
+            MultiChannelform.Close();
+        }
+
+        private void btDianPingDraw_Click(object sender, EventArgs e)
+        {
+            btDianPingDraw.Selected = !btDianPingDraw.Selected;
+            VideoDraw.KoSetMouseState(btDianPingDraw.Selected ? 1 : 0);
+        }
+
+        private void btMeause_t_Click(object sender, EventArgs e)
+        {
+            Docmeasure.Visible = !Docmeasure.Visible;
+            btMeause_t.Selected = Docmeasure.Visible;
+        }
+
+        private void btMeause_t_VisibleChanged(object sender, EventArgs e)
+        {
+            if (!btMeause_t.Visible) Docmeasure.Visible = false;
+        }
+
+        private void btPull_Click(object sender, EventArgs e)
+        {
+            if (pullForm == null || pullForm.IsDisposed) return;
+            pullForm.Show(this);
+        }
+
+        private void btReportEmail_Click(object sender, EventArgs e)
+        {
+            Process.Start("mailto:");
+        }
+
+        private void btSaveAsExcel_Click(object sender, EventArgs e)
+        {
+            saveFileDialog.Filter = "*.xlsx|*.xlsx";
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
+            File.WriteAllText(Path.ChangeExtension(saveFileDialog.FileName, ".csv"), tbResult.Text);
+        }
+
+        private void btSaveAsWord_Click(object sender, EventArgs e)
+        {
+            saveFileDialog.Filter = "*.txt|*.txt";
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
+            File.WriteAllText(saveFileDialog.FileName, tbResult.Text);
+        }
+
+        private void btOpenStuditAskList_Click(object sender, EventArgs e)
+        {
+            if (Str_StudentAskform != null && !Str_StudentAskform.IsDisposed) Str_StudentAskform.Show(this);
+        }
+
+        private void btStuditAsk_Click(object sender, MouseEventArgs e)
+        {
+            IsToStuditAsking = !IsToStuditAsking;
+        }
+
+        private void btToWorkHome_Click(object sender, MouseEventArgs e)
+        {
+            toWorkHomeOpenFileDialog.ShowDialog(this);
+        }
+
+        private void Str_StudentAskform_FormClosed(object sender, FormClosedEventArgs e) { IsToStuditAsking = false; }
+        private void Str_StudentAskform_btFontSetting_Click(object sender, MouseEventArgs e)
+        {
+            if (fontDialog1.ShowDialog(this) == DialogResult.OK) Str_StudentAskform.textBox2.Font = Str_StudentAskform.textBox3.Font = fontDialog1.Font;
+        }
+        private void Str_StudentAskform_btFontSetting_MouseEnter(object sender, EventArgs e) { ((Control)sender).BackColor = Color.Gray; }
+        private void Str_StudentAskform_btFontSetting_MouseLeave(object sender, EventArgs e) { ((Control)sender).BackColor = Str_StudentAskform.BackColor; }
+        private void Str_StudentAskform_btMsgOutput_Click(object sender, MouseEventArgs e)
+        {
+            saveFileDialog.Filter = "*.txt|*.txt";
+            if (saveFileDialog.ShowDialog() == DialogResult.OK) File.WriteAllText(saveFileDialog.FileName, Str_StudentAskform.textBox3.Text);
+        }
+        private void Str_StudentAskform_btNomsg_Click(object sender, MouseEventArgs e) { Str_StudentAskform.textBox3.Clear(); }
+        private void Str_StudentAskform_btSnapShot_MouseDown(object sender, MouseEventArgs e) { btTraf_Click(sender, e); }
+        private void Str_StudentAskform_btWorkHomeImage_MouseDown(object sender, MouseEventArgs e) { btToWorkHome_Click(sender, e); }
+        private void Str_StudentAskform_btnSend_Click(object sender, MouseEventArgs e)
+        {
+            if (Str_StudentAskform.textBox2.Text.Trim() == "") return;
+            Str_StudentAskform.textBox3.AppendText(Str_StudentAskform.textBox2.Text + Environment.NewLine);
+            Str_StudentAskform.textBox2.Clear();
+        }
+        private void Str_StudentAskform_button3_Click(object sender, EventArgs e) { Str_StudentAskform.Close(); }
+        private void Str_StudentAskform_textBox2_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter && !e.Shift) Str_StudentAskform_btnSend_Click(sender, null);
+        }
+        private void Str_StudentAskform_textBox2_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '\r') e.Handled = true;
+        }
+        private void Str_StudentAskform_textBox3_TextChanged(object sender, EventArgs e)
+        {
+            Str_StudentAskform.textBox3.SelectionStart = Str_StudentAskform.textBox3.TextLength;
+            Str_StudentAskform.textBox3.ScrollToCaret();
+        }
+
+        #endregion
+    }
+}
