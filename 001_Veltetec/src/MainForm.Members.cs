@@ -988,6 +988,7 @@ namespace Veltetec
         private bool xw32_ShenWu_2_autoWhiteBalance_DefalutVal;
         private bool xw32_ShenWu_autoExposure_DefalutVal;
         private bool xw32_ShenWu_autoWhiteBalance_DefalutVal;
+        private MsgeeForm Waitforit_frm;
         private PullForm pullForm;
         private PushForm pushForm;
         private ShowMessageForm showform;
