@@ -21,13 +21,15 @@ namespace Veltetec.oComponent
         public Font Font { get; set; } = SystemFonts.DefaultFont;
 
         /// <summary>
-        /// The text last shown.
+        /// The text shown; set it before Show so the tip is sized for it.
         /// </summary>
         public string Text { get; set; }
 
         private void ToolTipEx_Popup(object sender, PopupEventArgs e)
         {
-            Size s = TextRenderer.MeasureText(GetToolTip(e.AssociatedControl) ?? Text ?? "", Font);
+            // Text shown through Show(text, ...) is not registered for the control; it is in Text.
+            string text = e.AssociatedControl == null ? null : GetToolTip(e.AssociatedControl);
+            Size s = TextRenderer.MeasureText(string.IsNullOrEmpty(text) ? Text ?? "" : text, Font);
             e.ToolTipSize = new Size(s.Width + 6, s.Height + 4);
         }
 

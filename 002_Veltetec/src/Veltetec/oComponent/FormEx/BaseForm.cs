@@ -13,6 +13,7 @@ namespace Veltetec.oComponent.FormEx
         private ButtonStatus closeButtonStatus = ButtonStatus.Normal;
         private Point dragStart;
         private bool dragging;
+        private WindowStage windowStage;
 
         public BaseForm()
         {
@@ -39,6 +40,64 @@ namespace Veltetec.oComponent.FormEx
                 titleBarHeight = value;
                 Invalidate();
             }
+        }
+
+        /// <summary>
+        /// The window's state. Setting it shows, hides, minimizes, maximizes, pins (TopMost) or
+        /// raises the window; Boorh, win, SELECTED and None are only recorded. It follows the
+        /// window when the user minimizes, maximizes or closes it.
+        /// </summary>
+        public WindowStage WindowStage
+        {
+            get { return windowStage; }
+            set
+            {
+                windowStage = value;
+                switch (value)
+                {
+                    case WindowStage.Normal:
+                        TopMost = false;
+                        WindowState = FormWindowState.Normal;
+                        Visible = true;
+                        break;
+                    case WindowStage.Minisize:
+                        WindowState = FormWindowState.Minimized;
+                        break;
+                    case WindowStage.Maximized:
+                    case WindowStage.Full:
+                        WindowState = FormWindowState.Maximized;
+                        break;
+                    case WindowStage.WindowHiden:
+                        Visible = false;
+                        break;
+                    case WindowStage.Desktop:
+                        WindowState = FormWindowState.Normal;
+                        Visible = true;
+                        Activate();
+                        break;
+                    case WindowStage.图钉:
+                        TopMost = true;
+                        break;
+                }
+            }
+        }
+
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            if (WindowState == FormWindowState.Minimized)
+                windowStage = WindowStage.Minisize;
+            else if (WindowState == FormWindowState.Maximized && windowStage != WindowStage.Full)
+                windowStage = WindowStage.Maximized;
+            else if (WindowState == FormWindowState.Normal && (windowStage == WindowStage.Minisize || windowStage == WindowStage.Maximized || windowStage == WindowStage.Full))
+                windowStage = WindowStage.Normal;
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (!e.Cancel)
+                windowStage = WindowStage.ToClose;
         }
 
         /// <summary>

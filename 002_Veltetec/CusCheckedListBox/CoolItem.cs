@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace CusCheckedListBox
+{
+    public class CoolItem : object
+    {
+    }
+}

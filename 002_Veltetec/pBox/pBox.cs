@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace pBox
+{
+    public class pBox : PictureBox
+    {
+    }
+}

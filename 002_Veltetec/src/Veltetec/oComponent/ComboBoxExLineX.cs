@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Veltetec.oComponent
+{
+    public class ComboBoxExLineX : ComboBox
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Veltetec.oComponent
+{
+    public enum SplitMode
+    {
+        Single, Two, TwoAdd, OneWindow, OneScreen, Capture
+    }
+}

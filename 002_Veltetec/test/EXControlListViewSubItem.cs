@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace test
+{
+    public class EXControlListViewSubItem : ListViewItem.ListViewSubItem
+    {
+    }
+}
