@@ -4,5 +4,8 @@ namespace test
 {
     public class EXListViewItem : ListViewItem
     {
+        public EXListViewItem(string text) : base(text)
+        {
+        }
     }
 }

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace CusCheckedListBox
-{
-    public class CoolItem : object
-    {
-    }
-}

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace pBox
-{
-    public class pBox : PictureBox
-    {
-    }
-}

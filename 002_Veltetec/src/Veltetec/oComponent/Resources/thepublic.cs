@@ -1,0 +1,10 @@
+namespace Veltetec.oComponent.Resources
+{
+    /// <summary>
+    /// The controls' shared resources. 001 names it (MainForm1.cs's ComponentResources alias)
+    /// but reads nothing from it.
+    /// </summary>
+    public static class thepublic
+    {
+    }
+}

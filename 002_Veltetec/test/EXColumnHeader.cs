@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace test
-{
-    public class EXColumnHeader : ColumnHeader
-    {
-    }
-}
