@@ -1,76 +1,19 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Veltetec.oComponent
 {
     /// <summary>
-    /// Image button that shows its Text as a tooltip. It draws ImageDisable when disabled,
-    /// ImageCur while pressed, ImageSelect when selected, ImageOver under the mouse and
-    /// ImageDefault otherwise, inside ImageRect (the whole button when empty). A SelfLocking
-    /// button toggles Selected on each click; an Exclusion button becomes the only selected
-    /// Exclusion button of its ExclusionContainer (its parent when none is set).
+    /// oButton that shows its Text as a tooltip while the mouse is over it.
     /// </summary>
-    public class TipButton : Control
+    public class TipButton : oButton
     {
         private static readonly ToolTipEx toolTip = new ToolTipEx();
-        private bool selected;
-        private bool mouseOver;
-        private bool mouseDown;
 
-        public TipButton()
-        {
-            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
-                | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
-        }
-
-        public Image ImageDefault { get; set; }
-        public Image ImageOver { get; set; }
-        public Image ImageSelect { get; set; }
-        public Image ImageDisable { get; set; }
-        public Image ImageCur { get; set; }
-        public Rectangle ImageRect { get; set; }
-        public bool SelfLocking { get; set; }
-        public bool Exclusion { get; set; }
-        public Control ExclusionContainer { get; set; }
-        /// <summary>Draw Text over the image.</summary>
-        public bool isDrawText { get; set; }
         /// <summary>Show Text as a tooltip while the mouse is over the button.</summary>
         public bool IsToolTipEx_ { get; set; } = true;
 
-        public bool Selected
-        {
-            get { return selected; }
-            set
-            {
-                selected = value;
-                Invalidate();
-            }
-        }
-
-        protected override void OnClick(EventArgs e)
-        {
-            if (SelfLocking)
-                Selected = !selected;
-            if (Exclusion)
-            {
-                Selected = true;
-                Control container = ExclusionContainer ?? Parent;
-                if (container != null)
-                    foreach (Control c in container.Controls)
-                    {
-                        TipButton other = c as TipButton;
-                        if (other != null && other != this && other.Exclusion)
-                            other.Selected = false;
-                    }
-            }
-            base.OnClick(e);
-        }
-
         protected override void OnMouseEnter(EventArgs e)
         {
-            mouseOver = true;
-            Invalidate();
             if (IsToolTipEx_ && !string.IsNullOrEmpty(Text))
             {
                 toolTip.Text = Text;
@@ -81,51 +24,8 @@ namespace Veltetec.oComponent
 
         protected override void OnMouseLeave(EventArgs e)
         {
-            mouseOver = false;
-            mouseDown = false;
-            Invalidate();
             toolTip.Hide(this);
             base.OnMouseLeave(e);
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            mouseDown = e.Button == MouseButtons.Left;
-            Invalidate();
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            mouseDown = false;
-            Invalidate();
-            base.OnMouseUp(e);
-        }
-
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            Invalidate();
-            base.OnEnabledChanged(e);
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            Image img = !Enabled ? ImageDisable
-                : mouseDown && ImageCur != null ? ImageCur
-                : selected ? ImageSelect
-                : mouseOver ? ImageOver
-                : ImageDefault;
-            img = img ?? ImageDefault;
-            Rectangle r = ImageRect.IsEmpty ? ClientRectangle : ImageRect;
-            if (img != null)
-                e.Graphics.DrawImage(img, r);
-            else if (selected || mouseOver)
-                using (Brush b = new SolidBrush(Color.FromArgb(selected ? 90 : 50, Color.White)))
-                    e.Graphics.FillRectangle(b, r);
-            if (isDrawText)
-                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : Util.DisableColor,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
     }
 }
