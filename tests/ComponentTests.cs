@@ -34,7 +34,8 @@ namespace Veltetec.Tests
                 form.Show();
                 bar.numBox.Focus();
                 bar.numBox.SelectAll();
-                Type(bar.numBox, "7\r");
+                // The letter is refused by the key filter; were it typed, Enter would fail to parse.
+                Type(bar.numBox, "7x\r");
                 Assert.Equal(7, bar.Value);
                 Assert.Equal(1, raised);
             }
