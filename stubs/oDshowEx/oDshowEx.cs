@@ -1,0 +1,251 @@
+// Stand-in for the camera driver layer (oDshowEx, a native DirectShow wrapper): every device handle is a stand-in camera
+// that delivers frames of a generated test picture at the size asked for, keeps the properties set on it and records
+// the frames it delivers, as an MJPEG AVI, to the file it is given. Its serial-number check never passes.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+
+namespace oDshowns
+{
+    public enum oDsCameraControlProperty { Aperture }
+    public enum eDShowCtrlValueType { Value, Min }
+}
+
+public static class oDshowEx
+{
+    class Device
+    {
+        public bool Open;
+        public Size FrameSize = new Size(640, 480);
+        public int FrameIndex;
+        public readonly Dictionary<long, int[]> Properties = new Dictionary<long, int[]>();
+        public readonly HashSet<int> FilterMessages = new HashSet<int>();
+        public int[] GpuDecoder;
+        public string RecordFilePath = "";
+        public AviWriter Recorder;
+        public Thread RecordThread;
+    }
+
+    static readonly Dictionary<IntPtr, Device> devices = new Dictionary<IntPtr, Device>();
+
+    static Device Get(IntPtr dev)
+    {
+        lock (devices)
+        {
+            if (!devices.TryGetValue(dev, out var d)) devices[dev] = d = new Device();
+            return d;
+        }
+    }
+
+    static long Key(int group, int property) => ((long)group << 32) | (uint)property;
+
+    public static int OpenVideoDevice(IntPtr dev, string name) { Get(dev).Open = true; return 1; }
+
+    // The stand-in camera has no serial number, so the check never passes.
+    public static int SetCheckSN(IntPtr dev, int key, StringBuilder sn, string password) => 0;
+
+    public static int SetGpuDecoderContext(IntPtr dev, int context, int device, int decoderType) { Get(dev).GpuDecoder = new[] { context, device, decoderType }; return 1; }
+    public static int AddFilterMsg(IntPtr dev, int message, string key) { lock (devices) Get(dev).FilterMessages.Add(message); return 1; }
+    public static int EnumAudios() => 0;
+    public static void AddDebugInfo(string text) => Trace.WriteLine(text);
+
+    // ---- properties: (group, property) -> value and flags (1 automatic, 2 manual) ----
+    public static int SetDeviceProperty(IntPtr dev, int group, int property, int value, int flags, string key) { lock (devices) Get(dev).Properties[Key(group, property)] = new[] { value, flags }; return 1; }
+    public static int GetDeviceProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key)
+    {
+        lock (devices)
+        {
+            if (!Get(dev).Properties.TryGetValue(Key(group, property), out var v)) return 0;
+            value = v[0];
+            flags = v[1];
+            return 1;
+        }
+    }
+    public static int SetDeviceStandardProperty(IntPtr dev, int group, int property, int value, int flags, string key) => SetDeviceProperty(dev, group + 2, property, value, flags, key);
+    public static int GetDeviceStandardProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key) => GetDeviceProperty(dev, group + 2, property, ref value, ref flags, key);
+    // The default is what the program first set on the property; min and max span the values it set.
+    public static int GetDeviceStandardDefaultPropty(IntPtr dev, int group, int property, ref int min, ref int max, ref int defaultValue, ref int flags, string key)
+    {
+        lock (devices)
+        {
+            if (!Get(dev).Properties.TryGetValue(Key(group + 2, property), out var v)) return 0;
+            min = Math.Min(v[0], v.Length > 2 ? v[2] : v[0]);
+            max = Math.Max(v[0], v.Length > 2 ? v[2] : v[0]);
+            defaultValue = v.Length > 2 ? v[2] : v[0];
+            flags = v[1];
+            return 1;
+        }
+    }
+
+    // ---- frames ----
+    // A test picture: eight colour bars with a white square that moves one step each frame.
+    static Bitmap TestPicture(Device d, int width, int height)
+    {
+        var bmp = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+        var bars = new[] { Color.White, Color.Yellow, Color.Cyan, Color.Lime, Color.Magenta, Color.Red, Color.Blue, Color.Black };
+        using (var g = Graphics.FromImage(bmp))
+        {
+            for (int i = 0; i < bars.Length; i++)
+                using (var b = new SolidBrush(bars[i])) g.FillRectangle(b, i * width / bars.Length, 0, (i + 1) * width / bars.Length - i * width / bars.Length, height);
+            int side = Math.Max(1, Math.Min(width, height) / 8), step = d.FrameIndex++;
+            g.FillRectangle(Brushes.White, step * side / 4 % Math.Max(1, width - side), (height - side) / 2, side, side);
+            g.DrawRectangle(Pens.Black, step * side / 4 % Math.Max(1, width - side), (height - side) / 2, side, side);
+        }
+        return bmp;
+    }
+
+    static Bitmap Frame(IntPtr dev, int width, int height)
+    {
+        var d = Get(dev);
+        lock (d)
+        {
+            if (width > 0 && height > 0) d.FrameSize = new Size(width, height);
+            return TestPicture(d, d.FrameSize.Width, d.FrameSize.Height);
+        }
+    }
+
+    static void CopyRows(Bitmap bmp, PixelFormat format, int bytesPerPixel, byte[] buffer)
+    {
+        var data = bmp.LockBits(new Rectangle(Point.Empty, bmp.Size), ImageLockMode.ReadOnly, format);
+        try
+        {
+            int row = bmp.Width * bytesPerPixel;
+            for (int y = 0; y < bmp.Height && (y + 1) * row <= buffer.Length; y++)
+                Marshal.Copy(data.Scan0 + y * data.Stride, buffer, y * row, row);
+        }
+        finally { bmp.UnlockBits(data); }
+    }
+
+    // Width and height 0 take the last size asked for.
+    public static int GrabberBGR32ImageData(IntPtr dev, byte[] buffer, int width, int height)
+    {
+        using (var bmp = Frame(dev, width, height)) CopyRows(bmp, PixelFormat.Format32bppArgb, 4, buffer);
+        return 1;
+    }
+
+    public static int GrabberImageData(IntPtr dev, byte[] buffer)
+    {
+        using (var bmp = Frame(dev, 0, 0))
+        using (var rgb = bmp.Clone(new Rectangle(Point.Empty, bmp.Size), PixelFormat.Format24bppRgb))
+            CopyRows(rgb, PixelFormat.Format24bppRgb, 3, buffer);
+        return 1;
+    }
+
+    public static IntPtr GrabberImageToHbitmap(IntPtr dev, string key)
+    {
+        using (var bmp = Frame(dev, 0, 0)) return bmp.GetHbitmap();
+    }
+
+    // Nearest-neighbour scaling of a packed image with the given bytes per pixel.
+    public static int ZoomImage(byte[] src, int width, int height, byte[] dst, int destWidth, int destHeight, int channel)
+    {
+        if (width <= 0 || height <= 0 || destWidth <= 0 || destHeight <= 0) return 0;
+        for (int y = 0; y < destHeight; y++)
+        {
+            int sy = (int)((long)y * height / destHeight);
+            for (int x = 0; x < destWidth; x++)
+                Buffer.BlockCopy(src, (sy * width + (int)((long)x * width / destWidth)) * channel, dst, (y * destWidth + x) * channel, channel);
+        }
+        return 1;
+    }
+
+    // ---- recording ----
+    public static int SetRecordFilePath(IntPtr dev, string path) { Get(dev).RecordFilePath = path ?? ""; return 1; }
+    public static int GetRecordFilePath(IntPtr dev, StringBuilder path, string key) { path.Clear().Append(Get(dev).RecordFilePath); return 1; }
+
+    // Records the frames the device delivers, 15 a second, until StopRecord.
+    public static int StartRecord(IntPtr dev, IntPtr hwnd, string key)
+    {
+        var d = Get(dev);
+        lock (d)
+        {
+            if (d.Recorder != null || d.RecordFilePath.Length == 0) return 0;
+            d.Recorder = new AviWriter(d.RecordFilePath, d.FrameSize.Width, d.FrameSize.Height, 15);
+            var recorder = d.Recorder;
+            d.RecordThread = new Thread(() =>
+            {
+                var clock = Stopwatch.StartNew();
+                for (long n = 0; ; n++)
+                {
+                    lock (d)
+                    {
+                        if (d.Recorder != recorder) return;
+                        using (var bmp = TestPicture(d, recorder.Width, recorder.Height)) recorder.AddFrame(bmp);
+                    }
+                    int wait = (int)((n + 1) * 1000 / recorder.Fps - clock.ElapsedMilliseconds);
+                    if (wait > 0) Thread.Sleep(wait);
+                }
+            }) { IsBackground = true };
+            d.RecordThread.Start();
+        }
+        return 1;
+    }
+
+    public static int StopRecord(IntPtr dev, string key)
+    {
+        var d = Get(dev);
+        AviWriter recorder;
+        lock (d) { recorder = d.Recorder; d.Recorder = null; }
+        if (recorder == null) return 0;
+        d.RecordThread.Join();
+        recorder.Close();
+        return 1;
+    }
+
+    // A minimal AVI file (RIFF, one MJPG video stream, idx1 index).
+    class AviWriter
+    {
+        readonly BinaryWriter w;
+        readonly List<(int offset, int size)> index = new List<(int, int)>();
+        readonly long moviStart;
+        public readonly int Width, Height, Fps;
+
+        public AviWriter(string path, int width, int height, int fps)
+        {
+            Width = width; Height = height; Fps = fps;
+            w = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write));
+            Write("RIFF"); w.Write(0); Write("AVI ");
+            Write("LIST"); w.Write(4 + 8 + 56 + 8 + 4 + 8 + 56 + 8 + 40); Write("hdrl");
+            Write("avih"); w.Write(56);
+            w.Write(1000000 / fps); w.Write(0); w.Write(0); w.Write(0x10); w.Write(0); w.Write(0); w.Write(1); w.Write(0);
+            w.Write(width); w.Write(height); w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+            Write("LIST"); w.Write(4 + 8 + 56 + 8 + 40); Write("strl");
+            Write("strh"); w.Write(56); Write("vids"); Write("MJPG");
+            w.Write(0); w.Write((short)0); w.Write((short)0); w.Write(0); w.Write(1); w.Write(fps); w.Write(0); w.Write(0); w.Write(0); w.Write(-1); w.Write(0);
+            w.Write((short)0); w.Write((short)0); w.Write((short)width); w.Write((short)height);
+            Write("strf"); w.Write(40);
+            w.Write(40); w.Write(width); w.Write(height); w.Write((short)1); w.Write((short)24); Write("MJPG"); w.Write(width * height * 3); w.Write(0); w.Write(0); w.Write(0); w.Write(0);
+            Write("LIST"); w.Write(0); moviStart = w.BaseStream.Position; Write("movi");
+        }
+
+        void Write(string fourcc) => w.Write(Encoding.ASCII.GetBytes(fourcc));
+
+        public void AddFrame(Bitmap frame)
+        {
+            byte[] jpeg;
+            using (var ms = new MemoryStream()) { frame.Save(ms, ImageFormat.Jpeg); jpeg = ms.ToArray(); }
+            index.Add(((int)(w.BaseStream.Position - moviStart), jpeg.Length));
+            Write("00dc"); w.Write(jpeg.Length); w.Write(jpeg);
+            if (jpeg.Length % 2 == 1) w.Write((byte)0);
+        }
+
+        public void Close()
+        {
+            long moviEnd = w.BaseStream.Position;
+            Write("idx1"); w.Write(index.Count * 16);
+            foreach (var (offset, size) in index) { Write("00dc"); w.Write(0x10); w.Write(offset); w.Write(size); }
+            long end = w.BaseStream.Position;
+            w.Seek(4, SeekOrigin.Begin); w.Write((int)(end - 8));
+            w.Seek(48, SeekOrigin.Begin); w.Write(index.Count);
+            w.Seek(140, SeekOrigin.Begin); w.Write(index.Count);
+            w.Seek((int)moviStart - 4, SeekOrigin.Begin); w.Write((int)(moviEnd - moviStart));
+            w.Close();
+        }
+    }
+}
