@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using System.Diagnostics;
 using System.Collections.ObjectModel;
+using oEdof.Views;
 
 namespace velvivio.Views
 {

@@ -176,7 +176,7 @@ namespace oEdof.Helper
                 // Wraps the buffer without copying it as one single-channel image of h * 3 / 2
                 // rows. This is the layout YUV2BGR_NV12 expects. For example, 1080 luma rows plus
                 // 540 chroma rows gives 1620 rows.
-                Mat src = new Mat(h + uvheight, w, MatType.CV_8UC1, mYUVPtr[yuvindex], 0);
+                Mat src = Mat.FromPixelData(h + uvheight, w, MatType.CV_8UC1, mYUVPtr[yuvindex], 0);
                 int bgrindex = 0;
                 if (mBgrBufFullIndex == mBgrBufCnt - 1)
                 {
@@ -191,7 +191,7 @@ namespace oEdof.Helper
                 // because dst already has the output size and type, which keeps data[0] on the
                 // owned buffer. If the conversion throws, the buffer keeps whatever it held
                 // before.
-                Mat dst = new Mat(sourceFrame.height, sourceFrame.width, MatType.CV_8UC3, mBGRPtr[bgrindex], 0);
+                Mat dst = Mat.FromPixelData(sourceFrame.height, sourceFrame.width, MatType.CV_8UC3, mBGRPtr[bgrindex], 0);
                 try
                 {
                     Cv2.CvtColor(src, dst, ColorConversionCodes.YUV2BGR_NV12);

@@ -31,6 +31,46 @@ namespace oEdof.Helper
         public static AVFormatContext** temFormatContext;
         private string fileName;
         /// <summary>
+        /// Opens the source (a DirectShow device "video=name" with format "dshow", or a stream
+        /// URL with format null), finds its video stream and opens its decoder; H.264 and other
+        /// non-MJPEG streams decode on the GPU (DXVA2) where one is present.
+        /// </summary>
+        public FFdcHelper(string url, string format, Size size)
+        {
+            fileName = url;
+            ffmpeg.avdevice_register_all();
+            AVDictionary* options = null;
+            if (size.Width > 0 && size.Height > 0)
+            {
+                aq(&options, "video_size", size.Width + "x" + size.Height);
+            }
+            aq(&options, "rtsp_transport", "tcp");
+            var pFormatContext = ffmpeg.avformat_alloc_context();
+            ffmpeg.avformat_open_input(&pFormatContext, url, format == null ? null : ffmpeg.av_find_input_format(format), &options).ThrowExceptionIfError();
+            ffmpeg.av_dict_free(&options);
+            _pFormatContext = pFormatContext;
+            ffmpeg.avformat_find_stream_info(_pFormatContext, null).ThrowExceptionIfError();
+            AVCodec* codec = null;
+            _streamIndex = ffmpeg.av_find_best_stream(_pFormatContext, AVMediaType.AVMEDIA_TYPE_VIDEO, -1, -1, &codec, 0).ThrowExceptionIfError();
+            _pCodecContext = ffmpeg.avcodec_alloc_context3(codec);
+            ffmpeg.avcodec_parameters_to_context(_pCodecContext, _pFormatContext->streams[_streamIndex]->codecpar).ThrowExceptionIfError();
+            CodecName = ffmpeg.avcodec_get_name(codec->id);
+            decode_format = CodecName;
+            if (decode_format != "mjpeg")
+            {
+                ffmpeg.av_hwdevice_ctx_create(&_pCodecContext->hw_device_ctx, AVHWDeviceType.AV_HWDEVICE_TYPE_DXVA2, null, null, 0);
+            }
+            ffmpeg.avcodec_open2(_pCodecContext, codec, null).ThrowExceptionIfError();
+            FrameSize = new Size(_pCodecContext->width, _pCodecContext->height);
+            PixelFormat = _pCodecContext->pix_fmt;
+            _pPacket = ffmpeg.av_packet_alloc();
+            _pFrame = ffmpeg.av_frame_alloc();
+            _receivedFrame = ffmpeg.av_frame_alloc();
+            temCodecContext = _pCodecContext;
+            temFormatContext = (AVFormatContext**)Marshal.AllocHGlobal(IntPtr.Size);
+            *temFormatContext = _pFormatContext;
+        }
+        /// <summary>
         /// Acts on the static pointers, so it closes whatever was last stored there, not this
         /// instance's contexts.
         /// </summary>

@@ -1,8 +1,5 @@
 #pragma warning disable 414
 
-using oEdof.Service;
-using oEdof.StereoMotor;
-using oEdof.Utility;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

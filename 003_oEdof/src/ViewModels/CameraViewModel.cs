@@ -610,7 +610,7 @@ namespace oEdof.ViewModels
                 BitmapData bitmapData = bmp.LockBits(rect, ImageLockMode.ReadWrite, bmp.PixelFormat);
                 // The Mat wraps the bitmap's pixel memory without copying it and assumes 3 bytes
                 // per pixel.
-                _mergeImage = new Mat(bmp.Height, bmp.Width, MatType.CV_8UC3, bitmapData.Scan0);
+                _mergeImage = Mat.FromPixelData(bmp.Height, bmp.Width, MatType.CV_8UC3, bitmapData.Scan0);
                 bmp.UnlockBits(bitmapData);
                 IntPtr fusion_tool = IntPtr.Zero;
                 // Per the CreateMfif notes: 2 images per fusion and gradient size 100, where
@@ -635,7 +635,7 @@ namespace oEdof.ViewModels
                         //------------测试---------------
                         System.Drawing.Rectangle rect1 = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
                         BitmapData bitmapData1 = bmp.LockBits(rect1, ImageLockMode.ReadWrite, bmp.PixelFormat);
-                        Mat bitmapMat1 = new Mat(bitmapData1.Height, bitmapData1.Width, MatType.CV_8UC3, bitmapData1.Scan0);
+                        Mat bitmapMat1 = Mat.FromPixelData(bitmapData1.Height, bitmapData1.Width, MatType.CV_8UC3, bitmapData1.Scan0);
                         bmp.UnlockBits(bitmapData1);
 
                         if (_mergeImage != null && !_mergeImage.IsDisposed)
@@ -645,7 +645,7 @@ namespace oEdof.ViewModels
                             {
                                 // The result replaces _mergeImage, so each new frame is fused into
                                 // the accumulated image.
-                                _mergeImage = new Mat(resultPtr);
+                                _mergeImage = Mat.FromNativePointer(resultPtr);
                             }
                             else
                             {

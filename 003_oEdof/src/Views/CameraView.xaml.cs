@@ -1,7 +1,6 @@
 using edof;
 using edof.ModelType;
 using oEdof.Helper;
-using oEdof.Model;
 using oEdof.ViewModels;
 using MahApps.Metro.Controls.Dialogs;
 using System;
@@ -272,11 +271,11 @@ namespace oEdof.Views
         {
             get
             {
-                string path1 = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
+                string path1 = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
                 string str = ReadIniFile("AdsetForm", "PictureSavePath", path1);
-                if (str == "C:\\Users\\Public\\Documents\\" + ModelType.Camera.pathName)
+                if (str == "C:\\Users\\Public\\Documents\\" + Camera.pathName)
                 {
-                    return Path.Combine("C:\\Users\\Public\\Documents\\" + ModelType.Camera.pathName,
+                    return Path.Combine("C:\\Users\\Public\\Documents\\" + Camera.pathName,
                         DateTime.Now.ToString("yyyyMMdd"));
                 }
 
@@ -468,8 +467,8 @@ namespace oEdof.Views
         /// </summary>
         public String getLang()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "高内涵";
             else if (Language == "0x0409.ini")
@@ -490,8 +489,8 @@ namespace oEdof.Views
 
         public String getFreshName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "刷新";
             else if (Language == "0x0409.ini")
@@ -511,8 +510,8 @@ namespace oEdof.Views
         }
         public String getPhotoName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "拍照";
             else if (Language == "0x0409.ini")
@@ -532,8 +531,8 @@ namespace oEdof.Views
         }
         public String getRecordName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "宏观录像";
             else if (Language == "0x0409.ini")
@@ -555,8 +554,8 @@ namespace oEdof.Views
 
         public String getStartName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "开始";
             else if (Language == "0x0409.ini")
@@ -576,8 +575,8 @@ namespace oEdof.Views
         }
         public String getPauseName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "暂停";
             else if (Language == "0x0409.ini")
@@ -597,8 +596,8 @@ namespace oEdof.Views
         }
         public String getStopName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "停止";
             else if (Language == "0x0409.ini")
@@ -618,8 +617,8 @@ namespace oEdof.Views
         }
         public String getManualModeName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "手动模式";
             else if (Language == "0x0409.ini")
@@ -639,8 +638,8 @@ namespace oEdof.Views
         }
         public String getOneThirdRangeName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "三分一行程EDOF";
             else if (Language == "0x0409.ini")
@@ -660,8 +659,8 @@ namespace oEdof.Views
         }
         public String getTwoThirdRangeName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "三分二行程EDOF";
             else if (Language == "0x0409.ini")
@@ -681,8 +680,8 @@ namespace oEdof.Views
         }
         public String getFullRangeName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "全程EDOF";
             else if (Language == "0x0409.ini")
@@ -702,8 +701,8 @@ namespace oEdof.Views
         }
         public String getOriginName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "回到设定接口位置";
             else if (Language == "0x0409.ini")
@@ -723,8 +722,8 @@ namespace oEdof.Views
         }
         public String getConfigName()
         {
-            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + ModelType.Camera.projectName + ".ini";
-            var Language = ReadIniFile(ModelType.Camera.projectName, "language", selectFilePath);
+            var selectFilePath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+            var Language = ReadIniFile(Camera.projectName, "language", selectFilePath);
             if (Language == "0x0804.ini")
                 return "设置调焦灵敏度";
             else if (Language == "0x0409.ini")
