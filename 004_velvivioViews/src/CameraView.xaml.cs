@@ -1,6 +1,7 @@
 using velvivio.Helper;
 using velvivio.Implement;
 using velvivio.ModelType;
+using oEdof.Helper;
 using velvivio.Utils;
 using velvivio.ViewModels;
 using DirectShowLib;
@@ -26,7 +27,6 @@ using WSize = System.Windows.Size;
 using WRect = System.Windows.Rect;
 using System.Threading;
 using System.Windows.Input;
-using Microsoft.Expression.Media;
 using Cursors = System.Windows.Input.Cursors;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using MessageBox = System.Windows.MessageBox;

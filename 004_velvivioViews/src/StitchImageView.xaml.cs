@@ -1,4 +1,3 @@
-using velvivio.Enums;
 using velvivio.Utils;
 using velvivio.ViewModels;
 using System.Windows;

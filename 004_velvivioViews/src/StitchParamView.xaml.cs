@@ -1,4 +1,3 @@
-using velvivio.Enums;
 using velvivio.Utils;
 using System.Windows.Controls;
 

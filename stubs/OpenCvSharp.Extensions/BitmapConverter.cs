@@ -8,7 +8,7 @@ namespace OpenCvSharp.Extensions
     public static class BitmapConverter
     {
         // 24-bit bitmaps become BGR Mats, 32-bit ones BGRA, 8-bit grey; any other format is drawn into 32-bit first.
-        public static Mat ToMat(Bitmap src)
+        public static Mat ToMat(this Bitmap src)
         {
             if (src == null) throw new ArgumentNullException(nameof(src));
             switch (src.PixelFormat)
@@ -46,7 +46,7 @@ namespace OpenCvSharp.Extensions
         }
 
         // 1 channel gives an 8-bit grey bitmap, 3 a 24-bit one, 4 a 32-bit ARGB one; the Mat may be a region of a larger one.
-        public static unsafe Bitmap ToBitmap(Mat src)
+        public static unsafe Bitmap ToBitmap(this Mat src)
         {
             if (src == null) throw new ArgumentNullException(nameof(src));
             if (src.Depth() != MatType.CV_8U) throw new ArgumentException("Only 8-bit Mats can be converted", nameof(src));

@@ -4,9 +4,11 @@ using Serilog;
 using velvivio.GlobalState;
 using velvivio.Helper;
 using velvivio.ModelType;
+using oEdof.Helper;
+using oEdof.ModelType;
+using oEdof.ViewModels;
 using OpenCvSharp.Extensions;
 using Prism.Mvvm;
-using RGBHSL;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -775,7 +777,7 @@ namespace velvivio.ViewModels
                                 stitchImageBeforeSaved = null;
                                 // The native result pointer is wrapped as a Mat without copying
                                 // the pixels.
-                                _stitchImage = new OpenCvSharp.Mat(resultMatPtr);
+                                _stitchImage = OpenCvSharp.Mat.FromNativePointer(resultMatPtr);
 
                                 UpdateCurrentImgSizeInfo?.Invoke(_stitchImage.Width, _stitchImage.Height);
                             }
@@ -846,7 +848,7 @@ namespace velvivio.ViewModels
                             if (stitch_mrak) // 拼接成功，则刷新主体拼接图片。
                             {
                                 stitchImageBeforeSaved = null;
-                                _stitchImage = new OpenCvSharp.Mat(resultMatPtr);
+                                _stitchImage = OpenCvSharp.Mat.FromNativePointer(resultMatPtr);
                                 UpdateCurrentImgSizeInfo?.Invoke(_stitchImage.Width, _stitchImage.Height);
 
                                 // A static result has no live-frame rectangle, so the rect is
