@@ -11,5 +11,10 @@ namespace Veltetec.oComponent
         {
             DoubleBuffered = true;
         }
+
+        /// <summary>
+        /// The file extensions (each with its dot, run together) of the files the list is for.
+        /// </summary>
+        public string Filter { get; set; }
     }
 }
