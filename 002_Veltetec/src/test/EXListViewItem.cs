@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace test
+{
+    public class EXListViewItem : ListViewItem
+    {
+        public EXListViewItem(string text) : base(text)
+        {
+        }
+    }
+}
