@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Veltetec.oComponent;
+
+namespace Veltetec.oTool
+{
+    /// <summary>
+    /// A row of TipButtons. A click makes the button's index the SelectedIndex and raises
+    /// SelectedIndexChanged; a click on the button already selected raises it again, so the
+    /// same tool can be picked twice. Setting SelectedIndex raises the event when it changes.
+    /// </summary>
+    public class ToolButtonBar : UserControl
+    {
+        private int selectedIndex = -1;
+        protected readonly List<TipButton> Buttons = new List<TipButton>();
+
+        public event EventHandler SelectedIndexChanged;
+
+        public ToolButtonBar(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                int index = i;
+                TipButton bt = PanelLayout.Button("Bt" + i);
+                bt.Location = new Point(i * (bt.Width + 2), 0);
+                bt.Click += (sender, e) =>
+                {
+                    if (selectedIndex == index) OnSelectedIndexChanged(EventArgs.Empty);
+                    else SelectedIndex = index;
+                };
+                Buttons.Add(bt);
+                Controls.Add(bt);
+            }
+            Size = new Size(count * 34, 32);
+        }
+
+        public int SelectedIndex
+        {
+            get { return selectedIndex; }
+            set
+            {
+                if (selectedIndex == value) return;
+                selectedIndex = value;
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
+        }
+
+        protected virtual void OnSelectedIndexChanged(EventArgs e)
+        {
+            SelectedIndexChanged?.Invoke(this, e);
+        }
+    }
+
+    /// <summary>
+    /// Plain layout for the tool panels: a 32x32 button, a slider, and a flow of child controls.
+    /// </summary>
+    internal static class PanelLayout
+    {
+        internal static TipButton Button(string name)
+        {
+            return new TipButton { Name = name, Size = new Size(32, 32) };
+        }
+
+        internal static TrackEditBarEx Track(string name)
+        {
+            return new TrackEditBarEx { Name = name, Size = new Size(200, 28) };
+        }
+
+        internal static FlowLayoutPanel Fill(Control parent, params Control[] children)
+        {
+            FlowLayoutPanel flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+            flow.Controls.AddRange(children);
+            parent.Controls.Add(flow);
+            return flow;
+        }
+    }
+}
