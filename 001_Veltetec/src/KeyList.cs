@@ -1,6 +1,5 @@
 using AForge.Controls;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using System.Drawing.Drawing2D;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Ecc;
-using ThoughtWorks.QRCode.Codec.Reader.Decoder;
 
 
 namespace Veltetec

@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using System.Drawing.Printing;
 using System.Management;
 using System.Drawing.Imaging;
-using oCapture;
 using oFiles;
 using oModules;
 namespace oPhotoAlbum2

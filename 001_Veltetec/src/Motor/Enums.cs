@@ -1,0 +1,60 @@
+namespace Veltetec.Motor.Enums
+{
+    /// <summary>
+    /// Autofocus commands that the AF clients pack.
+    /// </summary>
+    public enum AFCommandType
+    {
+        AFMode,
+        AFWindow,
+    }
+
+    /// <summary>
+    /// Autofocus mode; sent as a number over the serial port and as lower-case text over HTTP.
+    /// </summary>
+    public enum AFMode
+    {
+        Manual = 0,
+    }
+
+    /// <summary>
+    /// Position of a light zone.
+    /// </summary>
+    public enum LEDZone
+    {
+        Left,
+        Top,
+        Right,
+        Bottom,
+    }
+
+    /// <summary>
+    /// USB mode of the MCU, sent and received as one byte.
+    /// </summary>
+    public enum USBMode
+    {
+        External = 0,
+    }
+
+    /// <summary>
+    /// Keys of MCUController's command templates.
+    /// </summary>
+    public enum MCUCommandType
+    {
+        GetDiffuseLightStatus,
+        SetDiffuseLightSwitch,
+        SetDiffuseLightBrightness,
+        GetNearCoaxialLightStatus,
+        SetNearCoaxialLightSwitch,
+        SetNearCoaxialLightBrightness,
+        GetLightingConfig,
+        SetLightingConfig,
+        DiffuseLightResponse,
+        NearCoaxialLightResponse,
+        LightingConfigResponse,
+        GetUSBMode,
+        SetUSBMode,
+        USBModeResponse,
+        Reboot,
+    }
+}
