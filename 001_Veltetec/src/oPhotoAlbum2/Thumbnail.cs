@@ -98,7 +98,10 @@ namespace oPhotoAlbum2
             objBitmap = new Bitmap(rcWidth, rcHeight);
 
             // Copying the source DPI keeps DrawImage from rescaling by resolution.
-            objBitmap.SetResolution(objImage.HorizontalResolution, objImage.VerticalResolution);
+            // A JPEG without a density (as libgdiplus writes them) reports 0 dpi, which
+            // SetResolution rejects; it then keeps the bitmap's default.
+            if (objImage.HorizontalResolution > 0 && objImage.VerticalResolution > 0)
+                objBitmap.SetResolution(objImage.HorizontalResolution, objImage.VerticalResolution);
             Graphics objGraphics = Graphics.FromImage(objBitmap);
 
             System.Drawing.Color color = System.Drawing.Color.FromArgb(255, 255, 255, 255); // 하얀색;

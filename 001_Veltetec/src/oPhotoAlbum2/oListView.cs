@@ -368,7 +368,8 @@ namespace oPhotoAlbum2
             lv.EndUpdate();
             lv.Update();
             lv.Refresh();
-            bmImage.Dispose();
+            // The image list keeps the placeholder itself (Mono draws from it later), so it is
+            // not disposed here.
             bmImage=null;
             grImage.Dispose();
             grImage = null;
@@ -493,7 +494,6 @@ namespace oPhotoAlbum2
             lv.EndUpdate();
             lv.Update();
             lv.Refresh();
-            bmImage.Dispose();
             bmImage = null;
             grImage.Dispose();
             grImage = null;
