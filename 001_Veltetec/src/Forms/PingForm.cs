@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using static Veltetec.PlainLayout;
+
+namespace Veltetec
+{
+    /// <summary>The network test dialog; pingformInit (MainForm.70.cs) binds the grid and wires the button.</summary>
+    public class PingForm : Form
+    {
+        public TextBox tePing;
+        public Button but_Ping;
+        public DataGridView gcPing;
+
+        public PingForm()
+        {
+            tePing = Make<TextBox>("tePing");
+            tePing.Width = 200;
+            but_Ping = Make<Button>("but_Ping");
+            gcPing = Make<DataGridView>("gcPing");
+            gcPing.Size = new System.Drawing.Size(460, 300);
+            Stack(this, tePing, but_Ping, gcPing);
+            ClientSize = new System.Drawing.Size(480, 380);
+        }
+    }
+}
