@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Veltetec.oComponent.FormEx;
 
 namespace Veltetec
 {
@@ -16,7 +17,17 @@ namespace Veltetec
 
         public static void Stack(Control parent, params Control[] controls)
         {
-            int y = 8;
+            StackFrom(parent, 8, controls);
+        }
+
+        /// <summary>On a BaseForm the controls start below its drawn title bar.</summary>
+        public static void Stack(BaseForm form, params Control[] controls)
+        {
+            StackFrom(form, form.TitleBarHeight + 8, controls);
+        }
+
+        private static void StackFrom(Control parent, int y, Control[] controls)
+        {
             foreach (Control c in controls)
             {
                 c.Location = new Point(8, y);
