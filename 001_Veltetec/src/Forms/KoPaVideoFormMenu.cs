@@ -1,0 +1,45 @@
+using System.Windows.Forms;
+using Veltetec.oComponent;
+using static Veltetec.PlainLayout;
+
+namespace Veltetec
+{
+    /// <summary>
+    /// The start bar of the booth, scan, micro-lesson and desktop modes, with its drop-down menu
+    /// (MainForm4.cs, 85.cs, 87.cs and 88.cs handle its buttons and items).
+    /// </summary>
+    public class KoPaVideoFormMenu : Form
+    {
+        public TipButton btBooth, btScan, btWeiKe, btBeiKe, btDesktop, btMenu, btMin;
+        public ContextMenuStrip mnbtMenu;
+        public ToolStripMenuItem mnFileSaveSetUp, mnRecordScreeenSet, mnbtModifyWifiName, mnHelp, mnRightExit;
+
+        public KoPaVideoFormMenu()
+        {
+            btBooth = Make<TipButton>("btBooth");
+            btScan = Make<TipButton>("btScan");
+            btWeiKe = Make<TipButton>("btWeiKe");
+            btBeiKe = Make<TipButton>("btBeiKe");
+            btDesktop = Make<TipButton>("btDesktop");
+            btMenu = Make<TipButton>("btMenu");
+            btMin = Make<TipButton>("btMin");
+            int x = 0;
+            foreach (TipButton b in new[] { btBooth, btScan, btWeiKe, btBeiKe, btDesktop, btMenu, btMin })
+            {
+                b.SetBounds(x, 0, 64, 64);
+                x += 64;
+                Controls.Add(b);
+            }
+            mnFileSaveSetUp = new ToolStripMenuItem { Name = "mnFileSaveSetUp" };
+            mnRecordScreeenSet = new ToolStripMenuItem { Name = "mnRecordScreeenSet" };
+            mnbtModifyWifiName = new ToolStripMenuItem { Name = "mnbtModifyWifiName" };
+            mnHelp = new ToolStripMenuItem { Name = "mnHelp" };
+            mnRightExit = new ToolStripMenuItem { Name = "mnRightExit" };
+            mnbtMenu = new ContextMenuStrip { Name = "mnbtMenu" };
+            mnbtMenu.Items.AddRange(new ToolStripItem[] { mnFileSaveSetUp, mnRecordScreeenSet, mnbtModifyWifiName, mnHelp, mnRightExit });
+            ClientSize = new System.Drawing.Size(x, 64);
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+        }
+    }
+}
