@@ -32,7 +32,7 @@ namespace Veltetec
             txtWidth = Make<TextBox>("txtWidth", "3");
             lbScaleUnit = Make<Label>("lbScaleUnit");
             cbScaleUnit = List("cbScaleUnit");
-            cbScaleUnit.Items.AddRange(new object[] { "μm", "mm", "cm", "inch", "mil" });
+            cbScaleUnit.Items.AddRange(new object[] { "μm", "mm", "cm", "inch", "mil", "thou" });
             Ck_MuScale = Make<CheckBox>("Ck_MuScale");
             panel1 = Make<Panel>("panel1");
             lbColor = Make<Label>("lbColor");
