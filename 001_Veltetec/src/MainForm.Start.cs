@@ -1,0 +1,32 @@
+using System.Windows.Forms;
+using AxKoDrawLib;
+
+namespace Veltetec
+{
+    public partial class MainForm
+    {
+        /// <summary>
+        /// Builds the window (InitializeComponent runs Parts 2 to 5), then what the other partials
+        /// expect before Load and Shown: the frame over the app's settings ini, the drawing windows
+        /// over the nine canvases, the decoder slots and the album views; then the product
+        /// information and the language and font of the interface.
+        /// </summary>
+        public MainForm()
+        {
+            InitializeComponent();
+            frame = new FrameClass(AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Application.ProductName + ".ini");
+            wnds = new KoWindow(tabVideoPage.Panel2, new AxKoDraw[] { pnDoc1, pnDoc2, pnDoc3, pnDoc4, pnDoc5, pnDoc6, pnDoc7, pnDoc8, pnDoc9 });
+            hw_Players = new hw[wnds.KoWindows.Count];
+            bidu_hw_Players = new hw[wnds.KoWindows.Count];
+            for (int i = 0; i < hw_Players.Length; i++)
+            {
+                hw_Players[i] = new hw();
+                bidu_hw_Players[i] = new hw();
+            }
+            olv = new oPhotoAlbum2.oListView(lvDoc);
+            otv = new oPhotoAlbum2.oTreeView(new TreeView());
+            InitAsemblyInformation();
+            SoftwareUiLangueAndFont();
+        }
+    }
+}
