@@ -37,7 +37,7 @@ namespace Veltetec
 					// and broadcasts on the same port. Both share PicUdpListenCB.
 					bool is_ok = mUdp.StartListen(UdpTest.UdpNet.NetComMode.Unicast, 8199, HostIP.ToString(), new UdpTest.UdpNet.CallbackDelegateListenCB(PicUdpListenCB));
 					is_ok = mUdp_SnedFile.StartListen(UdpTest.UdpNet.NetComMode.Unicast, 8299, HostIP.ToString(), new UdpTest.UdpNet.CallbackDelegateListenCB(PicUdpListenCB));
-					is_ok = mUdp_SnedFile.ConnectRemote(UdpTest.UdpNet.NetComMode.Broadcast, MAX_SIZE_DEVICE_DESCRIPTION, 8299, "255.255.255.255");
+					is_ok = mUdp_SnedFile.ConnectRemote(UdpTest.UdpNet.NetComMode.Broadcast, MAX_SIZE_DEVICE_DESCRIPTION, 8299, NetAddress("Broadcast"));
 					mTeacherIPCam.Clear();
 				}
 				else if (hudong_mode == 1)  //讲师机

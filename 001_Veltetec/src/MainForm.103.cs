@@ -56,7 +56,7 @@ namespace Veltetec
 
 		private void ExeCmd_ffmpegRecord(string exe, string arg)
 		{
-			arg = "-i rtsp://192.168.30.47/av0_1 -c copy -f segment -segment_time 10 -movflags frag_keyframe+empty_moov -strftime 1 d:\\333.mp4";
+			arg = "-i rtsp://" + NetAddress("RtspCameraIP") + "/av0_1 -c copy -f segment -segment_time 10 -movflags frag_keyframe+empty_moov -strftime 1 d:\\333.mp4";
 			System.Diagnostics.Process p = new System.Diagnostics.Process();
 			p.StartInfo.FileName = exe;
 			p.StartInfo.Arguments = arg;

@@ -647,7 +647,7 @@ namespace Veltetec
 
         public static List<string> WiFiCameraIPList = new List<string>();
         // 最终选中的wifi摄像机IP
-        public static string Select_WiFiCamera_IP = "10.10.1.1";
+        public static string Select_WiFiCamera_IP = NetAddress("WifiCameraIP");
 
         private class WifiCameraInfo
         {

@@ -1004,7 +1004,7 @@ namespace Veltetec
                 udpClient.Client.ReceiveTimeout = 2000;
 
                 //目标IP与端口
-                IPAddress mip = IPAddress.Parse("255.255.255.255");
+                IPAddress mip = IPAddress.Parse(NetAddress("Broadcast"));
                 // 创建主机连接点对象，第一个参是目的主机的IP地址，第二个参数是广播端口，端口值需要记录，以便接收主机返回数据
                 IPEndPoint ipEnd = new IPEndPoint(mip, 18196); //目标IP
                 byte[] bytes = new byte[200];
@@ -1044,7 +1044,7 @@ namespace Veltetec
                 udpClient.Client.SendTimeout = 500;
                 udpClient.Client.ReceiveTimeout = 500;
                 //目标IP与端口
-                IPAddress mip = IPAddress.Parse("192.168.30.255");
+                IPAddress mip = IPAddress.Parse(NetAddress("SubnetBroadcast"));
                 // 创建主机连接点对象，第一个参是目的主机的IP地址，第二个参数是广播端口，端口值需要记录，以便接收主机返回数据
                 IPEndPoint ipEnd = new IPEndPoint(mip, 18196); //目标IP
                 byte[] bytes = new byte[200];

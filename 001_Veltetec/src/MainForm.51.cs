@@ -254,7 +254,7 @@ namespace Veltetec
                 // for the camera, despite the variable name.
                 int timeoutseconds = 1000;
                 string url = "";
-                url = @"http://192.168.30.254:8196/wificfg.cgi?action=get";
+                url = @"http://" + NetAddress("WifiConfigIP") + @":8196/wificfg.cgi?action=get";
                 bool status = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //發出請求
                 var WebRequest = (HttpWebRequest)System.Net.WebRequest.Create(url);

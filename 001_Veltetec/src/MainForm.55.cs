@@ -564,7 +564,7 @@ namespace Veltetec
             {
                 while (true)
                 {
-                    IPAddress IP = IPAddress.Parse("255.255.255.255");
+                    IPAddress IP = IPAddress.Parse(NetAddress("Broadcast"));
                     IPEndPoint IE = new IPEndPoint(IP, 8199);
                     byte[] sendbytes = new byte[176];
                     sendbytes = toByteArray();

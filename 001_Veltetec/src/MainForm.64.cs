@@ -400,7 +400,7 @@ namespace Veltetec
                             UpDataFwform.progressBar1.Value = nPbNum + nPbNum2;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
-                            iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
                             string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                             StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                             if (Netmask != string.Empty)
@@ -422,7 +422,7 @@ namespace Veltetec
                             break;
                         }
 
-                        IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/cameraproperty_cgi?" + @"user=admin&pwd=admin123&SerialNo=" + Uri.EscapeDataString(szFWSN) + "&WorkMode=" + szCameraWorkMode.ToString() + "&CamName=" + Uri.EscapeDataString(szCameraDispName) + "&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto) + "&SaveData1=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
+                        IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/cameraproperty_cgi?" + @"user=admin&pwd=admin123&SerialNo=" + Uri.EscapeDataString(szFWSN) + "&WorkMode=" + szCameraWorkMode.ToString() + "&CamName=" + Uri.EscapeDataString(szCameraDispName) + "&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto) + "&SaveData1=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
                         if (IsReset)
                         {
                             UpDataFwform.progressBar1.Value = 90;
@@ -431,13 +431,13 @@ namespace Veltetec
                         }
                         else
                         {
-                            IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32&SerialNo=" + Uri.EscapeDataString(szFWSN), nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32&SerialNo=" + Uri.EscapeDataString(szFWSN), nOutDataTimeOut);
 
                             IsReset = false;
                             for (int j = 0; j < 30; j++)
                             {
                                 DelaySeconds(1);
-                                iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
                                 string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                 StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                 if (Netmask != string.Empty)
@@ -449,17 +449,17 @@ namespace Veltetec
                             UpDataFwform.progressBar1.Value = 75;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
-                            iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/camname_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut);
                             System.Text.StringBuilder CamName = new System.Text.StringBuilder(MAX_PATH);
                             CamName.Append(StringToNetwork_cgi_GetCamName(iris_cgi_string));
                             if (CamName.ToString() != szCameraDispName)
                             {
-                                IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/camname_cgi?" + @"action=set&user=admin&pwd=admin123&CamName=" + Uri.EscapeDataString(szCameraDispName), nOutDataTimeOut);
+                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=set&user=admin&pwd=admin123&CamName=" + Uri.EscapeDataString(szCameraDispName), nOutDataTimeOut);
                                 IsReset = false;
                                 for (int j = 0; j < 30; j++)
                                 {
                                     DelaySeconds(1);
-                                    iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
                                     string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                     StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                     if (Netmask != string.Empty)
@@ -469,12 +469,12 @@ namespace Veltetec
                                     }
                                 }
                             }
-                            iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + 45314, nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + 45314, nOutDataTimeOut);
                             System.Text.StringBuilder WorkMode = new System.Text.StringBuilder(MAX_PATH);
                             WorkMode.Append(StringToNetwork_cgi_GetWorkMode(iris_cgi_string));
                             if (WorkMode.ToString() != szCameraWorkMode.ToString())
                             {
-                                IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=" + 46082 + "&Pan=" + szCameraWorkMode.ToString(), nOutDataTimeOut);
+                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=" + 46082 + "&Pan=" + szCameraWorkMode.ToString(), nOutDataTimeOut);
                                 UpDataFwform.progressBar1.Value = 85;
                                 UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
@@ -482,7 +482,7 @@ namespace Veltetec
                                 for (int j = 0; j < 30; j++)
                                 {
                                     DelaySeconds(1);
-                                    iris_cgi_string = GetUrlToCamera("http://192.168.30.10/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
                                     string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                     StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                     if (Netmask != string.Empty)
@@ -494,8 +494,8 @@ namespace Veltetec
                             }
                             UpDataFwform.progressBar1.Value = 90;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
-                            if (szSaveData != "") IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32769&Pan=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
-                            IsReset = SetUrlToCamera("http://192.168.30.10/cgi-bin/network_cgi?" + @"action=set&user=admin&pwd=admin123&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
+                            if (szSaveData != "") IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32769&Pan=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=set&user=admin&pwd=admin123&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
                         }
 
                         IsReset = false;

@@ -200,7 +200,7 @@ namespace Veltetec
                 // and slot 2 give 1 * 16 + 2 + 1 = 19.
                 hw_Players[ddkodrawNo].DisplayScreenNo = tabVideoScreen.SelectedIndex * MaxScreenCount + ddkodrawNo + 1;
                 hw_Players[ddkodrawNo].KodrawNo = ddkodrawNo;
-                hw_Players[ddkodrawNo].IP = "192.168.1.1";
+                hw_Players[ddkodrawNo].IP = NetAddress("RouterIP");
                 hw_Players[ddkodrawNo].Maliu = 0;
                 hw_Players[ddkodrawNo].IsPlaying = true;//hw_rtsp播放状态
                 hw_Players[ddkodrawNo].mDisplay = true;

@@ -128,7 +128,7 @@ namespace Veltetec
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
-                    IPAddress broadcast_1 = IPAddress.Parse("192.168.30.255");
+                    IPAddress broadcast_1 = IPAddress.Parse(NetAddress("SubnetBroadcast"));
                     //定义网络端点，因为要发送到广播地址，所以采用广播地址及相应的广播端口号18860
                     IPEndPoint ie = new IPEndPoint(broadcast_1, 18860);
                     //定义一个字节数组，用于向指定的IP终端发送数据
@@ -149,7 +149,7 @@ namespace Veltetec
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
-                    IPAddress broadcast_1 = IPAddress.Parse("255.255.255.255");
+                    IPAddress broadcast_1 = IPAddress.Parse(NetAddress("Broadcast"));
                     //定义网络端点，因为要发送到广播地址，所以采用广播地址及相应的广播端口号18860
                     IPEndPoint ie = new IPEndPoint(broadcast_1, 18860);
                     //定义一个字节数组，用于向指定的IP终端发送数据

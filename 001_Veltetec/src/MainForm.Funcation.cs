@@ -153,7 +153,7 @@ namespace Veltetec
             }
             else
             {
-                string SetWifiName = "http://10.10.1.1:8196/setap.cgi?ssid=" + modifyWifiNameform.txtWifiName.Text.ToString() + "&passwd=" + modifyWifiNameform.txtWifiPassword.Text.ToString() + "&";
+                string SetWifiName = "http://" + NetAddress("WifiCameraIP") + ":8196/setap.cgi?ssid=" + modifyWifiNameform.txtWifiName.Text.ToString() + "&passwd=" + modifyWifiNameform.txtWifiPassword.Text.ToString() + "&";
                 HttpModifyWifiName(SetWifiName);
             }
         }

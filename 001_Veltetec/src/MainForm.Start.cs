@@ -28,5 +28,16 @@ namespace Veltetec
             InitAsemblyInformation();
             SoftwareUiLangueAndFont();
         }
+
+        /// <summary>
+        /// An address of the camera network, from [Network] in the app's settings ini; this
+        /// machine when the setting is missing.
+        /// </summary>
+        internal static string NetAddress(string key)
+        {
+            string ini = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Application.ProductName + ".ini";
+            string value = oLang.oReadStringFromIni("Network", key, ini);
+            return string.IsNullOrEmpty(value) || value == "99999" ? "127.0.0.1" : value;
+        }
     }
 }

@@ -583,19 +583,19 @@ namespace Veltetec
 
                 //设置IP地址和子网掩码
                 inPar = mo.GetMethodParameters("EnableStatic");
-                inPar["IPAddress"] = new string[] { "192.168.30.125"};
+                inPar["IPAddress"] = new string[] { NetAddress("LocalIP")};
                 inPar["SubnetMask"] = new string[] { "255.255.255.0" };
                 outPar = mo.InvokeMethod("EnableStatic", inPar, null);
 
                 //设置网关地址
                 inPar = mo.GetMethodParameters("SetGateways");
-                inPar["DefaultIPGateway"] = new string[] { "192.168.30.125" };
+                inPar["DefaultIPGateway"] = new string[] { NetAddress("LocalIP") };
 
                 outPar = mo.InvokeMethod("SetGateways", inPar, null);
 
                 //设置DNS地址
                 inPar = mo.GetMethodParameters("SetDNSServerSearchOrder");
-                inPar["DNSServerSearchOrder"] = new string[] { "211.137.241.34", "202.97.224.69" };
+                inPar["DNSServerSearchOrder"] = new string[] { NetAddress("Dns1"), NetAddress("Dns2") };
 
                 outPar = mo.InvokeMethod("SetDNSServerSearchOrder", inPar, null);
                 break;
