@@ -15,6 +15,7 @@ using System.Text;
 using DeviceDLL;
 using System.Threading;
 using AppSetZentatoId;
+using Point = System.Drawing.Point;
 
 namespace Veltetec
 {

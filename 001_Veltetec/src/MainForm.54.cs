@@ -38,6 +38,7 @@ using NPOI.HSSF.UserModel;
 using tool;
 using System.Net.Http.Headers;
 using System.Numerics;
+using Size = System.Drawing.Size;
 
 namespace Veltetec
 {

@@ -200,7 +200,7 @@ namespace Veltetec
                 if (UpDataFwform.lbBinPath.Text == "")
                 {
                     UpDataFwform.lbWarning.Visible = true;
-                    UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedBinFeilPath");
+                    UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedBinFeilPath");
                     return;
                 }
                 bool blbool = false;
@@ -215,7 +215,7 @@ namespace Veltetec
                 if (!blbool)
                 {
                     UpDataFwform.lbWarning.Visible = true;
-                    UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedCamera");
+                    UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedCamera");
                     return;
                 }
                 UpDataFwform.btUpData.Enabled = UpDataFwform.btExit.Enabled = false;
@@ -239,7 +239,7 @@ namespace Veltetec
                         UpDataFwform.LbprogressBar1.Visible = true;
                         UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
                         UpDataFwform.lbWarning.Visible = true;
-                        UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_StartUpdataInfo");
+                        UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_StartUpdataInfo");
                         string szCameraDispName = UpDataFwform.exListView1.Items[i].SubItems[1].Text;
                         string szCameraIp = UpDataFwform.exListView1.Items[i].SubItems[2].Text;
                         string szFwVer = UpDataFwform.exListView1.Items[i].SubItems[3].Text;
@@ -257,14 +257,14 @@ namespace Veltetec
                         }
                         else
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_FWverError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_FWverError");
                             UpDataFwform.Visible = true;
                             break;
                         }
                         string szPanCode = StringGetBinPathPan(UpDataFile_FileName);
                         if (szPanCode == "")
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_BINNameError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_BINNameError");
                             UpDataFwform.Visible = true;
                             break;
                         }
@@ -279,7 +279,7 @@ namespace Veltetec
                         {
                             if (szFwType.ToString() != szPanCode.ToString())
                             {
-                                UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_FlashTypeError");
+                                UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_FlashTypeError");
                                 UpDataFwform.Visible = true;
                                 break;
                             }
@@ -303,7 +303,7 @@ namespace Veltetec
                             }
                             if (!IsCopySuccess)
                             {
-                                UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_FlashTypeError");
+                                UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_FlashTypeError");
                                 UpDataFwform.Visible = true;
                                 break;
                             }
@@ -318,7 +318,7 @@ namespace Veltetec
                         }
                         if (szCameraMask == "" || szCameraDns == "" || szCameraRouter == "")
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_NetWorkError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_NetWorkError");
                             UpDataFwform.Visible = true;
                             break;
                         }
@@ -348,7 +348,7 @@ namespace Veltetec
                         }
                         if (IsUpDataIng)
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_FWUpDataError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_FWUpDataError");
                             UpDataFwform.Visible = true;
 
                             writeLog("test11-1=上传失败错误信息=" + cFTP.ErrorMsg);
@@ -381,7 +381,7 @@ namespace Veltetec
                             }
                             if (!IsReset)
                             {
-                                UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_FWWriteResetError");
+                                UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_FWWriteResetError");
                                 UpDataFwform.Visible = true;
                                 break;
                             }
@@ -417,7 +417,7 @@ namespace Veltetec
                         }
                         if (!IsReset)
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_ResetCameraError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_ResetCameraError");
                             UpDataFwform.Visible = true;
                             break;
                         }
@@ -526,11 +526,11 @@ namespace Veltetec
                             }
                             UpDataFwform.progressBar1.Value = 100;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_UpDataOK");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_UpDataOK");
                         }
                         else
                         {
-                            UpDataFwform.lbWarning.Text = this.oLang.oReadLangFromIni("UpDataFwform", "Text_SetIPError");
+                            UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_SetIPError");
                             UpDataFwform.Visible = true;
                         }
                     }
@@ -557,12 +557,12 @@ namespace Veltetec
             MJ_ModifyWifiSSIDform.ForeColor = this.ForeColor;
             MJ_ModifyWifiSSIDform.BackColor = this.BackColor;
             MJ_ModifyWifiSSIDform.Text = oldUserDispName.ToString();
-            MJ_ModifyWifiSSIDform.lbMsg.Text = this.oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_lbMsg");
+            MJ_ModifyWifiSSIDform.lbMsg.Text = oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_lbMsg");
             MJ_ModifyWifiSSIDform.btClose.Click -= new System.EventHandler(MJ_ModifyWifiSSIDform_btClose_Click);
-            MJ_ModifyWifiSSIDform.btClose.Text = this.oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_btClose");
+            MJ_ModifyWifiSSIDform.btClose.Text = oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_btClose");
             MJ_ModifyWifiSSIDform.btClose.Click += new System.EventHandler(MJ_ModifyWifiSSIDform_btClose_Click);
             MJ_ModifyWifiSSIDform.btOk.Click -= new System.EventHandler(MJ_ModifyWifiSSIDform_btOk_Click);
-            MJ_ModifyWifiSSIDform.btOk.Text = this.oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_btOk");
+            MJ_ModifyWifiSSIDform.btOk.Text = oLang.oReadLangFromIni("MJ_ModifyWifiSSIDform", "Text_btOk");
             MJ_ModifyWifiSSIDform.btOk.Click += new System.EventHandler(MJ_ModifyWifiSSIDform_btOk_Click);
             MJ_ModifyWifiSSIDform.txtInputWifiSSID.MaxLength = 26;
             MJ_ModifyWifiSSIDform.txtInputWifiSSID.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(MJ_ModifyWifiSSIDform_txtInputWifiSSID_KeyPress);

@@ -37,6 +37,7 @@ using System.Media;
 using WindowsApplication1;
 using Veltetec.Connect;
 using Veltetec.Machine;
+using Point = System.Drawing.Point;
 
 namespace Veltetec
 {

@@ -19,7 +19,7 @@ namespace Veltetec
                 if (!ShowLayoutform.IsDisposed)
                 {
                     IsShowLoyoutForm = !ShowLayoutform.ck_IsShowLagoutForm.Checked;
-                    oc.oLang.WritePrivateProfileString("AdsetForm", "IsShowLoyoutForm", IsShowLoyoutForm.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("AdsetForm", "IsShowLoyoutForm", IsShowLoyoutForm.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                 }
             }
         }
@@ -223,10 +223,10 @@ namespace Veltetec
         {
             // The plan file must hold whole numbers for _row, _how and dd_setp; int.Parse throws
             // if a key is missing or not numeric.
-            _row = int.Parse(oc.oLang.oReadStringFromIni("Name", "_row", ShowLayoutform_path_Name));
-            _how = int.Parse(oc.oLang.oReadStringFromIni("Name", "_how", ShowLayoutform_path_Name));
+            _row = int.Parse(oLang.oReadStringFromIni("Name", "_row", ShowLayoutform_path_Name));
+            _how = int.Parse(oLang.oReadStringFromIni("Name", "_how", ShowLayoutform_path_Name));
             _count = _row * _how;
-            dd_setp = int.Parse(oc.oLang.oReadStringFromIni("Name", "dd_setp", ShowLayoutform_path_Name));
+            dd_setp = int.Parse(oLang.oReadStringFromIni("Name", "dd_setp", ShowLayoutform_path_Name));
             int d_i = _count, d_left = 0, d_height = 0;
             for (int i = 0; i < (_how); i++)
             {
@@ -245,7 +245,7 @@ namespace Veltetec
                     // Each stored value has the form "<Visible>#<Text>", as written by btSave.
                     // Only the exact text "true", in any case, makes the tile visible. A value
                     // with no "#" keeps the default text.
-                    string name = oc.oLang.oReadStringFromIni("Name", ss.Name.ToString(), ShowLayoutform_path_Name);
+                    string name = oLang.oReadStringFromIni("Name", ss.Name.ToString(), ShowLayoutform_path_Name);
                     var ssss = name.Split('#');
                     if (ssss.Length >= 2)
                     {
@@ -281,7 +281,7 @@ namespace Veltetec
             ShowLayoutform.layouPanel.Controls.Add(sss);
             sss.BackColor = ShowLayoutform.layouPanel.BackColor;
             sss.Name = "dx_teacher";
-            string name0 = oc.oLang.oReadStringFromIni("Name", sss.Name.ToString(), ShowLayoutform_path_Name);
+            string name0 = oLang.oReadStringFromIni("Name", sss.Name.ToString(), ShowLayoutform_path_Name);
             var ssss0 = name0.Split('#');
             if (ssss0.Length >= 2)
             {
@@ -325,14 +325,14 @@ namespace Veltetec
             // survive into the new plan.
             if (!File.Exists(ShowLayoutform_path)) Directory.CreateDirectory(ShowLayoutform_path);
             if (File.Exists(ShowLayoutform_path_Name)) File.Delete(ShowLayoutform_path_Name);
-            oc.oLang.WritePrivateProfileString("Name", "_row", _row.ToString(), ShowLayoutform_path_Name);
-            oc.oLang.WritePrivateProfileString("Name", "_how", _how.ToString(), ShowLayoutform_path_Name);
-            oc.oLang.WritePrivateProfileString("Name", "dd_setp", dd_setp.ToString(), ShowLayoutform_path_Name);
+            oLang.WritePrivateProfileString("Name", "_row", _row.ToString(), ShowLayoutform_path_Name);
+            oLang.WritePrivateProfileString("Name", "_how", _how.ToString(), ShowLayoutform_path_Name);
+            oLang.WritePrivateProfileString("Name", "dd_setp", dd_setp.ToString(), ShowLayoutform_path_Name);
             // Every control in the layout panel is written under its Name, hidden tiles included,
             // so the layout can be rebuilt with the same visibility.
             foreach (System.Windows.Forms.Control cc in ShowLayoutform.layouPanel.Controls)
             {
-                oc.oLang.WritePrivateProfileString("Name", cc.Name, cc.Visible.ToString() + "#" + cc.Text, ShowLayoutform_path_Name);
+                oLang.WritePrivateProfileString("Name", cc.Name, cc.Visible.ToString() + "#" + cc.Text, ShowLayoutform_path_Name);
             }
 
         }
@@ -462,10 +462,10 @@ namespace Veltetec
 
             }
 
-            ShowRusform1.Ck_SnapSave.Text = oc.oLang.oReadLangFromIni("ShowRusForm1", "Text_Ck_SnapSave");
-            ShowRusform1.CK_ShowRusIsShow.Text = oc.oLang.oReadLangFromIni("ShowRusForm1", "Text_CK_ShowRusIsShow");
-            ShowRusform1.btAdSetOK.Text = oc.oLang.oReadLangFromIni("ShowRusForm1", "Text_btAdSetOK");
-            ShowRusform1.btCancel.Text = oc.oLang.oReadLangFromIni("ShowRusForm1", "Text_btCancel");
+            ShowRusform1.Ck_SnapSave.Text = oLang.oReadLangFromIni("ShowRusForm1", "Text_Ck_SnapSave");
+            ShowRusform1.CK_ShowRusIsShow.Text = oLang.oReadLangFromIni("ShowRusForm1", "Text_CK_ShowRusIsShow");
+            ShowRusform1.btAdSetOK.Text = oLang.oReadLangFromIni("ShowRusForm1", "Text_btAdSetOK");
+            ShowRusform1.btCancel.Text = oLang.oReadLangFromIni("ShowRusForm1", "Text_btCancel");
             ShowRusform1.btAdSetOK.Click -= ShowRusform1_btAdSetOK_Click;
             ShowRusform1.btAdSetOK.Click += ShowRusform1_btAdSetOK_Click;
             ShowRusform1.btCancel.Click -= ShowRusform1_btCancel_Click;

@@ -41,6 +41,7 @@ using System.Xml.Serialization;
 using ThoughtWorks.QRCode.Codec;
 using WeDoProtocol;
 using WqPaas;
+using Point = System.Drawing.Point;
 using Convert = System.Convert;
 
 namespace Veltetec

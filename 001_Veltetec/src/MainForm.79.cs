@@ -23,6 +23,7 @@ using Veltetec.process;
 using AForge.Controls;
 using OpenCvSharp;
 using KoDrawLib;
+using Point = System.Drawing.Point;
 using static Veltetec.oTool.ViewBrowser;
 
 namespace Veltetec

@@ -24,6 +24,8 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Net.Http;
 using Veltetec;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 
 namespace Veltetec
 {

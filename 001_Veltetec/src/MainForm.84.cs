@@ -22,6 +22,7 @@ using NPOI.HPSF;
 using NPOI.HSSF.Record;
 using System.Data.SqlTypes;
 using log4net;
+using Point = System.Drawing.Point;
 
 namespace Veltetec
 {

@@ -10,6 +10,8 @@ using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using Veltetec.oComponent;
 using Veltetec.oTool;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 
 namespace Veltetec
 {

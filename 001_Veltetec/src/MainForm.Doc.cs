@@ -12,6 +12,8 @@ using Veltetec.Util;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using AForge.Controls;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 
 namespace Veltetec
 {

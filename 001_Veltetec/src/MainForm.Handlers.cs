@@ -1224,10 +1224,12 @@ namespace Veltetec
             return true;
         }
 
-        private void QscanDataForm_SetWindowMode(IPCamZoomMode mode, int width, int height, PictureBox main, PictureBox view)
+        private void QscanDataForm_SetWindowMode(IPCamZoomMode mode, int width, int height, Control main, Control view)
         {
-            main.SizeMode = mode == IPCamZoomMode.Actual ? PictureBoxSizeMode.CenterImage : PictureBoxSizeMode.Zoom;
-            view.SizeMode = main.SizeMode;
+            // The view keeps the picture's aspect inside the main panel: fit to width, or actual size.
+            Size size = mode == IPCamZoomMode.FitWidthScale && width > 0 ? new Size(main.ClientSize.Width, main.ClientSize.Width * height / width) : new Size(width, height);
+            view.Size = size;
+            view.Location = new Point(Math.Max(0, (main.ClientSize.Width - size.Width) / 2), Math.Max(0, (main.ClientSize.Height - size.Height) / 2));
         }
 
         private void OnDeviceHotPlug(Message m)

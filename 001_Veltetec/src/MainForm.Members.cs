@@ -498,7 +498,7 @@ namespace Veltetec
         private bool IsWifiMsgChcekOK;
         private string Is_1200USBCameraRecorPrs_old;
         private bool Is_OpenCam_MJPG_To_H264;
-        private System.Threading.Thread Is_Open_grabberThread;
+        private bool Is_Open_grabberThread;
         private bool Is_RunSliceMode;
         private bool Is_proc_Exited_ing;
         private bool Is_stop_OnCreated_void;
@@ -764,7 +764,6 @@ namespace Veltetec
         private System.Threading.Thread oThrea_ddd_FromFile;
         private System.Threading.Thread oThreadFindWifi;
         private System.Threading.Thread oThreadnRightrefresh;
-        private System.Windows.Forms.Control oc;
         private int old_FrameIndexChanged_conut;
         private string old_SelectedItem;
         private string old_TabIndex;

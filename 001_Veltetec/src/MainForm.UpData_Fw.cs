@@ -21,6 +21,7 @@ using System.Drawing.Drawing2D;
 using LoaderDataFromLspFile;
 using NPOI.SS.UserModel;
 using OpencvSo;
+using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 namespace Veltetec
 {

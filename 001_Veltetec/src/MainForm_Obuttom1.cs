@@ -24,6 +24,7 @@ using System.Xml.Serialization;
 using VeltetecControlLib;
 using System.Security.Cryptography;
 using System.ComponentModel.Design;
+using Size = System.Drawing.Size;
 
 namespace Veltetec
 {

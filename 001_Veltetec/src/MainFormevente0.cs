@@ -26,6 +26,8 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 using ThreadState = System.Threading.ThreadState;
 using Timer = System.Windows.Forms.Timer;
 

@@ -40,6 +40,7 @@ using NPOI.XSSF.UserModel;
 using NPOI.Util;
 using NPOI.HSSF.UserModel;
 using NPOI.HPSF;
+using Point = System.Drawing.Point;
 
 #endregion
 
