@@ -1,19 +1,12 @@
 using AppSetZentatoId;
 using AxKoDrawLib;
-using KO;
 using Microsoft.VisualBasic;
-using NewtonsoftSpace;
-using nicaiSDK;
 using NPOI.HPSF;
 using NT;
-using oComponent;
 using Veltetec.tools;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.Reader.Old;
-using oTool;
 using SmartRelayDemo;
-using ST_DATAEYE_SDK;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -30,10 +23,8 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using static Veltetec.Clip;
 using static Veltetec.KoWindow;
 using static Veltetec.MainForm;
-using static Veltetec.oTabBar.oTGroup;
 
 namespace Veltetec
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using AxKoDrawLib;
-using Veltetec.Corba;
 using Veltetec.oTool;
 
 namespace Veltetec

@@ -12,7 +12,6 @@ using System.Runtime.CompilerServices;
 using System.Drawing;
 using System.Resources;
 using System.Drawing.Imaging;
-using KoPA.UI.Ex;
 
 namespace Veltetec {
     public partial class MainForm : KoPaLayoutForm , System.Windows.Forms.IMessageFilter, IMyParentForm {

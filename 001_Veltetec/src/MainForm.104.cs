@@ -1,13 +1,5 @@
 using AForge.Video.DirectShow;
-using Docman;
-using KoDrawLibAx;
-using MicroWiFi.Common;
-using MicroWiFi.Module;
-using MicroWiFi.UI;
-using MicroWiFi.VT_Window;
-using Veltetec.Framework;
 using Veltetec.oComponent;
-using oTool;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,7 +1,7 @@
 using AxKoDrawLib;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.oTool.TheUpperToolbar;
+using static Veltetec.oTool.TheUpperToolbar;
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;

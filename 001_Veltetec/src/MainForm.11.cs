@@ -8,19 +8,8 @@ using System.Windows.Forms;
 using AForge.Video.DirectShow;
 using log4net;
 using Newtonsoft.Json.Linq;
-using oComponent;
-using oCore;
-using Veltetec.exceptions;
-using Veltetec.filedownUpdate;
-using Veltetec.isSoft;
-using Veltetec.MyClass.Camera;
-using Veltetec.opencvarcsoft;
 using Veltetec.tools;
 using Veltetec.videoParam;
-using VELTETEC_TEST_APP_WINFORM;
-using VELTETEC_TEST_APP_WINFORM.commonProtocol;
-using oTool;
-using static Veltetec.MyClass.Camera.Camera;
 using Control = System.Windows.Forms.Control;
 
 #endregion

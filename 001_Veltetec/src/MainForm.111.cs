@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using System.Threading;
 using System.Management;
 using System.Net.Http;
-using oTool;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 

@@ -18,12 +18,10 @@ using Veltetec.oComponent;
 using Newtonsoft.Json;
 using System.Net.Sockets;
 using Veltetec.oTool;
-using ZentaToId;
 using System.Linq;
 using log4net;
 using AxKoDrawLib;
 using System.Net.Http;
-using Veltetec.BScan;
 using System.Media;
 
 namespace Veltetec

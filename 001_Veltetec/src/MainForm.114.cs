@@ -19,7 +19,6 @@ using System.Timers;
 using System.Windows.Forms;
 
 using KoDrawLib;
-using M2MqttSDK;
 
 using Veltetec.Connect;
 using HHSDK;
@@ -28,10 +27,7 @@ using System.Net.Http.Headers;
 using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Printing;
 
-using LorriRo_Micro_WIFI_V1_1.Model;
 using NPOI.SS.UserModel;
-using Veltetec.oCore;
-using IWshRuntimeLibrary;
 using Veltetec.oComponent;
 
 using File = System.IO.File;
@@ -39,16 +35,10 @@ using JsonString = System.String;
 using Label = System.Windows.Forms.Label;
 using TextBox = System.Windows.Forms.TextBox;
 using AppSetZentatoId;
-using NetWorkSDK;
 using Veltetec.oTool;
 using Microsoft.Win32;
 using AForge.Controls;
 using AForge.Video.DirectShow;
-using Md5_Security;
-using AllSubject.JReleaseAllSubjectModel;
-using AllSubject.YongLianRegNumbr;
-using Veltetec.oDialog;
-using Veltetec.oComponent.KoodUx;
 
 #pragma warning disable SYSLIB0013 // Uri.EscapeUriString 已过时
 namespace Veltetec

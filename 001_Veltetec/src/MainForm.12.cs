@@ -1,32 +1,16 @@
 using AForge.Video;
 using AForge.Video.DirectShow;
-using AxKoFramework.KoPaRichTextBox;
-using DBwindows.Common.Vision;
 
-using DBwindows.ControlForTuling;
-using KoAOI.Controls;
-using KoAOI.Forms;
-using KoAOI.TableViewControl;
-using KoAOI.TableViewControl.Model;
 
 using KoDrawLib;
 
-using Magick;
 
 using Microsoft.Office.Interop.Excel;
 
 using Newtonsoft.Json;
 
-using Office.GSoapTest;
 
-using Veltetec.MenuEvent;
-using Veltetec.MenuEvent.getData;
-using Veltetec.MenuEvent.getData.eEvent;
-using Veltetec.MenuEvent.setData;
-using Veltetec.NG;
-using Veltetec.OWI;
 using Veltetec.Properties;
-using Veltetec.TIMER;
 
 
 using System.Drawing.Imaging;
@@ -34,25 +18,18 @@ using System.IO.Ports;
 using System.Management;
 using System.Drawing.Drawing2D;
 using System.Runtime.Serialization.Json;
-using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Data;
 
 //opencv
 using OpenCvSharp;
-using OpenCvSharp.Blob;
-using OpenCvSharp.CPlusPlus;
 using OpenCvSharp.Extensions;
 using log4net;
 using log4net.Config;
-using Veltetec.NG.uiEvent;
 using System.Diagnostics.Eventing.Reader;
 using System.ComponentModel.Design;
 using Microsoft.VisualBasic;
-using Veltetec.NG.uiEvent.TulingForm;
-using Veltetec.NG.uiEvent.MESplatform;
-using Veltetec.QYSystemLog;
 
 namespace Veltetec
 {

@@ -1,34 +1,21 @@
-using Veltetec.Data;
 using Veltetec.oComponent;
 using AxKoDrawLib;
 using Veltetec.oTool;
-using Veltetec.Tool;
-using SDK;
-using SDK.Function;
-using SDK.Interface;
-using SDK.Model;
 using System;
 using System.Windows.Forms;
 using AForge.Video.DirectShow;
 using System.Resources;
 using Newtonsoft.Json.Linq;
-using Veltetec.Exam;
 using Newtonsoft.Json;
 using Microsoft.Win32;
 using NPOI.XWPF.UserModel;
 
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using Magick;
-using Gif.Components;
-using Gif.Com;
 using ThoughtWorks.QRCode.Codec;
 using System.Media;
-using Veltetec.PaintTool.Areas;
 using System.Collections.Concurrent;
-using Veltetec.Toolbar;
 using System.Management;
-using Microsoft.Office.Interop.PowerPoint;
 
 namespace Veltetec {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm {

@@ -18,11 +18,6 @@ namespace Veltetec {
 	using Veltetec.tools;
 	using AxKoDrawLib;
 	using KoDrawLib;
-	using Veltetec.model;
-	using oDshowPlayer;
-using Veltetec.grassroot;
-using Veltetec.UI;
-using Veltetec.pinzhe;
 
 using NPOI.SS.Formula.Functions;
 using System.Management;

@@ -1,6 +1,5 @@
 using System;
 using Veltetec.oComponent;
-using Veltetec.oLog;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;

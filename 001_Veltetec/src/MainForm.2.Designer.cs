@@ -1,10 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.ApplicationServices;
-using Veltetec.My;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.oTool.TheUpperToolbar;
+using static Veltetec.oTool.TheUpperToolbar;
 
 namespace Veltetec
 {

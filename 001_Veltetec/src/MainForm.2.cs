@@ -9,12 +9,10 @@ using System.Windows.Forms;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using System.Text;
-using SSApp.ovideo;
 
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Json;
 using System.Net;
-using KoCamCapture;
 
 using System.Diagnostics;
 using Microsoft.Win32;
@@ -25,7 +23,6 @@ using ThoughtWorks.QRCode.Codec.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Newtonsoft.Json.Linq;
-using InteractService.HttpManifold.Class;
 using NPOI.HSSF.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Web;

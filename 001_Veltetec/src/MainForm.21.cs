@@ -9,7 +9,6 @@ using System.Drawing.Printing;
 using System.Drawing.Design;
 using Newtonsoft.Json.Linq;
 using AxKoDrawLib;//小畫家
-using Veltetec.oRemoteControl;
 using ThoughtWorks.QRCode.Codec;
 
 using Veltetec.oTool;//VideoTool
@@ -25,7 +24,6 @@ using System.Security.Policy;
 using System.Runtime.Serialization.Formatters.Binary;
 using OpenCvSharp.Extensions;
 using System.Net.Http;
-using WyFile;
 using System.Data.SqlTypes;
 using System.Resources;
 

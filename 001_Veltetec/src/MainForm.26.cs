@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Timers;
 using AxKoDrawLib;
-using Veltetec.oThread;
 using Veltetec.oTool;
 using Veltetec.oComponent;
-using Veltetec.oIni;
 
 namespace Veltetec
 {

@@ -5,13 +5,7 @@ using AxKoDrawLib;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Veltetec.oComponent;
-using Veltetec.oDraw;
-using Veltetec.oLang;
-using Veltetec.oNetwork;
-using Veltetec.oSetting;
 using Veltetec.oTool;
-using Veltetec.oTool.oRecord;
-using Veltetec.ODraw;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -36,7 +30,6 @@ using System.Net.Security;
 using Microsoft.Office.Core;
 using log4net;
 using System.Media;
-using RtmpInterface;
 
 namespace Veltetec
 {

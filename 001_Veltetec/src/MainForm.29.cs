@@ -1,8 +1,5 @@
 using Veltetec.oComponent;
-using Veltetec.oGlobal;
-using Veltetec.oMessage;
 using Veltetec.oTool;
-using Veltetec.Print;
 using System;
 using System.Data;
 using System.Runtime.Serialization.Json;

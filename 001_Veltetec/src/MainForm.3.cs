@@ -4,15 +4,8 @@ namespace Veltetec
     using AForge.Video.DirectShow;
     using AxKoDrawLib;
     using oComponent;
-    using oComponent.Container;
-    using oComponent.Drawing;
     using oComponent.FormEx;
-    using oComponent.Management;
-    using oComponent.Media;
-    using oOpenCVSharp;
     using oTool;
-    using oTool.hwMgmt;
-    using oTool.Widgets;
     using OpenCvSharp;
     using System;
     using System.Diagnostics;

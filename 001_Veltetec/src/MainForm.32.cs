@@ -5,12 +5,6 @@ using log4net;
 using Newtonsoft.Json;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using oCode;
-using oComponent;
-using Veltetec.Channel;
-using Veltetec.Channel.Log;
-using Veltetec.Joystick;
-using Veltetec.Models;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
@@ -18,7 +12,6 @@ using System.IO.Ports;
 using System.Net.Http;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using ExcelDrawType = AxKoDrawLib.ExcelDrawType;
 using Timer = System.Threading.Timer;
 
 namespace Veltetec

@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using oComponent;
-using oTool;
 using Newtonsoft.Json;
 using AForge.Video.DirectShow;
 
 using OpenCvSharp;
-using OpenCvSharp.Blob;
 using OpenCvSharp.Extensions;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Data;

@@ -6,8 +6,6 @@ using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using oComponent;
-using oTool;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using System;

@@ -6,10 +6,7 @@ using System.Net.Mail;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
-using oCOMMON;
-using oSQL;
 using Veltetec;
-using oTool;
 
 namespace Veltetec
 {

@@ -7,13 +7,10 @@ using System.Net.Http;
 using System.Windows.Forms;
 
 using System.Runtime.InteropServices;
-using IFReader;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using Veltetec.oCom;
 using Veltetec.oTool;
 using AForge.Video.DirectShow;
-using static Veltetec.Ex_windows;
 using log4net;
 using AForge.Video;
 using File = System.IO.File;

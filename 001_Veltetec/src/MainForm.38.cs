@@ -1,25 +1,20 @@
 using System;
 using System.Windows.Forms;
 using Veltetec.oTool;
-using oTool.oTool;
-using oComponent.oComponent;
 using System.Management;
 using System.Net.Sockets;
 using OpenCvSharp.Extensions;
 using OpenCvSharp;
 using System.Drawing.Drawing2D;
 using ThoughtWorks.QRCode.Codec;
-using EXControl;
 using ThoughtWorks.QRCode.Codec.Data;
 using System.Drawing.Imaging;
 using AForge.Video.DirectShow;
-using Veltetec.FaceRecognition.FaceDetection;
 using System.Web;
 using Microsoft.VisualBasic;
 using System.Timers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Veltetec.Yolo;
 using AForge.Video;
 using System.Linq;
 

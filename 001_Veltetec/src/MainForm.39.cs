@@ -8,8 +8,6 @@ namespace Veltetec
     using System.Windows.Forms;
     using oTool;
     using Newtonsoft.Json;
-    using oCsv;
-    using KoTool;
     using Newtonsoft.Json.Linq;
     using OpenCvSharp;
     using OpenCvSharp.Extensions;

@@ -10,7 +10,6 @@ using System.Management;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Windows.Forms;
-using WaitDialog.WaitControl;
 
 namespace Veltetec
 {

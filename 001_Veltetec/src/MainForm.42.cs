@@ -13,16 +13,11 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Windows.Forms;
 using log4net;
-using ManagedWinapi;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using OpenCvSharp;
 using Veltetec.oComponent;
-using Veltetec.oExtracEx.Ripper;
-using Veltetec.oExtracEx.Ripper.RipperStructures;
 using Veltetec.oTool;
-using PublicSubmenu_UserControl_library;
-using SCBControlLib;
 using Size = System.Drawing.Size;
 namespace Veltetec
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using oCompUti;
 using log4net;
-using systemEx.oComponent;
 using System.Diagnostics;
 using Veltetec.oComponent;
 using System.Management;
@@ -16,7 +14,6 @@ using System.Data.OleDb;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using ThoughtWorks.QRCode.Codec;
-using Microsoft.Threading.Tasks;
 using System.Net.Http;
 using Veltetec.Properties;
 

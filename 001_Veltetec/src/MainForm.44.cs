@@ -7,7 +7,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using oTool;
 using AForge.Video.DirectShow;
 using QRCoder;
 

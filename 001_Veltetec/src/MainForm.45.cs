@@ -137,7 +137,7 @@ namespace Veltetec
                 // exception, which is logged.
                 return true;
             }
-            catch (Exception ex) { MainForm.writeLog("Error108"); MainForm.writeLog(ex.ToString()); return false; }
+            catch (Exception ex) { writeLog("Error108"); writeLog(ex.ToString()); return false; }
         }
 
         public void SSSSReadResToInt(string res, ref int w, ref int h)
@@ -210,7 +210,7 @@ namespace Veltetec
                 return true;
             }
 
-            catch (Exception ex) { MainForm.writeLog("Error108"); MainForm.writeLog(ex.ToString()); return false; }
+            catch (Exception ex) { writeLog("Error108"); writeLog(ex.ToString()); return false; }
         }
 
         private bool HttpSet1200NetworkVideoRes(string sIP, string selectedPrs, DVS_MACHINE_TYPE nDeviceType2)
@@ -281,7 +281,7 @@ namespace Veltetec
                 return true;
             }
 
-            catch (Exception ex) { MainForm.writeLog("Error108"); MainForm.writeLog(ex.ToString()); return false; }
+            catch (Exception ex) { writeLog("Error108"); writeLog(ex.ToString()); return false; }
         }
     }
 }

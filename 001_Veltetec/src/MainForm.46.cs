@@ -2,21 +2,17 @@ using System;
 using System.Windows.Forms;
 using OpenCvSharp;
 using System.Threading;
-using oTester;
 using System.IO;//實現inputmemorystream
 
 using AForge.Video.DirectShow;
 using System.Management; //主機版可用
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using onviflibcomLib;
 using System.Net;
 using Newtonsoft.Json;
 using System.Xml;//讀取onvif回傳的xml文件
 using Microsoft.VisualBasic;
 using Path = System.IO.Path;
-using Log4NetTool;
-using static Log4NetTool.MyLog;
 using System.Net.Http;
 
 namespace Veltetec

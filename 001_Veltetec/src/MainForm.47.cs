@@ -1,27 +1,20 @@
-using HHAlgorithm;
 using System;
 using System.IO.Ports;
 using System.Management;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using System.ServiceProcess;
 using System.Threading;
 using System.Web.UI;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 
 using System.Diagnostics.CodeAnalysis;
 
-using HHAlgorithmDotNet;
 
-using Renci.SshNet;
 using System.Management.Instrumentation;
 using System.Web.UI.WebControls.WebParts;
 using System.Transactions;
-using Renci.SshNet.Messages;
 using System.Buffers;
-using System.Threading.Tasks.Dataflow;
 using System.Linq.Expressions;
 
 using HHSDK;
@@ -29,29 +22,18 @@ using HHSDK;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using DPFP;
-using DPFP.Capture;
 
 using OpenCvSharp;
 using System.Drawing.Imaging;
 
-using static oCommon.oFunctions;
 
-using oFunctionAssemblyLib;
 
 #region library import
-using oCommon;
-using oComponent;
-using oTool;
 using log4net;
 #endregion
 
-using static System.ComponentModel.Design.ObjectSelectorEditor;
 
-using Renci.SshNet.Common;
 
-using static HHAlgorithmDotNet._3DScan_EC;
-using HHWrapper;
 
 using KoDrawLib;
 using System.Net.Http;
@@ -67,33 +49,22 @@ using System.Net.Mail;
 using System.Net.Mime;
 
 using System.IO.Compression;
-using PRMessage;
 using System.Diagnostics.Eventing.Reader;
 using Microsoft.Win32;
 using System.Runtime.Serialization.Formatters.Binary;
-using Renci.SshNet.Compression;
 using Microsoft.Office.Interop.Excel;
 using AForge.Imaging;
-using Leelite.Framework.DsAlgoServer.Run;
-using Hyvitec;
 using Veltetec;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
-using static ZedGraph.ZedGraphControl;
 using static Veltetec.MainForm.SerialClient;
 using System.Security.Cryptography;
-using static oComponent.oCommandButton;
 using static ThoughtWorks.QRCode.Codec.QRCodeEncoder;
-using oFunctionAssemblyLib.Util;
 
 using System.Timers;
 
 using Timer = System.Timers.Timer;
 
-using ArduCameraTest;
-using OfficeOpenXml;
 
-using DPFP.Processing;
-using DPFP.Verification;
 using Microsoft.VisualBasic;
 
 namespace Veltetec

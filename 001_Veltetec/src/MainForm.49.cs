@@ -10,7 +10,6 @@ using System.Security;
 using System.Net.Sockets;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.Kinds;
 using AForge.Video.DirectShow;
 using KoDrawLib;
 using ThoughtWorks.QRCode.Codec;
@@ -31,7 +30,6 @@ using Veltetec;
 using Veltetec.oTool;
 using SmartRelayDemo;
 using System.Web;
-using Veltetec.Kinds;
 
 namespace Veltetec
 {

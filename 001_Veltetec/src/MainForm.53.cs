@@ -9,27 +9,19 @@ using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Net.WebSockets;
-using KoAOI.Components;
-using KoSQL;
 using System.Security.Principal;
 using System.IO;
 
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using OpenCvSharp.XimgProc;
 
-using oCollect;
 
-using KoAOI;
 using System.Diagnostics;
 
 using System.Security.AccessControl;
 
-using oCollect.TrayAndMessage;
-using oCollect.WeekReport;
 
 
-using MEC;
 
 
 

@@ -5,8 +5,6 @@ using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using oBaseData;
-using oTranslation;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

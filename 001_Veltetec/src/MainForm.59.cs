@@ -12,31 +12,12 @@ using System.Threading;
 using System.Windows.Forms;
 using AForge;
 using AForge.Video.DirectShow;
-using AxKoDrawLibrary;
-using KoAdapter_0521;
 using NPOI.SS.UserModel;
 using NPOI.Util;
 using OpenCvSharp;
-using Veltetec.AppInit;
 using Veltetec.Connect;
-using Veltetec.Get_Address_MAC;
-using Veltetec.Hardware_Judge;
 using Veltetec.HttpClinet;
 using log4net;
-using Veltetec.Logger;
-using Veltetec.Loghhl;
-using Veltetec.MachineCommunication;
-using Veltetec.ModeChange;
-using Veltetec.ProductionCertificat;
-using Veltetec.ProductionManage;
-using Veltetec.ProductionRaceTime;
-using Veltetec.ProductionSpec;
-using Veltetec.ProductionTest;
-using Veltetec.RaceTime;
-using Veltetec.RaceTimeScreen;
-using Veltetec.SpecCheck;
-using Veltetec.Specification;
-using Veltetec.TimeDelay;
 using Veltetec.tools;
 using SmartRelayDemo;
 using ThoughtWorks.QRCode.Codec;
@@ -193,7 +174,7 @@ namespace Veltetec
         public void NowCloseLoading()
         {
             DelaySeconds(1);
-            MainForm.Delay(500);
+            Delay(500);
             this.picLoading.Visible = false;
 			if (Generics.CurrentChildForm!=null)
                 (Generics.CurrentChildForm as IMyChildForm).Iclose();

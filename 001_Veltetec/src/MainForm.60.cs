@@ -16,7 +16,6 @@ using NPOI.XSSF.UserModel;
 using System.Net;
 using System.Runtime.InteropServices;
 using log4net;
-using onviflibcomLib;
 using NT;
 
 

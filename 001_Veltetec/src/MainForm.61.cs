@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using MiraCore.Log;
 using AppSetZentatoId;
 using System.Management;
 using System.Net.NetworkInformation;

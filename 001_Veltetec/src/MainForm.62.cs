@@ -13,7 +13,6 @@ using System.Web;
 using System.IO;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.CompilerServices;
-using Veltetec.VirtualBaffleComponent;
 using OpenCvSharp.Extensions;
 using log4net.Appender;
 using log4net.Core;
@@ -24,9 +23,7 @@ using System.Linq;
 using System.Diagnostics;
 using log4net;
 using System.Net;
-using AxKoScreenShoot0624;
 using System.Xml.Linq;
-using MatchingPieces;
 using NPOI.HSSF.Record;
 using System.Reflection.Emit;
 

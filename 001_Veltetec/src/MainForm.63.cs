@@ -16,8 +16,6 @@ using System.Drawing.Drawing2D;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using LoaderDataFromLspFile;
-using OpencvSo;
 
 namespace Veltetec
 {

@@ -4,15 +4,8 @@ namespace Veltetec
 	using AForge.Video.DirectShow;
 	using AxKoDrawLib;
 	using Veltetec.oComponent;
-	using Veltetec.oCompositing;
-	using Veltetec.oDeviceApi;
-	using Veltetec.oPlayMode;
-	using oFormCrashHandle;
-	using oKinect;
 	using oPhotoAlbum2;
 	using oPhotoAlbum2.Properties;
-	using oPlexity;
-	using oPlexity.Sentry;
 	using oTool;
 	using OpenCvSharp;
 	using OpenCvSharp.Extensions;
@@ -27,11 +20,8 @@ namespace Veltetec
 	using System.Windows.Forms;
 	using ThoughtWorks.QRCode.Codec; //QrCodeEncoder
 	using Microsoft.Win32;
-	using WebResource;
 	using static Veltetec.AppSetZentatoId;
 	using static oPhotoAlbum2.Mode;
-	using static oTool.AppSetParam.AdsetForm;
-	using static oTool.oFunction;
 
 	/// <summary>
 	/// Preview and capture image from Digital Camara (Input Device).

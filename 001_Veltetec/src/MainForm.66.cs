@@ -1,12 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
 using OpenCvSharp.Extensions;
-using Veltetec.oOLBox;
 using System.IO;
 using Veltetec;
-using Veltetec.QRCode;
 using test;
-using IrisQRcodeReader;
 
 namespace Veltetec
 {

@@ -11,9 +11,6 @@ using OpenCvSharp.Extensions;
 using test;
 using AForge.Video.DirectShow;
 
-using Veltetec.oCommon;
-using Veltetec.oDialog;
-using Veltetec.oLanguage;
 using System.IO;
 using Veltetec.tools;
 using Point = System.Drawing.Point;

@@ -7,17 +7,14 @@ using System.Windows.Forms;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using AxKoDrawLib;
-using KoDrawController;
 using ThoughtWorks.QRCode.Codec;
 using System.Threading;
 using System.Management;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using log4net;
-using Prolutiononesdk;
 using System.Runtime.Serialization.Json;
 
-using VelteTecUtility;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using System.Security.Cryptography;

@@ -23,7 +23,6 @@ namespace Veltetec {
     using AForge;
     using AForge.Video;
     using AForge.Video.DirectShow;
-    using LCL.XPing;
     using Math = System.Math;
     using PixelFormat = System.Drawing.Imaging.PixelFormat;
     using Thread = System.Threading.Thread;

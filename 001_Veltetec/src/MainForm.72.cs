@@ -20,7 +20,6 @@ using OpenCvSharp;
 using OpenCvSharp.Extensions;
 
 using Veltetec.oTool;
-using static MyPacket;
 using System.Net.Http;
 using System.Web;
 using Microsoft.VisualBasic;
@@ -30,13 +29,9 @@ using log4net;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks;
 using ThoughtWorks.QRCode.Codec.Data;
-using MediaInfoLib;
 using System.Runtime.Remoting.Messaging;
-using Interop.QuartzTypeLib;
 using System.Media;
-using WindowsApplication1;
 using Veltetec.Connect;
-using Veltetec.Machine;
 using Point = System.Drawing.Point;
 
 namespace Veltetec

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using System.IO;
-using Veltetec.GetIP;
 using System.Text;
 using System.Linq;
 using System.Drawing;
@@ -12,13 +11,9 @@ using NPOI.XSSF.UserModel;
 using System.Data.OleDb;
 using System.Data;
 using Framework.UI.WinForm.Controls.RTF;
-using QRCode;
-using Veltetec.Ins;
 using Veltetec.Properties;
 using System.IO.Ports;
-using oTool;
 using static AppSetZentatoId.Variables;
-using SerialPorts;
 
 namespace Veltetec
 {    

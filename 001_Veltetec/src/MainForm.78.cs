@@ -1,9 +1,5 @@
-using Ictrl;
-using AExtended;
 using Veltetec.oComponent;
-using Veltetec.oDraw;
 using Veltetec.oTool;
-using Veltetec.oTool.oCmdLink;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -19,12 +19,10 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using System.Linq;
 using Veltetec.videoParam;
-using Veltetec.process;
 using AForge.Controls;
 using OpenCvSharp;
 using KoDrawLib;
 using Point = System.Drawing.Point;
-using static Veltetec.oTool.ViewBrowser;
 
 namespace Veltetec
 {

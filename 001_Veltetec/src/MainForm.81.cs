@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using KoDrawingX;
-using KoAnimation;
-using KoPara;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using OpenCvSharp;
@@ -13,7 +10,6 @@ using System.Management;
 using OpenCvSharp.Extensions;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;
-using Microsoft.Office.Interop.PowerPoint;
 
 namespace Veltetec
 {

@@ -18,7 +18,6 @@ using Veltetec.Connect;
 using Veltetec.oComponent;
 
 using log4net;
-using QRCodeColor;
 using OpenCvSharp.Extensions;
 using System.Linq;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ namespace Veltetec
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
-    using Veltetec.oTool.ole_32;
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         void RtspReadVideoParamToUI()

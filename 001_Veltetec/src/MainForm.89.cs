@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using SmartRelayDemo;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.Component;
 using NT;
 
 #pragma warning disable CS0618

@@ -10,7 +10,6 @@ using Veltetec.oTool;
 using Veltetec.oComponent;
 using System.IO;
 using Microsoft.Win32;
-using oTool;
 using AxKoDrawLib;
 using System.Net;
 using System.Net.Sockets;
@@ -18,9 +17,7 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic;
 using System.Net.NetworkInformation;
-using Veltetec.Helpers;
 
-using Veltetec.oCommandMgr;
 
 using ThoughtWorks.QRCode.Codec;
 
@@ -32,13 +29,7 @@ using Encoder = System.Drawing.Imaging.Encoder;
 using System.Management;
 
 using System.Runtime.Serialization.Formatters.Binary;
-using Veltetec.Entity;
-using Veltetec.Framework.Tran;
 using NPOI.SS.UserModel;
-using OpenCvSharp.Util;
-using Veltetec.com;
-using oCommand;
-using Veltetec.cls;
 using System.Net.Http;
 
 namespace Veltetec

@@ -17,10 +17,8 @@ using System.Management.Instrumentation;
 using Newtonsoft.Json.Linq;
 using SmartRelayDemo;
 using System.Runtime.InteropServices;
-using onviflibcomLib;
 using System.Linq;
 using UdpTest;
-using Virens.RTSPTest;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, System.Windows.Forms.IMessageFilter, IMyParentForm

@@ -1,6 +1,5 @@
 using AForge.Video.DirectShow;
 using csPublish;
-using SelneZoVideo;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -10,11 +9,8 @@ using NPOI.HSSF.UserModel;
 using NPOI.POIFS.FileSystem;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using Veltetec.Helper;
 using Veltetec.oComponent;
-using Veltetec.oComponent.ThemeObjects;
 using Veltetec.oTool;
-using Veltetec.oTool.AForge.Helper;
 using Veltetec.tools;
 using Veltetec.videoParam;
 using System;

@@ -9,18 +9,15 @@ namespace Veltetec
     using AForge.Controls;
     using System.IO;
     using System.Text;
-    using Veltetec.oComponent.FormWrap;
     using System.Linq;
     using System.Threading;
     using AForge.Video;
     using AForge.Video.DirectShow;
-    using InteropKoDrawLib;
     using System.Web;
     using System.Net.NetworkInformation;
     using Microsoft.Win32;
     using System.Drawing.Imaging;
     using ImageMagick;
-    using Veltetec.oComponent.BaseForm;
     using ThoughtWorks.QRCode.Codec;
     using ThoughtWorks.QRCode.Codec.Data;
     using ThoughtWorks.QRCode.Codec.Util;
@@ -40,7 +37,6 @@ namespace Veltetec
     using AForge.Video.FFMPEG;
     using System.Runtime;
     using static Microsoft.Win32.SystemEvents;
-    using ICVWindows;
     using AForge;
     using AForge.Imaging.Filters;
     using System.Collections.Concurrent;
@@ -51,7 +47,6 @@ namespace Veltetec
     using System.Runtime.Serialization.Formatters.Binary;
     using HHSDK;
     using Control = System.Windows.Forms.Control;
-    using UtilHttp;
 
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {

@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using KodExNetWrapper;
-using oTool;
 using Veltetec;
-using KinTai2;
-using ioDeviceInterFace;
 using log4net;
 using System.Collections.Concurrent;
 using log4net.Core;
@@ -17,11 +13,8 @@ using Newtonsoft.Json;
 
 using System.Collections.Concurrent;
 using OpenCvSharp;
-using OpenCvSharp.CPlusPlus;
 
-using OpenCvSharp.Blob;
 using OpenCvSharp.Extensions;
-using OpenCvSharp.CPlusPlus;
 
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
@@ -34,7 +27,6 @@ using AForge.Imaging;
 using AForge.Imaging.Filters;
 using AForge.Video;
 using System.Net.Http;
-using DORBENIX_WiFi;
 using ThoughtWorks.QRCode.Codec.Data;
 using System.Web;
 

@@ -5,13 +5,10 @@ using System.Windows.Forms;
 
 using System.Management;
 using System.Runtime.Serialization.Json;
-using Veltetec.util;
-using Veltetec.ApiCall;
 
 using AForge.Video;
 using AForge.Video.DirectShow;
 using System.Linq;
-using AxInterop.KoDrawLib;
 using System.Runtime.InteropServices;
 using AForge.Controls;
 using NT;

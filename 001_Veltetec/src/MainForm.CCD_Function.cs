@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Management;
 using Newtonsoft.Json;
 using System.Net;
-using oTool;
 using System.Net.Http;
 using System.Reflection.Emit;
 using ThoughtWorks.QRCode.Codec;

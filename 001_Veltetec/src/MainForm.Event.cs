@@ -9,7 +9,6 @@ using System.Threading;
 using AxKoDrawLib;
 using KoDrawLib;
 
-using oTool;
 using Veltetec;
 using AForge.Video;
 using AForge.Video.DirectShow;

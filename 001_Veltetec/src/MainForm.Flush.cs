@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using oLog;
 using System.Threading;
-using oCam;
 using AxKoDrawLib;
-using oTool;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Data.OleDb;
@@ -14,7 +11,6 @@ using NPOI.HSSF.Util;
 using NPOI.XSSF.Util;
 using System.Net.Http;
 using NPOI.XSSF.UserModel;
-using oComponent;
 using NPOI.HSSF.UserModel;
 
 

@@ -5,13 +5,8 @@ namespace Veltetec
 	using AxKoDrawLib;
 	using Newtonsoft.Json.Linq;//JObject
 	using Veltetec.oComponent;
-	using Veltetec.oCompositing;
-	using Veltetec.oDeviceApi;
-	using oFormCrashHandle;
 	using oPhotoAlbum2;
 	using oPhotoAlbum2.Properties;
-	using oPlexity;
-	using oPlexity.Sentry;
 	using oTool;
 	using System;
 	using System.Collections.Generic;
@@ -31,7 +26,6 @@ namespace Veltetec
 	using Microsoft.Win32;
 	using static Veltetec.AppSetZentatoId;
 	using static oPhotoAlbum2.Mode;
-	using static oTool.oFunction;
 
 	public partial class MainForm : KoPaLayoutForm
 	{

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using Veltetec.oTool.TheUpperToolbar;
+using static Veltetec.oTool.TheUpperToolbar;
 
 namespace Veltetec
 {
@@ -352,7 +352,8 @@ namespace Veltetec
         private oUvc tempUvc;
         private System.Collections.Generic.List<string> temp_Add_IPCamlist = new System.Collections.Generic.List<string>();
         private System.Collections.Generic.List<string> temp_del_IPCamlist = new System.Collections.Generic.List<string>();
-        private Veltetec.oTool.TheUpperToolbar.TemplateTabControl templateTabControl1;
+        // The document toolbars the old template tab control held now stand on the form itself.
+        private MainForm templateTabControl1 { get { return this; } }
         private System.Timers.Timer timerSlideshow = new System.Timers.Timer();
         private int AllPic;
         private int AllTime;
@@ -771,7 +772,7 @@ namespace Veltetec
         private OpenCvSharp.Mat output_Mat1;
         private PingForm pingform;
         private string pinze_wfile;
-        private System.Drawing.Point pt;
+        private POINTAPI pt;
         private int publisher_handle_count_;
         private string rec_file_name_prefix_;
         private string recordDir999;

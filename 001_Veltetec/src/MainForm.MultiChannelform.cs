@@ -5,16 +5,12 @@ using System.IO;
 using System.Windows.Forms;
 using System.Management;
 using Veltetec.oComponent;
-using cRectangleStyle = Veltetec.oComponent.Function.cRectangleStyle;
 using Veltetec.oTool;
 using System.Drawing.Imaging;
 using AForge.Video.DirectShow;
 using KoDrawLib;
 using Veltetec.Properties;
-using Veltetec.debug;
-using Veltetec.DbHelperSQL;
 using OpenCvSharp;
-using oStatic;
 using log4net;
 using System.Web.Security;
 

@@ -18,9 +18,7 @@ using AForge.Video.DirectShow;
 using DbupClient;
 using System.Net;
 using System.Drawing.Drawing2D;
-using LoaderDataFromLspFile;
 using NPOI.SS.UserModel;
-using OpencvSo;
 using HorizontalAlignment = System.Windows.Forms.HorizontalAlignment;
 
 namespace Veltetec

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using AxKoDrawLib;
 using ResDoc = Veltetec.oTool.Resources.thedoc;
 using AppSetZentatoId.Variables;
-using AppSetZentatoId.Classes;
 using oPhotoAlbum2;
-using oTool;
 using System.Management;
 using Veltetec.oComponent;
 

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using Veltetec.oComponent.FormEx;
 using Veltetec.oTool;
 using Veltetec.oComponent;
-using Veltetec.oXML;
 using System.Text;
 using System.Net.Sockets;
 using System.Media;
@@ -17,7 +16,6 @@ using System.Threading;
 using ThoughtWorks.QRCode.Codec;
 using System.Security.Cryptography;
 using System.IO;
-using Operate;
 using System.Web;
 using NPOI.HSSF.UserModel;
 namespace Veltetec

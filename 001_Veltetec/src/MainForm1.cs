@@ -4,16 +4,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using Veltetec.oComponent;
 using Veltetec.oTool;
-using ResUi = Veltetec.Resources.thetoolbar;
 using ComponentResources = Veltetec.oComponent.Resources.thepublic;
 using System.ComponentModel;
 using AxKoDrawLib;
 using AppSetZentatoId.Variables;
-using AppSetZentatoId.Classes;
 using System.Text;
 using Veltetec.oTool.Resources;
 using oPhotoAlbum2;
-using oTool;
 using System.Diagnostics;
 using System.Threading;
 namespace Veltetec

@@ -13,7 +13,6 @@ using Microsoft.VisualBasic.Devices;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 
-using Veltetec.Function;
 using Veltetec.oTool;
 using Veltetec.oComponent;
 namespace Veltetec

@@ -21,7 +21,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using Image = System.Drawing.Image;
-using OpenCvSharp.Blob;
 
 
 namespace Veltetec

@@ -1,17 +1,7 @@
 using AxKoDrawLib;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
-using Veltetec.Common;
-using Veltetec.ELMO;
-using O_Tool_USB;
-using O_Tool_USB.Eloam_USB;
-using oComponent;
-using Veltetec.Models;
-using Veltetec.Utility;
-using Veltetec.Views.LeafletsRecord;
-using Q141CamSetTool;
 using QRCoder;
-using QRCoderTest;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -23,7 +13,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
-using Veltetec.Message;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 using System.Dynamic;
@@ -34,15 +23,7 @@ using AForge.Video;
 
 using OpenCvSharp.Extensions;
 using System.Net.Http;
-using Veltetec.Views;
 using AForge.Controls;
-using Veltetec.Views.Main;
-using Veltetec.Views.Dialogs;
-using Veltetec.Views.Document;
-using Veltetec.Views.Record;
-using O_Tool_USB.Feature;
-using oTool;
-using Veltetec.Document;
 using AForge.Video.FFMPEG;
 
 namespace Veltetec

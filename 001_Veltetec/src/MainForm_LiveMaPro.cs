@@ -6,7 +6,6 @@ using Veltetec.oTool;
 using AxKoDrawLib;
 
 using Veltetec.oComponent;
-using KoKu;
 using System.Runtime;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;

@@ -4,24 +4,17 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 
-using MvCodeReaderSDKNet;
 using Veltetec.oTool;
 using OpenCvSharp;
 using Veltetec.oComponent;
 
-using Veltetec.MyCameraControl;
-using Veltetec.MyGigE.MyCamera;
-using Veltetec.KoPa.Canvas;
-using Braladex.KoPa.Graphic.Dib;
 
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Runtime.Serialization.Json;//支持json
 using System.Runtime.Serialization.Formatters.Binary;//支持二进制
-using System.Runtime.Serialization.Formatters.Soap;//支持soap近似xml
 using System.Xml.Serialization;
-using VeltetecControlLib;
 using System.Security.Cryptography;
 using System.ComponentModel.Design;
 using Size = System.Drawing.Size;

@@ -1,33 +1,13 @@
 using System;
 using System.Windows.Forms;
-using Veltetec.bll.device;
 using Veltetec.tools;
-using Veltetec.bll.transfer;
-using Veltetec.bll.devparam;
 using System.Runtime.InteropServices;
 using System.IO;
-using RconInterface;
 using System.Net;
-using Veltetec.bll.zoomscaleparam;
-using System.ServiceModel;
-using Veltetec.userauthentication;
-using Veltetec.bll.transfer.VideoTransfer;
-using Veltetec.rc.serialport;
 using AppSetZentatoId;
-using Veltetec.bll.transfer.serverTransferFile;
-using CompanyAutherForm;
-using Veltetec.bll.transfer.CompanyTransferlog;
-using KoBaseDrawLib;
-using Veltetec.translate;
 using Veltetec.videoParam;
-using Veltetec.Control;
 using System.Threading;
-using Veltetec.serverTransFile;
-using XFiles.Zips;
-using ZentatoModel.DevKernel.InfoParam;
 using log4net;
-using Onvif.Discovery;
-using Veltetec.ONVIF;
 namespace Veltetec {
     public partial class MainForm {
         private bool SetVideoParamsAll_To_Defulat(int mServerHandle,byte isAEC,int expValue,

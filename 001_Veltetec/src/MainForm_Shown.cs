@@ -12,10 +12,8 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
-using KoDrawLibX;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using Veltetec.opencv;
 
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -27,33 +25,11 @@ using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Data;
 using ThoughtWorks.QRCode.Codec.Util;
 using AForge.Controls;
-using min_camera;
-using Veltetec.Configuration;
 using Veltetec.Connect;
 using Veltetec.oComponent;
-using Veltetec.opencv.DocumentDetect;
-using Veltetec.opencv.FinalImageDispose;
 using Veltetec.tools;
-using Veltetec.tools.ImageVideo;
-using Veltetec.tools.SDK;
 using Veltetec.videoParam;
-using QuickFit;
-using AForge.Vison;
-using AForge.Vison.Enums;
-using AForge.Vison.Global;
-using CollectOK;
 using Veltetec;
-using Veltetec.opencv.mutiplebarcode;
-using Veltetec.opencv.mutiplebarcodeFrom1200_hh5200;
-using Veltetec.opencv.mutiplebarcodeFrom1200;
-using Veltetec.opencv.mutiplebarcode120;
-using Veltetec.opencv.mutiplebarcode1200;
-using Veltetec.opencv.mutiplebarcode1200_mutiplebarcode120;
-using Veltetec.opencv.pipeline.refection;
-using Veltetec.scs;
-using Veltetec.scs.filter;
-using MiScanner_oSoft.Magick;
-using WindowsApplication1;
 
 namespace Veltetec
 {

@@ -5,10 +5,7 @@ using Microsoft.Win32;
 
 using KoDrawLib;
 
-using Veltetec.Camera;
-using Veltetec.oControl;
 using Veltetec.oComponent;
-using Veltetec.oExControl;
 
 namespace Veltetec
 {

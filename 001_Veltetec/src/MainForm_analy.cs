@@ -1,17 +1,14 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using Ost;
 using System.Windows.Forms;
 using AForge.Video;
 using AForge.Video.DirectShow;
-using Kovision;
 using Veltetec.oComponent;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
-using Veltetec.oTcpClient;
 using System.ComponentModel.Design;
 namespace Veltetec
 {

@@ -1,17 +1,12 @@
 using AForge.Video.DirectShow;
 using AxKoDrawLib;
-using MyData;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using oComponent;
-using oTool;
 using Veltetec.oTool;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using pythonhost;
-using PythonManager;
 using SmartRelayDemo;
 using System;
 using System.ComponentModel;

@@ -1,12 +1,10 @@
 using AForge.Controls;
 using AForge.Video;
 using AForge.Video.DirectShow;
-using KdPDF;
 using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using oComponent;
 using System.Net;
 using Newtonsoft.Json;
 using System.IO;
@@ -16,19 +14,14 @@ using ThoughtWorks.QRCode.Codec.Util;
 using Newtonsoft.Json.Linq;
 using Veltetec.oTool;
 using System.Net.NetworkInformation;
-using kMultiUIControl;
-using oEntity;
 using OpenCvSharp;
 using OpenCvSharp.Internal;
 using Size = OpenCvSharp.Size;
-using ColorRGB = oComponent.ColorRGB;
 using ImageFormat = System.Drawing.Imaging.ImageFormat;
 using HHSDK;
 using System.Management;
-using Veltetec.oTools;
 using System.Net.Sockets;
 using System.Net.Http;
-using Veltetec.Print;
 using AxKoDrawLib;
 
 namespace Veltetec {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using AxKoPLATFORM;
 using NPOI.SS.UserModel;
 
 using Veltetec.oComponent;
@@ -18,10 +17,7 @@ using System.IO;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Veltetec.Protocol.App;
 using System.Numerics;
-using WindowsInput;
-using ThoughtWorks.QRCode.ExceptionHandle;
 using System.Management;
 using ThoughtWorks.QRCode.Codec.Reader;
 using ThoughtWorks.QRCode.Codec;
