@@ -12,7 +12,7 @@ namespace Veltetec.oTool
         {
             Stream stream = typeof(Rs).Assembly.GetManifestResourceStream(name);
             // The icons are not shipped: a missing one is a blank placeholder.
-            if (stream == null) return new Bitmap(16, 16);
+            if (stream == null) return new Bitmap(32, 32);
             using (stream)
             {
                 return new Bitmap(stream);
