@@ -58,5 +58,33 @@ namespace Veltetec.Tests
                 listener.Stop();
             }
         }
+        /// <summary>
+        /// new FrameClass(ini) takes the section named for the product ([Veltetec]) of the settings
+        /// ini: paths, language and the start modes, by name or number; keys it lacks keep their
+        /// defaults.
+        /// </summary>
+        [Fact]
+        public void FrameClassReadsProductSectionOfSettingsIni()
+        {
+            string ini = Path.Combine(Path.GetTempPath(), "frame-" + Guid.NewGuid().ToString("N") + ".ini");
+            File.WriteAllLines(ini, new[]
+            {
+                "[Other]", "PictureSavePath=/elsewhere",
+                "[Veltetec]",
+                "Language=0x0804.ini", "PictureSavePath=/pics", "VideoSavePath=/videos",
+                "AppMode=Doc", "CamMode=1", "WifiMode=1",
+            });
+
+            var frame = new FrameClass(ini);
+
+            Assert.Equal("0x0804.ini", frame.LangFileName);
+            Assert.Equal("/pics", frame.PictureSavePath);
+            Assert.Equal("/videos", frame.VideoSavePath);
+            Assert.Equal("/pics", frame.PDFSavePath);
+            Assert.Equal(AppMode.Doc, frame.AppMode);
+            Assert.Equal(Veltetec.oComponent.SplitMode.Two, frame.CamMode);
+            Assert.Equal("1", frame.WifiMode);
+            File.Delete(ini);
+        }
     }
 }

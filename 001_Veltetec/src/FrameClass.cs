@@ -260,5 +260,12 @@ namespace Veltetec
         }
 
 
+
+        /// <summary>
+        /// Selection kinds named by MainForm.28.cs.
+        /// </summary>
+        public class SlctP
+        {
+        }
 	}
 }
