@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using CusCheckedListBox;
 using Veltetec.oComponent;
 using Veltetec.oComponent.FormEx;
 using static Veltetec.PlainLayout;
@@ -8,14 +9,14 @@ namespace Veltetec
     /// <summary>Chooses the students to send to, with a progress bar (mainform.71.cs fills, wires and reads it).</summary>
     public class Sdut_HuDongForm : BaseForm
     {
-        public CheckedListBox listBoxCompute;
+        public CoolCheckedListBox listBoxCompute;
         public ProgressBar textProgressBar1;
         public CheckBoxEx ck_all;
         public Button btOk;
 
         public Sdut_HuDongForm()
         {
-            listBoxCompute = Make<CheckedListBox>("listBoxCompute");
+            listBoxCompute = Make<CoolCheckedListBox>("listBoxCompute");
             listBoxCompute.CheckOnClick = true;
             listBoxCompute.Size = new System.Drawing.Size(300, 240);
             textProgressBar1 = Make<ProgressBar>("textProgressBar1");

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using CusCheckedListBox;
 using Veltetec.oComponent;
 using Veltetec.oComponent.FormEx;
 using static Veltetec.PlainLayout;
@@ -8,14 +9,14 @@ namespace Veltetec
     /// <summary>Chooses the student screens to pull (MainForm.78.cs fills the list and reads the checked items and mode).</summary>
     public class toSelcetPullCountForm : BaseForm
     {
-        public CheckedListBox listBoxCompute;
+        public CoolCheckedListBox listBoxCompute;
         public CheckBoxEx ck_all, btn_check_auido_mic_input_;
         public RadioButton Rd_PushMode1, Rd_PushMode2;
         public Button btOk;
 
         public toSelcetPullCountForm()
         {
-            listBoxCompute = Make<CheckedListBox>("listBoxCompute");
+            listBoxCompute = Make<CoolCheckedListBox>("listBoxCompute");
             listBoxCompute.CheckOnClick = true;
             listBoxCompute.Size = new System.Drawing.Size(300, 240);
             ck_all = Make<CheckBoxEx>("ck_all");
