@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using System.Drawing.Printing;
 using System.Management;
 using System.Drawing.Imaging;
-using oCapture;
 using oFiles;
 using oModules;
 namespace oPhotoAlbum2
@@ -369,7 +368,8 @@ namespace oPhotoAlbum2
             lv.EndUpdate();
             lv.Update();
             lv.Refresh();
-            bmImage.Dispose();
+            // The image list keeps the placeholder itself (Mono draws from it later), so it is
+            // not disposed here.
             bmImage=null;
             grImage.Dispose();
             grImage = null;
@@ -494,7 +494,6 @@ namespace oPhotoAlbum2
             lv.EndUpdate();
             lv.Update();
             lv.Refresh();
-            bmImage.Dispose();
             bmImage = null;
             grImage.Dispose();
             grImage = null;
