@@ -1,10 +1,11 @@
 using System.Windows.Forms;
+using Veltetec.oComponent.FormEx;
 using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The small notice pop-up at the screen's right edge (MsgeeFormInit_int in MainForm.Funcation.cs).</summary>
-    public class MsgeeForm : Form
+    /// <summary>The small notice pop-up at the screen's right edge (MsgeeFormInit_int in MainForm.Funcation.cs), also the waiting window (Waitforit_frm) of a push.</summary>
+    public class MsgeeForm : BaseForm
     {
         public Label label1;
 
@@ -13,7 +14,6 @@ namespace Veltetec
             label1 = Make<Label>("label1");
             label1.Height = 40;
             Stack(this, label1);
-            FormBorderStyle = FormBorderStyle.FixedToolWindow;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
         }
