@@ -5,4 +5,6 @@ cd "$(dirname "$0")"
 gcc -shared -fPIC -O2 -o stubs/winpath/libwinpath.so stubs/winpath/winpath.c -ldl
 dotnet build Veltetec.sln -nologo -v q
 t=tests/bin/Debug/net48
-xvfb-run -a env LD_PRELOAD="$PWD/stubs/winpath/libwinpath.so" mono $t/xunit.console.exe $t/Veltetec.Tests.dll -parallel none
+xvfb-run -a env LD_PRELOAD="$PWD/stubs/winpath/libwinpath.so" mono $t/xunit.console.exe $t/Veltetec.Tests.dll -parallel none | tee $t/summary.txt
+# the plain closing line: N passed, N failed
+grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' $t/summary.txt | tail -1 | awk -F'[:,] *' '{print $2-$4-$6-$8 " passed, " $4+$6 " failed, " $8 " skipped"}'
