@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds every project of the solution and runs all tests under Mono and Xvfb, with the stand-in for Windows' path rules.
-set -e
+set -eo pipefail
 cd "$(dirname "$0")"
 gcc -shared -fPIC -O2 -o stubs/winpath/libwinpath.so stubs/winpath/winpath.c -ldl
 dotnet build Veltetec.sln -nologo -v q
