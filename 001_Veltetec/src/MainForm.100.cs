@@ -175,8 +175,8 @@ namespace Veltetec
 
             // G34K and the 1200 USB types have no color/black query. For them the checkbox is
             // hidden and no HTTP request is made.
-            if ((Pttp_DVS_MACHINE_TYPE_select != Veltetec.DVS_MACHINE_TYPE.G34K) 
-                && (Pttp_DVS_MACHINE_TYPE_select != Veltetec.DVS_MACHINE_TYPE.USBCamer1200APP)
+            if ((Pttp_DVS_MACHINE_TYPE_select != DVS_MACHINE_TYPE.G34K) 
+                && (Pttp_DVS_MACHINE_TYPE_select != DVS_MACHINE_TYPE.USBCamer1200APP)
                 && (Pttp_DVS_MACHINE_TYPE_select != DVS_MACHINE_TYPE.USBCamer1200Network)
                 )
             {
