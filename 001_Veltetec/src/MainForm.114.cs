@@ -21,7 +21,7 @@ using System.Windows.Forms;
 using KoDrawLib;
 
 using Veltetec.Connect;
-using HHSDK;
+using static csPublish.HHSDK;
 using System.Drawing.Drawing2D;
 using System.Net.Http.Headers;
 using ThoughtWorks.QRCode.Codec;

@@ -17,7 +17,7 @@ using System.Transactions;
 using System.Buffers;
 using System.Linq.Expressions;
 
-using HHSDK;
+using static csPublish.HHSDK;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -56,7 +56,7 @@ using Microsoft.Office.Interop.Excel;
 using AForge.Imaging;
 using Veltetec;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
-using static Veltetec.MainForm.SerialClient;
+
 using System.Security.Cryptography;
 using static ThoughtWorks.QRCode.Codec.QRCodeEncoder;
 

@@ -117,7 +117,7 @@ namespace Veltetec
                         // one never opened.
                         if (OpenMode == 77777)
                         {
-                            MainForm.Delay(VERTRES);
+                            Delay(VERTRES);
                             CameraSN = Get_SN();
                             bool isSN_allow = IsCheckSN_allow(CameraSN);
                             if (!isSN_allow) return;
@@ -185,7 +185,7 @@ namespace Veltetec
                     // combo change is not pushed back to the device.
                     if (Is_OpenCam_MJPG_To_H264)
                     {
-                        MainForm.DelaySeconds(1);
+                        DelaySeconds(1);
                         Is_OpenCam_MJPG_To_H264 = false;
                         selectedCam.PreviewFormat = "H264";
                         selectedCam.StopSyncDevice = true;

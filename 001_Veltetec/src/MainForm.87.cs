@@ -1,6 +1,7 @@
 namespace Veltetec
 {
     using System;
+    using WindowStage = Veltetec.oComponent.WindowStage;
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;

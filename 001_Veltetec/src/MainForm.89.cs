@@ -644,8 +644,8 @@ namespace Veltetec {
               hw_Players[wnds.SelectedWindowIndex].nheight=_iHeight;
             }
 
-            string icoPath=SetIcoPath(icoType.dark);
-            btRecord.ImageDefault = Rs.GetEmbeddedResourceImage(icoPath+"录像.png");
+            string recordIcoPath=SetIcoPath(icoType.dark);
+            btRecord.ImageDefault = Rs.GetEmbeddedResourceImage(recordIcoPath+"录像.png");
             save_recordVideoing_m_pH264DecCtxl=IntPtr.Zero;
             Record_SetAllEnabledTobefore();
             btRecord.Enabled=true;

@@ -833,7 +833,7 @@ namespace Veltetec
                     rectangleP1_P4.Width,
                     rectangleP1_P4.Height);
 
-                Mat wbScr_ = this.BitmapToMat(ss1);
+                Mat wbScr_ = BitmapToMat(ss1);
                 int dddCount1 = 0;
                 int dddCount2 = 0;
                 int dddCount3 = 0;

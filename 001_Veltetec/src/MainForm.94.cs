@@ -45,7 +45,7 @@ namespace Veltetec
     using Point = System.Drawing.Point;
     using Size = System.Drawing.Size;
     using System.Runtime.Serialization.Formatters.Binary;
-    using HHSDK;
+    using static csPublish.HHSDK;
     using Control = System.Windows.Forms.Control;
 
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
@@ -534,17 +534,17 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                     } else
                     {
                         if (doIndex == null)
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         } else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         } // end else
                     } // end else
                 } else
@@ -552,17 +552,17 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode);
                     } else
                     {
                         if (doIndex == null)
                         {
-                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
 
                         } else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
                         } // end else
                     } // end else
                 }
@@ -612,19 +612,19 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                     }
                     else
                     {
                         if (doIndex == null)
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         }
                         else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         } // end else
                     } // end else
                 }
@@ -633,18 +633,18 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode);
                     }
                     else
                     {
                         if (doIndex == null)
                         {
-                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
                         }
                         else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
                         } // end else
                     } // end else
                 }
@@ -681,19 +681,19 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                     }
                     else
                     {
                         if (doIndex == null)
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         }
                         else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode, Str_StudentAskform);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode, Str_StudentAskform);
                         } // end else
                     } // end else
                 }
@@ -702,19 +702,19 @@ namespace Veltetec
                     if (doYesIndex == null && doIndex == null)
                     {
                         MsgFromIni2_Display =
-                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgBox.Show(this, this.Text, showText, doNoIndex, frame.CurFont, IsImageMode);
                     }
                     else
                     {
                         if (doIndex == null)
                         {
-                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                            MsgFromIni2_Display = MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
 
                         }
                         else
                         {
                             MsgFromIni2_Display =
-                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+                                MsgBox.Show(this, this.Text, showText, doIndex, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
                         } // end else
                     } // end else
                 }
@@ -752,7 +752,7 @@ namespace Veltetec
             // Builds the message as Text_Msg3 [pad name] Text_Msg4 [SSID]?.
             showText = sttestaaa1.ToString() + "[" + psziPadName.ToString() + "]" + sttestaaa2.ToString() + "[" + WifiCameSSID.ToString() + "]" + "?";
 
-            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
         }
 
         public int MsgFromToWhiteList(int indexMsgIni, string psziPadID)
@@ -779,7 +779,7 @@ namespace Veltetec
 
 
 
-            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
 
 
         }
@@ -806,7 +806,7 @@ namespace Veltetec
             showText = psziPadID + sttestaaa11.ToString();
 
 
-            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, this.IsImageMode);
+            return Veltetec.oComponent.FormEx.MsgBox.Show(this, this.Text, showText, doYesIndex, doNoIndex, frame.CurFont, IsImageMode);
 
 
         }

@@ -58,6 +58,51 @@ namespace Veltetec
             DesignTime = AppMode.Video,
         }
 
+        /// <summary>The address one ping timer sends to, and its Ping.</summary>
+        private class StateValue
+        {
+            public string pingtext;
+            public System.Net.NetworkInformation.Ping ping;
+        }
+
+        /// <summary>One row of the ping table: the address and what its replies gave.</summary>
+        public class PingData
+        {
+            public static string RequestFailure = "Request failed";
+
+            public PingData(string website)
+            {
+                this.website = website;
+            }
+
+            public string website { get; private set; }
+            public string Status { get; private set; }
+            public long Time { get; private set; }
+            public int Ttl { get; private set; }
+            public int Sent { get; private set; }
+            public int Lost { get; private set; }
+
+            public void Update(System.Net.NetworkInformation.PingReply reply)
+            {
+                Sent++;
+                Status = reply.Status.ToString();
+                Time = reply.RoundtripTime;
+                Ttl = reply.Options != null ? reply.Options.Ttl : 0;
+            }
+
+            public void UpdateErr()
+            {
+                Sent++;
+                Lost++;
+                Status = RequestFailure;
+            }
+        }
+
+        private string SetIcoPath()
+        {
+            return SetIcoPath(opath.Index);
+        }
+
         private enum SpecialSettingUIMode
         {
             xSingle = 1,

@@ -1,5 +1,5 @@
 using System.Management;
-using HHSDK;
+using static csPublish.HHSDK;
 using log4net;
 using log4net.Appender;
 using System;

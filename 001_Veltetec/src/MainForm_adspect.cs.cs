@@ -1,4 +1,4 @@
-using HHSDK;
+using static csPublish.HHSDK;
 using Microsoft.Win32;
 using NPOI.HSSF.Util;
 using NPOI.XSSF.UserModel;
