@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using AForge.Video.DirectShow;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 

@@ -1,4 +1,3 @@
-using AForge.Video.DirectShow;
 using Veltetec.oComponent;
 using System;
 using System.ComponentModel;

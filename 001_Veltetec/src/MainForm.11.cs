@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using AForge.Video.DirectShow;
 using log4net;
 using Newtonsoft.Json.Linq;
 using Veltetec.tools;

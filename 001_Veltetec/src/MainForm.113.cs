@@ -10,7 +10,6 @@ using System.IO.Pipes;
 using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using OpenCvSharp;
-using AForge.Video.DirectShow;
 using AForge.Controls;
 
 using System.Drawing;

@@ -38,7 +38,6 @@ using AppSetZentatoId;
 using Veltetec.oTool;
 using Microsoft.Win32;
 using AForge.Controls;
-using AForge.Video.DirectShow;
 
 #pragma warning disable SYSLIB0013 // Uri.EscapeUriString 已过时
 namespace Veltetec

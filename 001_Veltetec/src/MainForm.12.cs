@@ -1,5 +1,4 @@
 using AForge.Video;
-using AForge.Video.DirectShow;
 
 
 using KoDrawLib;
@@ -20,7 +19,6 @@ using System.Drawing.Drawing2D;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
 //opencv
 using OpenCvSharp;

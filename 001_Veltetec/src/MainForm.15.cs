@@ -3,7 +3,6 @@ using AxKoDrawLib;
 using Veltetec.oTool;
 using System;
 using System.Windows.Forms;
-using AForge.Video.DirectShow;
 using System.Resources;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using AForge.Controls;
-using AForge.Video.DirectShow;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

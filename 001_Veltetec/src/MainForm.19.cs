@@ -47,7 +47,6 @@ using System.Runtime.Remoting.Channels;
 using System.Linq;
 using System.Runtime.InteropServices.ComTypes;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 

@@ -1,5 +1,4 @@
 using AForge.Video;
-using AForge.Video.DirectShow;
 using Newtonsoft.Json;
 using oPhotoAlbum2;
 using log4net;
@@ -32,9 +31,6 @@ using System.Windows.Forms;
 using AppSetZentatoId;
 using AxKoDrawLib;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Reader;
-using ThoughtWorks.QRCode.Codec.Util;
 using System.Dynamic;
 using AForge;
 using AForge.Controls;

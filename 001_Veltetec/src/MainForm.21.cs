@@ -14,7 +14,6 @@ using ThoughtWorks.QRCode.Codec;
 using Veltetec.oTool;//VideoTool
 using Newtonsoft.Json;
 using OpenCvSharp;
-using AForge.Video.DirectShow;
 using AForge.Video;
 using Veltetec.oComponent;//for InerasablePenFunctionBox
 using AppSetZentatoId;

@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Newtonsoft.Json;
-using AForge.Video.DirectShow;
 using System.Web;
 using System.Net.Http;
 using System.Management;

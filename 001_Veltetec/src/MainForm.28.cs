@@ -1,6 +1,5 @@
 using AForge.Controls;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using AxKoDrawLib;
 using Microsoft.Win32;
 using Newtonsoft.Json;

@@ -1,7 +1,6 @@
 namespace Veltetec
 {
     using AForge.Video;
-    using AForge.Video.DirectShow;
     using AxKoDrawLib;
     using oComponent;
     using oComponent.FormEx;

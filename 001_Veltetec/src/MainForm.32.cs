@@ -1,5 +1,4 @@
 using AForge.Controls;
-using AForge.Video.DirectShow;
 using AxKoDrawLib;
 using log4net;
 using Newtonsoft.Json;

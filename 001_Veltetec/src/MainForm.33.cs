@@ -2,12 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Newtonsoft.Json;
-using AForge.Video.DirectShow;
 
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 

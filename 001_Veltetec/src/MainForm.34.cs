@@ -1,5 +1,4 @@
 using AForge.Video;
-using AForge.Video.DirectShow;
 using AxKoDrawLib;
 using log4net;
 using Newtonsoft.Json;

@@ -20,7 +20,6 @@ using System.Media;
 
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using ImageMagick;
 
 namespace Veltetec
 {

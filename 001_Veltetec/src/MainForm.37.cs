@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Veltetec.oTool;
-using AForge.Video.DirectShow;
 using log4net;
 using AForge.Video;
 using File = System.IO.File;

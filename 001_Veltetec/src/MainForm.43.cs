@@ -7,7 +7,6 @@ using Veltetec.oComponent;
 using System.Management;
 using Veltetec.oTool;
 using Point = System.Drawing.Point;
-using AForge.Video.DirectShow;
 using System.IO.Ports;
 using AForge.Controls;
 using System.Data.OleDb;

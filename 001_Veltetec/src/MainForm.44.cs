@@ -7,7 +7,6 @@ using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using AForge.Video.DirectShow;
 using QRCoder;
 
 namespace Veltetec {

@@ -4,7 +4,6 @@ using OpenCvSharp;
 using System.Threading;
 using System.IO;//實現inputmemorystream
 
-using AForge.Video.DirectShow;
 using System.Management; //主機版可用
 using System.Runtime.InteropServices;
 using Microsoft.Win32;

@@ -53,7 +53,6 @@ using System.Diagnostics.Eventing.Reader;
 using Microsoft.Win32;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Office.Interop.Excel;
-using AForge.Imaging;
 using Veltetec;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 

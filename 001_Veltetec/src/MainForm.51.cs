@@ -9,7 +9,6 @@ using System.Configuration;
 using System.Resources;
 using System.Threading;
 using AForge.Controls;
-using AForge.Video.DirectShow;
 using System.IO;
 using System.Media;
 using Veltetec;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO.Ports;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;

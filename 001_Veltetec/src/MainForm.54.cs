@@ -1,7 +1,6 @@
 using AppSetZentatoId;
 using AForge.Controls;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using KoDrawLib;
 using Newtonsoft.Json;
 using NPOI.HPSF;

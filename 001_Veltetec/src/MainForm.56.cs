@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using AxKoDrawLib;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using System.Threading;
 namespace Veltetec
 {

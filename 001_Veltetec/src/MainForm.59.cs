@@ -11,7 +11,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using AForge;
-using AForge.Video.DirectShow;
 using NPOI.SS.UserModel;
 using NPOI.Util;
 using OpenCvSharp;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using AForge.Video.DirectShow;
 using AForge.Video;
 using System.Threading;
 using Veltetec.oComponent;

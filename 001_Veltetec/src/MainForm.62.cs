@@ -1,4 +1,3 @@
-using AForge.Video.DirectShow;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

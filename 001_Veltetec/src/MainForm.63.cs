@@ -9,7 +9,6 @@ using System.Management;
 using System.Collections.Concurrent;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using AForge.Video.DirectShow;
 using DbupClient;
 using System.Security.Policy;
 using System.Drawing.Drawing2D;

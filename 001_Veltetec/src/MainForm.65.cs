@@ -1,11 +1,9 @@
 namespace Veltetec
 {
 	using AForge.Controls;
-	using AForge.Video.DirectShow;
 	using AxKoDrawLib;
 	using Veltetec.oComponent;
 	using oPhotoAlbum2;
-	using oPhotoAlbum2.Properties;
 	using oTool;
 	using OpenCvSharp;
 	using OpenCvSharp.Extensions;

@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using test;
-using AForge.Video.DirectShow;
 
 using System.IO;
 using Veltetec.tools;

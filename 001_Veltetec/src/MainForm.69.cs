@@ -12,11 +12,9 @@ using System.Net.Http;
 using Microsoft.Win32;
 
 using AForge.Video;
-using AForge.Video.DirectShow;
 
 using ThoughtWorks.QRCode;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
 using System.IO;
 using System.Runtime.CompilerServices;

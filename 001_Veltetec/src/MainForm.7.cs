@@ -5,7 +5,6 @@ using System.Drawing.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using AxKoDrawLib;
 using ThoughtWorks.QRCode.Codec;
 using System.Threading;

@@ -22,7 +22,6 @@ namespace Veltetec {
     using System.Xml.Serialization;
     using AForge;
     using AForge.Video;
-    using AForge.Video.DirectShow;
     using Math = System.Math;
     using PixelFormat = System.Drawing.Imaging.PixelFormat;
     using Thread = System.Threading.Thread;

@@ -13,7 +13,6 @@ using Veltetec.oComponent;
 using System.Management;
 
 using AForge.Video;
-using AForge.Video.DirectShow;
 using AForge.Controls;
 
 using OpenCvSharp;
@@ -28,7 +27,6 @@ using Newtonsoft.Json;
 using log4net;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Runtime.Remoting.Messaging;
 using System.Media;
 using Veltetec.Connect;

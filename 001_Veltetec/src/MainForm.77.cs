@@ -1,5 +1,4 @@
 using AForge.Controls;
-using AForge.Video.DirectShow;
 using AForge.Video;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -11,9 +11,7 @@ using
  System.Runtime.InteropServices;
 using Veltetec.tools;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
 using Microsoft.Win32;
 using Newtonsoft.Json;

@@ -9,7 +9,6 @@ namespace Veltetec
     using System.Windows.Forms;
     using Veltetec.oTool;
     using AForge.Controls;
-    using AForge.Video.DirectShow;
 
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AForge.Controls;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using Newtonsoft.Json;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;

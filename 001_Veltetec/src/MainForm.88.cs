@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Diagnostics;
-using AForge.Video.DirectShow;
 using System.Threading;
 using System.Runtime;
 using System.Text;

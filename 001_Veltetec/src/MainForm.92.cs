@@ -1,4 +1,3 @@
-using AForge.Video.DirectShow;
 using csPublish;
 using Microsoft.Win32;
 using Newtonsoft.Json;

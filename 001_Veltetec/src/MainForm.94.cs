@@ -12,15 +12,11 @@ namespace Veltetec
     using System.Linq;
     using System.Threading;
     using AForge.Video;
-    using AForge.Video.DirectShow;
     using System.Web;
     using System.Net.NetworkInformation;
     using Microsoft.Win32;
     using System.Drawing.Imaging;
-    using ImageMagick;
     using ThoughtWorks.QRCode.Codec;
-    using ThoughtWorks.QRCode.Codec.Data;
-    using ThoughtWorks.QRCode.Codec.Util;
     using System.Management;
     using System.Net;
     using OpenCvSharp.Extensions;
@@ -34,11 +30,9 @@ namespace Veltetec
     using System.Net.Sockets;
     using NPOI.SS.UserModel;
     using NPOI.Util;
-    using AForge.Video.FFMPEG;
     using System.Runtime;
     using static Microsoft.Win32.SystemEvents;
     using AForge;
-    using AForge.Imaging.Filters;
     using System.Collections.Concurrent;
     using DrawingImage = System.Drawing.Image;
     using DrawingPoint = System.Drawing.Point;

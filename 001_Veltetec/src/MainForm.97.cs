@@ -27,7 +27,6 @@ using NPOI.SS.UserModel;
 using Microsoft.Office.Interop.Excel;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using AForge.Video.DirectShow;
 
 namespace Veltetec
 {

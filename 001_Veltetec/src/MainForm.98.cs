@@ -23,11 +23,8 @@ using NPOI.XSSF.UserModel;
 
 using System.Collections.Concurrent;
 using AForge;
-using AForge.Imaging;
-using AForge.Imaging.Filters;
 using AForge.Video;
 using System.Net.Http;
-using ThoughtWorks.QRCode.Codec.Data;
 using System.Web;
 
 namespace Veltetec

@@ -7,7 +7,6 @@ using System.Management;
 using System.Runtime.Serialization.Json;
 
 using AForge.Video;
-using AForge.Video.DirectShow;
 using System.Linq;
 using System.Runtime.InteropServices;
 using AForge.Controls;

@@ -18,7 +18,6 @@ using static System.Net.WebRequestMethods;
 
 using Message = System.Windows.Forms.Message;
 using System.Security.Policy;
-using AForge.Video.DirectShow;
 using OpenCvSharp;
 using Font = System.Drawing.Font;
 using AForge.Controls;

@@ -11,7 +11,6 @@ using KoDrawLib;
 
 using Veltetec;
 using AForge.Video;
-using AForge.Video.DirectShow;
 
 namespace Veltetec
 {

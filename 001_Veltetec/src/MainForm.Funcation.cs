@@ -1,12 +1,10 @@
 namespace Veltetec
 {
 	using AForge.Controls;
-	using AForge.Video.DirectShow;
 	using AxKoDrawLib;
 	using Newtonsoft.Json.Linq;//JObject
 	using Veltetec.oComponent;
 	using oPhotoAlbum2;
-	using oPhotoAlbum2.Properties;
 	using oTool;
 	using System;
 	using System.Collections.Generic;

@@ -9,13 +9,11 @@ namespace Veltetec
     using System.Threading;
     using System.Windows.Forms;
     using System.Timers;
-    using AForge.Video.DirectShow;
     using System.IO.Ports;
 
     using Veltetec.oComponent;
     using ThoughtWorks.QRCode.Codec;
     using System.Collections.Generic;
-    using ThoughtWorks.QRCode.Codec.Util;
     using log4net;
     using AppSetZentatoId;
     using System.Net.NetworkInformation;

@@ -7,7 +7,6 @@ using System.Management;
 using Veltetec.oComponent;
 using Veltetec.oTool;
 using System.Drawing.Imaging;
-using AForge.Video.DirectShow;
 using KoDrawLib;
 using Veltetec.Properties;
 using OpenCvSharp;

@@ -14,7 +14,6 @@ using System.Management;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using AForge.Video.DirectShow;
 using DbupClient;
 using System.Net;
 using System.Drawing.Drawing2D;

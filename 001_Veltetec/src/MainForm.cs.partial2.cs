@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using Veltetec.oTool;
 using Veltetec.oComponent;
-using AForge.Video.DirectShow;
 using System.IO;
 using AForge.Video;
 using System.Drawing.Imaging;

@@ -2,7 +2,6 @@ using Microsoft.VisualBasic; // 加入引用 Microsoft.VisualBasic // 慎用
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;

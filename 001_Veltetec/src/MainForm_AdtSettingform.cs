@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using AForge.Video.DirectShow;
 using System.IO;
 using System.Windows.Forms.VisualStyles;
 using System.Diagnostics;

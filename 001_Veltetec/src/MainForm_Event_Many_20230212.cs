@@ -18,13 +18,11 @@ using System.Runtime.CompilerServices;
 using System.Dynamic;
 using OpenCvSharp;
 using Forms = System.Windows.Forms;
-using AForge.Video.DirectShow;
 using AForge.Video;
 
 using OpenCvSharp.Extensions;
 using System.Net.Http;
 using AForge.Controls;
-using AForge.Video.FFMPEG;
 
 namespace Veltetec
 {

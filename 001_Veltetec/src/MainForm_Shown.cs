@@ -22,8 +22,6 @@ using System.Text;
 using System.Timers;
 using System.Windows.Forms;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
-using ThoughtWorks.QRCode.Codec.Util;
 using AForge.Controls;
 using Veltetec.Connect;
 using Veltetec.oComponent;

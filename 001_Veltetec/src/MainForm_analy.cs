@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using Veltetec.oComponent;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;

@@ -1,4 +1,3 @@
-using AForge.Video.DirectShow;
 using AxKoDrawLib;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

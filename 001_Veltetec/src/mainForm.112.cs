@@ -1,6 +1,5 @@
 using AForge.Controls;
 using AForge.Video;
-using AForge.Video.DirectShow;
 using System;
 using WindowStage = Veltetec.oComponent.WindowStage;
 using System.Drawing;
@@ -11,7 +10,6 @@ using Newtonsoft.Json;
 using System.IO;
 using System.Collections.Generic;
 using UtilJson;
-using ThoughtWorks.QRCode.Codec.Util;
 using Newtonsoft.Json.Linq;
 using Veltetec.oTool;
 using System.Net.NetworkInformation;

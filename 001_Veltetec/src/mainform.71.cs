@@ -19,7 +19,6 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Numerics;
 using System.Management;
-using ThoughtWorks.QRCode.Codec.Reader;
 using ThoughtWorks.QRCode.Codec;
 using System.Web;
 using System.Xml.Linq;
