@@ -765,7 +765,7 @@ namespace Veltetec
 
                 var img = BitmapConverter.ToMat(imgBitmap);
 
-                var roi = new Rect(TargetRectangle.X, TargetRectangle.Y,TargetRectangle.Width, TargetRectangle.Height);
+                var roi = new OpenCvSharp.Rect(TargetRectangle.X, TargetRectangle.Y,TargetRectangle.Width, TargetRectangle.Height);
 
                 // This Mat is a view of a region of img, so it is disposed after ToBitmap has
                 // copied its pixels into a new Bitmap. The roi must fit inside the image, and a

@@ -338,7 +338,7 @@ namespace Veltetec
                                                  Console.WriteLine(" ");
                                        }
                              }
-                             using (new Window("M", WindowMode.AutoSize, img))
+                             using (new Window("M", img, WindowFlags.AutoSize))
                              {
                                        Cv2.WaitKey(0);
                              }

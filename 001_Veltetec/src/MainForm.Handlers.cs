@@ -855,8 +855,16 @@ namespace Veltetec
             proc.Start();
         }
 
-        private void UdpListenCB(byte[] data, IPEndPoint remote)
+        /// <summary>Teacher messages received on listenPort, kept as text for the send workers.</summary>
+        private void UdpListenCB(int bufSize, byte[] buf, string remoteIp, ushort remotePort)
         {
+            if (mRecvBuf.datas == null) return;
+            lock (mRecvBuf.datas) mRecvBuf.datas.Add(System.Text.Encoding.UTF8.GetString(buf, 0, bufSize));
+        }
+
+        private class UdpRecvData
+        {
+            public List<string> datas;
         }
 
         private void Received(IAsyncResult ar)

@@ -722,7 +722,7 @@ namespace Veltetec
         private System.Collections.Generic.List<oUvc> mListOpenCams = new System.Collections.Generic.List<oUvc>();
         private OnvifLib mOnvifLib;
         private System.Collections.Generic.Dictionary<string, string> mPullURLs;
-        private UdpNet.RecvData mRecvBuf;
+        private UdpRecvData mRecvBuf = new UdpRecvData();
         private int mScreenPlayGroup;
         private System.Windows.Forms.TreeNode mSelectedNode;
         private System.Collections.Generic.List<byte> mSendBuf = new System.Collections.Generic.List<byte>();

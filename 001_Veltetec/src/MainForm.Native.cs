@@ -131,4 +131,27 @@ namespace Veltetec
             ERROR_SUCCESS = 0,
         }
     }
+
+    /// <summary>
+    /// Iris register commands of the 1200 cameras: sent as Iris= over the network, and ten times
+    /// that through the USB camera's Aperture (453140 selects the work mode, as MainForm.10.cs writes it).
+    /// </summary>
+    public enum CAMERA_IRIS_CMD
+    {
+        GET_PRESAVE_DATA = 1,
+        GET_WORK_MODE = 45314,
+    }
+
+    public static class IrisCMDExtensions
+    {
+        public static int RtspValue(this CAMERA_IRIS_CMD cmd)
+        {
+            return (int)cmd;
+        }
+
+        public static int UsbValue(this CAMERA_IRIS_CMD cmd)
+        {
+            return (int)cmd * 10;
+        }
+    }
 }

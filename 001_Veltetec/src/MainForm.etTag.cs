@@ -13,7 +13,7 @@ using oPhotoAlbum2;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
-using BorderStyle = System.Windows.Forms.BorderStyle;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 namespace Veltetec
 {
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
