@@ -17,7 +17,6 @@ using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using System.Security.AccessControl;
 using static AppSetZentatoId.Variables;
-using Veltetec.oPhotoAlbum2;
 using Application = System.Windows.Forms.Application;
 using OpenCvSharp;
 using System.Diagnostics.Contracts;

@@ -18,8 +18,6 @@ namespace Veltetec
 	using System.Windows.Forms;
 	using ThoughtWorks.QRCode.Codec; //QrCodeEncoder
 	using Microsoft.Win32;
-	using static Veltetec.AppSetZentatoId;
-	using static oPhotoAlbum2.Mode;
 
 	/// <summary>
 	/// Preview and capture image from Digital Camara (Input Device).

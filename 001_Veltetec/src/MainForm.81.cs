@@ -26,7 +26,7 @@ namespace Veltetec
 
 
 
-        private Veltetec.oDShow.oUvc selectedCam;
+        private oUvc selectedCam;
         private List<IPCam> mTeacherIPCam = new List<IPCam>();//教師端IPCam,有{ 常連結 ,有線,無線,固定IP,變動IP}
         private string Pttp_IP_select = "";                   //目前教師端IPCam使用的IP
 

@@ -61,7 +61,7 @@ namespace Veltetec
 
             //读取名字设置，用户在名字列表设置过的以设置的名字显示，否则就以摄像头发来的名字显示
             {
-                string dd = oComponent.oLang.oReadStringFromIni("Name", temp.szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
+                string dd = oLang.oReadStringFromIni("Name", temp.szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
                 if (dd == "")
                 {
                     temp.DisplayUserName = temp.szDeviceName.ToString();
@@ -70,7 +70,7 @@ namespace Veltetec
                 {
                     temp.DisplayUserName = dd.ToString();
                 }
-                string titleSsid = oComponent.oLang.oReadStringFromIni("AdsetForm", "TeacherCameraSSID", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
+                string titleSsid = oLang.oReadStringFromIni("AdsetForm", "TeacherCameraSSID", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                 if (IsOneIPCamMode)
                 {
                     titleSsid = "";
@@ -288,7 +288,7 @@ namespace Veltetec
                     if (fields.Length < 6)
                         continue;
 
-                    string teacherSsid = oComponent.oLang.oReadStringFromIni("AdsetForm", "TeacherCameraSSID", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
+                    string teacherSsid = oLang.oReadStringFromIni("AdsetForm", "TeacherCameraSSID", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                     string camIp = fields[0];
                     string camName = fields[2];
 

@@ -22,8 +22,6 @@ namespace Veltetec
 	using System.Windows.Forms;
 	using ThoughtWorks.QRCode.Codec; //QrCodeEncoder
 	using Microsoft.Win32;
-	using static Veltetec.AppSetZentatoId;
-	using static oPhotoAlbum2.Mode;
 
 	public partial class MainForm : KoPaLayoutForm
 	{

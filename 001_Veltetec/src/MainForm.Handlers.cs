@@ -776,6 +776,11 @@ namespace Veltetec
             return f;
         }
 
+        public static Bitmap KiResizeImage(Bitmap bmp, int newW, int newH, int mode)
+        {
+            return KiResizeImage(bmp, newW, newH);
+        }
+
         private IntPtr BytesToIntPtr(byte[] bytes)
         {
             IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);

@@ -370,7 +370,7 @@ namespace Veltetec
         private CameraSetForm CameraSetform;
         private Phone Camera_User_Info = new Phone();
         private System.Net.Sockets.UdpClient Camera_udpServer;
-        private System.Guid ClassesGuid;
+        private static System.Guid ClassesGuid;
         private System.Collections.Generic.List<System.DateTime> ClickCount = new System.Collections.Generic.List<System.DateTime>();
         private System.Windows.Forms.Timer ClickTimer;
         private int CurrentCountDown;
@@ -385,7 +385,7 @@ namespace Veltetec
         private int DefColor_index;
         private System.Action DefaultSettingHandle;
         private int DiaoDing_Decimal;
-        private int DiaoDing_DstLength;
+        private float DiaoDing_DstLength;
         private int DiaoDing_Id;
         private string DiaoDing_Name;
         private string DiaoDing_Remark;
@@ -660,7 +660,7 @@ namespace Veltetec
         private System.Collections.Generic.List<SmartRelayDemo.nt_stream_relay_wrapper.CameraInfo> cameras_ = new System.Collections.Generic.List<SmartRelayDemo.nt_stream_relay_wrapper.CameraInfo>();
         private Clip capForm;
         private System.Threading.Thread capThreadArray;
-        private NT.NTSmartPlayerSDK.SP_SDKCaptureImageCallBack capture_image_call_back_;
+        private NT.SP_SDKCaptureImageCallBack capture_image_call_back_;
         private System.ComponentModel.BindingList<PingData> collection = new System.ComponentModel.BindingList<PingData>();
         private System.Net.HttpListenerContext context;
         private ChangeScreen cs;
@@ -684,7 +684,7 @@ namespace Veltetec
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         private AboutForm fmAboutSet;
         private Form1ssss form1ssss;
-        private Veltetec.tools.FileTools fs;
+        private oPhotoAlbum2.Files fs = new oPhotoAlbum2.Files();
         private string[] ftpDir;
         private string ftpUriString;
         private FullScreenFormNew fullscreenform;
@@ -760,7 +760,6 @@ namespace Veltetec
         private string no7Mac;
         private string no8Mac;
         private System.Threading.Thread noFindIPcam_oThread;
-        private oDshowEx oDshowEx;
         private System.Threading.Thread oThrea_ddd_77777;
         private System.Threading.Thread oThrea_ddd_FromFile;
         private System.Threading.Thread oThreadFindWifi;
@@ -778,7 +777,7 @@ namespace Veltetec
         private string recordDir999;
         private string recordExt;
         private string recordName;
-        private NT.NTSmartPlayerSDK.SP_SDKRecorderCallBack record_call_back_;
+        private NT.SP_SDKRecorderCallBack record_call_back_;
         private bool run;
         private System.Diagnostics.Stopwatch runTime;
         private int s_USBCamera_fps;
@@ -946,7 +945,7 @@ namespace Veltetec
         private int time_m;
         private int timercount;
         private VideoInfo[] videoInfo = new VideoInfo[9];
-        private NT.NTSmartPlayerSDK.SP_SDKVideoSizeCallBack video_size_call_back_;
+        private NT.SP_SDKVideoSizeCallBack video_size_call_back_;
         private WiFiCameraVideoParamTemp[] wifiCameraVideoParm = new WiFiCameraVideoParamTemp[] { new WiFiCameraVideoParamTemp() };
         private System.Collections.Generic.List<UserClassInfo> AllUserLoginListInfo = new System.Collections.Generic.List<UserClassInfo>();
         private System.Collections.Generic.List<Phone> AudioList = new System.Collections.Generic.List<Phone>();

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using AxKoDrawLib;
 using ResDoc = Veltetec.oTool.Resources.thedoc;
-using AppSetZentatoId.Variables;
+using static AppSetZentatoId.Variables;
 using oPhotoAlbum2;
 using System.Management;
 using Veltetec.oComponent;

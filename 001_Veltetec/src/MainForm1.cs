@@ -7,7 +7,7 @@ using Veltetec.oTool;
 using ComponentResources = Veltetec.oComponent.Resources.thepublic;
 using System.ComponentModel;
 using AxKoDrawLib;
-using AppSetZentatoId.Variables;
+using static AppSetZentatoId.Variables;
 using System.Text;
 using Veltetec.oTool.Resources;
 using oPhotoAlbum2;
