@@ -208,7 +208,7 @@ namespace Veltetec
 			// NV12 stores a full-resolution Y plane followed by an interleaved UV plane at half
 			// height, so the single-channel Mat is height*3/2 rows tall. For 640x480 that is 720
 			// rows, and yuvData must contain at least 640*720 bytes.
-			OpenCvSharp.Mat yuvMat = new OpenCvSharp.Mat(height + (height / 2), width, OpenCvSharp.MatType.CV_8UC1, yuvData);
+			OpenCvSharp.Mat yuvMat = OpenCvSharp.Mat.FromPixelData(height + (height / 2), width, OpenCvSharp.MatType.CV_8UC1, yuvData);
 			OpenCvSharp.Mat bgrMat = new OpenCvSharp.Mat(height, width, OpenCvSharp.MatType.CV_8UC3);
 			// With YUV2BGRA_NV12 the result has four channels, so CvtColor reallocates bgrMat to 4
 			// channels and the 3-channel allocation above is not what is returned.

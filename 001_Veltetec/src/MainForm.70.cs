@@ -216,7 +216,7 @@ namespace Veltetec {
             string imageName1 = OpenMultiChanneImagePath + "\\" + s_ImageName;
             MagickImage image = new MagickImage(imageName1);
             image.Modulate(new Percentage(beta1), new Percentage(100), new Percentage(100));
-            return BitmapToMat(image.ToBitmap());
+            return BitmapToMat(new Bitmap(new MemoryStream(image.ToByteArray(MagickFormat.Bmp))));
         }
         //图片类型转换
         public static Mat BitmapToMat(System.Drawing.Bitmap dstbitmap)

@@ -684,7 +684,7 @@ namespace Veltetec
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
         private AboutForm fmAboutSet;
         private Form1ssss form1ssss;
-        private oPhotoAlbum2.Files fs = new oPhotoAlbum2.Files();
+        private oFiles.Files fs = new oFiles.Files();
         private string[] ftpDir;
         private string ftpUriString;
         private FullScreenFormNew fullscreenform;
