@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Veltetec.Tests
+{
+    public class MainFormTests
+    {
+        /// <summary>
+        /// The start as Program.Main joins it: the window is built, Shown runs to its end with no
+        /// camera attached, the toolbars and the album show, the captions come from
+        /// setting/Lang/0x0409.ini, and closing the window ends the message loop.
+        /// </summary>
+        [Fact]
+        public void Start_ShowsMainWindowFromLanguageFile_AndClosingEndsTheLoop()
+        {
+            bool shown = false, toolbars = false, album = false;
+            string cameraCaption = null;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            // Added after the designer's handler, so it runs once MainForm_Shown has returned.
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                shown = form.Visible;
+                toolbars = form.tabUpperToolbar.Visible && form.theLowerToolbar.Visible;
+                album = form.lvDoc != null && form.tabMacpic.Visible;
+                cameraCaption = form.btCamera.Text;
+                form.Close();
+            }));
+            Application.Run(form);
+            Application.RemoveMessageFilter(form);
+
+            Assert.True(shown);
+            Assert.True(toolbars);
+            Assert.True(album);
+            Assert.Equal("Camera", cameraCaption);
+            Assert.True(form.IsDisposed);
+        }
+    }
+}
