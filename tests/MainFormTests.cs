@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -7,13 +8,23 @@ namespace Veltetec.Tests
     public class MainFormTests
     {
         /// <summary>
-        /// The start as Program.Main joins it: the window is built, Shown runs to its end with no
-        /// camera attached, the toolbars and the album show, the captions come from
+        /// The start as Program.Main joins it, over the settings the build ships (moved to a
+        /// folder of the test's own): the window is built, Shown runs to its end with no camera
+        /// attached, the toolbars and the album show, a caption comes from
         /// setting/Lang/0x0409.ini, and closing the window ends the message loop.
         /// </summary>
         [Fact]
         public void Start_ShowsMainWindowFromLanguageFile_AndClosingEndsTheLoop()
         {
+            string root = Path.Combine(Path.GetTempPath(), "VeltetecMainFormTest");
+            string appDir = Path.Combine(root, "setting", "app");
+            Directory.CreateDirectory(appDir);
+            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setting", "app", "Veltetec.ini"));
+            // The settings section is named after the product, which here is the test runner.
+            File.WriteAllText(Path.Combine(appDir, Application.ProductName + ".ini"),
+                shipped.Replace("[Veltetec]", "[" + Application.ProductName + "]").Replace(@"C:\Users\Public\Documents", root));
+            AppSetZentatoId.Variables.SettingIniFilePath = root;
+
             bool shown = false, toolbars = false, album = false;
             string cameraCaption = null;
             MainForm form = new MainForm();
@@ -22,7 +33,7 @@ namespace Veltetec.Tests
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
                 shown = form.Visible;
-                toolbars = form.tabUpperToolbar.Visible && form.theLowerToolbar.Visible;
+                toolbars = form.tabUpperToolbar.Visible && form.tabLowerToolbar.Visible;
                 album = form.lvDoc != null && form.tabMacpic.Visible;
                 cameraCaption = form.btCamera.Text;
                 form.Close();

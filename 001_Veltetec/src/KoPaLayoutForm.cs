@@ -44,6 +44,20 @@ namespace Veltetec
             this.ResumeLayout(false);
         }
 
+        private bool shownRaised;
+
+        /// <summary>
+        /// Shown is raised the first time the window is displayed only, as Windows Forms documents
+        /// it; Mono raises it again each time the form is made visible, and MainForm's Shown hides
+        /// and shows the window itself.
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            if (this.shownRaised) return;
+            this.shownRaised = true;
+            base.OnShown(e);
+        }
+
         public bool ShowSkinBox
         {
             get { return this.SkinFormLangSetting.Visible; }

@@ -563,7 +563,7 @@ namespace Veltetec
             //
             // MultiChannelImageList
             //
-            this.MultiChannelImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("MultiChannelImageList.ImageStream")));
+            this.MultiChannelImageList.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.MultiChannelImageList.TransparentColor = System.Drawing.Color.Transparent;
             this.MultiChannelImageList.Images.SetKeyName(0, "Ellipse.bmp");
             //

@@ -443,7 +443,7 @@ namespace Veltetec
         private bool G3_ShenWu_autoWhiteBalance_DefalutVal;
         private System.Threading.Thread GetVideoParamToUI_oThread;
         private bool HiddenOCR;
-        private System.Text.StringBuilder HostIP;
+        private System.Text.StringBuilder HostIP = new System.Text.StringBuilder(NetAddress("LocalIP"));
         private int IPCamApc_selectdIndex;
         private int IPCam_Select_Index;
         private int IPCam_Select_nSubChannel;
@@ -842,7 +842,7 @@ namespace Veltetec
         private System.Net.Sockets.UdpClient udpServer;
         private int videoParam_TeWBG_count;
         private System.Threading.Thread videoParam_btSetAllVideoParma_oThread;
-        private System.IO.FileSystemWatcher watcher;
+        private System.IO.FileSystemWatcher watcher = new System.IO.FileSystemWatcher();
         private System.Collections.Generic.List<string> website = new System.Collections.Generic.List<string>();
         private System.IntPtr win_form_wnd_;
         private bool windowPaint;
