@@ -1232,10 +1232,15 @@ namespace Veltetec
         {
         }
 
+        /// <summary>
+        /// Gives the network cameras a few seconds to answer; when none did, the loading picture
+        /// is taken down.
+        /// </summary>
         private void noFindIPcam99_oThread()
         {
             Thread.Sleep(3000);
-            if (mIPCamApc.Count == 0 && mTeacherIPCam.Count == 0) PostMessage(this.Handle, WM_FindIPCamFinish, 0, "0");
+            if (mIPCamApc.Count == 0 && mTeacherIPCam.Count == 0 && this.IsHandleCreated)
+                this.BeginInvoke(new MethodInvoker(() => picLoading.Visible = false));
         }
 
         private void Str_SendFile()
