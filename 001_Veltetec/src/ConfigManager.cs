@@ -42,6 +42,21 @@ namespace Veltetec
             return RootNode[section]?[key]?.InnerText ?? "";
         }
 
+        /// <summary>
+        /// Every key of the section with its value, in file order (empty when the section is
+        /// missing).
+        /// </summary>
+        public Dictionary<string, string> ReadKeyAndValue(string section)
+        {
+            var result = new Dictionary<string, string>();
+            XmlNode node = RootNode[section];
+            if (node != null)
+                foreach (XmlNode item in node.ChildNodes)
+                    if (item.NodeType == XmlNodeType.Element)
+                        result[item.Name] = item.InnerText;
+            return result;
+        }
+
         public void WriteKeyToSection(string section, string key, string value)
         {
             XmlElement node = RootNode[section] ?? (XmlElement)RootNode.AppendChild(mDoc.CreateElement(section));

@@ -38,6 +38,8 @@ namespace Veltetec
         public bool BindWindow { get; set; }
         public int sizeChang { get; set; }
         public bool IsSelectNO_Visible { get; set; }
+        /// <summary>The picture path of the teacher camera's window.</summary>
+        public string T_PicPath_ { get; set; }
 
         public KoWindow(Panel panel, AxKoDraw[] draws)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -15,6 +16,12 @@ namespace UdpTest
         {
             Unicast,
             Broadcast,
+        }
+
+        /// <summary>Text messages received and not yet handled.</summary>
+        public struct RecvData
+        {
+            public List<string> datas;
         }
 
         public delegate void CallbackDelegateListenCB(int bufSize, byte[] buf, string remoteIp, ushort remotePort);

@@ -52,6 +52,19 @@ namespace oFiles
             Clipboard.SetDataObject(data, true);
         }
 
+        /// <summary>
+        /// Whether the clipboard holds files and one of them has one of the extensions.
+        /// </summary>
+        public bool IsFilesInClipBoard(string[] extensions)
+        {
+            if (!Clipboard.ContainsFileDropList())
+                return false;
+            foreach (string file in Clipboard.GetFileDropList())
+                if (Array.IndexOf(extensions, Path.GetExtension(file).ToLower()) >= 0)
+                    return true;
+            return false;
+        }
+
         public void CopyImage2Clipboard(Image image)
         {
             if (image != null)
