@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Veltetec.tools;
 
-namespace Veltetec
+namespace Veltetec.oDShow
 {
     /// <summary>
     /// A USB camera opened through the driver layer (oDshowEx): its names, the preview the
