@@ -38,7 +38,16 @@ static const char *fix(const char *p, char *buf)
     if (!d && !strchr(p, '\\')) return p;
     size_t n = 0;
     if (d) { n = (size_t)snprintf(buf, PATH_MAX, "%s/%c", root, toupper((unsigned char)d[0])); p = d + 2; }
-    for (; *p && n < PATH_MAX - 1; p++) buf[n++] = *p == '\\' ? '/' : *p;
+    size_t seg = n;   /* start of the current name: Windows drops trailing dots and spaces of a name ("Documents." is "Documents") */
+    for (;; p++) {
+        if (!*p || *p == '/' || *p == '\\' || n >= PATH_MAX - 1) {
+            int dots = n - seg <= 2 && strspn(buf + seg, ".") == n - seg;
+            while (!dots && n > seg && (buf[n - 1] == '.' || buf[n - 1] == ' ')) n--;
+            if (!*p || n >= PATH_MAX - 1) break;
+            buf[n++] = '/';
+            seg = n;
+        } else buf[n++] = *p;
+    }
     buf[n] = 0;
     return buf;
 }
