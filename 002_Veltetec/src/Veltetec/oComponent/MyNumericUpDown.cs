@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Veltetec.oComponent
@@ -13,6 +14,22 @@ namespace Veltetec.oComponent
             Minimum = -100000;
             Maximum = 100000;
         }
+
+        /// <summary>
+        /// Background of the up/down arrow buttons.
+        /// </summary>
+        public Color ArowBackColor
+        {
+            get { return arowBackColor; }
+            set
+            {
+                arowBackColor = value;
+                foreach (Control c in Controls)
+                    if (!(c is TextBox))
+                        c.BackColor = value;
+            }
+        }
+        private Color arowBackColor = SystemColors.Control;
 
         protected override void OnKeyDown(KeyEventArgs e)
         {

@@ -14,6 +14,7 @@ namespace Veltetec.oComponent.FormEx
         private Point dragStart;
         private bool dragging;
         private WindowStage windowStage;
+        private bool showTitleBar = true;
 
         public BaseForm()
         {
@@ -40,6 +41,32 @@ namespace Veltetec.oComponent.FormEx
                 titleBarHeight = value;
                 Invalidate();
             }
+        }
+
+        /// <summary>
+        /// Whether the caption is drawn in the title bar.
+        /// </summary>
+        public bool Is_DrawTitleText { get; set; } = true;
+
+        /// <summary>
+        /// Whether the title bar (caption and close box) is drawn and drags the window.
+        /// </summary>
+        public bool ShowTitleBar
+        {
+            get { return showTitleBar; }
+            set
+            {
+                showTitleBar = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The title bar's area in client coordinates; empty height without a title bar.
+        /// </summary>
+        public Rectangle TitleBarRectangle
+        {
+            get { return new Rectangle(0, 0, ClientSize.Width, showTitleBar ? titleBarHeight : 0); }
         }
 
         /// <summary>
@@ -121,12 +148,15 @@ namespace Veltetec.oComponent.FormEx
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            if (!showTitleBar)
+                return;
             Graphics g = e.Graphics;
             Rectangle bar = new Rectangle(0, 0, ClientSize.Width, titleBarHeight);
             using (Brush b = new SolidBrush(Color.FromArgb(30, 30, 30)))
                 g.FillRectangle(b, bar);
             Rectangle cap = new Rectangle(8, 0, bar.Width - titleBarHeight - 8, titleBarHeight);
-            TextRenderer.DrawText(g, Text, Font, cap, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            if (Is_DrawTitleText)
+                TextRenderer.DrawText(g, Text, Font, cap, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
             Rectangle box = CloseBoxRect;
             if (closeButtonStatus == ButtonStatus.Over || closeButtonStatus == ButtonStatus.Selected_Down)
                 g.FillRectangle(closeButtonStatus == ButtonStatus.Over ? Brushes.IndianRed : Brushes.Red, box);
@@ -141,7 +171,7 @@ namespace Veltetec.oComponent.FormEx
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button != MouseButtons.Left || e.Y >= titleBarHeight)
+            if (e.Button != MouseButtons.Left || e.Y >= TitleBarRectangle.Height)
                 return;
             if (CloseBoxRect.Contains(e.Location))
             {
