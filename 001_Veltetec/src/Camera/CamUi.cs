@@ -21,8 +21,16 @@ namespace Veltetec
         {
         }
 
-        /// <summary>The canvas drawn over the preview.</summary>
-        public AxKoDraw KoWnd { get; set; }
+        private AxKoDraw koWnd;
+
+        /// <summary>
+        /// The canvas drawn over the preview: the one set, else the canvas the preview is shown in.
+        /// </summary>
+        public AxKoDraw KoWnd
+        {
+            get { return koWnd ?? Control.FromHandle(HwndParent) as AxKoDraw; }
+            set { koWnd = value; }
+        }
 
         /// <summary>The window the preview is drawn in.</summary>
         public IntPtr HwndVideo { get { return HwndParent; } }
