@@ -8,4 +8,13 @@ namespace Veltetec.Connect
         Lan,
         Wan,
     }
+
+    /// <summary>
+    /// Where a network card's address lies, compared by value with NetworkType: in the local
+    /// network is Lan.
+    /// </summary>
+    public enum NetworkInfo
+    {
+        InNetwork = (int)NetworkType.Lan,
+    }
 }
