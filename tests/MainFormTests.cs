@@ -19,7 +19,7 @@ namespace Veltetec.Tests
             string root = Path.Combine(Path.GetTempPath(), "VeltetecMainFormTest");
             string appDir = Path.Combine(root, "setting", "app");
             Directory.CreateDirectory(appDir);
-            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setting", "app", "Veltetec.ini"));
+            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
             // The settings section is named after the product, which here is the test runner.
             File.WriteAllText(Path.Combine(appDir, Application.ProductName + ".ini"),
                 shipped.Replace("[Veltetec]", "[" + Application.ProductName + "]").Replace(@"C:\Users\Public\Documents", root));
