@@ -939,7 +939,8 @@ namespace Veltetec
         private SmartRelayDemo.nt_stream_relay_wrapper[] pushrelays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
         private string recordDir;
         private SmartRelayDemo.nt_stream_relay_wrapper[] relays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
-        private string sectionName;
+        // The settings ini section of the frame's values is the product's own (FrameClass reads it there).
+        private string sectionName { get { return frame.AppProductName; } }
         private System.Windows.Forms.MethodInvoker setTreeDevices_Refresh;
         private System.Drawing.Color sssHeaderFlag;
         private int time_m;
