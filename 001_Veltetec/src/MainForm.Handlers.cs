@@ -399,11 +399,11 @@ namespace Veltetec
             this.WindowState = FormWindowState.Maximized;
         }
 
+        /// <summary>The camera list: the menu btSelectIPcam builds, of the cameras found now.</summary>
         private void btCameraList_Click(object sender, EventArgs e)
         {
             RefreshCamInfoList("");
-            Point p = btCameraList.PointToScreen(new Point(0, btCameraList.Height));
-            selectCameraListMenuStrip.Show(p);
+            btSelectIPcam_Click_void();
         }
 
         private void btCamera_Click(object sender, EventArgs e)
