@@ -1201,6 +1201,7 @@ namespace Veltetec
 
         private void Tread_sendemail()
         {
+            this.Invoke(new MethodInvoker(SendEmail));
         }
 
         private void OnKodrawRefresh_void()
@@ -1346,7 +1347,7 @@ namespace Veltetec
 
         private void btReportEmail_Click(object sender, EventArgs e)
         {
-            Process.Start("mailto:");
+            SendEmail();
         }
 
         private void btSaveAsExcel_Click(object sender, EventArgs e)

@@ -670,7 +670,7 @@ namespace Veltetec
         private int cur_sel_camera_index_;
         private int cur_sel_camera_resolutions_index_;
         private int currentCount;
-        private string currentDir;
+        private string currentDir = "/";
         private int dd_setp;
         private int ddy1;
         private System.Collections.Generic.Dictionary<string, System.Threading.Thread> dictionary = new System.Collections.Generic.Dictionary<string, System.Threading.Thread>();
@@ -900,19 +900,19 @@ namespace Veltetec
         private int NetWorkPan;
         private int NetWorkTilt;
         private int OpenCam_count;
-        private string OutLook_path;
+        private string OutLook_path = "C:\\Program Files\\Microsoft Office\\root\\Office16\\OUTLOOK.EXE";
         private SmartRelayDemo.nt_stream_relay_wrapper[] PushRelays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PUSH_NUM];
         private int QscanScreenNo;
         private int[] SaveWificamScreenNo = new int[9];
         private bool[] SaveWificamVisbleScreen = new bool[9];
-        private string ShowLayoutform_path;
-        private string ShowLayoutform_path_Name;
+        private string ShowLayoutform_path = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\Layout";
+        private string ShowLayoutform_path_Name = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\Layout\\Layout.ini";
         private int TCPMode;
         private string Temp_picUrl;
         private System.Drawing.Color TextBoxBackColor;
         private string TwoCameraBFandFLDispName;
-        private string UserLoginList_ini_Path;
-        private string UserLoginSelect_ini_Path;
+        private string UserLoginList_ini_Path = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserLoginList.ini";
+        private string UserLoginSelect_ini_Path = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserLoginSelect.ini";
         private bool before_btDianPingDraw_Enabled;
         private bool before_btMeause_t_Enabled;
         private int before_devptr;
@@ -935,7 +935,8 @@ namespace Veltetec
         private string ocrDir;
         private string pdfDir;
         private string pidDir;
-        private string pinje_Configefile;
+        // Shared with oEdof and velvivio, which read it from the same folder.
+        private string pinje_Configefile = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\pinje_Configefile.ini";
         private SmartRelayDemo.nt_stream_relay_wrapper[] pushrelays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
         private string recordDir;
         private SmartRelayDemo.nt_stream_relay_wrapper[] relays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
@@ -1003,6 +1004,7 @@ namespace Veltetec
         private BootPreviewResForm BootPreviewResform;
         private System.Drawing.Rectangle CalibrationRec;
         private IPCam SetPowerLineCam;
+        private int m8SnapFormat;
         private bool IS_mnRight1_Click;
         private System.Net.Sockets.Socket Image_remoteClient;
         private PbSetEventCallBack pb_set_event_call_back_;
