@@ -59,19 +59,18 @@ namespace Veltetec.Tests
             }
         }
         /// <summary>
-        /// new FrameClass(ini) takes the section named for the product ([Veltetec]) of the settings
-        /// ini: paths, language and the start modes, by name or number; keys it lacks keep their
-        /// defaults.
+        /// new FrameClass(ini) takes the language from the section named for the product ([Veltetec])
+        /// of the settings ini, and the paths and start modes (by name or number) from [AdsetForm],
+        /// where the settings form writes them; keys it lacks keep their defaults.
         /// </summary>
         [Fact]
-        public void FrameClassReadsProductSectionOfSettingsIni()
+        public void FrameClassReadsLanguageAndSettingsSectionsOfSettingsIni()
         {
             string ini = Path.Combine(Path.GetTempPath(), "frame-" + Guid.NewGuid().ToString("N") + ".ini");
             File.WriteAllLines(ini, new[]
             {
-                "[Other]", "PictureSavePath=/elsewhere",
-                "[Veltetec]",
-                "Language=0x0804.ini", "PictureSavePath=/pics", "VideoSavePath=/videos",
+                "[Veltetec]", "Language=0x0804.ini", "PictureSavePath=/elsewhere",
+                "[AdsetForm]", "PictureSavePath=/pics", "VideoSavePath=/videos",
                 "AppMode=Doc", "CamMode=1", "WifiMode=1",
             });
 

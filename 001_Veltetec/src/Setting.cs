@@ -5,9 +5,9 @@ using Veltetec.oComponent;
 namespace Veltetec
 {
     /// <summary>
-    /// Reads the app's settings ini into the frame. The settings stand in the section named after
-    /// the product (the section the program reads its "Language" from); a missing key keeps the
-    /// frame's default.
+    /// Reads the app's settings ini into the frame. The language stands in the section named after
+    /// the product, the other settings in "AdsetForm" (where the settings form writes them); a
+    /// missing key keeps the frame's default.
     /// </summary>
     public static class Setting
     {
@@ -16,10 +16,12 @@ namespace Veltetec
             frame.AppProductName = Application.ProductName;
             Func<string, string, string> read = (key, def) =>
             {
-                string value = oLang.oReadStringFromIni(frame.AppProductName, key, settingFilePath);
+                string value = oLang.oReadStringFromIni("AdsetForm", key, settingFilePath);
                 return value == "" ? def : value;
             };
-            frame.LangFileName = read("Language", "0x0409.ini");
+            frame.LangFileName = oLang.oReadStringFromIni(frame.AppProductName, "Language", settingFilePath);
+            if (frame.LangFileName == "")
+                frame.LangFileName = "0x0409.ini";
             frame.PictureSavePath = read("PictureSavePath", frame.PictureSavePath);
             frame.VideoSavePath = read("VideoSavePath", frame.PictureSavePath);
             frame.PDFSavePath = read("PDFSavePath", frame.PictureSavePath);
