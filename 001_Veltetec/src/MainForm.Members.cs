@@ -940,8 +940,8 @@ namespace Veltetec
         private SmartRelayDemo.nt_stream_relay_wrapper[] pushrelays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
         private string recordDir;
         private SmartRelayDemo.nt_stream_relay_wrapper[] relays = new SmartRelayDemo.nt_stream_relay_wrapper[MAX_PULL_ADDR_NUM];
-        // The settings ini section of the frame's values is the product's own (FrameClass reads it there).
-        private string sectionName { get { return frame.AppProductName; } }
+        // The settings ini section the settings form writes the frame's values to (FrameClass reads them there).
+        private string sectionName = "AdsetForm";
         private System.Windows.Forms.MethodInvoker setTreeDevices_Refresh;
         private System.Drawing.Color sssHeaderFlag;
         private int time_m;
