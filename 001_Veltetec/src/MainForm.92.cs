@@ -436,7 +436,7 @@ namespace Veltetec
                             Delay(VERTRES);
                             CameraSN = Get_SN();
                             if (cbPreRes.SelectedItem != null) {
-                                ReadResToInt(selectedCam.PreviewRes.ToString(), out ddMainWidth, out ddMainHeight);
+                                ReadResToInt(selectedCam.PreviewRes.ToString(), ref ddMainWidth, ref ddMainHeight);
                                 HHSDK.HH_CHANNEL_INFO_SIMPLE ChannelInfo = new HHSDK.HH_CHANNEL_INFO_SIMPLE();
                                 HHSDK.HHAV_INFO avInfo = new HHSDK.HHAV_INFO();
                                 avInfo.nVideoWidth = ddMainWidth;
@@ -448,10 +448,10 @@ namespace Veltetec
                                 // set the window mode.
                                 if (wnds.ScreenNumber == 1) {
                                     //视频源窗口缩放比           
-                                    videoInfo[0].ZoomValue = mn1ScreenSetWindowMode(videoInfo[0].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, 1, out wndOffset, out wndSize);
+                                    videoInfo[0].ZoomValue = mn1ScreenSetWindowMode(videoInfo[0].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, 1, ref wndOffset, ref wndSize);
                                 } else {
                                     //视频源窗口缩放比           
-                                    videoInfo[0].ZoomValue = SetWindowMode(videoInfo[0].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, 1, out wndOffset, out wndSize);
+                                    videoInfo[0].ZoomValue = SetWindowMode(videoInfo[0].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, 1, ref wndOffset, ref wndSize);
                                 }
                                 IsOpenImage = false;
                                 if (wnds.ScreenNumber == 1) {
@@ -643,11 +643,11 @@ namespace Veltetec
                                             // with the third argument false. The results overwrite
                                             // ddMainWidth and ddMainHeight, which were set from
                                             // the decoded size just above.
-                                            bool dr = this.GetVideSize(0, hw_Players[i].IP, true, 2500, out ddMainWidth, out ddMainHeight);
+                                            bool dr = this.GetVideSize(0, hw_Players[i].IP, true, 2500, ref ddMainWidth, ref ddMainHeight);
                                             System.Console.WriteLine("=============bool dr = GetVideSize");
                                             if (!dr) {
                                                 ipmountmain = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER_2";
-                                                dr = this.GetVideSize(0, hw_Players[i].IP, false, 2500, out ddMainWidth, out ddMainHeight);
+                                                dr = this.GetVideSize(0, hw_Players[i].IP, false, 2500, ref ddMainWidth, ref ddMainHeight);
                                             }
                                             // The device-reported width is compared against both
                                             // the decoded width and the decoded height. The aspect
@@ -693,7 +693,7 @@ namespace Veltetec
                                     Size wndSize = new Size(0, 0);
                                     // Window numbers passed to SetWindowMode start at 1, while
                                     // player indices start at 0.
-                                    videoInfo[i].ZoomValue = SetWindowMode(videoInfo[i].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, i + 1, out wndOffset, out wndSize);
+                                    videoInfo[i].ZoomValue = SetWindowMode(videoInfo[i].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, i + 1, ref wndOffset, ref wndSize);
                                     IsOpenImage = false;
                                     spEx3.Refresh();
 
@@ -746,10 +746,10 @@ namespace Veltetec
                                             }
                                             else {
                                                 string ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER";
-                                                bool dr = this.GetVideSize(0, bidu_hw_Players[i].IP, true, 6500, out ddMainWidth, out ddMainHeight);
+                                                bool dr = this.GetVideSize(0, bidu_hw_Players[i].IP, true, 6500, ref ddMainWidth, ref ddMainHeight);
                                                 if (!dr) {
                                                     ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER_2";
-                                                    dr = this.GetVideSize(0, bidu_hw_Players[i].IP, false, 6500, out ddMainWidth, out ddMainHeight);
+                                                    dr = this.GetVideSize(0, bidu_hw_Players[i].IP, false, 6500, ref ddMainWidth, ref ddMainHeight);
                                                 }
                                                 if (ddMainWidth != nWidth && ddMainWidth != nHeight) //比对宽,如果一致则不用比对比例
                                                 {
@@ -784,7 +784,7 @@ namespace Veltetec
                                         IsOpenImage = true;
                                         Point wndOffset = new Point(0, 0);
                                         Size wndSize = new Size(0, 0);
-                                        videoInfo[i].ZoomValue = SetWindowMode(videoInfo[i].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, i + 1, out wndOffset, out wndSize);
+                                        videoInfo[i].ZoomValue = SetWindowMode(videoInfo[i].ZoomMode, avInfo.nVideoWidth, avInfo.nVideoHeight, i + 1, ref wndOffset, ref wndSize);
                                         IsOpenImage = false;
                                         if (wnds.ScreenNumber == 1) {
                                             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);

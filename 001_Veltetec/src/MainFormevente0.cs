@@ -416,8 +416,8 @@ namespace Veltetec
 		private void OpenOneCamera(ToolStripMenuItem ss_yy, int option = 0)
 		{
 			int num = -1;
-			int w;
-			int h;
+			int w = 0;
+			int h = 0;
 			if (ss_yy != null)
 			{
 				// A name without a numeric suffix after "cam" makes int.Parse throw. The bound
@@ -454,7 +454,7 @@ namespace Veltetec
 					}
 					else
 					{
-						ReadResToInt(this.selectedCam.PreviewRes, out w, out h);
+						ReadResToInt(this.selectedCam.PreviewRes, ref w, ref h);
 						oLang.WritePrivateProfileString("DefaultCam", "DefaultCamPreviewResH", h.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
 						oLang.WritePrivateProfileString("DefaultCam", "DefaultCamPreviewResW", w.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
 					}
@@ -519,11 +519,11 @@ namespace Veltetec
 					}
 					if (this.cbPreRes.SelectedItem != null)
 					{
-						int num2;
-						int num3;
+						int num2 = 0;
+						int num3 = 0;
 						// The preview resolution string is split into width and height. These
 						// numbers drive the zoom fit and the video info of window 0.
-						this.ReadResToInt(this.selectedCam.PreviewRes, out num2, out num3);
+						this.ReadResToInt(this.selectedCam.PreviewRes, ref num2, ref num3);
 						this.ddMainWidth = num2;
 						this.ddMainHeight = num3;
 						HHSDK.HH_CHANNEL_INFO_SIMPLE info = default(HHSDK.HH_CHANNEL_INFO_SIMPLE);
@@ -664,9 +664,9 @@ namespace Veltetec
 				}
 				if (this.cbPreRes.SelectedItem != null)
 				{
-					int num2;
-					int num3;
-					this.ReadResToInt(this.cbPreRes.SelectedItem.ToString(), out num2, out num3);
+					int num2 = 0;
+					int num3 = 0;
+					this.ReadResToInt(this.cbPreRes.SelectedItem.ToString(), ref num2, ref num3);
 					this.ddMainWidth = num2;
 					this.ddMainHeight = num3;
 					HHSDK.HH_CHANNEL_INFO_SIMPLE info = default(HHSDK.HH_CHANNEL_INFO_SIMPLE);
