@@ -128,6 +128,13 @@ namespace Veltetec
         [DllImport(RecorderDll)]
         private static extern int KoStopRecord();
 
+        // The window messages MainForm sends to itself to move and size its borderless window.
+        private static class Win32
+        {
+            [DllImport("user32.dll")]
+            public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+        }
+
         private enum DIGCF
         {
             DIGCF_DEFAULT = 0x01,
