@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace AxKoDrawLib
@@ -24,6 +25,7 @@ namespace AxKoDrawLib
         Bitmap image;
         int functionMode, entityType, workingMode, mouseState, earseType, maxZoom = 600, zoom = 100, angle, currentDemarcate, showScale, modified;
         Size canvasSize;
+        ColorMatrix curve;
 
         public AxKoDraw() { SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint, true); }
 
@@ -66,8 +68,18 @@ namespace AxKoDrawLib
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (image != null) e.Graphics.DrawImage(image, new Rectangle(0, 0, image.Width * zoom / 100, image.Height * zoom / 100));
+            if (image != null) DrawPicture(e.Graphics, new Rectangle(0, 0, image.Width * zoom / 100, image.Height * zoom / 100));
             DrawTexts(e.Graphics, zoom / 100f);
+        }
+
+        void DrawPicture(Graphics g, Rectangle dest)
+        {
+            if (curve == null) { g.DrawImage(image, dest); return; }
+            using (var attributes = new ImageAttributes())
+            {
+                attributes.SetColorMatrix(curve);
+                g.DrawImage(image, dest, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+            }
         }
 
         void DrawTexts(Graphics g, float scale)
@@ -101,9 +113,9 @@ namespace AxKoDrawLib
         public int KoSaveFile(string fileName, int flag)
         {
             if (image == null || string.IsNullOrEmpty(fileName)) return 0;
-            using (var bmp = new Bitmap(image))
+            using (var bmp = new Bitmap(image.Width, image.Height))
             {
-                using (var g = Graphics.FromImage(bmp)) DrawTexts(g, 1f);
+                using (var g = Graphics.FromImage(bmp)) { DrawPicture(g, new Rectangle(Point.Empty, image.Size)); DrawTexts(g, 1f); }
                 bmp.Save(fileName, FormatOf(fileName));
             }
             modified = 0;
@@ -170,12 +182,15 @@ namespace AxKoDrawLib
             OnZoomChanged2?.Invoke(this, new _DKoDrawEvents_OnZoomChanged2Event(from, zoom));
             Invalidate();
         }
-        // A negative zoom fits the picture into the control; the answer is the zoom in percent.
-        public int KoCanvasZoom(float zoomPercent, int maxPercent)
+        // A zoom of -1 fits the whole picture into the control, -2 fits its width; the answer is the zoom in percent.
+        public int KoCanvasZoom(float zoomPercent, int maxPercent = -1)
         {
             if (maxPercent > 0) maxZoom = maxPercent;
             if (zoomPercent < 0 && image != null && ClientSize.Width > 0 && ClientSize.Height > 0)
-                SetZoom((int)(100 * Math.Min((float)ClientSize.Width / image.Width, (float)ClientSize.Height / image.Height)));
+            {
+                float width = (float)ClientSize.Width / image.Width;
+                SetZoom((int)(100 * (zoomPercent == -2 ? width : Math.Min(width, (float)ClientSize.Height / image.Height))));
+            }
             else if (zoomPercent > 0) SetZoom((int)zoomPercent);
             return zoom;
         }
@@ -223,7 +238,22 @@ namespace AxKoDrawLib
         public void KoSetCrossRuleParam(int alpha, int color1, int color2, int width) { intParams[Key(-10, 0)] = alpha; intParams[Key(-10, 1)] = color1; intParams[Key(-10, 2)] = color2; intParams[Key(-10, 3)] = width; }
         // The buffer is left as the program filled it: the canvas keeps no fonts of its own.
         public void KoGetFont(int param, int pLogFont) { }
-        public void KoApplyEffect(int effect, int pArg, int flag, int applyType) { }
+        // Effect 15 is the colour curve: the levels it maps (input black/white to output black/white, on the channels of
+        // nChannel, bit 0 red) are kept and applied whenever the picture is drawn; nCalcValue answers the white point used.
+        public void KoApplyEffect(int effect, int pArg, int flag, int applyType)
+        {
+            if (effect != 15) return;
+            var arg = new KoDrawLib.Effect_ColorCurvesArgInfo();
+            Marshal.PtrToStructure((IntPtr)pArg, arg);
+            float scale = arg.nInputW == arg.nInputB ? 1f : (arg.nOutputW - arg.nOutputB) / (float)(arg.nInputW - arg.nInputB);
+            curve = new ColorMatrix();
+            for (int c = 0; c < 3; c++)
+                if ((arg.nChannel & (1 << c)) != 0) { curve[c, c] = scale; curve[4, c] = (arg.nOutputB - arg.nInputB * scale) / 255f; }
+            arg.nCalcValue = arg.nInputW;
+            Marshal.StructureToPtr(arg, (IntPtr)pArg, false);
+            OnCalcResult?.Invoke(this, new _DKoDrawEvents_OnCalcResultEvent(effect, arg.nCalcValue));
+            Invalidate();
+        }
         public void KoResetStatus() { functionMode = 0; entityType = 0; mouseState = 0; }
         public void KoCancelDraw() => functionMode = 0;
 
@@ -237,7 +267,7 @@ namespace AxKoDrawLib
         }
         public void KoEntityOperate(int operation, int param)
         {
-            if (texts.Count > 0 && operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL) texts.Clear();
+            if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL || operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL) texts.Clear();
             modified = 1;
             Invalidate();
         }
@@ -267,7 +297,7 @@ namespace AxKoDrawLib
         public void KoStartAnyVideoDraw(int x, int y, int width, int height, int videoX, int videoY, int videoWidth, int videoHeight) { workingMode = 3; Bounds = new Rectangle(x, y, width, height); }
         public void KoActiveAnyVideoDrawWnd(int hwnd, int x, int y, int width, int height) => intParams[Key(-11, 0)] = hwnd;
         public void KoAnyVideoDrawMove(int x, int y) => Location = new Point(x, y);
-        public void KoAnyVideoDrawZoom(int zoomPercent, int maxPercent) => KoCanvasZoom(zoomPercent, maxPercent);
+        public void KoAnyVideoDrawZoom(float zoomPercent, int maxPercent) => KoCanvasZoom(zoomPercent, maxPercent);
         public int KoSaveAnyVideoDrawImage(string fileName, int flag) => KoSaveFile(fileName, flag);
         public void KoExitAnyVideoDraw() => workingMode = 0;
         public void KoExitAnyScreenDraw() => workingMode = 0;

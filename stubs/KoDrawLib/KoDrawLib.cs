@@ -1,5 +1,7 @@
 // Stand-in for the KoDraw canvas type library: the enums the program passes to the canvas as ints.
 // Values the program also writes as plain numbers keep those numbers (argSetFont = 6, the scale position = 72).
+using System.Runtime.InteropServices;
+
 namespace KoDrawLib
 {
     public enum EDrawArgument
@@ -42,4 +44,24 @@ namespace KoDrawLib
     public enum KO_INTEGER_TYPES { KP_CM_UNIT_NAME = 73, KP_CM_SCALE_LINEWIDTH, KP_CM_SCALE_LOGFONT, IVL_CM_SCALE_POSITION = 72 }
     public enum KO_SCALE_IN_DEVICE { SHOW_IN_DEVICE = 1 }
     public enum KO_SELECTED_STATE { FIT_OR_LOCKED }
+    public enum WindowsFunction { UDOT_EDIT = 1 }
+    public enum OperatePara { PARA_DELETE_ALL = 20 }
+    public enum EChartletFrameOffsetMode { cfomMove }
+    public enum EffectApplyType { EffectApplyType_Preview }
+
+    // The canvas's working modes as the program compares them with KoGetWorkingMode (3: drawing over the screen).
+    public static class IVD
+    {
+        public static class WorkingMode { public const int Draw = 3; }
+    }
+
+    // The colour-curve argument (effect 15) that KoApplyEffect reads from and writes nCalcValue back into.
+    [StructLayout(LayoutKind.Sequential)]
+    public class Effect_ColorCurvesArgInfo
+    {
+        public byte nInputB, nOutputB, nInputW, nOutputW, nWhitePrecent, nFlag;
+        public bool bCalcEveryFrameInPreMode;
+        public byte nChannel;
+        public int nCalcValue;
+    }
 }

@@ -165,7 +165,7 @@ namespace NT
         public static uint NT_PB_StartPublisher(IntPtr handle, IntPtr reserve) => Handles.Get(handle, nameof(NT_PB_SetURL)) == null ? Handles.Failed : Handles.Set(handle, true, "started");
         public static uint NT_PB_StopPublisher(IntPtr handle) => Handles.Set(handle, null, "started");
 
-        public static uint NT_PB_SetRecorderDirectory(IntPtr handle, byte[] dir, IntPtr reserve) => Handles.Set(handle, dir);
+        public static uint NT_PB_SetRecorderDirectory(IntPtr handle, string dir, IntPtr reserve) => Handles.Set(handle, dir);
         public static uint NT_PB_SetRecorderFileMaxSize(IntPtr handle, uint size) => Handles.Set(handle, size);
         public static uint NT_PB_SetRecorderFileNameRuler(IntPtr handle, ref NT_PB_RecorderFileNameRuler ruler) => Handles.Set(handle, ruler);
         public static uint NT_PB_StartRecorder(IntPtr handle, IntPtr reserve) => Handles.Get(handle, nameof(NT_PB_SetRecorderDirectory)) == null ? Handles.Failed : Handles.Set(handle, true, "recording");
