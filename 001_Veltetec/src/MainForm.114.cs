@@ -544,6 +544,7 @@ namespace Veltetec
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void CallbackDelegateVideoSizeCB(int width, int height, IntPtr context, int isDecodOK);
+        public delegate void EnumDevicesCallBack(DVS_MACHINE_TYPE nDeviceType, string pDeviceName, string pIP, IntPtr macAddr, int wPortWeb, int wPortListen, string pSubMask, string pGateway, string pMultiAddr, string pDnsAddr, int wMultiPort, int nChannelNum, int nFindCount, int dwDeviceID);
 
         [StructLayout(LayoutKind.Sequential)]
         public struct USER_INFO_1

@@ -24,7 +24,6 @@ using System.Security.Policy;
 using AForge;
 using System.Drawing.Drawing2D;
 using System.Web.UI.WebControls;
-using FrameGrabber = AForge.Video.DirectShow.FrameGrabber;
 using Range = Microsoft.Office.Interop.Excel.Range;
 using System.Net.Mail;
 

@@ -313,7 +313,7 @@ namespace Veltetec
             {
                 // The label text holds a 1-based number, so it is mapped to PhoneList with -1.
                 // int.Parse throws if the text is not numeric.
-                int selectIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].lableText);
+                int selectIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 
                 if (selectIndex - 1 >= PhoneList.Count) return;
                 if (PhoneList[selectIndex - 1] == null) return;

@@ -720,7 +720,8 @@ namespace Veltetec
         private ConfigManager mConfig;
         private System.Collections.Generic.List<CamUi> mListCamsInfo = new System.Collections.Generic.List<CamUi>();
         private System.Collections.Generic.List<oUvc> mListOpenCams = new System.Collections.Generic.List<oUvc>();
-        private OnvifLib mOnvifLib;
+        private OnvifLib mOnvifLib = new OnvifLib();
+        private EnumDevicesCallBack mEnumCallback;
         private System.Collections.Generic.Dictionary<string, string> mPullURLs;
         private UdpRecvData mRecvBuf = new UdpRecvData();
         private int mScreenPlayGroup;

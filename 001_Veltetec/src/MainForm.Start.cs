@@ -25,6 +25,7 @@ namespace Veltetec
             }
             olv = new oPhotoAlbum2.oListView(lvDoc);
             otv = new oPhotoAlbum2.oTreeView(new TreeView());
+            mEnumCallback = EnumCallback;
             InitAsemblyInformation();
             SoftwareUiLangueAndFont();
         }

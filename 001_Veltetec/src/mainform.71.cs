@@ -167,7 +167,7 @@ namespace Veltetec
             sdut_HuDongform.btOk.Width = ((int)sizef.Width) + 20;
 
 
-            int m_dpi2 = Testdpi.Class1.ignoreDPI();
+            int m_dpi2 = Testdpi.DpiHelper.ignoreDPI();
 
             ///根据系统的dpi来判断 如果大于96 就是等比例放大的(96 为100%的大小)
             ///根据缩放的比例来调整

@@ -46,7 +46,8 @@ namespace csPublish
             public byte byBrightnessDefault, byContrastDefault, bySaturationDefault, byHueDefault, bySharpnessDefault, byGammaDefault, byBlcLevelDefault;
             public byte byAutoAgc, byAgcLevel, byAutoAwb, byAutoShutter, byAutoExposureEx;
             public ushort byAwbRed, byAwbGreen, byAwBblue;
-            public ushort wShutterSpeed, wExpTimeMax;
+            public ushort wShutterSpeed;
+            public uint wExpTimeMax;
         }
     }
 }
