@@ -606,7 +606,7 @@ namespace Veltetec
         private int _Old_SelectedWindow_Video_Height;
         private int _Old_SelectedWindow_Video_Width;
         private int _count;
-        private ImagePopup _faceForm;
+        private Framework.UI.WinForm.Controls.RTF.ImagePopup _faceForm;
         private int _how;
         private Veltetec.oTool.Magnifier _magnifier;
         private int _row;

@@ -23,6 +23,7 @@ using AForge.Video;
 using OpenCvSharp.Extensions;
 using System.Net.Http;
 using AForge.Controls;
+using FocusMoveMode = Veltetec.Motor.Enums.AFMode;
 
 namespace Veltetec
 {

@@ -12,5 +12,6 @@ namespace Veltetec.oTool
         public TipButton Bt0 { get { return Buttons[0]; } }
         public TipButton Bt1 { get { return Buttons[1]; } }
         public TipButton Bt2 { get { return Buttons[2]; } }
+        public TipButton Bt3 { get { return Buttons[3]; } }
     }
 }

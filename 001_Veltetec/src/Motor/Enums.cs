@@ -11,10 +11,13 @@ namespace Veltetec.Motor.Enums
 
     /// <summary>
     /// Autofocus mode; sent as a number over the serial port and as lower-case text over HTTP.
+    /// MainForm also names it FocusMoveMode: in Manual the mouse wheel steps the focus, in Other
+    /// (automatic) a click on the video sets the AF window.
     /// </summary>
     public enum AFMode
     {
         Manual = 0,
+        Other = 1,
     }
 
     /// <summary>
