@@ -18,11 +18,11 @@ namespace Veltetec.Tests
         {
             string root = Path.Combine(Path.GetTempPath(), "VeltetecMainFormTest");
             string appDir = Path.Combine(root, "setting", "app");
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
             Directory.CreateDirectory(appDir);
             string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
-            // The settings section is named after the product, which here is the test runner.
-            File.WriteAllText(Path.Combine(appDir, Application.ProductName + ".ini"),
-                shipped.Replace("[Veltetec]", "[" + Application.ProductName + "]").Replace(@"C:\Users\Public\Documents", root));
+            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
             AppSetZentatoId.Variables.SettingIniFilePath = root;
 
             bool shown = false, toolbars = false, album = false;
