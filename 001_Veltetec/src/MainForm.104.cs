@@ -35,6 +35,7 @@ namespace Veltetec
             Docmeasure.TabIndex = 91;
             Docmeasure.Visible = false;
             Docmeasure.Load += Docmeasure_Load;
+            Docmeasure.SelectedIndexChanged += DocMeasure_SelectedIndexChanged;
             this.lbIPC_Couunt.AutoSize = true;
             this.lbIPC_Couunt.Location = new System.Drawing.Point(3, 8);
             this.lbIPC_Couunt.Name = "lbIPC_Couunt";

@@ -97,6 +97,8 @@ namespace Veltetec
             this.pnDoc9.Size = new System.Drawing.Size(360, 184);
             this.pnDoc9.TabIndex = 166;
             this.pnDoc9.Visible = false;
+            this.pnDoc9.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc9_OnAddCalcEntity);
+            this.pnDoc9.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc9_OnCalcEntityChanged);
             // 
             // pnDoc8
             // 
@@ -107,6 +109,8 @@ namespace Veltetec
             this.pnDoc8.Size = new System.Drawing.Size(360, 184);
             this.pnDoc8.TabIndex = 166;
             this.pnDoc8.Visible = false;
+            this.pnDoc8.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc8_OnAddCalcEntity);
+            this.pnDoc8.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc8_OnCalcEntityChanged);
             // 
             // pnDoc7
             // 
@@ -117,6 +121,8 @@ namespace Veltetec
             this.pnDoc7.Size = new System.Drawing.Size(360, 184);
             this.pnDoc7.TabIndex = 166;
             this.pnDoc7.Visible = false;
+            this.pnDoc7.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc7_OnAddCalcEntity);
+            this.pnDoc7.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc7_OnCalcEntityChanged);
             // 
             // pnDoc4
             // 
@@ -127,6 +133,9 @@ namespace Veltetec
             this.pnDoc4.Size = new System.Drawing.Size(360, 184);
             this.pnDoc4.TabIndex = 166;
             this.pnDoc4.Visible = false;
+            this.pnDoc4.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc4_OnAddCalcEntity);
+            this.pnDoc4.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc4_OnCalcEntityChanged);
+            this.pnDoc4.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc4_OnCreateDemarcate);
             // 
             // pnDoc6
             // 
@@ -137,6 +146,8 @@ namespace Veltetec
             this.pnDoc6.Size = new System.Drawing.Size(360, 184);
             this.pnDoc6.TabIndex = 166;
             this.pnDoc6.Visible = false;
+            this.pnDoc6.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc6_OnAddCalcEntity);
+            this.pnDoc6.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc6_OnCalcEntityChanged);
             // 
             // pnDoc3
             // 
@@ -147,6 +158,9 @@ namespace Veltetec
             this.pnDoc3.Size = new System.Drawing.Size(360, 184);
             this.pnDoc3.TabIndex = 166;
             this.pnDoc3.Visible = false;
+            this.pnDoc3.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc3_OnAddCalcEntity);
+            this.pnDoc3.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc3_OnCalcEntityChanged);
+            this.pnDoc3.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc3_OnCreateDemarcate);
             // 
             // pnDoc5
             // 
@@ -157,6 +171,8 @@ namespace Veltetec
             this.pnDoc5.Size = new System.Drawing.Size(360, 184);
             this.pnDoc5.TabIndex = 166;
             this.pnDoc5.Visible = false;
+            this.pnDoc5.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc5_OnAddCalcEntity);
+            this.pnDoc5.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc5_OnCalcEntityChanged);
             // 
             // pnDoc2
             // 
@@ -167,6 +183,9 @@ namespace Veltetec
             this.pnDoc2.Size = new System.Drawing.Size(360, 184);
             this.pnDoc2.TabIndex = 166;
             this.pnDoc2.Visible = false;
+            this.pnDoc2.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc2_OnAddCalcEntity);
+            this.pnDoc2.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc2_OnCalcEntityChanged);
+            this.pnDoc2.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc2_OnCreateDemarcate);
             // 
             // pnDoc1
             // 
@@ -177,6 +196,9 @@ namespace Veltetec
             this.pnDoc1.Size = new System.Drawing.Size(360, 184);
             this.pnDoc1.TabIndex = 166;
             this.pnDoc1.Visible = false;
+            this.pnDoc1.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc1_OnAddCalcEntity);
+            this.pnDoc1.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc1_OnCalcEntityChanged);
+            this.pnDoc1.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc1_OnCreateDemarcate);
             // 
             // pb_SSKDK0
             // 

@@ -946,9 +946,19 @@ namespace Veltetec
             InitFormTexts(Qscan, "KoPavideoQScan", "Qscan");
         }
 
+        /// <summary>Captions of the calibration form, and its buttons, list and fields joined to their handlers in MainForm.106.cs.</summary>
         private void CalibrationSetting()
         {
             InitFormTexts(cf, "CalibrationForm", "cf");
+            cf.BtDoccfAdd.Click += BtDoccfAdd_Click;
+            cf.BtDoccfEdit.Click += BtDoccfEdit_Click;
+            cf.btDocOK.Click += btDocOK_Click;
+            cf.btInPutDiaoDin.Click += btInPutDiaoDin_Click;
+            cf.btOutPutDiaoDin.Click += btOutPutDiaoDin_Click;
+            cf.dataGV.SelectedIndexChanged += dataGV_SelectedIndexChanged;
+            cf.cfleangth.KeyPress += cfleangth_KeyPress;
+            cf.cfPix.KeyPress += cfPix_KeyPress;
+            cf.FormClosed += cf_FormClosed;
         }
 
         #endregion
@@ -1280,12 +1290,10 @@ namespace Veltetec
             }
         }
 
-        /// <summary>Marks the chosen calibration as the default one; a sample row cannot be.</summary>
+        /// <summary>Whether the chosen calibration may be the default one: a sample row cannot be.</summary>
         private bool SetDefaultDiaoDin_NoDel(ListViewItem item)
         {
-            if (item == null || item.SubItems[1].Text == "Sample") return false;
-            oLang.WritePrivateProfileString("DiaoDing", "DefaultId", item.SubItems[0].Text, S_DiaoDinFile);
-            return true;
+            return item != null && item.SubItems[1].Text != "Sample";
         }
 
         private void QscanDataForm_SetWindowMode(IPCamZoomMode mode, int width, int height, Control main, Control view)

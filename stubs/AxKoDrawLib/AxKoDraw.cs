@@ -16,12 +16,16 @@ namespace AxKoDrawLib
     {
         class TextEntity { public string Text; public int X, Y, Color; }
         class Demarcate { public int Id, SrcLength, Decimal, Unit, Width, Height; public float DstLength; public string Name, Remark; }
+        class CalcEntity { public int Type; public PointF From, To; }
+        static readonly string[] unitNames = { "μm", "mm", "cm", "inch", "mil", "thou" };
 
         readonly Dictionary<long, int> intParams = new Dictionary<long, int>();
         readonly Dictionary<int, float> floatParams = new Dictionary<int, float>();
         readonly Dictionary<long, string> stringParams = new Dictionary<long, string>();
         readonly List<TextEntity> texts = new List<TextEntity>();
         readonly List<Demarcate> demarcates = new List<Demarcate>();
+        readonly List<CalcEntity> calcs = new List<CalcEntity>();
+        PointF? dragFrom;
         Bitmap image;
         int functionMode, entityType, workingMode, mouseState, earseType, maxZoom = 600, zoom = 100, angle, currentDemarcate, showScale, modified;
         Size canvasSize;
@@ -52,11 +56,32 @@ namespace AxKoDrawLib
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Left) OnLButtonDown?.Invoke(this, new _DKoDrawEvents_OnLButtonDownEvent(e.X, e.Y));
+            if (e.Button != MouseButtons.Left) return;
+            OnLButtonDown?.Invoke(this, new _DKoDrawEvents_OnLButtonDownEvent(e.X, e.Y));
+            if (image != null && functionMode == 0 && entityType >= (int)KoDrawLib.EEntityType.etLineSeg) dragFrom = ToImage(e.Location);
+        }
+        PointF ToImage(Point p) => new PointF(p.X * 100f / zoom, p.Y * 100f / zoom);
+        // A measuring drag ends here: the calibration tool reports the length in picture pixels, every other measuring type
+        // becomes an entity whose length is reported in the current calibration's unit (in pixels without one).
+        void EndMeasure(PointF to)
+        {
+            var c = new CalcEntity { Type = entityType, From = dragFrom.Value, To = to };
+            dragFrom = null;
+            double pixels = Math.Sqrt(Math.Pow(c.To.X - c.From.X, 2) + Math.Pow(c.To.Y - c.From.Y, 2));
+            if (c.Type == (int)KoDrawLib.EEntityType.etCalibration) { OnCreateDemarcate?.Invoke(this, new _DKoDrawEvents_OnCreateDemarcateEvent((int)Math.Round(pixels))); return; }
+            calcs.Add(c);
+            modified = 1;
+            Invalidate();
+            var d = demarcates.FirstOrDefault(x => x.Id == currentDemarcate);
+            string length = d == null || d.SrcLength == 0 ? Math.Round(pixels) + "px"
+                : (pixels * d.DstLength / d.SrcLength).ToString("F" + d.Decimal, System.Globalization.CultureInfo.InvariantCulture) + unitNames[Math.Min(Math.Max(d.Unit, 0), 5)];
+            OnAddCalcEntity?.Invoke(this, new _DKoDrawEvents_OnAddCalcEntityEvent(
+                "id=" + calcs.Count + "\r\ndemarcate=" + (d == null ? 0 : d.Id) + "\r\ntype=" + c.Type + "\r\nindex=" + calcs.Count + "\r\nlength=" + length + "\r\n"));
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Left && dragFrom.HasValue) EndMeasure(ToImage(e.Location));
             if (e.Button == MouseButtons.Right) OnRButtonUP?.Invoke(this, new _DKoDrawEvents_OnRButtonUPEvent(e.X, e.Y));
         }
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -69,7 +94,14 @@ namespace AxKoDrawLib
         {
             base.OnPaint(e);
             if (image != null) DrawPicture(e.Graphics, new Rectangle(0, 0, image.Width * zoom / 100, image.Height * zoom / 100));
+            DrawCalcs(e.Graphics, zoom / 100f);
             DrawTexts(e.Graphics, zoom / 100f);
+        }
+
+        void DrawCalcs(Graphics g, float scale)
+        {
+            using (var pen = new Pen(Color.Red, 2))
+                foreach (var c in calcs) g.DrawLine(pen, c.From.X * scale, c.From.Y * scale, c.To.X * scale, c.To.Y * scale);
         }
 
         void DrawPicture(Graphics g, Rectangle dest)
@@ -97,6 +129,7 @@ namespace AxKoDrawLib
         {
             image?.Dispose();
             texts.Clear();
+            calcs.Clear();
             if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
                 using (var img = Image.FromFile(fileName)) image = new Bitmap(img);
             else
@@ -115,7 +148,7 @@ namespace AxKoDrawLib
             if (image == null || string.IsNullOrEmpty(fileName)) return 0;
             using (var bmp = new Bitmap(image.Width, image.Height))
             {
-                using (var g = Graphics.FromImage(bmp)) { DrawPicture(g, new Rectangle(Point.Empty, image.Size)); DrawTexts(g, 1f); }
+                using (var g = Graphics.FromImage(bmp)) { DrawPicture(g, new Rectangle(Point.Empty, image.Size)); DrawCalcs(g, 1f); DrawTexts(g, 1f); }
                 bmp.Save(fileName, FormatOf(fileName));
             }
             modified = 0;
@@ -267,7 +300,7 @@ namespace AxKoDrawLib
         }
         public void KoEntityOperate(int operation, int param)
         {
-            if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL || operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL) texts.Clear();
+            if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL || operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL) { texts.Clear(); calcs.Clear(); }
             modified = 1;
             Invalidate();
         }

@@ -13,11 +13,12 @@ namespace KoDrawLib
         argSetCurveLineType, argSetCurveLineWidth
     }
 
+    // The measuring types keep the numbers the program also passes as plain numbers (48 line ... 90) and reads back as "type=N".
     public enum EEntityType
     {
-        etNone, etLine, etLineSeg, etMPLine, etRectangle, etCircle, et3PCircle, etCircleFix1Point, etConcentriCircles, etEllipse,
-        et3PArc, etFix1PArc, etSector, etIsosceles_tri, etPencil, etHighlighter, etText, etTag, etCalibration,
-        etDimLength, etDimPtos, etDimRadius, etDimDiameter, etAngleDim, etPtoLine, etLinesToDist, etPara, etPara2Line, etPLine2Line
+        etNone, etLine, etRectangle = 4, etConcentriCircles = 8, etEllipse, etIsosceles_tri = 13, etPencil, etHighlighter, etText, etTag,
+        etPLine2Line = 28, etLineSeg = 48, etPtoLine = 50, et3PArc, etCircleFix1Point, et3PCircle, etPara, etCalibration, etAngleDim,
+        etCircle, etDimLength, etMPLine, etSector = 83, etDimPtos = 85, etFix1PArc, etDimDiameter, etDimRadius, etLinesToDist, etPara2Line
     }
 
     public enum EFunctionMode { fmNone, fmMouse, fmDraw, fmOp, fmLabel, fmExit }
