@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using NPOI.XSSF.UserModel;
 using Xunit;
 
 namespace Veltetec.Tests
@@ -12,12 +13,13 @@ namespace Veltetec.Tests
     {
         /// <summary>
         /// The measuring job through MainForm's handlers: a picture from the album opens in the
-        /// canvas (double click), the calibration tool measures a drag of 200 picture pixels into
-        /// the calibration form, which is saved as 50 μm and chosen; the line tool then measures
-        /// 300 pixels, and the result list shows 75.00 μm for it.
+        /// canvas (double click), the calibration tool's drag of 200 picture pixels fills the
+        /// calibration form, saved as 50 μm and chosen; the line tool's 300 pixels then show as
+        /// 75.00 μm in the result list, and the Excel report holds that result and the picture
+        /// with the line drawn on it.
         /// </summary>
         [Fact]
-        public void CalibratedLineShowsItsLengthInResultList()
+        public void CalibratedLineShowsItsLength_AndTheReportHoldsResultAndDrawing()
         {
             string root = Path.Combine(Path.GetTempPath(), "VeltetecCanvasJobTest");
             string appDir = Path.Combine(root, "setting", "app");
@@ -52,7 +54,36 @@ namespace Veltetec.Tests
             form.Docmeasure.SelectedIndex = 1;
             Drag(canvas, 300 * zoom / 100);
             Assert.Contains("1Line\r\nLength=75.00μm", form.tbResult.Text);
+
+            string report = Path.Combine(root, "report.xlsx");
+            form.saveFileDialog.FileName = report;
+            var answer = new Timer { Interval = 100 };
+            // The save dialog opens on the name given; its Save button is pressed.
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    foreach (Control c in f.Controls)
+                        if (c is Button && c.Text == "Save") { answer.Stop(); ((Button)c).PerformClick(); return; }
+            };
+            answer.Start();
+            Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
+            answer.Dispose();
             form.Dispose();
+
+            using (var fs = File.OpenRead(report))
+            {
+                var sheet = (XSSFSheet)new XSSFWorkbook(fs).GetSheetAt(0);
+                Assert.Equal("1Line", sheet.GetRow(0).GetCell(1).StringCellValue);
+                Assert.Equal("Length=75.00μm", sheet.GetRow(0).GetCell(2).StringCellValue);
+                var shot = (XSSFPicture)((XSSFDrawing)sheet.GetDrawingPatriarch()).GetShapes()[0];
+                Assert.Equal(2, shot.ClientAnchor.Row1);
+                // The picture is the canvas as drawn: the measured line crosses it in red.
+                using (var drawn = new Bitmap(new MemoryStream(shot.PictureData.Data)))
+                {
+                    Color c = drawn.GetPixel(10 * 100 / zoom + 150, 10 * 100 / zoom);
+                    Assert.True(c.R > 200 && c.G < 60, c.ToString());
+                }
+            }
         }
 
         static void Drag(Control canvas, int length)

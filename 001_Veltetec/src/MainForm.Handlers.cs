@@ -1358,11 +1358,27 @@ namespace Veltetec
             SendEmail();
         }
 
+        /// <summary>
+        /// The measurement report through ExcelReport.ToExcel: one row per result in the list (its number in A, its
+        /// lines from B on), and below them the picture of the selected window as drawn.
+        /// </summary>
         private void btSaveAsExcel_Click(object sender, EventArgs e)
         {
             saveFileDialog.Filter = "*.xlsx|*.xlsx";
             if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
-            File.WriteAllText(Path.ChangeExtension(saveFileDialog.FileName, ".csv"), tbResult.Text);
+            ExcelReport.ToExcel report = new ExcelReport.ToExcel();
+            report.Open();
+            string[] results = tbResult.Text.Split(new[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            for (int row = 0; row < results.Length; row++)
+            {
+                report.InsertText("A1", row + 1, 1, (row + 1).ToString());
+                string[] lines = results[row].Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                for (int col = 0; col < lines.Length; col++) report.InsertText("A1", row + 1, col + 2, lines[col]);
+            }
+            string picture = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(saveFileDialog.FileName) + ".jpg");
+            if (wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(picture, 0) == 1) report.InsertPicture("A" + (results.Length + 2), picture);
+            report.SaveFile(saveFileDialog.FileName);
+            report.Dispose();
         }
 
         private void btSaveAsWord_Click(object sender, EventArgs e)
