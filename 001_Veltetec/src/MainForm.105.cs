@@ -1054,6 +1054,7 @@ namespace Veltetec
             this.DocdrawTool.Size = new System.Drawing.Size(140, 284);
             this.DocdrawTool.TabIndex = 97;
             this.DocdrawTool.Visible = false;
+            this.DocdrawTool.SelectedIndexChanged += new System.EventHandler(this.DocDrawTool_SelectedIndexChanged);
             // 
             // btPrePictrue
             // 

@@ -1,5 +1,6 @@
 // Stand-in for the KoDraw ActiveX canvas (AxKoDrawLib.AxKoDraw): a plain Windows Forms control that keeps its picture,
-// the entities and calibrations the program adds and the parameters it sets, and answers the getters from them.
+// the entities and calibrations the program adds and the parameters it sets, and answers the getters from them;
+// a drag with the line or a measuring tool becomes an entity, measured against the current calibration.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -58,11 +59,12 @@ namespace AxKoDrawLib
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left) return;
             OnLButtonDown?.Invoke(this, new _DKoDrawEvents_OnLButtonDownEvent(e.X, e.Y));
-            if (image != null && functionMode == 0 && entityType >= (int)KoDrawLib.EEntityType.etLineSeg) dragFrom = ToImage(e.Location);
+            bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType >= (int)KoDrawLib.EEntityType.etLineSeg;
+            if (image != null && functionMode == 0 && tool) dragFrom = ToImage(e.Location);
         }
         PointF ToImage(Point p) => new PointF(p.X * 100f / zoom, p.Y * 100f / zoom);
-        // A measuring drag ends here: the calibration tool reports the length in picture pixels, every other measuring type
-        // becomes an entity whose length is reported in the current calibration's unit (in pixels without one).
+        // A drag ends here: a drawn line is kept; the calibration tool reports the length in picture pixels, every other
+        // measuring type becomes an entity whose length is reported in the current calibration's unit (in pixels without one).
         void EndMeasure(PointF to)
         {
             var c = new CalcEntity { Type = entityType, From = dragFrom.Value, To = to };
@@ -72,11 +74,13 @@ namespace AxKoDrawLib
             calcs.Add(c);
             modified = 1;
             Invalidate();
+            if (c.Type == (int)KoDrawLib.EEntityType.etLine) return;
             var d = demarcates.FirstOrDefault(x => x.Id == currentDemarcate);
             string length = d == null || d.SrcLength == 0 ? Math.Round(pixels) + "px"
                 : (pixels * d.DstLength / d.SrcLength).ToString("F" + d.Decimal, System.Globalization.CultureInfo.InvariantCulture) + unitNames[Math.Min(Math.Max(d.Unit, 0), 5)];
+            int index = calcs.Count(x => x.Type != (int)KoDrawLib.EEntityType.etLine);
             OnAddCalcEntity?.Invoke(this, new _DKoDrawEvents_OnAddCalcEntityEvent(
-                "id=" + calcs.Count + "\r\ndemarcate=" + (d == null ? 0 : d.Id) + "\r\ntype=" + c.Type + "\r\nindex=" + calcs.Count + "\r\nlength=" + length + "\r\n"));
+                "id=" + index + "\r\ndemarcate=" + (d == null ? 0 : d.Id) + "\r\ntype=" + c.Type + "\r\nindex=" + index + "\r\nlength=" + length + "\r\n"));
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
