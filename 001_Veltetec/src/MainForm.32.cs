@@ -23,12 +23,12 @@ namespace Veltetec
         /// 2 is the label, element 3 is the index with its "index=" prefix removed, and elements
         /// from 4 on are the value lines.
         /// </summary>
-        private List<string[]> Measured_output9;
-        private List<string[]> Measured_output10;
-        private List<string[]> Measured_output11;
-        private List<string[]> Measured_output12;
-        private List<string[]> Measured_output13;
-        private List<string[]> Measured_output14;
+        private List<string[]> Measured_output9 = new List<string[]>();
+        private List<string[]> Measured_output10 = new List<string[]>();
+        private List<string[]> Measured_output11 = new List<string[]>();
+        private List<string[]> Measured_output12 = new List<string[]>();
+        private List<string[]> Measured_output13 = new List<string[]>();
+        private List<string[]> Measured_output14 = new List<string[]>();
         /// <summary>
         /// Records which document's entries the result box shows now. The handlers below use 8 to
         /// 13 for pnDoc9 to pnDoc14, one less than the document number. Any other value makes the

@@ -33,60 +33,60 @@ namespace Veltetec
         /// Panel 7's result rows, indexed by nCalcIndex - 1. Columns 2 and 3 make up a row's header
         /// and columns 4 on its detail lines; columns 0 and 1 are never changed here.
         /// </summary>
-        private List<string[]> Measured_output7; 
+        private List<string[]> Measured_output7 = new List<string[]>(); 
         /// <summary>
         /// Row snapshots taken on add or move and removed when a delete restores them. Panels 7 to
         /// 9 find one by its column 3; panels 10 to 25 take the last one.
         /// </summary>
-        private List<string[]> Measured_delSave7; 
+        private List<string[]> Measured_delSave7 = new List<string[]>(); 
 
-        private List<string[]> Measured_output8; 
-        private List<string[]> Measured_delSave8; 
+        private List<string[]> Measured_output8 = new List<string[]>(); 
+        private List<string[]> Measured_delSave8 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave9; 
+        private List<string[]> Measured_delSave9 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave10; 
+        private List<string[]> Measured_delSave10 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave11; 
+        private List<string[]> Measured_delSave11 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave12; 
+        private List<string[]> Measured_delSave12 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave13; 
+        private List<string[]> Measured_delSave13 = new List<string[]>(); 
 
-        private List<string[]> Measured_delSave14; 
+        private List<string[]> Measured_delSave14 = new List<string[]>(); 
 
-        private List<string[]> Measured_output15; 
-        private List<string[]> Measured_delSave15; 
+        private List<string[]> Measured_output15 = new List<string[]>(); 
+        private List<string[]> Measured_delSave15 = new List<string[]>(); 
 
-        private List<string[]> Measured_output16; 
-        private List<string[]> Measured_delSave16; 
+        private List<string[]> Measured_output16 = new List<string[]>(); 
+        private List<string[]> Measured_delSave16 = new List<string[]>(); 
 
-        private List<string[]> Measured_output17; 
-        private List<string[]> Measured_delSave17; 
+        private List<string[]> Measured_output17 = new List<string[]>(); 
+        private List<string[]> Measured_delSave17 = new List<string[]>(); 
 
-        private List<string[]> Measured_output18; 
-        private List<string[]> Measured_delSave18; 
+        private List<string[]> Measured_output18 = new List<string[]>(); 
+        private List<string[]> Measured_delSave18 = new List<string[]>(); 
 
-        private List<string[]> Measured_output19; 
-        private List<string[]> Measured_delSave19; 
+        private List<string[]> Measured_output19 = new List<string[]>(); 
+        private List<string[]> Measured_delSave19 = new List<string[]>(); 
 
-        private List<string[]> Measured_output20; 
-        private List<string[]> Measured_delSave20; 
+        private List<string[]> Measured_output20 = new List<string[]>(); 
+        private List<string[]> Measured_delSave20 = new List<string[]>(); 
 
-        private List<string[]> Measured_output21; 
-        private List<string[]> Measured_delSave21; 
+        private List<string[]> Measured_output21 = new List<string[]>(); 
+        private List<string[]> Measured_delSave21 = new List<string[]>(); 
 
-        private List<string[]> Measured_output22; 
-        private List<string[]> Measured_delSave22; 
+        private List<string[]> Measured_output22 = new List<string[]>(); 
+        private List<string[]> Measured_delSave22 = new List<string[]>(); 
 
-        private List<string[]> Measured_output23; 
-        private List<string[]> Measured_delSave23; 
+        private List<string[]> Measured_output23 = new List<string[]>(); 
+        private List<string[]> Measured_delSave23 = new List<string[]>(); 
 
-        private List<string[]> Measured_output24; 
-        private List<string[]> Measured_delSave24; 
+        private List<string[]> Measured_output24 = new List<string[]>(); 
+        private List<string[]> Measured_delSave24 = new List<string[]>(); 
 
-        private List<string[]> Measured_output25; 
-        private List<string[]> Measured_delSave25; 
+        private List<string[]> Measured_output25 = new List<string[]>(); 
+        private List<string[]> Measured_delSave25 = new List<string[]>(); 
 
         /// <summary>
         /// Per-panel event counts. A wait thread compares two readings to tell whether changes have

@@ -30,37 +30,37 @@ namespace Veltetec
         /// Holds copies of document 1 entries taken before they were blanked. A restore event looks
         /// up its copy here by the bare index in element 3.
         /// </summary>
-        private List<string[]> Measured_delSave1;
+        private List<string[]> Measured_delSave1 = new List<string[]>();
 
         //存放所有測量資訊文件2
-        private List<string[]> Measured_delSave2;
+        private List<string[]> Measured_delSave2 = new List<string[]>();
 
         //存放所有測量資訊文件3
-        private List<string[]> Measured_delSave3;
+        private List<string[]> Measured_delSave3 = new List<string[]>();
 
         //存放所有測量資訊文件4
-        private List<string[]> Measured_output4;
-        private List<string[]> Measured_delSave4;
+        private List<string[]> Measured_output4 = new List<string[]>();
+        private List<string[]> Measured_delSave4 = new List<string[]>();
 
         //存放所有測量資訊文件5
-        private List<string[]> Measured_output5;
-        private List<string[]> Measured_delSave5;
+        private List<string[]> Measured_output5 = new List<string[]>();
+        private List<string[]> Measured_delSave5 = new List<string[]>();
 
         //存放所有測量資訊文件6
-        private List<string[]> Measured_output6;
-        private List<string[]> Measured_delSave6;
+        private List<string[]> Measured_output6 = new List<string[]>();
+        private List<string[]> Measured_delSave6 = new List<string[]>();
 
         //存放所有測量資訊文件7
 
         //存放所有測量資訊文件33
-        private List<string[]> Measured_output33;
+        private List<string[]> Measured_output33 = new List<string[]>();
 
 
         //存放所有測量資訊文件34
-        private List<string[]> Measured_output34;
+        private List<string[]> Measured_output34 = new List<string[]>();
 
         //存放所有測量資訊文件35
-        private List<string[]> Measured_output35;
+        private List<string[]> Measured_output35 = new List<string[]>();
 
         /// <summary>
         /// These counters go up once for each change event on their document. A redraw thread
