@@ -16,7 +16,7 @@ namespace Veltetec.Tests
         /// canvas (double click), the calibration tool's drag of 200 picture pixels fills the
         /// calibration form, saved as 50 μm and chosen; the line tool's 300 pixels then show as
         /// 75.00 μm in the result list, and the Excel report holds that result and the picture
-        /// with the line drawn on it.
+        /// with the line drawn on it; saving through the edit panel writes the line into the picture.
         /// </summary>
         [Fact]
         public void CalibratedLineShowsItsLength_AndTheReportHoldsResultAndDrawing()
@@ -57,18 +57,26 @@ namespace Veltetec.Tests
 
             string report = Path.Combine(root, "report.xlsx");
             form.saveFileDialog.FileName = report;
+            // The save dialog opens on the name given and its Save button is pressed; the question
+            // whether to overwrite the picture is answered with its first button, Overwrite.
             var answer = new Timer { Interval = 100 };
-            // The save dialog opens on the name given; its Save button is pressed.
             answer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
+                {
+                    var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
+                    if (question != null) { question.bt1.PerformClick(); return; }
                     foreach (Control c in f.Controls)
-                        if (c is Button && c.Text == "Save") { answer.Stop(); ((Button)c).PerformClick(); return; }
+                        if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
+                }
             };
             answer.Start();
             Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
+            form.DoctoolEdit.SelectedIndex = 2;
             answer.Dispose();
             form.Dispose();
+            using (var saved = new Bitmap(Path.Combine(root, "sample.jpg")))
+                Assert.True(saved.GetPixel(10 * 100 / zoom + 150, 10 * 100 / zoom).R > 200);
 
             using (var fs = File.OpenRead(report))
             {

@@ -564,6 +564,7 @@ namespace Veltetec
             this.DoctoolEdit.Name = "DoctoolEdit";
             this.DoctoolEdit.Size = new System.Drawing.Size(578, 33);
             this.DoctoolEdit.TabIndex = 3;
+            this.DoctoolEdit.SelectedIndexChanged += new System.EventHandler(this.DoctoolEdit_SelectedIndexChanged);
             // 
             // mnGlobaSet
             // 

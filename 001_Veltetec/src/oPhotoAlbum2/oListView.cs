@@ -598,7 +598,8 @@ namespace oPhotoAlbum2
             {
                 fileWithType = Application.StartupPath + "\\Res\\mkv_icon.png";
             }
-            img = thumb.GetThumbnail(fileWithType, hbit);
+            // A file that gets no icon is read under its own name: the lowercased one exists only where names ignore case.
+            img = thumb.GetThumbnail(fileWithType == strFilePath.ToLower() ? strFilePath : fileWithType, hbit);
             return img;
         }
         /// <summary>
