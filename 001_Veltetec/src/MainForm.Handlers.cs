@@ -441,7 +441,8 @@ namespace Veltetec
 
         private void btVideoSetting_Click(object sender, EventArgs e)
         {
-            btIsVideoParam_Click(sender, e);
+            videoParam.Visible = true;
+            videoParam.BringToFront();
         }
 
         private void btFitMirrow_Click(object sender, MouseEventArgs e)
