@@ -1,0 +1,53 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Veltetec.Tests
+{
+    /// <summary>
+    /// Jobs a user does from the main window, through MainForm as the program builds it, over a
+    /// settings folder of the test's own (the shipped settings ini as setting/app/Veltetec.ini).
+    /// </summary>
+    public class JobTests
+    {
+        private static MainForm NewMainForm(string name, out string root)
+        {
+            root = Path.Combine(Path.GetTempPath(), "VeltetecJob" + name);
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+            string appDir = Path.Combine(root, "setting", "app");
+            Directory.CreateDirectory(appDir);
+            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
+            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
+            AppSetZentatoId.Variables.SettingIniFilePath = root;
+            return new MainForm();
+        }
+
+        /// <summary>
+        /// The QR code of a text (Caesar-shifted, encoded, the user name drawn in its middle on a
+        /// white border) decodes back to the shifted text, which caesar turns back into the text.
+        /// </summary>
+        [Fact]
+        public void QrCode_DecodesToShiftedText_WithUserNameDrawn()
+        {
+            string root;
+            using (MainForm form = NewMainForm("Qr", out root))
+            {
+                // The user name comes from the camera settings file, as the camera settings dialog reads it.
+                File.WriteAllText(Path.Combine(root, "setting", "app", "USBCameraSetting.ini"), "Cam1#ssid#pass#phone#phonepass#127.0.0.1#0\r\n");
+                typeof(MainForm).GetMethod("Read_CameraSetting", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, null);
+                const string text = "rtmp://127.0.0.1:1935/hls/ip10_1";
+
+                Bitmap code = form.Create_ImgCode(text, 10);
+                ZXing.Result decoded = new ZXing.BarcodeReader().Decode(code);
+
+                Assert.Equal(Color.White.ToArgb(), code.GetPixel(0, 0).ToArgb());
+                Assert.NotNull(decoded);
+                Assert.Equal(form.caesar(text, true), decoded.Text);
+                Assert.Equal(text, form.caesar(decoded.Text, false));
+            }
+        }
+    }
+}
