@@ -49,5 +49,37 @@ namespace Veltetec.Tests
                 Assert.Equal(text, form.caesar(decoded.Text, false));
             }
         }
+
+        /// <summary>
+        /// Choosing Chinese (PRC) in the language menu writes Language=0x0804.ini into the
+        /// product's section of the settings ini and reloads the menu captions from that file.
+        /// </summary>
+        [Fact]
+        public void LanguageMenu_WritesLanguageAndReloadsCaptions()
+        {
+            string langFile = Path.Combine(Application.StartupPath, "setting", "Lang", "0x0804.ini");
+            byte[] shipped = File.ReadAllBytes(langFile);
+            string root;
+            try
+            {
+                File.WriteAllText(langFile, File.ReadAllText(Path.Combine(Application.StartupPath, "setting", "Lang", "0x0409.ini")).Replace("Text_mnLanguage=Language", "Text_mnLanguage=Language (PRC)"));
+                using (MainForm form = NewMainForm("Lang", out root))
+                {
+                    form.InitVariable();
+                    form.tsmnEgnlish.PerformClick();
+                    Assert.Equal("Language", form.mnLanguage.Text);
+
+                    form.tsmnChinesePRC.PerformClick();
+
+                    Assert.Equal("0x0804.ini", oLang.oReadStringFromIni("Veltetec", "Language", Path.Combine(root, "setting", "app", "Veltetec.ini")));
+                    Assert.Equal("Language (PRC)", form.mnLanguage.Text);
+                    Assert.True(form.tsmnChinesePRC.Checked);
+                }
+            }
+            finally
+            {
+                File.WriteAllBytes(langFile, shipped);
+            }
+        }
     }
 }
