@@ -81,5 +81,41 @@ namespace Veltetec.Tests
                 File.WriteAllBytes(langFile, shipped);
             }
         }
+
+        /// <summary>
+        /// The settings dialog from the main window's settings button: a new picture folder and
+        /// OK write it to [AdsetForm] as the folder of pictures, videos, PDFs and OCR output,
+        /// create it and close the dialog; the settings it showed unchanged stay as they were.
+        /// </summary>
+        [Fact]
+        public void SettingsDialogOk_WritesPictureFolder()
+        {
+            string root;
+            using (MainForm form = NewMainForm("Settings", out root))
+            {
+                form.InitVariable();
+                string folder = Path.Combine(root, "Pictures");
+                bool closedByOk = false;
+                // Runs inside the dialog's modal loop.
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    form.AdtSettingform.txtAdSnapPicDir.Text = folder;
+                    form.AdtSettingform.btAdSetOK.PerformClick();
+                    closedByOk = !form.AdtSettingform.Visible;
+                    form.AdtSettingform.Close();
+                }));
+
+                typeof(MainForm).GetMethod("FormMenumnFileSaveSetUp_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form.btSetting, EventArgs.Empty });
+
+                string ini = Path.Combine(root, "setting", "app", "Veltetec.ini");
+                Assert.True(closedByOk);
+                Assert.Equal(folder, oLang.oReadStringFromIni("AdsetForm", "PictureSavePath", ini));
+                Assert.Equal(folder, oLang.oReadStringFromIni("AdsetForm", "OCRSavePath", ini));
+                Assert.True(Directory.Exists(folder));
+                Assert.Equal("0x0409.ini", oLang.oReadStringFromIni("Veltetec", "Language", ini));
+                Assert.Equal(".jpg", oLang.oReadStringFromIni("AdsetForm", "SanpShotFormat", ini));
+                Assert.Equal("True", oLang.oReadStringFromIni("AdsetForm", "IsSnapShotAudio", ini));
+            }
+        }
     }
 }

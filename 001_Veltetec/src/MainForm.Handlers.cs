@@ -912,11 +912,33 @@ namespace Veltetec
             }
         }
 
+        /// <summary>
+        /// The settings dialog: captions, the settings in force in its controls (so that OK, which
+        /// ExecuteAdSetting applies, rewrites only what was changed), and its buttons joined to
+        /// their handlers.
+        /// </summary>
         private void AdtSettingformInit()
         {
             InitFormTexts(AdtSettingform, "AdSetForm", "AdtSettingform");
             AdtSettingform.FormClosing -= AdtSettingform_FormClosing;
             AdtSettingform.FormClosing += AdtSettingform_FormClosing;
+            AdtSettingform.txtAdSnapOcrDir.Text = AdtSettingform.txtAdSnapPicDir.Text = AdtSettingform.txtAdSnapPdfDir.Text = AdtSettingform.txtAdRecordFileDir.Text = IsOld_AdtSettingform_txtAdSnapPicDir_Text = pidDir = pdfDir = recordDir = ocrDir = oLang.oReadStringFromIni("AdsetForm", "PictureSavePath", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
+            AdtSettingform.cbLanguage.SelectedIndex = Array.IndexOf(new[] { "0x0804.ini", "0x0409.ini", "0x0404.ini", "0x0411.ini", "0x0419.ini", "0x0416.ini", "0x040A.ini" }, frame.LangFileName);
+            AdtSettingform.cbSanpShotFromat.SelectedItem = AppSetZentatoId.Variables.SanpShotFormat;
+            AdtSettingform.cbSnapShotAudio.SelectedIndex = AppSetZentatoId.Variables.IsSanpShotAudio ? 0 : 1;
+            if (hudong_mode == 0) AdtSettingform.cbMsgSave.SelectedIndex = AppSetZentatoId.Variables.MsgSaveMode;
+            AdtSettingform.cbRecordTime.SelectedIndex = Rd_RecrodTimeMode;
+            AdtSettingform.cb1920_30And60.SelectedIndex = AdtSettingform_cb1920_30And60_SelectedIndex;
+            AdtSettingform.autoTimeSet.Text = frame.AutoTimeSet;
+            AdtSettingform.ckSetupMode.Checked = IsAddIPadMode;
+            AdtSettingform.ckCloseApp_ClearFile.Checked = IsCloseApp_ClearFile;
+            AdtSettingform.btAdSetOK.Click += btAdSetOK_Click;
+            AdtSettingform.btAdSetApply.Click += btAdSetApply_Click;
+            AdtSettingform.btAdSetCancel.Click += btAdSetCancel_Click;
+            AdtSettingform.btPage_Setting.Click += AdtSettingform_btPage_Setting_Click;
+            AdtSettingform.btPage_About.Click += AdtSettingform_btPage_About_Click;
+            foreach (TipButton bt in new[] { AdtSettingform.btAdSnapPicDirBrowse, AdtSettingform.btAdSnapPdfDirBrowse, AdtSettingform.btAdSnapOcrDirBrowse, AdtSettingform.btAdRecordDirBrowse })
+                bt.Click += OnBtDirBrowse;
         }
 
         private void GlassQmPassWordFormInit(int mode)
