@@ -53,17 +53,8 @@ namespace Veltetec
         private SplitContainer tabVideoPage;
         private string filename;
 
-        // user32's ClientToScreen for the program's own windows, in managed code so that it also
-        // runs under Mono, which has no user32.
-        public static int ClientToScreen(IntPtr hwnd, ref POINTAPI lpPoint)
-        {
-            Control c = Control.FromHandle(hwnd);
-            if (c == null) return 0;
-            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(lpPoint.x, lpPoint.y));
-            lpPoint.x = p.X;
-            lpPoint.y = p.Y;
-            return 1;
-        }
+        [DllImport("user32", EntryPoint = "ClientToScreen")]
+        public static extern int ClientToScreen(IntPtr hwnd, ref POINTAPI lpPoint);
         [DllImport("gdi32.dll", EntryPoint = "CreateDC")]
         private static extern IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData);
         [DllImport("Gdi32.dll")]

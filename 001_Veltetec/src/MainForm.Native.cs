@@ -21,32 +21,10 @@ namespace Veltetec
         public static extern int SetWindowLong(IntPtr hWnd, int nIndex, int wndproc);
         [DllImport("user32.dll")]
         public static extern int GetWindowLong(IntPtr hWnd, int nIndex);
-        /// <summary>
-        /// Screen bounds of one of the program's own windows, as user32's GetWindowRect gives
-        /// them (a window of another process is not known: false). Managed, so it also runs
-        /// under Mono, which has no user32.
-        /// </summary>
-        private static bool GetWindowRect(IntPtr hWnd, out Rect lpRect)
-        {
-            lpRect = new Rect();
-            System.Windows.Forms.Control c = System.Windows.Forms.Control.FromHandle(hWnd);
-            if (c == null) return false;
-            System.Drawing.Rectangle r = c.Parent == null ? c.Bounds : c.Parent.RectangleToScreen(c.Bounds);
-            lpRect.Left = r.Left;
-            lpRect.Top = r.Top;
-            lpRect.Right = r.Right;
-            lpRect.Bottom = r.Bottom;
-            return true;
-        }
-
-        /// <summary>The same, into a Rectangle laid out as the RECT it stands for (left, top, right, bottom).</summary>
-        private static bool GetWindowRect(IntPtr hWnd, ref System.Drawing.Rectangle lpRect)
-        {
-            Rect r;
-            if (!GetWindowRect(hWnd, out r)) return false;
-            lpRect = new System.Drawing.Rectangle(r.Left, r.Top, r.Right, r.Bottom);
-            return true;
-        }
+        [DllImport("user32.dll")]
+        private static extern bool GetWindowRect(IntPtr hWnd, out Rect lpRect);
+        [DllImport("user32.dll")]
+        private static extern bool GetWindowRect(IntPtr hWnd, ref System.Drawing.Rectangle lpRect);
         [DllImport("user32.dll")]
         private static extern bool MoveWindow(IntPtr hWnd, int x, int y, int nWidth, int nHeight, bool bRepaint);
         [DllImport("user32.dll")]
