@@ -606,7 +606,7 @@ namespace Veltetec
         private int _Old_SelectedWindow_Video_Height;
         private int _Old_SelectedWindow_Video_Width;
         private int _count;
-        private ImagePopup _faceForm;
+        private Framework.UI.WinForm.Controls.RTF.ImagePopup _faceForm;
         private int _how;
         private Veltetec.oTool.Magnifier _magnifier;
         private int _row;
@@ -720,7 +720,8 @@ namespace Veltetec
         private ConfigManager mConfig;
         private System.Collections.Generic.List<CamUi> mListCamsInfo = new System.Collections.Generic.List<CamUi>();
         private System.Collections.Generic.List<oUvc> mListOpenCams = new System.Collections.Generic.List<oUvc>();
-        private OnvifLib mOnvifLib;
+        private OnvifLib mOnvifLib = new OnvifLib();
+        private EnumDevicesCallBack mEnumCallback;
         private System.Collections.Generic.Dictionary<string, string> mPullURLs;
         private UdpRecvData mRecvBuf = new UdpRecvData();
         private int mScreenPlayGroup;
