@@ -2,6 +2,7 @@
 #include <X11/Xlib.h>
 #include <dlfcn.h>
 #include <pthread.h>
+#include <stdint.h>
 
 typedef struct { int x, y; } POINT;
 typedef struct { int left, top, right, bottom; } RECT;
@@ -13,25 +14,32 @@ static int failed;
 /* A window that is gone or was never one makes the call fail, as a bad HWND does, instead of ending the process. */
 static int on_error(Display *d, XErrorEvent *e) { (void)d; (void)e; failed = 1; return 0; }
 
-/* Mono's own X connection (XplatUIX11.DisplayHandle), read through Mono's embedding API. Its
-   moves and resizes wait in its buffer; syncing it makes them seen here, as Win32 calls are. */
+/* Mono's Windows Forms driver, reached through Mono's embedding API: its classes hold the
+   messages and the X connection that a Win32 call acts on. */
+static void *(*root)(void), *(*klass)(void *, const char *, const char *), *(*invoke)(void *, void *, void **, void **);
+static void *swf(const char *name)
+{
+    void *(*image)(const char *) = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *img;
+    root = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_root_domain");
+    klass = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    invoke = (void *(*)(void *, void *, void **, void **))dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+    if (!image || !root || !klass || !invoke || !(img = image("System.Windows.Forms"))) return NULL;
+    return klass(img, "System.Windows.Forms", name);
+}
+
+/* Mono's own X connection (XplatUIX11.DisplayHandle). Its moves and resizes wait in its buffer;
+   syncing it makes them seen here, as Win32 calls are. */
 static Display *mono_display(void)
 {
     static Display *md;
-    void *(*root)(void), *(*image)(const char *), *(*klass)(void *, const char *, const char *);
-    void *(*field)(void *, const char *), *(*vtable)(void *, void *);
-    void (*get)(void *, void *, void *);
-    void *img, *k, *f;
+    void *(*field)(void *, const char *) = (void *(*)(void *, const char *))dlsym(RTLD_DEFAULT, "mono_class_get_field_from_name");
+    void *(*vtable)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_class_vtable");
+    void (*get)(void *, void *, void *) = (void (*)(void *, void *, void *))dlsym(RTLD_DEFAULT, "mono_field_static_get_value");
+    void *k, *f;
     if (md) return md;
-    root = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_root_domain");
-    image = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
-    klass = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
-    field = (void *(*)(void *, const char *))dlsym(RTLD_DEFAULT, "mono_class_get_field_from_name");
-    vtable = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_class_vtable");
-    get = (void (*)(void *, void *, void *))dlsym(RTLD_DEFAULT, "mono_field_static_get_value");
-    if (!root || !image || !klass || !field || !vtable || !get) return NULL;
-    if (!(img = image("System.Windows.Forms")) || !(k = klass(img, "System.Windows.Forms", "XplatUIX11"))) return NULL;
-    if ((f = field(k, "DisplayHandle"))) get(vtable(root(), k), f, &md);
+    if (!field || !vtable || !get || !(k = swf("XplatUIX11")) || !(f = field(k, "DisplayHandle"))) return NULL;
+    get(vtable(root(), k), f, &md);
     return md;
 }
 
@@ -101,4 +109,17 @@ int GetWindowRect(void *hWnd, RECT *lpRect)
     ok = ok && screen_rect(d, w, &r);
     if (end(ok, old)) { *lpRect = r; return 1; }
     return 0;
+}
+
+/* Sends a message to the window procedure of hWnd and returns its result (Mono's XplatUI.SendMessage). */
+intptr_t SendMessage(void *hWnd, unsigned int Msg, uintptr_t wParam, intptr_t lParam)
+{
+    static void *method;
+    void *(*find)(void *, const char *, int) = (void *(*)(void *, const char *, int))dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    void *(*unbox)(void *) = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_object_unbox");
+    void *k, *exc = NULL, *ret, *args[4] = { &hWnd, &Msg, &wParam, &lParam };
+    if (!method && find && (k = swf("XplatUI"))) method = find(k, "SendMessage", 4);
+    if (!method || !unbox) return 0;
+    ret = invoke(method, NULL, args, &exc);
+    return ret && !exc ? *(intptr_t *)unbox(ret) : 0;
 }
