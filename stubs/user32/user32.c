@@ -1,4 +1,4 @@
-/* Stand-in for Windows' user32 (window geometry) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
+/* Stand-in for Windows' user32 (window geometry, SendMessage) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
 #include <X11/Xlib.h>
 #include <dlfcn.h>
 #include <pthread.h>
