@@ -598,7 +598,7 @@ namespace oPhotoAlbum2
             {
                 fileWithType = Application.StartupPath + "\\Res\\mkv_icon.png";
             }
-            // A file that gets no icon is read under its own name: the lowercased one exists only where names ignore case.
+            // A picture is read from its own path: file names keep their case (Mono's paths are case-sensitive).
             img = thumb.GetThumbnail(fileWithType == strFilePath.ToLower() ? strFilePath : fileWithType, hbit);
             return img;
         }
