@@ -59,7 +59,8 @@ namespace AxKoDrawLib
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left) return;
             OnLButtonDown?.Invoke(this, new _DKoDrawEvents_OnLButtonDownEvent(e.X, e.Y));
-            bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType >= (int)KoDrawLib.EEntityType.etLineSeg;
+            // The line tool, or a measuring one: the program numbers those 48 to 91 (the last, "type=91", the four-point angle).
+            bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType >= (int)KoDrawLib.EEntityType.etLineSeg && entityType <= 91;
             if (image != null && functionMode == 0 && tool) dragFrom = ToImage(e.Location);
         }
         PointF ToImage(Point p) => new PointF(p.X * 100f / zoom, p.Y * 100f / zoom);
