@@ -64,7 +64,7 @@ namespace Veltetec
                 openDevices.Add(openDevice.DisplayName);
             }
 
-            int totalVideoDevices = 0;
+            int totalVideoDevices = oDshowEx.EnumVideos();
             for (int i = 0; i < totalVideoDevices; i++)
             {
                 cam = new CamUi(i); 

@@ -298,7 +298,18 @@ namespace AxKoDrawLib
         public void KoActiveAnyVideoDrawWnd(int hwnd, int x, int y, int width, int height) => intParams[Key(-11, 0)] = hwnd;
         public void KoAnyVideoDrawMove(int x, int y) => Location = new Point(x, y);
         public void KoAnyVideoDrawZoom(float zoomPercent, int maxPercent) => KoCanvasZoom(zoomPercent, maxPercent);
-        public int KoSaveAnyVideoDrawImage(string fileName, int flag) => KoSaveFile(fileName, flag);
+        // The layer drawn over the video: the texts on a transparent ground, at the canvas's size.
+        public int KoSaveAnyVideoDrawImage(string fileName, int flag)
+        {
+            if (string.IsNullOrEmpty(fileName)) return 0;
+            Size s = image?.Size ?? ClientSize;
+            using (var bmp = new Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height)))
+            {
+                using (var g = Graphics.FromImage(bmp)) DrawTexts(g, 1f);
+                bmp.Save(fileName, FormatOf(fileName));
+            }
+            return 1;
+        }
         public void KoExitAnyVideoDraw() => workingMode = 0;
         public void KoExitAnyScreenDraw() => workingMode = 0;
         public void KoAnyScreenDrawMove(int fromX, int fromY, int toX, int toY) => Location = new Point(Left + toX - fromX, Top + toY - fromY);

@@ -1,6 +1,7 @@
 // Stand-in for the camera driver layer (oDshowEx, a native DirectShow wrapper): every device handle is a stand-in camera
 // that delivers frames of a generated test picture at the size asked for, keeps the properties set on it and records
-// the frames it delivers, as an MJPEG AVI, to the file it is given. Its serial-number check never passes.
+// the frames it delivers, as an MJPEG AVI, to the file it is given; its preview paints the frames into the window it is
+// given. One such camera is attached. Its serial-number check never passes.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -10,6 +11,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace oDshowns
 {
@@ -30,6 +32,9 @@ public static class oDshowEx
         public string RecordFilePath = "";
         public AviWriter Recorder;
         public Thread RecordThread;
+        public IntPtr PreviewWindow;
+        public Rectangle PreviewRegion;
+        public Thread PreviewThread;
     }
 
     static readonly Dictionary<IntPtr, Device> devices = new Dictionary<IntPtr, Device>();
@@ -45,7 +50,14 @@ public static class oDshowEx
 
     static long Key(int group, int property) => ((long)group << 32) | (uint)property;
 
+    // ---- devices: the attached cameras have the handles 1..EnumVideos() ----
+    public static int EnumVideos() => 1;
+    public static string GetVideoDeviceName(IntPtr dev) => "USB Camera " + dev.ToInt64();
     public static int OpenVideoDevice(IntPtr dev, string name) { Get(dev).Open = true; return 1; }
+    public static int IsVideoDeviceOpen(IntPtr dev) => Get(dev).Open ? 1 : 0;
+    public static int CloseVideoDevice(IntPtr dev) { StopPreview(dev); Get(dev).Open = false; return 1; }
+    // The media types the stand-in camera offers, as "format:W×H".
+    public static string[] EnumMediaTypes(IntPtr dev) => new[] { "MJPG:640×480", "MJPG:1280×720", "MJPG:1920×1080", "YUY2:640×480" };
 
     // The stand-in camera has no serial number, so the check never passes.
     public static int SetCheckSN(IntPtr dev, int key, StringBuilder sn, string password) => 0;
@@ -153,6 +165,73 @@ public static class oDshowEx
                 Buffer.BlockCopy(src, (sy * width + (int)((long)x * width / destWidth)) * channel, dst, (y * destWidth + x) * channel, channel);
         }
         return 1;
+    }
+
+    // ---- preview: about 15 frames a second, fitted with their aspect ratio into the region (the whole client area when
+    // it is empty) of the program's window; painted on the window's own thread ----
+    public static int SetPreviewWindow(IntPtr dev, IntPtr hwnd, Rectangle region)
+    {
+        var d = Get(dev);
+        lock (d) { d.PreviewWindow = hwnd; d.PreviewRegion = region; }
+        return 1;
+    }
+
+    public static int StartPreview(IntPtr dev, int width, int height)
+    {
+        var d = Get(dev);
+        lock (d)
+        {
+            if (!d.Open || d.PreviewThread != null) return 0;
+            if (width > 0 && height > 0) d.FrameSize = new Size(width, height);
+            d.PreviewThread = new Thread(() => Preview(dev, d)) { IsBackground = true };
+            d.PreviewThread.Start();
+        }
+        return 1;
+    }
+
+    public static int StopPreview(IntPtr dev)
+    {
+        var d = Get(dev);
+        Thread t;
+        lock (d) { t = d.PreviewThread; d.PreviewThread = null; }
+        if (t == null) return 0;
+        if (t != Thread.CurrentThread) t.Join();
+        return 1;
+    }
+
+    static void Preview(IntPtr dev, Device d)
+    {
+        while (true)
+        {
+            Control window;
+            Rectangle region;
+            lock (d)
+            {
+                if (d.PreviewThread != Thread.CurrentThread) return;
+                window = Control.FromHandle(d.PreviewWindow);
+                region = d.PreviewRegion;
+            }
+            if (window != null && window.IsHandleCreated && !window.IsDisposed)
+            {
+                Bitmap bmp = Frame(dev, 0, 0);
+                try
+                {
+                    window.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        using (bmp)
+                        using (var g = window.CreateGraphics())
+                        {
+                            Rectangle area = region.IsEmpty ? window.ClientRectangle : region;
+                            float scale = Math.Min((float)area.Width / bmp.Width, (float)area.Height / bmp.Height);
+                            int w = (int)(bmp.Width * scale), h = (int)(bmp.Height * scale);
+                            g.DrawImage(bmp, area.X + (area.Width - w) / 2, area.Y + (area.Height - h) / 2, w, h);
+                        }
+                    }));
+                }
+                catch (Exception) { bmp.Dispose(); }
+            }
+            Thread.Sleep(66);
+        }
     }
 
     // ---- recording ----

@@ -11,7 +11,7 @@ namespace Veltetec
     public class CamUi : oUvc
     {
         public CamUi(IntPtr devPtr)
-            : base(devPtr, "")
+            : base(devPtr, oDshowEx.GetVideoDeviceName(devPtr))
         {
         }
 

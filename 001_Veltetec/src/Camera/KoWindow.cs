@@ -67,6 +67,9 @@ namespace Veltetec
             }
             panel.Resize += (s, e) => LayoutWindows();
             ScreenNumber = 1;
+            // The first window's player is shown, as a player control is; the program hides it
+            // where it shows the canvas alone.
+            VideoSourPlayerlist[0].Visible = true;
         }
 
         /// <summary>How many windows are shown (1 to the number of canvases).</summary>

@@ -45,6 +45,14 @@ namespace Veltetec.oDShow
             Aperture = new Prop(devPtr, CameraControl, 5);
             Focus = new Prop(devPtr, CameraControl, 6);
             ResolutionFormatMapper = new Dictionary<string, HashSet<string>>();
+            foreach (string mediaType in oDshowEx.EnumMediaTypes(devPtr))
+            {
+                string[] formatRes = mediaType.Split(':');
+                if (!ResolutionFormatMapper.ContainsKey(formatRes[0]))
+                    ResolutionFormatMapper[formatRes[0]] = new HashSet<string>();
+                ResolutionFormatMapper[formatRes[0]].Add(formatRes[1]);
+            }
+            PreviewFormat = ResolutionFormatMapper.Keys.FirstOrDefault();
         }
 
         public IntPtr DevPtr { get; private set; }
@@ -79,12 +87,57 @@ namespace Veltetec.oDShow
         public bool IsBacklightCompensation { get; set; }
         public bool StopSyncDevice { get; set; }
         public bool MultiThreadPreview { get; set; }
-        public OpenStatus OpenStatus { get; set; }
-        public VideoStatus VideoStatus { get; set; }
+        /// <summary>The device's open state; setting it opens or closes the device.</summary>
+        public OpenStatus OpenStatus
+        {
+            get { return oDshowEx.IsVideoDeviceOpen(DevPtr) == 1 ? OpenStatus.Open : OpenStatus.Close; }
+            set
+            {
+                if (value == OpenStatus.Open)
+                    oDshowEx.OpenVideoDevice(DevPtr, DeviceName);
+                else
+                {
+                    videoStatus = VideoStatus.Stoping;
+                    oDshowEx.CloseVideoDevice(DevPtr);
+                }
+            }
+        }
 
-        public IntPtr HwndParent { get; set; }
+        private VideoStatus videoStatus = VideoStatus.Stoping;
+
+        /// <summary>
+        /// Previewing runs the preview of the open device into HwndParent at PreRegion; Stoping
+        /// and Pausing stop it (a pause keeps the last frame on screen).
+        /// </summary>
+        public VideoStatus VideoStatus
+        {
+            get { return videoStatus; }
+            set
+            {
+                videoStatus = value;
+                if (value == VideoStatus.Previewing)
+                    oDshowEx.StartPreview(DevPtr, PreviewResolution.Width, PreviewResolution.Height);
+                else if (value != VideoStatus.Dispalying)
+                    oDshowEx.StopPreview(DevPtr);
+            }
+        }
+
+        private IntPtr hwndParent;
+        private Rectangle preRegion;
+
+        public IntPtr HwndParent
+        {
+            get { return hwndParent; }
+            set { hwndParent = value; oDshowEx.SetPreviewWindow(DevPtr, hwndParent, preRegion); }
+        }
+
         public IntPtr HwndUserMsg { get; set; }
-        public Rectangle PreRegion { get; set; }
+
+        public Rectangle PreRegion
+        {
+            get { return preRegion; }
+            set { preRegion = value; oDshowEx.SetPreviewWindow(DevPtr, hwndParent, preRegion); }
+        }
         public ZoomMode WndMode { get; set; }
         public PreGraphType PreGraphType { get; set; }
         public RecordGraphType RecordGraphType { get; set; }

@@ -598,7 +598,8 @@ namespace oPhotoAlbum2
             {
                 fileWithType = Application.StartupPath + "\\Res\\mkv_icon.png";
             }
-            img = thumb.GetThumbnail(fileWithType, hbit);
+            // A picture is read from its own path: file names keep their case (Mono's paths are case-sensitive).
+            img = thumb.GetThumbnail(fileWithType == strFilePath.ToLower() ? strFilePath : fileWithType, hbit);
             return img;
         }
         /// <summary>
