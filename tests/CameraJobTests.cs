@@ -55,6 +55,7 @@ namespace Veltetec.Tests
                     cam.MultiThreadPreview = true;
                     cam.VideoStatus = VideoStatus.Previewing;
                     cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
+                    form.wnds.VideoSourPlayerlist[0].BringToFront();
                     form.GetType().GetMethod("btSnapShot_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { Member(form, "btSnapshot"), EventArgs.Empty });
                     FrameClass frame = (FrameClass)Member(form, "frame");
                     pictures = Directory.GetFiles(frame.PictureSavePath, "*.jpg");

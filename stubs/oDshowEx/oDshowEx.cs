@@ -199,17 +199,18 @@ public static class oDshowEx
         return 1;
     }
 
+    // Each frame is handed to the window's Paint (the frame a window shows is kept with the window).
+    static readonly Dictionary<Control, Bitmap> shownFrames = new Dictionary<Control, Bitmap>();
+
     static void Preview(IntPtr dev, Device d)
     {
         while (true)
         {
             Control window;
-            Rectangle region;
             lock (d)
             {
                 if (d.PreviewThread != Thread.CurrentThread) return;
                 window = Control.FromHandle(d.PreviewWindow);
-                region = d.PreviewRegion;
             }
             if (window != null && window.IsHandleCreated && !window.IsDisposed)
             {
@@ -218,19 +219,33 @@ public static class oDshowEx
                 {
                     window.BeginInvoke(new MethodInvoker(() =>
                     {
-                        using (bmp)
-                        using (var g = window.CreateGraphics())
+                        lock (shownFrames)
                         {
-                            Rectangle area = region.IsEmpty ? window.ClientRectangle : region;
-                            float scale = Math.Min((float)area.Width / bmp.Width, (float)area.Height / bmp.Height);
-                            int w = (int)(bmp.Width * scale), h = (int)(bmp.Height * scale);
-                            g.DrawImage(bmp, area.X + (area.Width - w) / 2, area.Y + (area.Height - h) / 2, w, h);
+                            if (!shownFrames.TryGetValue(window, out Bitmap old))
+                                window.Paint += (s, e) => PaintFrame(window, d, e.Graphics);
+                            old?.Dispose();
+                            shownFrames[window] = bmp;
                         }
+                        window.Invalidate();
                     }));
                 }
                 catch (Exception) { bmp.Dispose(); }
             }
             Thread.Sleep(66);
+        }
+    }
+
+    static void PaintFrame(Control window, Device d, Graphics g)
+    {
+        Rectangle region;
+        lock (d) region = d.PreviewRegion;
+        lock (shownFrames)
+        {
+            if (!shownFrames.TryGetValue(window, out Bitmap bmp)) return;
+            Rectangle area = region.IsEmpty ? window.ClientRectangle : region;
+            float scale = Math.Min((float)area.Width / bmp.Width, (float)area.Height / bmp.Height);
+            int w = (int)(bmp.Width * scale), h = (int)(bmp.Height * scale);
+            g.DrawImage(bmp, area.X + (area.Width - w) / 2, area.Y + (area.Height - h) / 2, w, h);
         }
     }
 

@@ -174,7 +174,12 @@ namespace Veltetec.oDShow
         /// <summary>Extension of snapshot files, with the dot (".jpg", ".bmp", ".png", ".pdf").</summary>
         public string SnapFileType { get; set; } = ".jpg";
         public string RecordFileDir { get; set; }
-        public string RecordFilePath { get; set; }
+        /// <summary>The file the device records to (StartRecord).</summary>
+        public string RecordFilePath
+        {
+            get { var path = new System.Text.StringBuilder(260); oDshowEx.GetRecordFilePath(DevPtr, path, ""); return path.ToString(); }
+            set { oDshowEx.SetRecordFilePath(DevPtr, value); }
+        }
 
         /// <summary>Media format to the resolutions ("W×H") the device offers in it.</summary>
         public Dictionary<string, HashSet<string>> ResolutionFormatMapper { get; private set; }
