@@ -38,6 +38,7 @@ namespace Veltetec.Tests
             AppSetZentatoId.Variables.SettingIniFilePath = root;
             // The shutter sound off, as Shown reads [AdsetForm] IsSnapShotAudio behind the check:
             // with no sound card Mono's SoundPlayer.PlaySync never returns.
+            bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;
             AppSetZentatoId.Variables.IsSanpShotAudio = false;
 
             bool opened = false;
@@ -71,6 +72,7 @@ namespace Veltetec.Tests
             }));
             Application.Run(form);
             Application.RemoveMessageFilter(form);
+            AppSetZentatoId.Variables.IsSanpShotAudio = sound;
 
             Assert.True(opened);
             Assert.Single(pictures);

@@ -31,6 +31,16 @@ namespace Veltetec
         }
 
         /// <summary>
+        /// Disposes the designer's components (the timers among them) with the window.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// An address of the camera network, from [Network] in the app's settings ini; this
         /// machine when the setting is missing.
         /// </summary>

@@ -1,4 +1,4 @@
-/* Stand-in for Windows' user32 (window geometry, SendMessage) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
+/* Stand-in for Windows' user32 (window geometry and visibility, window DCs, SendMessage; and gdi32's GetClipBox) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
 #include <X11/Xlib.h>
 #include <dlfcn.h>
 #include <pthread.h>
@@ -122,4 +122,37 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, uintptr_t wParam, intptr_t lP
     if (!method || !unbox) return 0;
     ret = invoke(method, NULL, args, &exc);
     return ret && !exc ? *(intptr_t *)unbox(ret) : 0;
+}
+
+/* Whether the window and all its parents are shown. */
+int IsWindowVisible(void *hWnd)
+{
+    int (*old)(Display *, XErrorEvent *);
+    Display *d = begin(&old);
+    XWindowAttributes a;
+    int ok;
+    if (!d || !hWnd) return d ? end(0, old) : 0;
+    ok = XGetWindowAttributes(d, (Window)hWnd, &a) && a.map_state == IsViewable;
+    return end(ok, old);
+}
+
+/* A window's device context stands for the window itself here; releasing it frees nothing. */
+void *GetWindowDC(void *hWnd) { return hWnd; }
+int ReleaseDC(void *hWnd, void *hDC) { (void)hWnd; return hDC != NULL; }
+
+/* gdi32's GetClipBox for a window's DC (mapped here by Veltetec.exe.config): the window's own
+   area while it is shown (SIMPLEREGION), none while it is not (NULLREGION). */
+int GetClipBox(void *hdc, RECT *lpRect)
+{
+    int (*old)(Display *, XErrorEvent *);
+    Display *d = begin(&old);
+    XWindowAttributes a;
+    int ok;
+    if (!d || !hdc || !lpRect) return d ? end(0, old) : 0;
+    ok = XGetWindowAttributes(d, (Window)hdc, &a);
+    if (!end(ok, old)) return 0;
+    lpRect->left = lpRect->top = 0;
+    lpRect->right = a.map_state == IsViewable ? a.width : 0;
+    lpRect->bottom = a.map_state == IsViewable ? a.height : 0;
+    return a.map_state == IsViewable ? 2 : 1;
 }
