@@ -33,7 +33,10 @@ namespace Veltetec.Tests
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
                 shown = form.Visible;
-                toolbars = form.tabUpperToolbar.Visible && form.tabLowerToolbar.Visible;
+                // The lower toolbar is really on the window: its parents reach the form and the
+                // panel holding it has room.
+                toolbars = form.tabUpperToolbar.Visible && form.tabLowerToolbar.Visible
+                    && form.tabLowerToolbar.TopLevelControl == form && form.tabLowerToolbar.Parent.Height > 0;
                 album = form.lvDoc != null && form.tabMacpic.Visible;
                 cameraCaption = form.btCamera.Text;
                 form.Close();
