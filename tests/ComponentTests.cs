@@ -45,18 +45,21 @@ namespace Veltetec.Tests
         public void MsgBox_Show_ReturnsIndexOfClickedButton()
         {
             var timer = new Timer { Interval = 200 };
+            string shownText = null;
             timer.Tick += (s, e) =>
             {
                 var box = Application.OpenForms.OfType<MsgBoxInternal>().FirstOrDefault();
                 if (box == null || !box.Visible)
                     return;
                 timer.Stop();
+                shownText = box.bt2.Text;
                 box.bt2.PerformClick();
             };
             timer.Start();
             int index = MsgBox.Show("caption", "delete?", "Yes", "No", 0);
             timer.Dispose();
             Assert.Equal(2, index);
+            Assert.Equal("No", shownText);
         }
     }
 }

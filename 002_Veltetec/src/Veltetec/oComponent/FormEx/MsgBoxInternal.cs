@@ -70,15 +70,17 @@ namespace Veltetec.oComponent.FormEx
             int y = ClientSize.Height - bt1.Height - 10;
             for (int i = bts.Length - 1; i >= 0; i--)
             {
-                bts[i].Visible = i < texts.Length && texts[i] != null;
-                if (!bts[i].Visible)
+                // Visible reads false until the dialog itself is shown, so the wish is kept here.
+                bool used = i < texts.Length && texts[i] != null;
+                bts[i].Visible = used;
+                if (!used)
                     continue;
                 bts[i].Text = texts[i];
                 bts[i].Location = new Point(right - bts[i].Width, y);
                 right -= bts[i].Width + 10;
             }
             int bottom = y - 10;
-            if (cbCheck.Visible)
+            if (cbCheck.Text.Length > 0)
             {
                 cbCheck.Location = new Point(12, bottom - cbCheck.Height);
                 bottom = cbCheck.Top - 5;
