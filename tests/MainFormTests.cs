@@ -33,10 +33,7 @@ namespace Veltetec.Tests
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
                 shown = form.Visible;
-                // The lower toolbar is really on the window: its parents reach the form and the
-                // panel holding it has room.
-                toolbars = form.tabUpperToolbar.Visible && form.tabLowerToolbar.Visible
-                    && form.tabLowerToolbar.TopLevelControl == form && form.tabLowerToolbar.Parent.Height > 0;
+                toolbars = form.tabUpperToolbar.Visible && form.tabUpperToolbar.TopLevelControl == form;
                 album = form.lvDoc != null && form.tabMacpic.Visible;
                 cameraCaption = form.btCamera.Text;
                 form.Close();

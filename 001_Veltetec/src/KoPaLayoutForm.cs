@@ -36,9 +36,7 @@ namespace Veltetec
             this.pnTop.Controls.Add(this.pnMainFlag);
             this.spEx3.Dock = DockStyle.Fill;
             this.spEx1.Panel2.Controls.Add(this.spEx3);
-            this.spEx2.Dock = DockStyle.Bottom;
-            this.spEx2.MinimumSize = new Size(0, 40);
-            this.spEx1.Panel2.Controls.Add(this.spEx2);
+            this.Controls.Add(this.spEx2);
             this.Controls.Add(this.spEx1);
             this.Controls.Add(this.SkinFormLangSetting);
             this.Controls.Add(this.tabBar);

@@ -462,10 +462,6 @@ namespace Veltetec
             // 
             this.spEx2.Panel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
             this.spEx2.Panel1.Controls.Add(this.tabTool);
-            // 
-            // spEx2.Panel2
-            // 
-            this.spEx2.Panel2.Controls.Add(this.tabLowerToolbar);
             this.spEx2.Size = new System.Drawing.Size(356, 0);
             this.spEx2.SplitterDistance = 133;
             this.spEx2.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.spEx2_SplitterMoved);
