@@ -343,11 +343,11 @@ namespace SmartRelayDemo
             ssm_list_.Add(4, true);
 
             multicast_address_list_.Clear();
-            multicast_address_list_.Add(0, "232.20.198.17");//IP地址
-            multicast_address_list_.Add(1, "232.20.198.17");//IP地址
-            multicast_address_list_.Add(2, "232.20.198.17");//IP地址
-            multicast_address_list_.Add(3, "232.20.198.17");//IP地址
-            multicast_address_list_.Add(4, "232.20.198.17");//IP地址
+            multicast_address_list_.Add(0, Veltetec.MainForm.NetAddress("Multicast"));//IP地址
+            multicast_address_list_.Add(1, Veltetec.MainForm.NetAddress("Multicast"));//IP地址
+            multicast_address_list_.Add(2, Veltetec.MainForm.NetAddress("Multicast"));//IP地址
+            multicast_address_list_.Add(3, Veltetec.MainForm.NetAddress("Multicast"));//IP地址
+            multicast_address_list_.Add(4, Veltetec.MainForm.NetAddress("Multicast"));//IP地址
         }
         public Dictionary<int, nt_rtsp_server_info> GetRtspServers()
         {
