@@ -28,14 +28,7 @@ namespace Veltetec.Tests
         [Fact]
         public void StartOpensTheCamera_AndTheSnapshotButtonSavesItsPictureIntoTheAlbum()
         {
-            string root = Path.Combine(Path.GetTempPath(), "VeltetecCameraJobTest");
-            string appDir = Path.Combine(root, "setting", "app");
-            if (Directory.Exists(root))
-                Directory.Delete(root, true);
-            Directory.CreateDirectory(appDir);
-            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
-            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
-            AppSetZentatoId.Variables.SettingIniFilePath = root;
+            string root = TestSettings.Use("CameraJobTest");
             // The shutter sound off, as Shown reads [AdsetForm] IsSnapShotAudio behind the check:
             // with no sound card Mono's SoundPlayer.PlaySync never returns.
             bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;

@@ -21,14 +21,7 @@ namespace Veltetec.Tests
         [Fact]
         public void CalibratedLineShowsItsLength_AndTheReportHoldsResultAndDrawing()
         {
-            string root = Path.Combine(Path.GetTempPath(), "VeltetecCanvasJobTest");
-            string appDir = Path.Combine(root, "setting", "app");
-            if (Directory.Exists(root))
-                Directory.Delete(root, true);
-            Directory.CreateDirectory(appDir);
-            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
-            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
-            AppSetZentatoId.Variables.SettingIniFilePath = root;
+            string root = TestSettings.Use("CanvasJobTest");
             using (var bmp = new Bitmap(640, 480))
                 bmp.Save(Path.Combine(root, "sample.jpg"), ImageFormat.Jpeg);
 

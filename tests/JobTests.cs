@@ -14,14 +14,7 @@ namespace Veltetec.Tests
     {
         private static MainForm NewMainForm(string name, out string root)
         {
-            root = Path.Combine(Path.GetTempPath(), "VeltetecJob" + name);
-            if (Directory.Exists(root))
-                Directory.Delete(root, true);
-            string appDir = Path.Combine(root, "setting", "app");
-            Directory.CreateDirectory(appDir);
-            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
-            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
-            AppSetZentatoId.Variables.SettingIniFilePath = root;
+            root = TestSettings.Use("Job" + name);
             return new MainForm();
         }
 

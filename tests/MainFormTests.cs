@@ -16,14 +16,7 @@ namespace Veltetec.Tests
         [Fact]
         public void Start_ShowsMainWindowFromLanguageFile_AndClosingEndsTheLoop()
         {
-            string root = Path.Combine(Path.GetTempPath(), "VeltetecMainFormTest");
-            string appDir = Path.Combine(root, "setting", "app");
-            if (Directory.Exists(root))
-                Directory.Delete(root, true);
-            Directory.CreateDirectory(appDir);
-            string shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "C", "Users", "Public", "Documents", "setting", "app", "Veltetec.ini"));
-            File.WriteAllText(Path.Combine(appDir, "Veltetec.ini"), shipped.Replace(@"C:\Users\Public\Documents", root));
-            AppSetZentatoId.Variables.SettingIniFilePath = root;
+            string root = TestSettings.Use("MainFormTest");
 
             bool shown = false, toolbars = false, album = false;
             string cameraCaption = null;
