@@ -1,7 +1,8 @@
 // Stand-in for the camera driver layer (oDshowEx, a native DirectShow wrapper): every device handle is a stand-in camera
 // that delivers frames of a generated test picture at the size asked for, keeps the properties set on it and records
 // the frames it delivers, as an MJPEG AVI, to the file it is given; its preview paints the frames into the window it is
-// given. One such camera is attached. Its serial-number check never passes.
+// given. The number of attached cameras is the environment variable ODSHOWEX_CAMERAS (default 1; 0: none).
+// Its serial-number check never passes.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -51,7 +52,7 @@ public static class oDshowEx
     static long Key(int group, int property) => ((long)group << 32) | (uint)property;
 
     // ---- devices: the attached cameras have the handles 1..EnumVideos() ----
-    public static int EnumVideos() => 1;
+    public static int EnumVideos() => int.TryParse(Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS"), out int n) ? n : 1;
     public static string GetVideoDeviceName(IntPtr dev) => "USB Camera " + dev.ToInt64();
     public static int OpenVideoDevice(IntPtr dev, string name) { Get(dev).Open = true; return 1; }
     public static int IsVideoDeviceOpen(IntPtr dev) => Get(dev).Open ? 1 : 0;
