@@ -677,6 +677,7 @@ namespace Veltetec
             this.DocobjectTool.Name = "DocobjectTool";
             this.DocobjectTool.Size = new System.Drawing.Size(253, 26);
             this.DocobjectTool.TabIndex = 0;
+            this.DocobjectTool.SelectedIndexChanged += new System.EventHandler(this.DocobjectTool_SelectedIndexChanged);
             // 
             // tabTool
             // 

@@ -969,7 +969,10 @@ namespace Veltetec
             InitFormTexts(Qscan, "KoPavideoQScan", "Qscan");
         }
 
-        /// <summary>Captions of the calibration form, and its buttons, list and fields joined to their handlers in MainForm.106.cs.</summary>
+        /// <summary>
+        /// Captions of the calibration form, and its buttons, list and fields joined to their handlers in MainForm.106.cs; the
+        /// list holds the calibrations the canvas keeps, one row each as BtDoccfAdd_Click adds them.
+        /// </summary>
         private void CalibrationSetting()
         {
             InitFormTexts(cf, "CalibrationForm", "cf");
@@ -982,6 +985,15 @@ namespace Veltetec
             cf.cfleangth.KeyPress += cfleangth_KeyPress;
             cf.cfPix.KeyPress += cfPix_KeyPress;
             cf.FormClosed += cf_FormClosed;
+            // "selected,count" then "id,pixels,length,decimals,unit,name,width,height,remark" a line, as btDocOK_Click reads it.
+            string[] lines = wnds.KoWindows[0].KoGetDemarcate().Split('\n');
+            for (int i = 1; i < lines.Length - 1; i++)
+            {
+                string[] f = lines[i].Split(',');
+                int unit;
+                string unitText = int.TryParse(f[4], out unit) && unit >= 0 && unit < cf.cfunit.Items.Count ? cf.cfunit.Items[unit].ToString() : f[4];
+                cf.dataGV.Items.Add(new ListViewItem(new[] { f[0], f[5], StringToFloat(f[2]).ToString(), f[1], unitText, f[8], f[3] }));
+            }
         }
 
         #endregion
@@ -1355,7 +1367,6 @@ namespace Veltetec
 
         private void btDianPingDraw_Click(object sender, EventArgs e)
         {
-            btDianPingDraw.Selected = !btDianPingDraw.Selected;
             VideoDraw.KoSetMouseState(btDianPingDraw.Selected ? 1 : 0);
         }
 

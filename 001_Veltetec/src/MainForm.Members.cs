@@ -677,7 +677,7 @@ namespace Veltetec
         private Dorbenix_HuDongForm dorbenix_HuDongform;
         private string[] downloadList_99;
         private int edfoCount;
-        private System.Collections.Generic.List<etTagData> etTagDataM;
+        private System.Collections.Generic.List<etTagData> etTagDataM = new System.Collections.Generic.List<etTagData>();
         private System.Drawing.Bitmap etTagScrImage;
         private etTagForm etTagform;
         private string filpValue;

@@ -7,7 +7,9 @@ using Veltetec.oComponent;
 namespace Veltetec.oTool
 {
     /// <summary>
-    /// A row of TipButtons. A click makes the button's index the SelectedIndex and raises
+    /// A row of TipButtons. A click selects the button (the bar's others are cleared), or clears it
+    /// when it was selected, as the handlers read it from BtN.Selected; SelfLocking buttons toggle
+    /// themselves. The click then makes the button's index the SelectedIndex and raises
     /// SelectedIndexChanged; a click on the button already selected raises it again, so the
     /// same tool can be picked twice. Setting SelectedIndex raises the event when it changes.
     /// </summary>
@@ -27,6 +29,12 @@ namespace Veltetec.oTool
                 bt.Location = new Point(i * (bt.Width + 2), 0);
                 bt.Click += (sender, e) =>
                 {
+                    if (!bt.SelfLocking)
+                    {
+                        bool selected = !bt.Selected;
+                        foreach (TipButton other in Buttons) if (!other.SelfLocking) other.Selected = false;
+                        bt.Selected = selected;
+                    }
                     if (selectedIndex == index) OnSelectedIndexChanged(EventArgs.Empty);
                     else SelectedIndex = index;
                 };

@@ -3,12 +3,15 @@ using Veltetec.oComponent;
 
 namespace Veltetec.oTool
 {
-    /// <summary>The measuring tools of the document view and the list of calibrations to measure with.</summary>
+    /// <summary>
+    /// The measuring tools of the document view (one button for each of the 26 indexes its handler takes: 20 font,
+    /// 21 annotation, 22 tag, 23 ruler, 24 tape, 25 scale bar) and the list of calibrations to measure with.
+    /// </summary>
     public class measure : ToolButtonBar
     {
         public ComboBox cbSelsetDiaoDin = new ComboBox { Name = "cbSelsetDiaoDin", DropDownStyle = ComboBoxStyle.DropDownList, Width = 120 };
 
-        public measure() : base(23)
+        public measure() : base(26)
         {
             cbSelsetDiaoDin.Location = new System.Drawing.Point(Width, 4);
             Controls.Add(cbSelsetDiaoDin);

@@ -1,10 +1,12 @@
 // Stand-in for the KoDraw ActiveX canvas (AxKoDrawLib.AxKoDraw): a plain Windows Forms control that keeps its picture,
 // the entities and calibrations the program adds and the parameters it sets, and answers the getters from them;
-// a drag with the line or a measuring tool becomes an entity, measured against the current calibration.
+// a drag with the line or a measuring tool becomes an entity, measured against the current calibration; the draw panel's
+// shapes, text and pencil and the tag tool draw plainly (GDI+) and are saved with the picture.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
@@ -17,8 +19,11 @@ namespace AxKoDrawLib
     {
         class TextEntity { public string Text; public int X, Y, Color; }
         class Demarcate { public int Id, SrcLength, Decimal, Unit, Width, Height; public float DstLength; public string Name, Remark; }
-        class CalcEntity { public int Type; public PointF From, To; }
+        class CalcEntity { public int Type; public PointF From, To; public List<PointF> Path; public string Text; }
+        class Tag { public int X, Y, Rgb; }
         static readonly string[] unitNames = { "μm", "mm", "cm", "inch", "mil", "thou" };
+        // The draw panel's shapes by the numbers it sets (MainForm.24.cs): rectangle, ellipse, arrow, circle.
+        const int ShapeRectangle = 16, ShapeEllipse = 12, ShapeArrow = 4, ShapeCircle = 37;
 
         readonly Dictionary<long, int> intParams = new Dictionary<long, int>();
         readonly Dictionary<int, float> floatParams = new Dictionary<int, float>();
@@ -26,7 +31,10 @@ namespace AxKoDrawLib
         readonly List<TextEntity> texts = new List<TextEntity>();
         readonly List<Demarcate> demarcates = new List<Demarcate>();
         readonly List<CalcEntity> calcs = new List<CalcEntity>();
+        readonly List<Tag> tags = new List<Tag>();
         PointF? dragFrom;
+        List<PointF> path;
+        CalcEntity selected;
         Bitmap image;
         int functionMode, entityType, workingMode, mouseState, earseType, maxZoom = 600, zoom = 100, angle, currentDemarcate, showScale, modified;
         Size canvasSize;
@@ -59,11 +67,50 @@ namespace AxKoDrawLib
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left) return;
             OnLButtonDown?.Invoke(this, new _DKoDrawEvents_OnLButtonDownEvent(e.X, e.Y));
-            // The line tool, or a measuring one: the program numbers those 48 to 91 (the last, "type=91", the four-point angle).
-            bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType >= (int)KoDrawLib.EEntityType.etLineSeg && entityType <= 91;
-            if (image != null && functionMode == 0 && tool) dragFrom = ToImage(e.Location);
+            bool overScreen = workingMode == KoDrawLib.IVD.WorkingMode.Draw;
+            // Over the screen, mouse state 1 lets the mouse through to what lies below.
+            if (image == null && !overScreen || overScreen && mouseState == 1) return;
+            PointF p = ToImage(e.Location);
+            // The line tool, a shape of the draw panel, or a measuring one: the program numbers those 48 to 91 (the last,
+            // "type=91", the four-point angle).
+            bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType == ShapeRectangle || entityType == ShapeEllipse || entityType == ShapeArrow
+                || entityType == ShapeCircle || entityType >= (int)KoDrawLib.EEntityType.etLineSeg && entityType <= 91;
+            // The pencil: drawing mode with the line entity; over the screen, the drawing tools' own numbers.
+            bool pencil = overScreen ? functionMode == (int)KoDrawLib.EDrawFunctionMode.ofmDrawEntity && entityType == (int)KoDrawLib.EDrawEntityType.etLine
+                : functionMode == (int)KoDrawLib.EFunctionMode.fmDraw && entityType == (int)KoDrawLib.EEntityType.etLine;
+            if (pencil) path = new List<PointF> { p };
+            else if (overScreen) return;
+            else if (functionMode == (int)KoDrawLib.EFunctionMode.fmMouse) { selected = calcs.LastOrDefault(c => Extent(c).Contains(p)); Invalidate(); }
+            else if (functionMode != 0) return;
+            else if (entityType == (int)KoDrawLib.EEntityType.etTag) AddTag(p);
+            else if (entityType == (int)KoDrawLib.EEntityType.etText) EditText(p, e.Location);
+            else if (tool) dragFrom = p;
+        }
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (path == null) return;
+            path.Add(ToImage(e.Location));
+            Redraw();
         }
         PointF ToImage(Point p) => new PointF(p.X * 100f / zoom, p.Y * 100f / zoom);
+        // Where an entity lies, widened a little so that a click on a line picks it.
+        static RectangleF Extent(CalcEntity c)
+        {
+            var points = c.Path ?? new List<PointF> { c.From, c.To };
+            float left = points.Min(q => q.X), top = points.Min(q => q.Y);
+            var r = new RectangleF(left, top, points.Max(q => q.X) - left, points.Max(q => q.Y) - top);
+            if (c.Type == ShapeCircle) r = RectangleF.FromLTRB(2 * c.From.X - c.To.X, 2 * c.From.Y - c.To.Y, c.To.X, c.To.Y);
+            r = RectangleF.FromLTRB(Math.Min(r.Left, r.Right), Math.Min(r.Top, r.Bottom), Math.Max(r.Left, r.Right), Math.Max(r.Top, r.Bottom));
+            r.Inflate(5, 5);
+            return r;
+        }
+        void Redraw()
+        {
+            modified = 1;
+            Invalidate();
+            layer?.Invalidate();
+        }
         // A drag ends here: a drawn line is kept; the calibration tool reports the length in picture pixels, every other
         // measuring type becomes an entity whose length is reported in the current calibration's unit (in pixels without one).
         void EndMeasure(PointF to)
@@ -73,20 +120,26 @@ namespace AxKoDrawLib
             double pixels = Math.Sqrt(Math.Pow(c.To.X - c.From.X, 2) + Math.Pow(c.To.Y - c.From.Y, 2));
             if (c.Type == (int)KoDrawLib.EEntityType.etCalibration) { OnCreateDemarcate?.Invoke(this, new _DKoDrawEvents_OnCreateDemarcateEvent((int)Math.Round(pixels))); return; }
             calcs.Add(c);
-            modified = 1;
-            Invalidate();
-            if (c.Type == (int)KoDrawLib.EEntityType.etLine) return;
+            Redraw();
+            if (c.Type < (int)KoDrawLib.EEntityType.etLineSeg) return;
             var d = demarcates.FirstOrDefault(x => x.Id == currentDemarcate);
-            string length = d == null || d.SrcLength == 0 ? Math.Round(pixels) + "px"
-                : (pixels * d.DstLength / d.SrcLength).ToString("F" + d.Decimal, System.Globalization.CultureInfo.InvariantCulture) + unitNames[Math.Min(Math.Max(d.Unit, 0), 5)];
-            int index = calcs.Count(x => x.Type != (int)KoDrawLib.EEntityType.etLine);
+            string unit = d == null || d.SrcLength == 0 ? "px" : unitNames[Math.Min(Math.Max(d.Unit, 0), 5)];
+            double scale = d == null || d.SrcLength == 0 ? 1 : d.DstLength / d.SrcLength;
+            Func<double, int, string> value = (v, power) => (v * Math.Pow(scale, power)).ToString(d == null || d.SrcLength == 0 ? "F0" : "F" + d.Decimal,
+                System.Globalization.CultureInfo.InvariantCulture) + unit + (power == 2 ? "²" : "");
+            // The measuring rectangle gives its sides and area, every other measuring type its length.
+            double width = Math.Abs(c.To.X - c.From.X), height = Math.Abs(c.To.Y - c.From.Y);
+            string result = c.Type == (int)KoDrawLib.EEntityType.etRectangle
+                ? "width=" + value(width, 1) + "\r\nheight=" + value(height, 1) + "\r\nsize=" + value(width * height, 2) : "length=" + value(pixels, 1);
+            int index = calcs.Count(x => x.Type >= (int)KoDrawLib.EEntityType.etLineSeg);
             OnAddCalcEntity?.Invoke(this, new _DKoDrawEvents_OnAddCalcEntityEvent(
-                "id=" + index + "\r\ndemarcate=" + (d == null ? 0 : d.Id) + "\r\ntype=" + c.Type + "\r\nindex=" + index + "\r\nlength=" + length + "\r\n"));
+                "id=" + index + "\r\ndemarcate=" + (d == null ? 0 : d.Id) + "\r\ntype=" + c.Type + "\r\nindex=" + index + "\r\n" + result + "\r\n"));
         }
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
             if (e.Button == MouseButtons.Left && dragFrom.HasValue) EndMeasure(ToImage(e.Location));
+            if (e.Button == MouseButtons.Left && path != null) { calcs.Add(new CalcEntity { Type = entityType, From = path[0], To = path.Last(), Path = path }); path = null; Redraw(); }
             if (e.Button == MouseButtons.Right) OnRButtonUP?.Invoke(this, new _DKoDrawEvents_OnRButtonUPEvent(e.X, e.Y));
         }
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -99,14 +152,50 @@ namespace AxKoDrawLib
         {
             base.OnPaint(e);
             if (image != null) DrawPicture(e.Graphics, new Rectangle(0, 0, image.Width * zoom / 100, image.Height * zoom / 100));
-            DrawCalcs(e.Graphics, zoom / 100f);
+            DrawCalcs(e.Graphics, zoom / 100f, true);
             DrawTexts(e.Graphics, zoom / 100f);
         }
 
-        void DrawCalcs(Graphics g, float scale)
+        // Every entity in red (the one selected in blue), the pencil's line while it is drawn, the tags, and the scale bar.
+        void DrawCalcs(Graphics g, float scale, bool onScreen = false)
         {
             using (var pen = new Pen(Color.Red, 2))
-                foreach (var c in calcs) g.DrawLine(pen, c.From.X * scale, c.From.Y * scale, c.To.X * scale, c.To.Y * scale);
+            using (var arrow = new Pen(Color.Red, 2) { CustomEndCap = new AdjustableArrowCap(5, 5) })
+            using (var picked = new Pen(Color.Blue, 2))
+            using (var brush = new SolidBrush(Color.Red))
+            {
+                foreach (var c in calcs)
+                {
+                    PointF from = new PointF(c.From.X * scale, c.From.Y * scale), to = new PointF(c.To.X * scale, c.To.Y * scale);
+                    var box = RectangleF.FromLTRB(Math.Min(from.X, to.X), Math.Min(from.Y, to.Y), Math.Max(from.X, to.X), Math.Max(from.Y, to.Y));
+                    float radius = (float)Math.Sqrt(Math.Pow(to.X - from.X, 2) + Math.Pow(to.Y - from.Y, 2));
+                    Pen p = onScreen && c == selected ? picked : c.Type == ShapeArrow ? arrow : pen;
+                    if (c.Text != null) g.DrawString(c.Text, Font, brush, from);
+                    else if (c.Path != null) { if (c.Path.Count > 1) g.DrawLines(p, c.Path.Select(q => new PointF(q.X * scale, q.Y * scale)).ToArray()); }
+                    else if (c.Type == ShapeRectangle || c.Type == (int)KoDrawLib.EEntityType.etRectangle) g.DrawRectangle(p, box.X, box.Y, box.Width, box.Height);
+                    else if (c.Type == ShapeEllipse) g.DrawEllipse(p, box);
+                    else if (c.Type == ShapeCircle) g.DrawEllipse(p, from.X - radius, from.Y - radius, 2 * radius, 2 * radius);
+                    else g.DrawLine(p, from, to);
+                }
+                if (path != null && path.Count > 1) g.DrawLines(pen, path.Select(q => new PointF(q.X * scale, q.Y * scale)).ToArray());
+                foreach (var t in tags)
+                {
+                    g.FillEllipse(brush, t.X * scale - 4, t.Y * scale - 4, 8, 8);
+                    g.DrawString((tags.IndexOf(t) + 1).ToString(), Font, brush, t.X * scale + 5, t.Y * scale - 5);
+                }
+                DrawScale(g, scale, pen, brush);
+            }
+        }
+
+        // The scale bar: the length the program set (float parameter 0) in the current calibration's unit, at the lower right.
+        void DrawScale(Graphics g, float scale, Pen pen, Brush brush)
+        {
+            var d = demarcates.FirstOrDefault(x => x.Id == currentDemarcate);
+            if (showScale != 1 || d == null || d.DstLength <= 0 || !floatParams.TryGetValue((int)KoDrawLib.KO_FLOAT_TYPES.KP_CM_SCALE_LENGTH, out float length)) return;
+            SizeF area = image?.Size ?? new SizeF(ClientSize.Width * 100f / zoom, ClientSize.Height * 100f / zoom);
+            float bar = length * d.SrcLength / d.DstLength * scale, right = area.Width * scale - 20, bottom = area.Height * scale - 20;
+            g.DrawLine(pen, right - bar, bottom, right, bottom);
+            g.DrawString(length.ToString(System.Globalization.CultureInfo.InvariantCulture) + unitNames[Math.Min(Math.Max(d.Unit, 0), 5)], Font, brush, right - bar, bottom - Font.Height - 4);
         }
 
         void DrawPicture(Graphics g, Rectangle dest)
@@ -135,6 +224,8 @@ namespace AxKoDrawLib
             image?.Dispose();
             texts.Clear();
             calcs.Clear();
+            tags.Clear();
+            selected = null;
             if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
                 using (var img = Image.FromFile(fileName)) image = new Bitmap(img);
             else
@@ -303,14 +394,55 @@ namespace AxKoDrawLib
             Invalidate();
             return texts.Count;
         }
+        // Delete all (20, or over the screen the drawing tools' delete all); delete the entity selected; undo the last one.
         public void KoEntityOperate(int operation, int param)
         {
-            if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL || operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL) { texts.Clear(); calcs.Clear(); }
-            modified = 1;
-            Invalidate();
+            bool overScreen = workingMode == KoDrawLib.IVD.WorkingMode.Draw;
+            if (operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL || overScreen && operation == (int)KoDrawLib.EDrawEntityOperMode.OTK_KEY_DELETE_ALL) { texts.Clear(); calcs.Clear(); }
+            else if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL) calcs.Remove(selected);
+            else if (operation == (int)KoDrawLib.enumEntityOperate.KMO_UNDO && calcs.Count > 0) calcs.RemoveAt(calcs.Count - 1);
+            selected = null;
+            Redraw();
         }
-        public void KoDeleteAllTag() { texts.Clear(); Invalidate(); }
-        public string KoGetTagInfo() => string.Join("\n", texts.Select(t => t.Text));
+        public void KoDeleteAllTag() { texts.Clear(); tags.Clear(); Invalidate(); }
+        // A click with the tag tool: the picture's colour there is kept with the tag.
+        void AddTag(PointF p)
+        {
+            int x = (int)p.X, y = (int)p.Y;
+            if (x < 0 || y < 0 || x >= image.Width || y >= image.Height) return;
+            tags.Add(new Tag { X = x, Y = y, Rgb = ColorTranslator.ToWin32(image.GetPixel(x, y)) });
+            Redraw();
+        }
+        // The tags as the program reads them: a JSON file of [{"idx","rgb","x","y"}, ...] (the program deletes it after reading),
+        // or "" with no tags.
+        public string KoGetTagInfo()
+        {
+            var all = tags.ToArray();
+            if (all.Length == 0) return "";
+            string file = Path.Combine(Path.GetTempPath(), "KoDrawTags" + GetHashCode() + ".json");
+            File.WriteAllText(file, "[" + string.Join(",", all.Select((t, i) => "{\"idx\":" + (i + 1) + ",\"rgb\":" + t.Rgb + ",\"x\":" + t.X + ",\"y\":" + t.Y + "}")) + "]");
+            return file;
+        }
+        // A click with the text tool: the program's own text box when it shows one (OnShowTextEdit), otherwise a box on the
+        // canvas whose text is kept where it was clicked when Enter is pressed or the box is left.
+        void EditText(PointF at, Point screen)
+        {
+            if (OnShowTextEdit != null) { OnShowTextEdit(this, new _DKoDrawEvents_OnShowTextEditEvent(1, 0, 0, "", 0, screen.X, screen.Y, screen.X, screen.Y)); return; }
+            var box = new TextBox { Location = screen, Width = 200 };
+            EventHandler done = null;
+            done = (s, e) =>
+            {
+                if (box.Tag != null) return;
+                box.Tag = at;
+                if (box.Text != "") calcs.Add(new CalcEntity { Type = entityType, From = at, To = at, Text = box.Text });
+                BeginInvoke(new MethodInvoker(box.Dispose));
+                Redraw();
+            };
+            box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) done(s, e); };
+            box.LostFocus += done;
+            Controls.Add(box);
+            box.Focus();
+        }
         public void KoUpdateAllEntity(int state) => Invalidate();
         public void KoUpdateAllText() => Invalidate();
 
@@ -332,31 +464,62 @@ namespace AxKoDrawLib
         }
 
         // ---- drawing over the whole screen / over video windows ----
-        public void KoStartAnyVideoDraw(int x, int y, int width, int height, int videoX, int videoY, int videoWidth, int videoHeight) { workingMode = 3; Bounds = new Rectangle(x, y, width, height); }
+        public void KoStartAnyVideoDraw(int x, int y, int width, int height, int videoX, int videoY, int videoWidth, int videoHeight)
+        {
+            workingMode = 3;
+            Bounds = layerBounds = new Rectangle(x, y, width, height);
+            Form host = FindForm();
+            if (host != null && layerHost != host) { layerHost = host; host.VisibleChanged += (s, e) => ShowLayer(); }
+            ShowLayer();
+        }
         public void KoActiveAnyVideoDrawWnd(int hwnd, int x, int y, int width, int height) => intParams[Key(-11, 0)] = hwnd;
         public void KoAnyVideoDrawMove(int x, int y) => Location = new Point(x, y);
         public void KoAnyVideoDrawZoom(float zoomPercent, int maxPercent) => KoCanvasZoom(zoomPercent, maxPercent);
-        // The layer drawn over the video: the texts on a transparent ground, at the canvas's size.
+        // The layer drawn over the video: the entities and texts on a transparent ground, at the canvas's size.
         public int KoSaveAnyVideoDrawImage(string fileName, int flag)
         {
             if (string.IsNullOrEmpty(fileName)) return 0;
             Size s = image?.Size ?? ClientSize;
             using (var bmp = new Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height)))
             {
-                using (var g = Graphics.FromImage(bmp)) DrawTexts(g, 1f);
+                using (var g = Graphics.FromImage(bmp)) { DrawCalcs(g, 1f); DrawTexts(g, 1f); }
                 bmp.Save(fileName, FormatOf(fileName));
             }
             return 1;
         }
-        public void KoExitAnyVideoDraw() => workingMode = 0;
-        public void KoExitAnyScreenDraw() => workingMode = 0;
+        public void KoExitAnyVideoDraw() { workingMode = 0; ShowLayer(); }
+        public void KoExitAnyScreenDraw() { workingMode = 0; ShowLayer(); }
+
+        // The layer over the screen: the real canvas draws over the screen on a transparent window of its own. The stand-in's
+        // is a plain borderless window (Mono on X11 keeps no transparency key), shown at the rectangle drawing started on
+        // while the program's window is hidden, i.e. when drawing over the desktop; it shows and takes the mouse as the canvas.
+        Form layer, layerHost;
+        Rectangle layerBounds;
+        void ShowLayer()
+        {
+            bool show = workingMode == KoDrawLib.IVD.WorkingMode.Draw && layerHost != null && !layerHost.Visible;
+            if (show && layer == null)
+            {
+                layer = new Form { Name = "AnyScreenDraw", FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
+                layer.BackColor = layer.TransparencyKey = Color.FromArgb(1, 2, 3);
+                layer.Paint += (s, e) => { DrawCalcs(e.Graphics, zoom / 100f, true); DrawTexts(e.Graphics, zoom / 100f); };
+                layer.MouseDown += (s, e) => OnMouseDown(e);
+                layer.MouseMove += (s, e) => OnMouseMove(e);
+                layer.MouseUp += (s, e) => OnMouseUp(e);
+            }
+            if (layer == null) return;
+            layer.Bounds = layerBounds;
+            layer.Visible = show;
+            // The program's tool windows stay above it.
+            if (show) foreach (Form f in Application.OpenForms) if (f != layer && f.Visible && f.TopMost) f.BringToFront();
+        }
         public void KoAnyScreenDrawMove(int fromX, int fromY, int toX, int toY) => Location = new Point(Left + toX - fromX, Top + toY - fromY);
         public void KoAnyScreenDrawRotate(int width, int height, int fromAngle, int toAngle) => KoCanvasRotate(toAngle);
         public void KoAnyScreenDrawZoom(int width, int height, int fromZoom, int toZoom) => SetZoom(toZoom);
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) image?.Dispose();
+            if (disposing) { image?.Dispose(); layer?.Dispose(); }
             base.Dispose(disposing);
         }
     }

@@ -13,11 +13,12 @@ namespace KoDrawLib
         argSetCurveLineType, argSetCurveLineWidth
     }
 
-    // The measuring types keep the numbers the program also passes as plain numbers (48 line ... 90) and reads back as "type=N".
+    // The measuring types keep the numbers the program also passes as plain numbers (48 line, 49 rectangle ... 90) and reads back
+    // as "type=N"; the text and tag tools keep the draw panel's text (29) and the tag tool's number (97).
     public enum EEntityType
     {
-        etNone, etLine, etRectangle = 4, etConcentriCircles = 8, etEllipse, etIsosceles_tri = 13, etPencil, etHighlighter, etText, etTag,
-        etPLine2Line = 28, etLineSeg = 48, etPtoLine = 50, et3PArc, etCircleFix1Point, et3PCircle, etPara, etCalibration, etAngleDim,
+        etNone, etLine, etConcentriCircles = 8, etEllipse, etIsosceles_tri = 13, etPencil, etHighlighter, etText = 29, etTag = 97,
+        etPLine2Line = 28, etLineSeg = 48, etRectangle, etPtoLine, et3PArc, etCircleFix1Point, et3PCircle, etPara, etCalibration, etAngleDim,
         etCircle, etDimLength, etMPLine, etSector = 83, etDimPtos = 85, etFix1PArc, etDimDiameter, etDimRadius, etLinesToDist, etPara2Line
     }
 

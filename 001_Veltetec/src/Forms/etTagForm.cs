@@ -19,6 +19,7 @@ namespace Veltetec
             label1.AutoSize = true;
             lbColor = Make<Label>("lbColor");
             colorControl1 = Make<ColorControl>("colorControl1");
+            colorControl1.Size = new System.Drawing.Size(240, 44);
             lbFontSize = Make<Label>("lbFontSize");
             teFontSize = Make<TrackEditBarEx>("teFontSize");
             btClearAll = Make<Button>("btClearAll");
