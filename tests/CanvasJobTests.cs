@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Reflection;
 using System.Windows.Forms;
 using NPOI.XSSF.UserModel;
@@ -50,20 +52,7 @@ namespace Veltetec.Tests
 
             string report = Path.Combine(root, "report.xlsx");
             form.saveFileDialog.FileName = report;
-            // The save dialog opens on the name given and its Save button is pressed; the question
-            // whether to overwrite the picture is answered with its first button, Overwrite.
-            var answer = new Timer { Interval = 100 };
-            answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
-                    if (question != null) { question.bt1.PerformClick(); return; }
-                    foreach (Control c in f.Controls)
-                        if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
-                }
-            };
-            answer.Start();
+            var answer = Answer();
             Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
             form.DoctoolEdit.SelectedIndex = 2;
             answer.Dispose();
@@ -85,6 +74,112 @@ namespace Veltetec.Tests
                     Assert.True(c.R > 200 && c.G < 60, c.ToString());
                 }
             }
+        }
+
+        /// <summary>
+        /// The draw panel from the start with no camera: the album's picture opens with a double click,
+        /// a click on the rectangle button (Bt4) and a drag draw a rectangle, and saving through the
+        /// edit panel writes it into the picture.
+        /// </summary>
+        [Fact]
+        public void DrawPanelRectangle_IsSavedWithThePicture()
+        {
+            Rectangle drawn = Rectangle.Empty;
+            string picture = FromAlbum("DrawPanelTest", (form, canvas) =>
+            {
+                Click(form.DocdrawTool.Bt4);
+                Assert.True(form.DocdrawTool.Bt4.Selected);
+                drawn = DragOn(canvas, new Point(100, 100), new Point(300, 200));
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            using (var saved = new Bitmap(picture))
+            {
+                Color edge = saved.GetPixel(drawn.X + drawn.Width / 2, drawn.Y), inside = saved.GetPixel(drawn.X + drawn.Width / 2, drawn.Y + drawn.Height / 2);
+                Assert.True(edge.R > 120 && edge.G < 80, edge.ToString());
+                Assert.True(inside.G > 200, inside.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Starts the program with no camera attached over a settings folder of the test's own whose
+        /// picture folder holds one white picture, lets Shown run, opens the picture from the album
+        /// with a double click and hands the form and the canvas showing it to the job; returns the
+        /// picture's path once the window is closed.
+        /// </summary>
+        static string FromAlbum(string name, Action<MainForm, Control> job)
+        {
+            string root = TestSettings.Use(name);
+            string folder = Path.Combine(root, "Veltetec");
+            Directory.CreateDirectory(folder);
+            string picture = Path.Combine(folder, "sample.jpg");
+            using (var bmp = new Bitmap(640, 480))
+            {
+                using (var g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+                bmp.Save(picture, ImageFormat.Jpeg);
+            }
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
+            bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;
+            AppSetZentatoId.Variables.IsSanpShotAudio = false;
+            ExceptionDispatchInfo failure = null;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            Timer answer = Answer();
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    ListViewItem item = form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg");
+                    item.Selected = true;
+                    Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    Assert.EndsWith("sample.jpg", form.frame.CurFilePath[0]);
+                    job(form, form.pnDoc1);
+                }
+                catch (Exception ex) { failure = ExceptionDispatchInfo.Capture(ex); }
+                form.Close();
+            }));
+            Application.Run(form);
+            answer.Dispose();
+            Application.RemoveMessageFilter(form);
+            AppSetZentatoId.Variables.IsSanpShotAudio = sound;
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
+            failure?.Throw();
+            return picture;
+        }
+
+        /// <summary>
+        /// Answers what the program asks while it runs: a save dialog opens on the name given and its
+        /// Save button is pressed; the question whether to overwrite the picture is answered with its
+        /// first button, Overwrite.
+        /// </summary>
+        static Timer Answer()
+        {
+            var answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
+                    if (question != null) { question.bt1.PerformClick(); return; }
+                    foreach (Control c in f.Controls)
+                        if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
+        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
+
+        /// <summary>A drag over the canvas between two points of its picture; answers where they land on it, as its zoom rounds them.</summary>
+        static Rectangle DragOn(Control canvas, Point from, Point to)
+        {
+            int zoom = ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0);
+            Point a = new Point(from.X * zoom / 100, from.Y * zoom / 100), b = new Point(to.X * zoom / 100, to.Y * zoom / 100);
+            Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+            Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
+            Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+            return Rectangle.FromLTRB(a.X * 100 / zoom, a.Y * 100 / zoom, b.X * 100 / zoom, b.Y * 100 / zoom);
         }
 
         static void Drag(Control canvas, int length)
