@@ -84,7 +84,7 @@ namespace Veltetec.Tests
         [Fact]
         public void DrawPanelRectangle_IsSavedWithThePicture()
         {
-            Rectangle drawn = Rectangle.Empty;
+            RectangleF drawn = RectangleF.Empty;
             string picture = FromAlbum("DrawPanelTest", (form, canvas) =>
             {
                 Click(form.DocdrawTool.Bt4);
@@ -94,10 +94,52 @@ namespace Veltetec.Tests
             });
             using (var saved = new Bitmap(picture))
             {
-                Color edge = saved.GetPixel(drawn.X + drawn.Width / 2, drawn.Y), inside = saved.GetPixel(drawn.X + drawn.Width / 2, drawn.Y + drawn.Height / 2);
+                Color edge = saved.GetPixel((int)(drawn.X + drawn.Width / 2), (int)drawn.Y), inside = saved.GetPixel((int)(drawn.X + drawn.Width / 2), (int)(drawn.Y + drawn.Height / 2));
                 Assert.True(edge.R > 120 && edge.G < 80, edge.ToString());
                 Assert.True(inside.G > 200, inside.ToString());
             }
+        }
+
+        /// <summary>
+        /// The object panel's delete: of two rectangles drawn, the one picked with the cursor button
+        /// (Bt0) and a click on it goes with a click on delete (Bt1); the saved picture keeps the other.
+        /// </summary>
+        [Fact]
+        public void ObjectPanelDelete_RemovesThePickedShape()
+        {
+            RectangleF kept = RectangleF.Empty, deleted = RectangleF.Empty;
+            string picture = FromAlbum("ObjectDeleteTest", (form, canvas) =>
+            {
+                Click(form.DocdrawTool.Bt4);
+                kept = DragOn(canvas, new Point(100, 100), new Point(300, 200));
+                deleted = DragOn(canvas, new Point(100, 300), new Point(300, 400));
+                Click(form.DocobjectTool.Bt0);
+                DragOn(canvas, deleted.Location, deleted.Location);
+                Click(form.DocobjectTool.Bt1);
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            using (var saved = new Bitmap(picture))
+            {
+                Color edge = saved.GetPixel((int)(kept.X + kept.Width / 2), (int)kept.Y), gone = saved.GetPixel((int)(deleted.X + deleted.Width / 2), (int)deleted.Y);
+                Assert.True(edge.R > 120 && edge.G < 80, edge.ToString());
+                Assert.True(gone.G > 200, gone.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The measuring rectangle (measure panel Bt5): a drag shows its width, height and area in
+        /// the result list, in picture pixels with no calibration chosen.
+        /// </summary>
+        [Fact]
+        public void MeasuringRectangle_ShowsItsSidesAndArea()
+        {
+            FromAlbum("RectangleMeasureTest", (form, canvas) =>
+            {
+                Click(form.Docmeasure.Bt5);
+                RectangleF r = DragOn(canvas, new Point(100, 100), new Point(300, 250));
+                Assert.Contains("1Rectangle\r\nWidth=" + r.Width.ToString("F0") + "px\r\nHeight=" + r.Height.ToString("F0") + "px\r\nArea="
+                    + ((double)r.Width * r.Height).ToString("F0") + "px²", form.tbResult.Text);
+            });
         }
 
         /// <summary>
@@ -129,10 +171,14 @@ namespace Veltetec.Tests
             {
                 try
                 {
-                    ListViewItem item = form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg");
-                    item.Selected = true;
-                    Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    // The first double click turns to the Doc page (the album reloads), the second opens the picture there.
+                    for (int i = 0; i < 2; i++)
+                    {
+                        form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
+                        Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                    }
                     Assert.EndsWith("sample.jpg", form.frame.CurFilePath[0]);
+                    Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
                     job(form, form.pnDoc1);
                 }
                 catch (Exception ex) { failure = ExceptionDispatchInfo.Capture(ex); }
@@ -172,14 +218,14 @@ namespace Veltetec.Tests
         static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
 
         /// <summary>A drag over the canvas between two points of its picture; answers where they land on it, as its zoom rounds them.</summary>
-        static Rectangle DragOn(Control canvas, Point from, Point to)
+        static RectangleF DragOn(Control canvas, PointF from, PointF to)
         {
             int zoom = ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0);
-            Point a = new Point(from.X * zoom / 100, from.Y * zoom / 100), b = new Point(to.X * zoom / 100, to.Y * zoom / 100);
+            Point a = new Point((int)from.X * zoom / 100, (int)from.Y * zoom / 100), b = new Point((int)to.X * zoom / 100, (int)to.Y * zoom / 100);
             Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
             Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
             Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
-            return Rectangle.FromLTRB(a.X * 100 / zoom, a.Y * 100 / zoom, b.X * 100 / zoom, b.Y * 100 / zoom);
+            return RectangleF.FromLTRB(a.X * 100f / zoom, a.Y * 100f / zoom, b.X * 100f / zoom, b.Y * 100f / zoom);
         }
 
         static void Drag(Control canvas, int length)
