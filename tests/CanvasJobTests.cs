@@ -143,6 +143,67 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The tag count report: the measure panel's tag button (Bt22) opens the tag form, three clicks
+        /// on the picture tag three points, and the form's Export writes an .xlsx that holds their
+        /// count and each point's number, place and brightness (the picture is white there).
+        /// </summary>
+        [Fact]
+        public void TagReport_HoldsTheClickedTags()
+        {
+            var clicked = new[] { new Point(100, 100), new Point(300, 200), new Point(500, 400) };
+            var tagged = new PointF[3];
+            FromAlbum("TagReportTest", (form, canvas) =>
+            {
+                Click(form.Docmeasure.Bt22);
+                for (int i = 0; i < 3; i++) tagged[i] = DragOn(canvas, clicked[i], clicked[i]).Location;
+                Application.OpenForms.OfType<etTagForm>().Single().btOutput.PerformClick();
+            });
+            string report = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "VeltetecTagReportTest", "Veltetec"), "*.xlsx").Single();
+            using (var fs = File.OpenRead(report))
+            {
+                var rows = Enumerable.Range(0, 80).Select(new XSSFWorkbook(fs).GetSheetAt(0).GetRow).Where(r => r != null).ToList();
+                int count = rows.FindIndex(r => r.GetCell(0)?.ToString() == "Number of points");
+                Assert.Equal(3, rows[count + 1].GetCell(0).NumericCellValue);
+                int header = rows.FindIndex(r => r.GetCell(0)?.ToString() == "No.");
+                for (int i = 0; i < 3; i++)
+                {
+                    var row = rows[header + 1 + i];
+                    Assert.Equal(new double[] { i + 1, (int)tagged[i].X, (int)tagged[i].Y }, Enumerable.Range(0, 3).Select(c => row.GetCell(c).NumericCellValue));
+                    Assert.True(row.GetCell(3).NumericCellValue > 240);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drawing over the desktop: the desktop button hides the main window and shows the tool box;
+        /// after a click on its pencil a drag on the drawing layer draws a red line that is on the
+        /// screen, over the desktop; the tool box's exit brings the main window back and the layer goes.
+        /// </summary>
+        [Fact]
+        public void DesktopPencil_DrawsOverTheScreen()
+        {
+            Run("DesktopDrawTest", form =>
+            {
+                Call(form.btDianPingNew, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(form.Visible);
+                ToolBoxForm box = Application.OpenForms.OfType<ToolBoxForm>().Single();
+                Click(box.fulldrawTool1.BtPencil);
+                Form layer = Application.OpenForms.Cast<Form>().Single(f => f.Name == "AnyScreenDraw" && f.Visible);
+                DragOn(layer, new Point(100, 100), new Point(300, 100));
+                layer.Refresh();
+                using (var shot = new Bitmap(1, 1))
+                {
+                    using (var g = Graphics.FromImage(shot)) g.CopyFromScreen(layer.PointToScreen(new Point(200, 100)), Point.Empty, shot.Size);
+                    Color c = shot.GetPixel(0, 0);
+                    Assert.True(c.R > 200 && c.G < 60, c.ToString());
+                }
+                box.btExit.PerformClick();
+                Assert.True(form.Visible);
+                Assert.False(layer.Visible);
+            });
+        }
+
+        /// <summary>
         /// Starts the program with no camera attached over a settings folder of the test's own whose
         /// picture folder holds one white picture, lets Shown run, opens the picture from the album
         /// with a double click and hands the form and the canvas showing it to the job; returns the
@@ -150,14 +211,35 @@ namespace Veltetec.Tests
         /// </summary>
         static string FromAlbum(string name, Action<MainForm, Control> job)
         {
+            string picture = null;
+            Run(name, form =>
+            {
+                // The first double click turns to the Doc page (the album reloads), the second opens the picture there.
+                for (int i = 0; i < 2; i++)
+                {
+                    form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
+                    Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                }
+                picture = form.frame.CurFilePath[0];
+                Assert.EndsWith("sample.jpg", picture);
+                Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
+                job(form, form.pnDoc1);
+            });
+            return picture;
+        }
+
+        /// <summary>
+        /// Starts the program with no camera attached over a settings folder of the test's own whose
+        /// picture folder holds one white picture, and runs the job once Shown has run to its end.
+        /// </summary>
+        static void Run(string name, Action<MainForm> job)
+        {
             string root = TestSettings.Use(name);
-            string folder = Path.Combine(root, "Veltetec");
-            Directory.CreateDirectory(folder);
-            string picture = Path.Combine(folder, "sample.jpg");
+            Directory.CreateDirectory(Path.Combine(root, "Veltetec"));
             using (var bmp = new Bitmap(640, 480))
             {
                 using (var g = Graphics.FromImage(bmp)) g.Clear(Color.White);
-                bmp.Save(picture, ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(root, "Veltetec", "sample.jpg"), ImageFormat.Jpeg);
             }
             string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
             Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
@@ -169,18 +251,7 @@ namespace Veltetec.Tests
             Timer answer = Answer();
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
-                try
-                {
-                    // The first double click turns to the Doc page (the album reloads), the second opens the picture there.
-                    for (int i = 0; i < 2; i++)
-                    {
-                        form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
-                        Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
-                    }
-                    Assert.EndsWith("sample.jpg", form.frame.CurFilePath[0]);
-                    Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
-                    job(form, form.pnDoc1);
-                }
+                try { job(form); }
                 catch (Exception ex) { failure = ExceptionDispatchInfo.Capture(ex); }
                 form.Close();
             }));
@@ -190,7 +261,6 @@ namespace Veltetec.Tests
             AppSetZentatoId.Variables.IsSanpShotAudio = sound;
             Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
             failure?.Throw();
-            return picture;
         }
 
         /// <summary>

@@ -419,7 +419,7 @@ namespace AxKoDrawLib
         {
             var all = tags.ToArray();
             if (all.Length == 0) return "";
-            string file = Path.Combine(Path.GetTempPath(), "KoDrawTags" + GetHashCode() + ".json");
+            string file = Path.GetTempFileName();
             File.WriteAllText(file, "[" + string.Join(",", all.Select((t, i) => "{\"idx\":" + (i + 1) + ",\"rgb\":" + t.Rgb + ",\"x\":" + t.X + ",\"y\":" + t.Y + "}")) + "]");
             return file;
         }
