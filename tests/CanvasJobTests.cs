@@ -197,7 +197,7 @@ namespace Veltetec.Tests
                     Color c = shot.GetPixel(0, 0);
                     Assert.True(c.R > 200 && c.G < 60, c.ToString());
                 }
-                box.btExit.PerformClick();
+                Click(box.btExit);
                 Assert.True(form.Visible);
                 Assert.False(layer.Visible);
             });
@@ -287,10 +287,13 @@ namespace Veltetec.Tests
 
         static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
 
-        /// <summary>A drag over the canvas between two points of its picture; answers where they land on it, as its zoom rounds them.</summary>
+        /// <summary>
+        /// A drag over the canvas between two points of its picture (over the drawing layer, between two of its points);
+        /// answers where they land on it, as the canvas's zoom rounds them.
+        /// </summary>
         static RectangleF DragOn(Control canvas, PointF from, PointF to)
         {
-            int zoom = ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0);
+            int zoom = (canvas as AxKoDrawLib.AxKoDraw)?.KoCanvasZoom(0) ?? 100;
             Point a = new Point((int)from.X * zoom / 100, (int)from.Y * zoom / 100), b = new Point((int)to.X * zoom / 100, (int)to.Y * zoom / 100);
             Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
             Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));

@@ -111,8 +111,9 @@ namespace AxKoDrawLib
             Invalidate();
             layer?.Invalidate();
         }
-        // A drag ends here: a drawn line is kept; the calibration tool reports the length in picture pixels, every other
-        // measuring type becomes an entity whose length is reported in the current calibration's unit (in pixels without one).
+        // A drag ends here: a drawn line or shape is kept; the calibration tool reports the length in picture pixels, every
+        // other measuring type becomes an entity whose length (the rectangle: sides and area) is reported in the current
+        // calibration's unit (in pixels without one).
         void EndMeasure(PointF to)
         {
             var c = new CalcEntity { Type = entityType, From = dragFrom.Value, To = to };
@@ -191,7 +192,8 @@ namespace AxKoDrawLib
         void DrawScale(Graphics g, float scale, Pen pen, Brush brush)
         {
             var d = demarcates.FirstOrDefault(x => x.Id == currentDemarcate);
-            if (showScale != 1 || d == null || d.DstLength <= 0 || !floatParams.TryGetValue((int)KoDrawLib.KO_FLOAT_TYPES.KP_CM_SCALE_LENGTH, out float length)) return;
+            if (showScale != 1 || d == null || d.DstLength <= 0 || !floatParams.TryGetValue((int)KoDrawLib.KO_FLOAT_TYPES.KP_CM_SCALE_LENGTH, out float length)
+                || length <= 0 || float.IsInfinity(length)) return;
             SizeF area = image?.Size ?? new SizeF(ClientSize.Width * 100f / zoom, ClientSize.Height * 100f / zoom);
             float bar = length * d.SrcLength / d.DstLength * scale, right = area.Width * scale - 20, bottom = area.Height * scale - 20;
             g.DrawLine(pen, right - bar, bottom, right, bottom);
@@ -427,7 +429,8 @@ namespace AxKoDrawLib
         // canvas whose text is kept where it was clicked when Enter is pressed or the box is left.
         void EditText(PointF at, Point screen)
         {
-            if (OnShowTextEdit != null) { OnShowTextEdit(this, new _DKoDrawEvents_OnShowTextEditEvent(1, 0, 0, "", 0, screen.X, screen.Y, screen.X, screen.Y)); return; }
+            // The program's box hands its text back through KoAddText at the point it was given: the picture's point.
+            if (OnShowTextEdit != null) { OnShowTextEdit(this, new _DKoDrawEvents_OnShowTextEditEvent(1, 0, 0, "", 0, (int)at.X, (int)at.Y, (int)at.X, (int)at.Y)); return; }
             var box = new TextBox { Location = screen, Width = 200 };
             EventHandler done = null;
             done = (s, e) =>
@@ -491,8 +494,8 @@ namespace AxKoDrawLib
         public void KoExitAnyScreenDraw() { workingMode = 0; ShowLayer(); }
 
         // The layer over the screen: the real canvas draws over the screen on a transparent window of its own. The stand-in's
-        // is a plain borderless window (Mono on X11 keeps no transparency key), shown at the rectangle drawing started on
-        // while the program's window is hidden, i.e. when drawing over the desktop; it shows and takes the mouse as the canvas.
+        // is a plain dark borderless window (Mono on X11 has no transparent windows), shown at the rectangle drawing started
+        // on while the program's window is hidden, i.e. when drawing over the desktop; it shows and takes the mouse as the canvas.
         Form layer, layerHost;
         Rectangle layerBounds;
         void ShowLayer()
@@ -501,7 +504,7 @@ namespace AxKoDrawLib
             if (show && layer == null)
             {
                 layer = new Form { Name = "AnyScreenDraw", FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
-                layer.BackColor = layer.TransparencyKey = Color.FromArgb(1, 2, 3);
+                layer.BackColor = Color.Black;
                 layer.Paint += (s, e) => { DrawCalcs(e.Graphics, zoom / 100f, true); DrawTexts(e.Graphics, zoom / 100f); };
                 layer.MouseDown += (s, e) => OnMouseDown(e);
                 layer.MouseMove += (s, e) => OnMouseMove(e);
