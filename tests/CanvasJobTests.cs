@@ -152,13 +152,13 @@ namespace Veltetec.Tests
         {
             var clicked = new[] { new Point(100, 100), new Point(300, 200), new Point(500, 400) };
             var tagged = new PointF[3];
-            FromAlbum("TagReportTest", (form, canvas) =>
+            string picture = FromAlbum("TagReportTest", (form, canvas) =>
             {
                 Click(form.Docmeasure.Bt22);
                 for (int i = 0; i < 3; i++) tagged[i] = DragOn(canvas, clicked[i], clicked[i]).Location;
                 Application.OpenForms.OfType<etTagForm>().Single().btOutput.PerformClick();
             });
-            string report = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "VeltetecTagReportTest", "Veltetec"), "*.xlsx").Single();
+            string report = Directory.GetFiles(Path.GetDirectoryName(picture.Replace('\\', '/')), "*.xlsx").Single();
             using (var fs = File.OpenRead(report))
             {
                 var rows = Enumerable.Range(0, 80).Select(new XSSFWorkbook(fs).GetSheetAt(0).GetRow).Where(r => r != null).ToList();
