@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Reflection;
 using System.Windows.Forms;
 using NPOI.XSSF.UserModel;
@@ -50,20 +52,7 @@ namespace Veltetec.Tests
 
             string report = Path.Combine(root, "report.xlsx");
             form.saveFileDialog.FileName = report;
-            // The save dialog opens on the name given and its Save button is pressed; the question
-            // whether to overwrite the picture is answered with its first button, Overwrite.
-            var answer = new Timer { Interval = 100 };
-            answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
-                    if (question != null) { question.bt1.PerformClick(); return; }
-                    foreach (Control c in f.Controls)
-                        if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
-                }
-            };
-            answer.Start();
+            var answer = Answer();
             Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
             form.DoctoolEdit.SelectedIndex = 2;
             answer.Dispose();
@@ -85,6 +74,231 @@ namespace Veltetec.Tests
                     Assert.True(c.R > 200 && c.G < 60, c.ToString());
                 }
             }
+        }
+
+        /// <summary>
+        /// The draw panel from the start with no camera: the album's picture opens with a double click,
+        /// a click on the rectangle button (Bt4) and a drag draw a rectangle, and saving through the
+        /// edit panel writes it into the picture.
+        /// </summary>
+        [Fact]
+        public void DrawPanelRectangle_IsSavedWithThePicture()
+        {
+            RectangleF drawn = RectangleF.Empty;
+            string picture = FromAlbum("DrawPanelTest", (form, canvas) =>
+            {
+                Click(form.DocdrawTool.Bt4);
+                Assert.True(form.DocdrawTool.Bt4.Selected);
+                drawn = DragOn(canvas, new Point(100, 100), new Point(300, 200));
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            using (var saved = new Bitmap(picture))
+            {
+                Color edge = saved.GetPixel((int)(drawn.X + drawn.Width / 2), (int)drawn.Y), inside = saved.GetPixel((int)(drawn.X + drawn.Width / 2), (int)(drawn.Y + drawn.Height / 2));
+                Assert.True(edge.R > 120 && edge.G < 80, edge.ToString());
+                Assert.True(inside.G > 200, inside.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The object panel's delete: of two rectangles drawn, the one picked with the cursor button
+        /// (Bt0) and a click on it goes with a click on delete (Bt1); the saved picture keeps the other.
+        /// </summary>
+        [Fact]
+        public void ObjectPanelDelete_RemovesThePickedShape()
+        {
+            RectangleF kept = RectangleF.Empty, deleted = RectangleF.Empty;
+            string picture = FromAlbum("ObjectDeleteTest", (form, canvas) =>
+            {
+                Click(form.DocdrawTool.Bt4);
+                kept = DragOn(canvas, new Point(100, 100), new Point(300, 200));
+                deleted = DragOn(canvas, new Point(100, 300), new Point(300, 400));
+                Click(form.DocobjectTool.Bt0);
+                DragOn(canvas, deleted.Location, deleted.Location);
+                Click(form.DocobjectTool.Bt1);
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            using (var saved = new Bitmap(picture))
+            {
+                Color edge = saved.GetPixel((int)(kept.X + kept.Width / 2), (int)kept.Y), gone = saved.GetPixel((int)(deleted.X + deleted.Width / 2), (int)deleted.Y);
+                Assert.True(edge.R > 120 && edge.G < 80, edge.ToString());
+                Assert.True(gone.G > 200, gone.ToString());
+            }
+        }
+
+        /// <summary>
+        /// The measuring rectangle (measure panel Bt5): a drag shows its width, height and area in
+        /// the result list, in picture pixels with no calibration chosen.
+        /// </summary>
+        [Fact]
+        public void MeasuringRectangle_ShowsItsSidesAndArea()
+        {
+            FromAlbum("RectangleMeasureTest", (form, canvas) =>
+            {
+                Click(form.Docmeasure.Bt5);
+                RectangleF r = DragOn(canvas, new Point(100, 100), new Point(300, 250));
+                Assert.Contains("1Rectangle\r\nWidth=" + r.Width.ToString("F0") + "px\r\nHeight=" + r.Height.ToString("F0") + "px\r\nArea="
+                    + ((double)r.Width * r.Height).ToString("F0") + "px²", form.tbResult.Text);
+            });
+        }
+
+        /// <summary>
+        /// The tag count report: the measure panel's tag button (Bt22) opens the tag form, three clicks
+        /// on the picture tag three points, and the form's Export writes an .xlsx that holds their
+        /// count and each point's number, place and brightness (the picture is white there).
+        /// </summary>
+        [Fact]
+        public void TagReport_HoldsTheClickedTags()
+        {
+            var clicked = new[] { new Point(100, 100), new Point(300, 200), new Point(500, 400) };
+            var tagged = new PointF[3];
+            string picture = FromAlbum("TagReportTest", (form, canvas) =>
+            {
+                Click(form.Docmeasure.Bt22);
+                for (int i = 0; i < 3; i++) tagged[i] = DragOn(canvas, clicked[i], clicked[i]).Location;
+                Application.OpenForms.OfType<etTagForm>().Single().btOutput.PerformClick();
+            });
+            string report = Directory.GetFiles(Path.GetDirectoryName(picture.Replace('\\', '/')), "*.xlsx").Single();
+            using (var fs = File.OpenRead(report))
+            {
+                var rows = Enumerable.Range(0, 80).Select(new XSSFWorkbook(fs).GetSheetAt(0).GetRow).Where(r => r != null).ToList();
+                int count = rows.FindIndex(r => r.GetCell(0)?.ToString() == "Number of points");
+                Assert.Equal(3, rows[count + 1].GetCell(0).NumericCellValue);
+                int header = rows.FindIndex(r => r.GetCell(0)?.ToString() == "No.");
+                for (int i = 0; i < 3; i++)
+                {
+                    var row = rows[header + 1 + i];
+                    Assert.Equal(new double[] { i + 1, (int)tagged[i].X, (int)tagged[i].Y }, Enumerable.Range(0, 3).Select(c => row.GetCell(c).NumericCellValue));
+                    Assert.True(row.GetCell(3).NumericCellValue > 240);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Drawing over the desktop: the desktop button hides the main window and shows the tool box;
+        /// after a click on its pencil a drag on the drawing layer draws a red line that is on the
+        /// screen, over the desktop; the tool box's exit brings the main window back and the layer goes.
+        /// </summary>
+        [Fact]
+        public void DesktopPencil_DrawsOverTheScreen()
+        {
+            Run("DesktopDrawTest", form =>
+            {
+                Call(form.btDianPingNew, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(form.Visible);
+                ToolBoxForm box = Application.OpenForms.OfType<ToolBoxForm>().Single();
+                Click(box.fulldrawTool1.BtPencil);
+                Form layer = Application.OpenForms.Cast<Form>().Single(f => f.Name == "AnyScreenDraw" && f.Visible);
+                DragOn(layer, new Point(100, 100), new Point(300, 100));
+                layer.Refresh();
+                using (var shot = new Bitmap(1, 1))
+                {
+                    using (var g = Graphics.FromImage(shot)) g.CopyFromScreen(layer.PointToScreen(new Point(200, 100)), Point.Empty, shot.Size);
+                    Color c = shot.GetPixel(0, 0);
+                    Assert.True(c.R > 200 && c.G < 60, c.ToString());
+                }
+                Click(box.btExit);
+                Assert.True(form.Visible);
+                Assert.False(layer.Visible);
+            });
+        }
+
+        /// <summary>
+        /// Starts the program with no camera attached over a settings folder of the test's own whose
+        /// picture folder holds one white picture, lets Shown run, opens the picture from the album
+        /// with a double click and hands the form and the canvas showing it to the job; returns the
+        /// picture's path once the window is closed.
+        /// </summary>
+        static string FromAlbum(string name, Action<MainForm, Control> job)
+        {
+            string picture = null;
+            Run(name, form =>
+            {
+                // The first double click turns to the Doc page (the album reloads), the second opens the picture there.
+                for (int i = 0; i < 2; i++)
+                {
+                    form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
+                    Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                }
+                picture = form.frame.CurFilePath[0];
+                Assert.EndsWith("sample.jpg", picture);
+                Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
+                job(form, form.pnDoc1);
+            });
+            return picture;
+        }
+
+        /// <summary>
+        /// Starts the program with no camera attached over a settings folder of the test's own whose
+        /// picture folder holds one white picture, and runs the job once Shown has run to its end.
+        /// </summary>
+        static void Run(string name, Action<MainForm> job)
+        {
+            string root = TestSettings.Use(name);
+            Directory.CreateDirectory(Path.Combine(root, "Veltetec"));
+            using (var bmp = new Bitmap(640, 480))
+            {
+                using (var g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+                bmp.Save(Path.Combine(root, "Veltetec", "sample.jpg"), ImageFormat.Jpeg);
+            }
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
+            bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;
+            AppSetZentatoId.Variables.IsSanpShotAudio = false;
+            ExceptionDispatchInfo failure = null;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            Timer answer = Answer();
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                try { job(form); }
+                catch (Exception ex) { failure = ExceptionDispatchInfo.Capture(ex); }
+                form.Close();
+            }));
+            Application.Run(form);
+            answer.Dispose();
+            Application.RemoveMessageFilter(form);
+            AppSetZentatoId.Variables.IsSanpShotAudio = sound;
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
+            failure?.Throw();
+        }
+
+        /// <summary>
+        /// Answers what the program asks while it runs: a save dialog opens on the name given and its
+        /// Save button is pressed; the question whether to overwrite the picture is answered with its
+        /// first button, Overwrite.
+        /// </summary>
+        static Timer Answer()
+        {
+            var answer = new Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
+                    if (question != null) { question.bt1.PerformClick(); return; }
+                    foreach (Control c in f.Controls)
+                        if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
+        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
+
+        /// <summary>
+        /// A drag over the canvas between two points of its picture (over the drawing layer, between two of its points);
+        /// answers where they land on it, as the canvas's zoom rounds them.
+        /// </summary>
+        static RectangleF DragOn(Control canvas, PointF from, PointF to)
+        {
+            int zoom = (canvas as AxKoDrawLib.AxKoDraw)?.KoCanvasZoom(0) ?? 100;
+            Point a = new Point((int)from.X * zoom / 100, (int)from.Y * zoom / 100), b = new Point((int)to.X * zoom / 100, (int)to.Y * zoom / 100);
+            Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+            Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
+            Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+            return RectangleF.FromLTRB(a.X * 100f / zoom, a.Y * 100f / zoom, b.X * 100f / zoom, b.Y * 100f / zoom);
         }
 
         static void Drag(Control canvas, int length)
