@@ -429,6 +429,8 @@ namespace Veltetec
                 timerSlideshow.Elapsed -= new ElapsedEventHandler(timerSlideshow_Tick);
                 timerSlideshow.Elapsed += new ElapsedEventHandler(timerSlideshow_Tick);
                 timerSlideshow.AutoReset = true;
+                // Each slide stays three seconds.
+                timerSlideshow.Interval = 3000;
                 timerSlideshow.Enabled = true;
                 // The label text of the selected window is parsed as its slot number in
                 // frame.CurFilePath, so Int32.Parse throws if that label does not hold a plain

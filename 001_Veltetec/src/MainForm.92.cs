@@ -1563,6 +1563,10 @@ namespace Veltetec
                         }
                     }
                     break;
+                case 24577:
+                    // The album's refresh message (after a rename): the list is read again from the folder.
+                    mnRightrefresh_Click(mnRightrefresh, null);
+                    break;
             }
             // Every case that ends in break reaches this default handling.
             base.WndProc(ref m);

@@ -281,6 +281,28 @@ namespace Veltetec
             lvDoc.MouseUp -= new System.Windows.Forms.MouseEventHandler(lvDoc_Click);
             lvDoc.MouseUp += new System.Windows.Forms.MouseEventHandler(lvDoc_Click);
 
+            btPrePictrue.Click -= new System.EventHandler(btPreNextPicture_Click);
+            btPrePictrue.Click += new System.EventHandler(btPreNextPicture_Click);
+            btNextPicture.Click -= new System.EventHandler(btPreNextPicture_Click);
+            btNextPicture.Click += new System.EventHandler(btPreNextPicture_Click);
+
+            DoclistThumbnail.SelectedIndexChanged -= new System.EventHandler(DoclistThumbnail_SelectedIndexChanged);
+            DoclistThumbnail.SelectedIndexChanged += new System.EventHandler(DoclistThumbnail_SelectedIndexChanged);
+            mnRightPlay.Click -= new System.EventHandler(mnRightPlay_Click);
+            mnRightPlay.Click += new System.EventHandler(mnRightPlay_Click);
+            mnRightPause.Click -= new System.EventHandler(mnRightPause_Click);
+            mnRightPause.Click += new System.EventHandler(mnRightPause_Click);
+            mnRightStop.Click -= new System.EventHandler(mnRightStop_Click);
+            mnRightStop.Click += new System.EventHandler(mnRightStop_Click);
+            // The slideshow's menu comes up on a right click on the picture (pnDoc1_OnRButtonUP).
+            pnDoc1.OnRButtonUP -= new _DKoDrawEvents_OnRButtonUPEventHandler(pnDoc1_OnRButtonUP);
+            pnDoc1.OnRButtonUP += new _DKoDrawEvents_OnRButtonUPEventHandler(pnDoc1_OnRButtonUP);
+            pnDoc1.OnLButtonDblClk -= new _DKoDrawEvents_OnLButtonDblClkEventHandler(pnDoc1_OnLButtonDblClk);
+            pnDoc1.OnLButtonDblClk += new _DKoDrawEvents_OnLButtonDblClkEventHandler(pnDoc1_OnLButtonDblClk);
+
+            // A rename whose name the list does not show as typed asks this window to refresh the list (WndProc).
+            olv.SetReceiveMsgWnd(this.Handle);
+
             tabMacpic.Bttable1.Click -= new System.EventHandler(this.tabMacpictable1_Click);
             tabMacpic.Bttable1.Click += new System.EventHandler(this.tabMacpictable1_Click);
 
@@ -366,6 +388,14 @@ namespace Veltetec
                         // The window's label text is the index into CurFilePath and rotateDegree;
                         // text that is not a number throws and is swallowed by the catch.
                         curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                        // The picture replaces the live video in the selected window, whichever page
+                        // it is opened from.
+                        if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
+                        {
+                            wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = false;
+                            SetmIPcamAPcScreenNO(curWndIndex, false);
+                        }
+                        wnds.KoWindows[wnds.SelectedWindowIndex].Visible = true;
                         if (frame.AppMode == AppMode.Doc)
                         {
                             // With one screen, video drawing stops and working mode 4 is set
@@ -375,12 +405,6 @@ namespace Veltetec
                                 MultipleScreen.KoExitAnyVideoDraw();
                                 MultipleScreen.KoSetWorkingMode(4);
                             }
-                            if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
-                            {
-                                wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = false;
-                                SetmIPcamAPcScreenNO(curWndIndex, false);
-                            }
-                            wnds.KoWindows[wnds.SelectedWindowIndex].Visible = true;
                             // The same file opened again: if unsaved changes exist the prompt
                             // decides whether to reload; otherwise the view is only re-zoomed and
                             // centred.
@@ -546,6 +570,19 @@ namespace Veltetec
 
             }
 
+        }
+        /// <summary>
+        /// The previous/next picture buttons: the picture before/after the selected window's one in
+        /// the list is selected there and opened as a double click opens it.
+        /// </summary>
+        private void btPreNextPicture_Click(object sender, EventArgs e)
+        {
+            string curFilePath = frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)];
+            string filePath = sender == btPrePictrue ? olv.GetPreFilePath(curFilePath) : olv.GetNextFilePath(curFilePath);
+            if (string.IsNullOrEmpty(filePath)) return;
+            lvDoc.SelectedItems.Clear();
+            olv.SetSlectedFromFileName(Path.GetFileName(filePath));
+            lvDoc_MouseDoubleClick(lvDoc, null);
         }
         /// <summary>
         /// Builds the calibration menu from window 0's text: line 0 is a header with a count and a

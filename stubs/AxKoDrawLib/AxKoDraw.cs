@@ -154,7 +154,22 @@ namespace AxKoDrawLib
             using (var bmp = new Bitmap(image.Width, image.Height))
             {
                 using (var g = Graphics.FromImage(bmp)) { DrawPicture(g, new Rectangle(Point.Empty, image.Size)); DrawCalcs(g, 1f); DrawTexts(g, 1f); }
-                bmp.Save(fileName, FormatOf(fileName));
+                if (FormatOf(fileName) != null) bmp.Save(fileName, FormatOf(fileName));
+                else
+                    // A .pdf is one page of the picture's size that holds the picture (PDFsharp writes it).
+                    using (var png = new MemoryStream())
+                    using (var pdf = new PdfSharp.Pdf.PdfDocument())
+                    {
+                        bmp.Save(png, ImageFormat.Png);
+                        var page = pdf.AddPage();
+                        using (var picture = PdfSharp.Drawing.XImage.FromStream(png))
+                        {
+                            page.Width = PdfSharp.Drawing.XUnit.FromPoint(picture.PointWidth);
+                            page.Height = PdfSharp.Drawing.XUnit.FromPoint(picture.PointHeight);
+                            using (var g = PdfSharp.Drawing.XGraphics.FromPdfPage(page)) g.DrawImage(picture, 0, 0);
+                        }
+                        pdf.Save(fileName);
+                    }
             }
             modified = 0;
             return 1;
@@ -167,6 +182,7 @@ namespace AxKoDrawLib
                 case ".bmp": return ImageFormat.Bmp;
                 case ".tif": case ".tiff": return ImageFormat.Tiff;
                 case ".gif": return ImageFormat.Gif;
+                case ".pdf": return null;
                 default: return ImageFormat.Png;
             }
         }
