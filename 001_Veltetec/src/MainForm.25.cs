@@ -952,7 +952,8 @@ namespace Veltetec
                             // The arguments "-c IPM.Note /a" open a new mail with the file
                             // attached. The short wait gives the mail window time to come up
                             // before control returns.
-                            Process a = Process.Start(this.OutLook_path, "-c IPM.Note /a \"" + filepath + "\"");
+                            // The full path: Mono's Process.Start drops a drive letter ("C:\..." is started as "/..."), stubs/winpath maps it.
+                            Process a = Process.Start(Path.GetFullPath(this.OutLook_path), "-c IPM.Note /a \"" + filepath + "\"");
                             a.WaitForInputIdle();
                             Thread.Sleep(1500);
                         }
