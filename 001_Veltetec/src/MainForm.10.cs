@@ -35,6 +35,7 @@ namespace Veltetec
 					// The picture channel listens on 8199, and the file channel listens on 8299
 					// and broadcasts on the same port. Both share PicUdpListenCB.
 					bool is_ok = mUdp.StartListen(UdpTest.UdpNet.NetComMode.Unicast, 8199, HostIP.ToString(), new UdpTest.UdpNet.CallbackDelegateListenCB(PicUdpListenCB));
+					is_ok = mUdp.ConnectRemote(UdpTest.UdpNet.NetComMode.Broadcast, MAX_SIZE_DEVICE_DESCRIPTION, 8199, NetAddress("Broadcast"));
 					is_ok = mUdp_SnedFile.StartListen(UdpTest.UdpNet.NetComMode.Unicast, 8299, HostIP.ToString(), new UdpTest.UdpNet.CallbackDelegateListenCB(PicUdpListenCB));
 					is_ok = mUdp_SnedFile.ConnectRemote(UdpTest.UdpNet.NetComMode.Broadcast, MAX_SIZE_DEVICE_DESCRIPTION, 8299, NetAddress("Broadcast"));
 					mTeacherIPCam.Clear();

@@ -948,6 +948,11 @@ using ThoughtWorks.QRCode.Codec;
 		}
 		private void WifiDisplay()
 		{
+            if (wifioptionform == null || wifioptionform.IsDisposed)
+            {
+                wifioptionform = new WifiOptionForm();
+                WifiOptionFormInit();
+            }
             if (wifioptionform != null)
             {
                 if (wifioptionform.IsDisposed == false)

@@ -271,6 +271,7 @@ namespace Veltetec
                 // without a byte order mark the reader decodes as UTF-8.
                 StreamReader sr = new StreamReader(response.GetResponseStream(), useAscii);
                 string result = sr.ReadToEnd();
+                response.Close();
                 //把資料讀到destring並拿出我們須要的字
                 //先用"}"做切割，讓搜尋的字串變短減短resoures
                 //不做切割直接用IndexOf搜尋也可

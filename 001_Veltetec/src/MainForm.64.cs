@@ -600,6 +600,7 @@ namespace Veltetec
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream(), detectEncoding);
                 strjson = reader.ReadToEnd();
+                response.Close();
                 return strjson;
             }
             catch (Exception)
@@ -624,6 +625,7 @@ namespace Veltetec
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream(), detectEncoding);
                 string getvalue = reader.ReadToEnd();
+                response.Close();
                 if (getvalue.ToLower().Contains("ok")) strjson = true;
                 else strjson = false;
                 return strjson;

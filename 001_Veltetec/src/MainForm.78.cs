@@ -554,8 +554,9 @@ namespace Veltetec
           
         }
         /// <summary>
-        /// Runs on a worker thread. It reads the dialog's checkboxes and then sends the file to
-        /// each remaining device one after another, 10 ms apart.
+        /// Runs on a worker thread. It sends the file to each device left ticked in the dialog
+        /// (the click took the unticked ones out before the dialog closed), one after another,
+        /// 10 ms apart.
         /// </summary>
         public void SendFile()
         {
@@ -566,20 +567,6 @@ namespace Veltetec
             }
             // Nothing is sent and the progress notice is left open when no device was listed.
             if (WorkHome_TempPhoneList.Count == 0) { return; }
-            foreach (CheckBox ck_2 in ToWorkHomeform.flowLayoutPanel1.Controls)
-            {
-                if (ck_2.Checked == false)
-                {
-                    for (int i = 0; i < WorkHome_TempPhoneList.Count; i++)
-                    {
-                        
-                        if (WorkHome_TempPhoneList[i].StudentName.ToString() == ck_2.Name.ToString())
-                        {
-                            WorkHome_TempPhoneList.RemoveAt(i);
-                        }
-                    }
-                }
-            }
             lock (WorkHome_TempPhoneList)
             {
                 string Send_file_path =    toWorkHomeOpenFileDialog.FileName;
@@ -616,8 +603,9 @@ namespace Veltetec
             
         }
         /// <summary>
-        /// Stores the bare file name, restarts the send thread, closes the picker, and shows a new
-        /// progress notice. The copy-and-count check returns early when no device was listed.
+        /// Stores the bare file name, takes the unticked devices out of the list, restarts the
+        /// send thread, closes the picker, and shows a new progress notice. The copy-and-count
+        /// check returns early when no device was listed.
         /// </summary>
         private void ToWorkHomeform_btSendFile_Click(object sender, EventArgs e)
         {
@@ -627,6 +615,13 @@ namespace Veltetec
                 WorkHome_TempPhoneList.Add(toWorkHome_TempPhoneList[ii]);
             }
             if (WorkHome_TempPhoneList.Count == 0) { return; }
+            foreach (CheckBox ck_2 in ToWorkHomeform.flowLayoutPanel1.Controls)
+            {
+                if (ck_2.Checked == false)
+                {
+                    toWorkHome_TempPhoneList.RemoveAll(p => p.StudentName.ToString() == ck_2.Name.ToString());
+                }
+            }
   
             // Aborting the previous send thread means a second click cancels any transfer still in
             // progress, so only one send runs at a time.
@@ -634,15 +629,13 @@ namespace Veltetec
                 SendFile_oThread.Abort();
 
             Send_file_name = toWorkHomeOpenFileDialog.FileName;
-            int pos = toWorkHomeOpenFileDialog.FileName.LastIndexOf("\\");
+            int pos = toWorkHomeOpenFileDialog.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             Send_file_name = Send_file_name.Substring(pos+1);
 
             SendFile_oThread = new System.Threading.Thread(SendFile);   //文件发送线程
             SendFile_oThread.IsBackground = true;
             SendFile_oThread.Start();
 
-            // The send thread starts before this form is closed, because SendFile reads its
-            // checkboxes when it begins.
             if (ToWorkHomeform != null) if (!ToWorkHomeform.IsDisposed) ToWorkHomeform.Close();
 
             // Any earlier notice is closed before it is replaced, so only one notice form exists

@@ -1013,8 +1013,8 @@ namespace Veltetec
 
 
         /// <summary>
-        /// Enables or disables the toolbar and navigation buttons together. The teacher camera and
-        /// the video screen tab are also hidden while disabled.
+        /// Enables or disables the toolbar and navigation buttons together. The teacher camera,
+        /// the video screen tab and the push and pull buttons are also hidden while disabled.
         /// </summary>
         private void Open_DispEnabled(bool b_Enabled)
         {
@@ -1051,7 +1051,7 @@ namespace Veltetec
 
 
 
-            this.btTeacherCamera.Visible = this.tabVideoScreen.Visible = b_Enabled;
+            this.btTeacherCamera.Visible = this.tabVideoScreen.Visible = this.btPush.Visible = this.btPull.Visible = b_Enabled;
 
 
         }

@@ -718,7 +718,7 @@ namespace Veltetec
                 foreach (Veltetec.Connect.NetworkCard one_card in listNetCards)
                 {
                     string card_ip = one_card.IP;
-                    if (!card_ip.Contains("192.168.30")) continue;
+                    if (!card_ip.Contains(NetAddress("CameraSubnet"))) continue;
                     mOnvifLib.Startup((uint)(this.Handle), WM_RunningFindNewIPCam, 0, 0, 0, card_ip);
                     mOnvifLib.EnumDevices(1000);
                     Delay(100);
@@ -771,7 +771,7 @@ namespace Veltetec
                             tmpIndex++;
                             continue;
                         }
-                        if (addr_ip1[0] != "192" || addr_ip1[1] != "168" || addr_ip1[2] != "30")
+                        if (addr_ip1[0] + "." + addr_ip1[1] + "." + addr_ip1[2] != NetAddress("CameraSubnet"))
                         {
                             tmpIndex++;
                             continue;

@@ -418,9 +418,18 @@ namespace Veltetec
             btTeacherCamera_Void();
         }
 
+        /// <summary>
+        /// The teacher camera's button; out of teacher mode the chosen network camera
+        /// (mTeacherIPCam[0]) plays in the first video window, as MainForm.89.cs opens a Wi-Fi camera.
+        /// </summary>
         private void btTeacherCamera_Void()
         {
             btTeacherCamera.Selected = IsTeacherCamera;
+            if (IsTeacherCamera || mTeacherIPCam.Count == 0) return;
+            wnds.SelectedWindowIndex = 0;
+            hw_Players[0].IP = mTeacherIPCam[0].szIp;
+            AForge.Video.MJPEGStream stream = new AForge.Video.MJPEGStream("http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + ":18080/input.json");
+            OpenWiFiCameraVideoSource(stream, hw_Players[0].nwidth, hw_Players[0].nheight);
         }
 
         private bool IsUSBCamera_Previewing()
@@ -938,6 +947,9 @@ namespace Veltetec
             AdtSettingform.btAdSetCancel.Click += btAdSetCancel_Click;
             AdtSettingform.btPage_Setting.Click += AdtSettingform_btPage_Setting_Click;
             AdtSettingform.btPage_About.Click += AdtSettingform_btPage_About_Click;
+            AdtSettingform.btNetWorkTest.Click += AdtSettingform_btNetWorkTest_Click;
+            AdtSettingform.btSetMotorPos.Click += AdtSettingform_btSetMotorPos_Click;
+            AdtSettingform.lbMCUVersion.MouseDown += lbMCUVersion_MouseDown;
             foreach (TipButton bt in new[] { AdtSettingform.btAdSnapPicDirBrowse, AdtSettingform.btAdSnapPdfDirBrowse, AdtSettingform.btAdSnapOcrDirBrowse, AdtSettingform.btAdRecordDirBrowse })
                 bt.Click += OnBtDirBrowse;
         }
@@ -1277,8 +1289,23 @@ namespace Veltetec
                 this.BeginInvoke(new MethodInvoker(() => picLoading.Visible = false));
         }
 
+        /// <summary>
+        /// The chat's picture (an emoji when Str_SendFile_mode is 1, Send_file_name in
+        /// toWorkHomeOpenFileDialog's folder) to every student, as SendFile sends homework, then
+        /// shown in the chat (WM_CREAT_TEXT, which nothing else posts).
+        /// </summary>
         private void Str_SendFile()
         {
+            foreach (Phone student in PhoneList.ToArray())
+            {
+                if (student == null || string.IsNullOrEmpty(student.Phone_IP)) continue;
+                sendfile_to_app s_c = new sendfile_to_app();
+                s_c.to_send = student;
+                s_c.name = Send_file_name + "#老师#";
+                s_c.filename = toWorkHomeOpenFileDialog.FileName;
+                s_c.main();
+            }
+            SendMessage(this.Handle, WM_CREAT_TEXT, 0, 0);
         }
 
         #endregion
@@ -1372,7 +1399,11 @@ namespace Veltetec
 
         private void btPull_Click(object sender, EventArgs e)
         {
-            if (pullForm == null || pullForm.IsDisposed) return;
+            if (pullForm == null || pullForm.IsDisposed)
+            {
+                pullForm = new PullForm();
+                PullFormInit();
+            }
             pullForm.Show(this);
         }
 
@@ -1421,9 +1452,13 @@ namespace Veltetec
             IsToStuditAsking = !IsToStuditAsking;
         }
 
+        /// <summary>The homework file, then the students to send it to (ToWorkHomeform, MainForm.78.cs).</summary>
         private void btToWorkHome_Click(object sender, MouseEventArgs e)
         {
-            toWorkHomeOpenFileDialog.ShowDialog(this);
+            if (toWorkHomeOpenFileDialog.ShowDialog(this) != DialogResult.OK) return;
+            ToWorkHomeform = new ToWorkHomeForm();
+            ToWorkHomeformInit();
+            ToWorkHomeform.Show(this);
         }
 
         private void Str_StudentAskform_FormClosed(object sender, FormClosedEventArgs e) { IsToStuditAsking = false; }
@@ -1441,9 +1476,24 @@ namespace Veltetec
         private void Str_StudentAskform_btNomsg_Click(object sender, MouseEventArgs e) { Str_StudentAskform.textBox3.Clear(); }
         private void Str_StudentAskform_btSnapShot_MouseDown(object sender, MouseEventArgs e) { btTraf_Click(sender, e); }
         private void Str_StudentAskform_btWorkHomeImage_MouseDown(object sender, MouseEventArgs e) { btToWorkHome_Click(sender, e); }
+        /// <summary>
+        /// A text message over the chat link, as the receivers (Recv, Receive in MainForm.77.cs)
+        /// read it: head byte 0, then "sender:text". A student sends it to the teacher
+        /// (ClientSendMsg); the teacher, named as SendFile names it, to every student connected.
+        /// </summary>
         private void Str_StudentAskform_btnSend_Click(object sender, MouseEventArgs e)
         {
             if (Str_StudentAskform.textBox2.Text.Trim() == "") return;
+            if (SocketClient != null && SocketClient.Connected)
+                ClientSendMsg(0, Camera_User_Info.StudentName + ":" + Str_StudentAskform.textBox2.Text);
+            else
+            {
+                byte[] text = System.Text.Encoding.UTF8.GetBytes("老师:" + Str_StudentAskform.textBox2.Text);
+                byte[] buffer = new byte[text.Length + 1];
+                Buffer.BlockCopy(text, 0, buffer, 1, text.Length);
+                lock (listSock)
+                    foreach (Socket student in listSock) student.Send(buffer);
+            }
             Str_StudentAskform.textBox3.AppendText(Str_StudentAskform.textBox2.Text + Environment.NewLine);
             Str_StudentAskform.textBox2.Clear();
         }

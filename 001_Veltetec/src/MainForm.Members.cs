@@ -448,8 +448,8 @@ namespace Veltetec
         private int IPCam_Select_Index;
         private int IPCam_Select_nSubChannel;
         private int IPCam_rotate_degrees_;
-        private System.Net.Sockets.UdpClient IPadToPC_Studet_ONLine_msg;
-        private System.Net.Sockets.UdpClient IPadToPC_udpClient;
+        private System.Net.Sockets.UdpClient IPadToPC_Studet_ONLine_msg = new System.Net.Sockets.UdpClient();
+        private System.Net.Sockets.UdpClient IPadToPC_udpClient = new System.Net.Sockets.UdpClient { EnableBroadcast = true };
         private bool ISmn1ScreenRight_Opened;
         private int ImageDemarcate;
         private System.Net.Sockets.Socket Image_listener;
@@ -928,7 +928,7 @@ namespace Veltetec
         private string filepathLoadImage;
         private string fl_camera = "fl_camera";
         private string listenHostIP;
-        private int listenPort;
+        private int listenPort = 8199;
         private string mTeacherAudioURL;
         private string mTeacherURL;
         private CallbackDelegateVideoSizeCB mVideoSizeCallback;
@@ -977,7 +977,7 @@ namespace Veltetec
         private System.Collections.Generic.List<string> SerialPortlist = new System.Collections.Generic.List<string>();
         private System.Collections.Generic.List<bool> VideoRusIsSnapSave = new System.Collections.Generic.List<bool>();
         private System.Collections.Generic.List<bool> VideoShowRusIsShow = new System.Collections.Generic.List<bool>();
-        private string[] WirelessCamera = new string[9];
+        private string[] WirelessCamera = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat("", MAX_PULL_ADDR_NUM));
         private System.Diagnostics.Stopwatch ZoomRunTime = new System.Diagnostics.Stopwatch();
         private int xw32_GongYe_B_DefalutVal;
         private int xw32_GongYe_Exposure_DefalutVal;

@@ -81,6 +81,18 @@ namespace Veltetec
             
             btInPutToStudet.MouseDown -= btInPutToStudet_Click;
             btInPutToStudet.MouseDown += btInPutToStudet_Click;
+            // The other terminal controls of the same panel (MainForm.97.cs).
+            btTo_Sdut_DiaoDin.Click += btTo_Sdut_DiaoDin_Click;
+            btIsHandUpEnabled.Click += btIsHandUpEnabled_Click;
+            btCloseAPPPowerOff.Click += btCloseAPPPowerOff_Click;
+            btResetYiTeiJi.Click += btResetYiTeiJi_Click;
+            btAPPRest.Click += btAPPRest_Click;
+            btClearAPPUser.Click += btClearAPPUser_Click;
+            btAPPsoftUp.Click += btAPPsoftUp_Click;
+            btAPPOtherSoftSetup.Click += btAPPOtherSoftSetup_Click;
+            btAppIntel.Click += btAppIntel_Click;
+            btBlackScreen.Click += btBlackScreen_Click;
+            btSdut_Camera_SnapShot.Click += btSdut_Camera_SnapShot_Click;
         
             btIsVideoParam.BackColor = this.BackColor;
             btIsVideoParam.ForeColor = this.ForeColor;

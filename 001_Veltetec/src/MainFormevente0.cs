@@ -154,11 +154,11 @@ namespace Veltetec
 					// listed by DisplayUserName.
 					if (this.SelectIPCamList[num6].DeviceType == DVS_MACHINE_TYPE.USBCamer1200Network)
 					{
-						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].SSID, Rs.GetEmbeddedResourceImage(path+"返回预览.png"));
+						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].SSID, Rs.GetEmbeddedResourceImage(path+"返回预览.png"), new EventHandler(this.selectCameraListMenuStrip_IPCam_Click));
 					}
 					else
 					{
-						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].DisplayUserName, Rs.GetEmbeddedResourceImage(path+"返回预览.png"));
+						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].DisplayUserName, Rs.GetEmbeddedResourceImage(path+"返回预览.png"), new EventHandler(this.selectCameraListMenuStrip_IPCam_Click));
 					}
 				}
 				if (this.IsTwoCameraVoid())
@@ -213,6 +213,14 @@ namespace Veltetec
 			// menu's Width is read before it is shown.
 			this.selectCameraListMenuStrip.Show(point.X - this.selectCameraListMenuStrip.Width, point.Y);
 			this.selectCameraListMenuStrip.AutoClose = true;
+		}
+
+		/// <summary>
+		/// A network camera of the menu: its item's index is its place in SelectIPCamList.
+		/// </summary>
+		private void selectCameraListMenuStrip_IPCam_Click(object sender, EventArgs e)
+		{
+			this.OpenOneRtspCamera((ToolStripMenuItem)sender, this.selectCameraListMenuStrip.Items.IndexOf((ToolStripItem)sender));
 		}
 
 		/// <summary>
@@ -356,11 +364,11 @@ namespace Veltetec
 					string path = SetIcoPath(3);
 					if (this.SelectIPCamList[num6].DeviceType == DVS_MACHINE_TYPE.USBCamer1200Network)
 					{
-						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].SSID, Rs.GetEmbeddedResourceImage(path+"返回预览.png"));
+						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].SSID, Rs.GetEmbeddedResourceImage(path+"返回预览.png"), new EventHandler(this.selectCameraListMenuStrip_IPCam_Click));
 					}
 					else
 					{
-						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].DisplayUserName, Rs.GetEmbeddedResourceImage(path+"返回预览.png"));
+						this.selectCameraListMenuStrip.Items.Add(this.SelectIPCamList[num6].DisplayUserName, Rs.GetEmbeddedResourceImage(path+"返回预览.png"), new EventHandler(this.selectCameraListMenuStrip_IPCam_Click));
 					}
 				}
 				if (this.IsTwoCameraVoid())

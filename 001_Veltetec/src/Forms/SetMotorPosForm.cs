@@ -60,7 +60,8 @@ namespace Veltetec
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.Manual;
             ShowInTaskbar = false;
-            motor.ReadStatus();
+            // Asked once the window exists, so the reply has a label to land on.
+            Shown += (s, e) => motor.ReadStatus();
         }
 
         private void OnPositionChanged(int value)

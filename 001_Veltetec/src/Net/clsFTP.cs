@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Reflection;
 
 namespace Veltetec
 {
@@ -35,7 +36,8 @@ namespace Veltetec
         {
             Uri target = new Uri(folder, Path.GetFileName(localFile));
             var client = new WebClient { Credentials = credential };
-            client.UploadProgressChanged += (s, e) => UploadProgressChanged?.Invoke(this, e);
+            long length = new FileInfo(localFile).Length;
+            client.UploadProgressChanged += (s, e) => UploadProgressChanged?.Invoke(this, e.TotalBytesToSend > 0 ? e : WithTotal(e, length));
             client.UploadFileCompleted += (s, e) =>
             {
                 ErrorMsg = e.Error == null ? "" : e.Error.Message;
@@ -43,6 +45,16 @@ namespace Veltetec
                 client.Dispose();
             };
             client.UploadFileAsync(target, overwrite ? WebRequestMethods.Ftp.UploadFile : WebRequestMethods.Ftp.AppendFile, localFile);
+        }
+
+        /// <summary>
+        /// The same progress with the file's length as the total: Mono's WebClient reports an FTP
+        /// upload's total as -1 (the event's arguments have no public constructor).
+        /// </summary>
+        private static UploadProgressChangedEventArgs WithTotal(UploadProgressChangedEventArgs e, long total)
+        {
+            object[] args = { (int)(e.BytesSent * 100 / Math.Max(total, 1)), e.UserState, e.BytesSent, total, e.BytesReceived, e.TotalBytesToReceive };
+            return (UploadProgressChangedEventArgs)Activator.CreateInstance(typeof(UploadProgressChangedEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null, args, null);
         }
     }
 }

@@ -1,0 +1,416 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Veltetec.Motor;
+using Xunit;
+
+namespace Veltetec.Tests
+{
+    /// <summary>
+    /// The network jobs (network cameras, classroom, motor window) from the program's start with
+    /// no USB camera attached (Shown runs to its end), each against listeners of the test's own:
+    /// the camera on 127.0.0.1 (HTTP on the code's ports 80 and 18080, its MCU on 8806), the
+    /// students on other loopback addresses of this machine ([Network] Broadcast 127.0.0.3, the
+    /// program's own listeners on LocalIP 127.0.0.2, so the two never share a port).
+    /// </summary>
+    public class NetworkJobTests
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        const string Students = "127.0.0.3";
+
+        static object Member(object o, string name)
+        {
+            FieldInfo f = o.GetType().GetField(name, All);
+            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
+        }
+
+        static object Call(object o, string method, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, All | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(method);
+        }
+
+        /// <summary>A click on a tool button (TipButton raises Click from OnClick).</summary>
+        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
+
+        /// <summary>Pumps messages until the condition holds or the seconds have passed.</summary>
+        static bool WaitFor(Func<bool> condition, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        /// <summary>Clicks the button with this text of the next message box shown (from a timer, inside its modal loop).</summary>
+        static System.Windows.Forms.Timer Answer(string button)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault(f => f.Visible);
+                Button yes = box?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+                if (yes == null) return;
+                timer.Stop();
+                yes.PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Starts MainForm over a settings folder of the test's own with no USB camera attached, runs
+        /// the job once Shown has run, then closes the window.
+        /// </summary>
+        static void Run(string name, Action<MainForm> job)
+        {
+            string ini = Path.Combine(TestSettings.Use("Net" + name), "setting", "app", "Veltetec.ini");
+            oLang.WritePrivateProfileString("Network", "LocalIP", "127.0.0.2", ini);
+            oLang.WritePrivateProfileString("Network", "Broadcast", Students, ini);
+            oLang.WritePrivateProfileString("AdsetForm", "TeacherCameraSSID", "TeacherCam", ini);
+            // Shown reads the shutter sound from here: with no sound card Mono's PlaySync never returns.
+            oLang.WritePrivateProfileString("AdsetForm", "IsSnapShotAudio", "false", ini);
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
+            bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;
+            // The network camera chosen last, as a fresh start of the program has it: none.
+            AppSetZentatoId.Variables.WIFImodeFW_SSID = AppSetZentatoId.Variables.WIFImodeFW_SSIP = "";
+            Exception error = null;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                try { job(form); }
+                catch (Exception ex) { error = ex; }
+                form.Close();
+            }));
+            try
+            {
+                Application.Run(form);
+            }
+            finally
+            {
+                Application.RemoveMessageFilter(form);
+                Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
+                AppSetZentatoId.Variables.IsSanpShotAudio = sound;
+            }
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// A TCP server on this machine: each connection is served on its own task; what the
+        /// serving code returns (or, for HTTP, each request's first line) is kept in Requests.
+        /// </summary>
+        sealed class Server : IDisposable
+        {
+            readonly TcpListener listener;
+            public readonly List<string> Requests = new List<string>();
+
+            public Server(string address, int port, Func<NetworkStream, string> serve)
+            {
+                listener = new TcpListener(IPAddress.Parse(address), port);
+                listener.Start();
+                Task.Run(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            TcpClient client = listener.AcceptTcpClient();
+                            Task.Run(() =>
+                            {
+                                using (client)
+                                    try
+                                    {
+                                        string record = serve(client.GetStream());
+                                        if (record != null) lock (Requests) Requests.Add(record);
+                                    }
+                                    catch (IOException) { }
+                            });
+                        }
+                    }
+                    catch (SocketException) { }
+                    catch (ObjectDisposedException) { }
+                });
+            }
+
+            /// <summary>An HTTP server: each request's first line is kept, then the reply is written.</summary>
+            public static Server Http(int port, Action<NetworkStream> reply)
+            {
+                Server server = null;
+                server = new Server("127.0.0.1", port, stream =>
+                {
+                    var head = new StringBuilder();
+                    int b;
+                    while (!head.ToString().EndsWith("\r\n\r\n") && (b = stream.ReadByte()) >= 0) head.Append((char)b);
+                    lock (server.Requests) server.Requests.Add(head.ToString().Split('\r')[0]);
+                    reply(stream);
+                    return null;
+                });
+                return server;
+            }
+
+            public void Dispose() => listener.Stop();
+        }
+
+        static readonly Color FrameColor = Color.FromArgb(20, 200, 40);
+
+        /// <summary>
+        /// The network camera: its video parameters (HTTP on 80) and its MJPEG stream (18080,
+        /// green frames every 100 ms until the stream is closed).
+        /// </summary>
+        static Server[] Camera()
+        {
+            byte[] jpeg;
+            using (var bmp = new Bitmap(64, 48))
+            using (var g = Graphics.FromImage(bmp))
+            using (var ms = new MemoryStream())
+            {
+                g.Clear(FrameColor);
+                bmp.Save(ms, ImageFormat.Jpeg);
+                jpeg = ms.ToArray();
+            }
+            var parameters = Server.Http(80, s =>
+            {
+                byte[] body = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\n\r\nBrightness=50\nContrast=40\nSaturation=60\nGamma=30\n");
+                s.Write(body, 0, body.Length);
+            });
+            var stream = Server.Http(18080, s =>
+            {
+                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: multipart/x-mixed-replace; boundary=frame\r\n\r\n");
+                s.Write(head, 0, head.Length);
+                while (true)
+                {
+                    byte[] part = Encoding.ASCII.GetBytes("--frame\r\nContent-Type: image/jpeg\r\nContent-Length: " + jpeg.Length + "\r\n\r\n");
+                    s.Write(part, 0, part.Length);
+                    s.Write(jpeg, 0, jpeg.Length);
+                    Thread.Sleep(100);
+                }
+            });
+            return new[] { parameters, stream };
+        }
+
+        /// <summary>
+        /// The camera found on the network (the discovery library reports it through
+        /// EnumCallback; its stand-in finds none), named as [AdsetForm] TeacherCameraSSID names the
+        /// teacher's camera; then chosen in the camera menu of btSelectIPcam.
+        /// </summary>
+        static void ChooseNetworkCamera(MainForm form)
+        {
+            MethodInfo found = typeof(MainForm).GetMethod("EnumCallback", All);
+            object type = Enum.Parse(found.GetParameters()[0].ParameterType, "HH5001C");
+            found.Invoke(form, new object[] { type, "TeacherCam", "127.0.0.1", IntPtr.Zero, 80, 5000, "255.255.255.0", "127.0.0.1", "", "127.0.0.1", 0, 1, 99, 1 });
+            Click((Control)Member(form, "btSelectIPcam"));
+            var menu = (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
+            ToolStripItem camera = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "TeacherCam");
+            menu.Close();
+            camera.PerformClick();
+        }
+
+        /// <summary>
+        /// Choosing the network camera in the camera menu reads its video parameters and opens its
+        /// MJPEG stream in the first video window, which shows the camera's frames.
+        /// </summary>
+        [Fact]
+        public void ChoosingNetworkCamera_OpensItsStreamInTheFirstWindow()
+        {
+            Server[] camera = Camera();
+            try
+            {
+                Color shown = Color.Empty;
+                Run("Camera", form =>
+                {
+                    AForge.Controls.VideoSourcePlayer player = form.wnds.VideoSourPlayerlist[0];
+                    player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(32, 24);
+                    ChooseNetworkCamera(form);
+                    Assert.True(WaitFor(() => shown != Color.Empty), "no frame");
+                    Assert.True(player.Visible);
+                    player.SignalToStop();
+                });
+                Assert.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get", camera[0].Requests[0]);
+                Assert.Equal("GET /input.json HTTP/1.1", camera[1].Requests[0]);
+                Assert.True(Math.Abs(shown.G - FrameColor.G) < 16 && shown.R < 60 && shown.B < 80, shown.ToString());
+            }
+            finally
+            {
+                foreach (Server s in camera) s.Dispose();
+            }
+        }
+
+        /// <summary>A student on this machine: the datagrams reaching the classroom port 8199 of the students' address.</summary>
+        static UdpClient Student() => new UdpClient(new IPEndPoint(IPAddress.Parse(Students), 8199)) { Client = { ReceiveTimeout = 10000 } };
+
+        /// <summary>
+        /// The black-screen button, confirmed, sends the black-screen notice (0, 148, 1, 0) to the
+        /// students' port; pressed again and confirmed, the notice that lifts it (0, 149, 1, 0).
+        /// </summary>
+        [Fact]
+        public void BlackScreenButton_SendsItsNoticesToTheStudentPort()
+        {
+            using (UdpClient student = Student())
+            {
+                var received = new List<byte[]>();
+                Run("BlackScreen", form =>
+                {
+                    var remote = new IPEndPoint(IPAddress.Any, 0);
+                    using (Answer("Yes")) Click(form.btBlackScreen);
+                    received.Add(student.Receive(ref remote));
+                    using (Answer("Yes")) Click(form.btBlackScreen);
+                    while (received.Last()[1] == 148) received.Add(student.Receive(ref remote));
+                });
+                Assert.Equal(new byte[] { 0, 148, 1, 0 }, received[0]);
+                Assert.Equal(new byte[] { 0, 149, 1, 0 }, received.Last());
+            }
+        }
+
+        /// <summary>
+        /// Login with the chosen user sends the 176-byte login datagram, with that user's name, to
+        /// the classroom port of the broadcast address.
+        /// </summary>
+        [Fact]
+        public void Login_SendsItsDatagramWithTheUsersName()
+        {
+            using (UdpClient teacher = Student())
+            {
+                byte[] login = null;
+                string user = null;
+                Run("Login", form =>
+                {
+                    // A fresh login form, as the new-user dialog's OK makes one (User2form_btOK_Click).
+                    var dialog = new UserForm();
+                    typeof(MainForm).GetField("UserLoginForm", All).SetValue(form, dialog);
+                    Call(form, "UserLoginFormInit");
+                    dialog.Show();
+                    dialog.CbUserList.SelectedIndex = 0;
+                    user = (string)dialog.CbUserList.SelectedItem;
+                    dialog.btLogin.PerformClick();
+                    var remote = new IPEndPoint(IPAddress.Any, 0);
+                    login = teacher.Receive(ref remote);
+                    ((Thread)Member(form, "LoginoThread")).Abort();
+                });
+                Assert.Equal(176, login.Length);
+                Assert.Equal(user, Encoding.UTF8.GetString(login, 4 + 33, 33).TrimEnd('\0'));
+            }
+        }
+
+        /// <summary>
+        /// A student's file port (5159 on its own address): the sender's name field, then the
+        /// file, each behind its length in ten digits, as sendfile_to_app writes them.
+        /// </summary>
+        static Server FilePort(string address) => new Server(address, 5159, stream =>
+        {
+            var reader = new BinaryReader(stream);
+            string name = Encoding.UTF8.GetString(reader.ReadBytes(int.Parse(Encoding.ASCII.GetString(reader.ReadBytes(10)))));
+            byte[] file = reader.ReadBytes(int.Parse(Encoding.ASCII.GetString(reader.ReadBytes(10))));
+            return name + "|" + Encoding.UTF8.GetString(file);
+        });
+
+        /// <summary>
+        /// Homework from the questions window: the file picked, one of the two students unticked,
+        /// Send delivers the file (named, from the teacher) to the ticked student only.
+        /// </summary>
+        [Fact]
+        public void HomeworkSend_ReachesOnlyTheTickedStudent()
+        {
+            using (Server ann = FilePort("127.0.0.4"))
+            using (Server bob = FilePort("127.0.0.5"))
+            {
+                Run("Homework", form =>
+                {
+                    string homework = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "homework.txt");
+                    File.WriteAllText(homework, "page 12");
+                    // The students the classroom has registered (no code of the first commit fills PhoneList).
+                    var students = (List<MainForm.Phone>)Member(form, "PhoneList");
+                    students.Add(new MainForm.Phone { StudentName = "Ann", DisplayUserName = "Cam1", Phone_IP = "127.0.0.4", serverIP = "127.0.0.4" });
+                    students.Add(new MainForm.Phone { StudentName = "Bob", DisplayUserName = "Cam2", Phone_IP = "127.0.0.5", serverIP = "127.0.0.5" });
+                    Call(form.btMsg_Ask, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    var ask = (Str_StudentAskForm)Member(form, "Str_StudentAskform");
+                    // The file dialog opens on the homework's name and its Open button is pressed.
+                    var picker = (OpenFileDialog)Member(form, "toWorkHomeOpenFileDialog");
+                    picker.FileName = homework;
+                    var open = new System.Windows.Forms.Timer { Interval = 100 };
+                    open.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms)
+                            foreach (Control c in f.Controls)
+                                if (c is Button && c.Text == "Open") { open.Stop(); ((Button)c).PerformClick(); return; }
+                    };
+                    open.Start();
+                    Call(ask.btWorkHome, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    open.Dispose();
+                    var dialog = (ToWorkHomeForm)Member(form, "ToWorkHomeform");
+                    dialog.flowLayoutPanel1.Controls.OfType<CheckBox>().Single(c => c.Name == "Bob").Checked = false;
+                    dialog.btSendFile.PerformClick();
+                    var sending = (Thread)Member(form, "SendFile_oThread");
+                    Assert.True(WaitFor(() => !sending.IsAlive, 15));
+                });
+                Assert.Equal(new[] { "homework.txt#老师#|page 12" }, ann.Requests);
+                Assert.Empty(bob.Requests);
+            }
+        }
+
+        /// <summary>
+        /// The motor position window, from the settings dialog with the network camera open, asks
+        /// the camera's MCU (8806) for the motor's state and shows the position it replies.
+        /// </summary>
+        [Fact]
+        public void MotorWindow_ShowsThePositionTheMcuReplies()
+        {
+            Server[] camera = Camera();
+            // The MCU answers a status request ('M', 'R') with position 300 (0x012C).
+            var mcu = new Server("127.0.0.1", 8806, stream =>
+            {
+                var buffer = new byte[256];
+                int read;
+                while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
+                {
+                    byte[] data = BypassModel.GetReceivePack(buffer.Take(read).ToArray()).Data;
+                    if (data.Length != 2 || data[1] != 0x52) continue;
+                    byte[] frame = BypassModel.GetSendPack(new byte[] { 0x4D, 0x52, 0, 0x01, 0x2C }).ToByteArray();
+                    stream.Write(frame, 0, frame.Length);
+                }
+                return "status";
+            });
+            try
+            {
+                string shown = null;
+                Run("Motor", form =>
+                {
+                    ChooseNetworkCamera(form);
+                    form.wnds.VideoSourPlayerlist[0].SignalToStop();
+                    // Runs inside the settings dialog's modal loop.
+                    form.BeginInvoke(new MethodInvoker(() => form.AdtSettingform.btSetMotorPos.PerformClick()));
+                    Click(form.btSetting);
+                    var window = (SetMotorPosForm)Member(form, "SetMotorPosForm");
+                    WaitFor(() => window.lbPos.Text != "");
+                    shown = window.lbPos.Text;
+                    window.Close();
+                });
+                Assert.Equal("300", shown);
+            }
+            finally
+            {
+                mcu.Dispose();
+                foreach (Server s in camera) s.Dispose();
+            }
+        }
+    }
+}
