@@ -168,6 +168,8 @@ namespace Veltetec.Tests
                 return server;
             }
 
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
             public void Dispose() => listener.Stop();
         }
 
@@ -410,6 +412,39 @@ namespace Veltetec.Tests
             {
                 mcu.Dispose();
                 foreach (Server s in camera) s.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Requests to a camera that keeps its connection open after each reply (the HTTP/1.0
+        /// body sized by Content-Length) all get their answer: the first two did not leave the
+        /// only two connections to the host taken, for the network settings (GetUrlToCamera) nor
+        /// for the Wi-Fi router settings (wificfg.cgi on the code's port 8196).
+        /// </summary>
+        [Fact]
+        public void CameraRequests_AllAnswered_WhenTheCameraKeepsItsConnections()
+        {
+            Action<NetworkStream, string> keepOpen = (s, body) =>
+            {
+                byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
+                s.Write(reply, 0, reply.Length);
+                Thread.Sleep(5000);
+            };
+            using (Server camera = Server.Http(0, s => keepOpen(s, "Netmask=255.255.255.0\n")))
+            using (Server wifi = Server.Http(8196, s => keepOpen(s, "{\"ap\":1},{\"apc\":\"Router\",\"enable\":\"1\",\"key\":\"secret12\"}")))
+            {
+                TestSettings.Use("NetHttp");
+                using (MainForm form = new MainForm())
+                {
+                    MethodInfo router = typeof(MainForm).GetMethod("HttpGetAPCmode_SSIDandPassword", All);
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Assert.Equal("Netmask=255.255.255.0\n", Call(form, "GetUrlToCamera", "http://127.0.0.1:" + camera.Port + "/cgi-bin/network_cgi?action=get", 2000));
+                        object[] ssid = { "", "" };
+                        Assert.True((bool)router.Invoke(form, ssid));
+                        Assert.Equal(new object[] { "Router", "secret12" }, ssid);
+                    }
+                }
             }
         }
     }
