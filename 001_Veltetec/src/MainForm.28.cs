@@ -203,7 +203,7 @@ namespace Veltetec
                         }
                         DocTezoom_ValueChaned(DoctheLowerToolbar.Tezoom, null);
                         nt_stream_relay_wrapper relay_obj = PlayerRelays[wnds.SelectedWindowIndex];
-                        if (relay_obj.pull_handle_ != IntPtr.Zero)
+                        if (relay_obj != null && relay_obj.pull_handle_ != IntPtr.Zero)
                         {
                             NT.NTSmartPlayerSDK.NT_SP_SetRotation(relay_obj.pull_handle_, IPCam_rotate_degrees_);
                         }
@@ -223,6 +223,7 @@ namespace Veltetec
                             {
                                 DoctheLowerToolbar.TeRotate.Value = DoctheLowerToolbar.TeRotate.Value - 90;
                             }
+                            DocTeRotate_ValueChaned(DoctheLowerToolbar.TeRotate, null);
                         }
                         else
                         {
@@ -299,7 +300,7 @@ namespace Veltetec
                         }
                         DocTezoom_ValueChaned(DoctheLowerToolbar.Tezoom, null);
                         nt_stream_relay_wrapper relay_obj = PlayerRelays[wnds.SelectedWindowIndex];
-                        if (relay_obj.pull_handle_ != IntPtr.Zero)
+                        if (relay_obj != null && relay_obj.pull_handle_ != IntPtr.Zero)
                         {
                             NT.NTSmartPlayerSDK.NT_SP_SetRotation(relay_obj.pull_handle_, IPCam_rotate_degrees_);
                         }
@@ -320,6 +321,7 @@ namespace Veltetec
                             {
                                 DoctheLowerToolbar.TeRotate.Value = DoctheLowerToolbar.TeRotate.Value + 90;
                             }
+                            DocTeRotate_ValueChaned(DoctheLowerToolbar.TeRotate, null);
                         }
                         else
                         {

@@ -384,6 +384,7 @@ namespace Veltetec
             this.mn1Screen.Name = "mn1Screen";
             this.mn1Screen.Size = new System.Drawing.Size(134, 30);
             this.mn1Screen.Text = "一分屏";
+            this.mn1Screen.Click += new System.EventHandler(this.mn1Screen_Click);
             //
             // mn2Screen
             //
@@ -391,6 +392,7 @@ namespace Veltetec
             this.mn2Screen.Name = "mn2Screen";
             this.mn2Screen.Size = new System.Drawing.Size(134, 30);
             this.mn2Screen.Text = "二分屏";
+            this.mn2Screen.Click += new System.EventHandler(this.mn2Screen_Click);
             //
             // mn4Screen
             //
@@ -398,6 +400,7 @@ namespace Veltetec
             this.mn4Screen.Name = "mn4Screen";
             this.mn4Screen.Size = new System.Drawing.Size(134, 30);
             this.mn4Screen.Text = "四分屏";
+            this.mn4Screen.Click += new System.EventHandler(this.mn4Screen_Click);
             //
             // mn9Screen
             //
@@ -407,6 +410,7 @@ namespace Veltetec
             this.mn9Screen.Text = "九分屏";
             this.mn9Screen.TextDirection = System.Windows.Forms.ToolStripTextDirection.Horizontal;
             this.mn9Screen.Visible = false;
+            this.mn9Screen.Click += new System.EventHandler(this.mn9Screen_Click);
             //
             // OpoenPeanlSSS
             //

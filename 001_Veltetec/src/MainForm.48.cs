@@ -535,7 +535,7 @@ namespace Veltetec
             #endregion
 
         }
-        private void btautoqiaozhesheng_Click_void()
+        private void btautoqiaozhesheng_Click_void_new(string exeName)
         {
             if (is_recordVideoing_)
             {
@@ -730,7 +730,7 @@ namespace Veltetec
                 }
 
                 // This path holds doubled backslashes, which Windows treats as single separators.
-                var exePath = Application.StartupPath + "\\\\edof\\\\oEdof.exe";
+                var exePath = Application.StartupPath + "\\\\edof\\\\" + exeName;
                 Process process = new Process();
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.FileName = exePath;
@@ -741,8 +741,8 @@ namespace Veltetec
                     process.EnableRaisingEvents = true; // 启用Exited事件
 
 
-                    // This is always true for the path above, so proc_Exited_jsrh handles the exit
-                    // and picks the USB or network reopen from device.txt.
+                    // oEdof.exe's exit goes to proc_Exited_jsrh, which picks the USB or network
+                    // reopen from device.txt; the stitching tool's (oEdof_stitch.exe) to proc_Exited.
                     if (exePath.Contains("oEdof.exe"))
                     {
                         process.Exited += new EventHandler(proc_Exited_jsrh);// 注册进程结束事件

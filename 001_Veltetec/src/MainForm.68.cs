@@ -37,8 +37,8 @@ namespace Veltetec
         public PictureBox pictureBox1;//merge last image
         public int MultiChannelMode = 0;
         public int MultiChannel_PreviewMode = 0;
-        private List<MultiChanneListView> MultiChanneList;
-        private List<MultiChanneListView> cbquANList;
+        private List<MultiChanneListView> MultiChanneList = new List<MultiChanneListView>();
+        private List<MultiChanneListView> cbquANList = new List<MultiChanneListView>();
 
         private void SetPic1AndPic2_Location()
         {

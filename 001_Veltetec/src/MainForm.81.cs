@@ -52,8 +52,8 @@ namespace Veltetec
         //Wifi list
         private bool IsFirstRrnWifilisForm = true;          //進出Wifi列表時,第一次由Flash.ini讀取所有IP,之後的進出直接從之前記錄下來的陣列取用
         private string ChoseWifiName;                       //按Wifi列表畫面按使用按紐時,記錄下來的IP
-        public CamUi[] tempWificam;                         //進出Wifi列表時,只能將取代的值存跟暫存的Array中
-        public CamUi[] SaveWificam;                         //進出Wifi列表時,第一次由Flash.ini讀取所有IP,之後的進出直接從此Array中取用;
+        public CamUi[] tempWificam = new CamUi[9];                         //進出Wifi列表時,只能將取代的值存跟暫存的Array中
+        public CamUi[] SaveWificam = new CamUi[9];                         //進出Wifi列表時,第一次由Flash.ini讀取所有IP,之後的進出直接從此Array中取用;
 
 
         //直版新影像IPCam

@@ -370,7 +370,12 @@ namespace Veltetec
         private void mn6Screen_Click(object sender, EventArgs e) { SetScreenNumber(6); }
         private void mn9Screen_Click(object sender, EventArgs e) { SetScreenNumber(9); }
         private void mn35Screen_Click(object sender, EventArgs e) { SetScreenNumber(3); }
-        private void btSpit9Screen_Click(object sender, EventArgs e) { SetScreenNumber(9); }
+        // The split button opens its menu of layouts, as btDel opens mneraser in the same toolbar.
+        private void btSpit9Screen_Click(object sender, EventArgs e)
+        {
+            Point point = PointToScreen(fpltoptools.Location);
+            mn9split.Show(point.X + btSpit9Screen.Location.X + btSpit9Screen.Width, point.Y);
+        }
         private void mn1Screen_Click_void() { SetScreenNumber(1); }
         private void mn1Screen_Click_void_1215() { SetScreenNumber(1); }
         private void mn2Screen_Click_void() { SetScreenNumber(2); }
@@ -842,23 +847,6 @@ namespace Veltetec
         private void IsHanYeizhoIng(bool running)
         {
             picLoading.Visible = running;
-        }
-
-        private void btautoqiaozhesheng_Click_void_new(string exeName)
-        {
-            if (is_recordVideoing_)
-            {
-                MsgFromIni2(71);
-                return;
-            }
-            string exe = Path.Combine(Application.StartupPath, exeName);
-            if (!File.Exists(exe)) return;
-            Is_proc_Exited_ing = true;
-            Process proc = new Process();
-            proc.StartInfo.FileName = exe;
-            proc.EnableRaisingEvents = true;
-            proc.Exited += (s, e) => Is_proc_Exited_ing = false;
-            proc.Start();
         }
 
         /// <summary>Teacher messages received on listenPort, kept as text for the send workers.</summary>

@@ -208,6 +208,10 @@ namespace Veltetec
             theLowerToolbar.BtSoftExit.Click += new System.EventHandler(this.btSoftExit_Click);
             DoctheLowerToolbar.BtSoftExit.Click -= new System.EventHandler(this.btSoftExit_Click);
             DoctheLowerToolbar.BtSoftExit.Click += new System.EventHandler(this.btSoftExit_Click);
+            DoctheLowerToolbar.ChangeScreen.SelectedIndexChanged -= new System.EventHandler(this.DocChangeScreen_SelectedIndexChanged);
+            DoctheLowerToolbar.ChangeScreen.SelectedIndexChanged += new System.EventHandler(this.DocChangeScreen_SelectedIndexChanged);
+            DoctheLowerToolbar.Flip.SelectedIndexChanged -= new System.EventHandler(this.DocFlit_SelectedIndexChanged);
+            DoctheLowerToolbar.Flip.SelectedIndexChanged += new System.EventHandler(this.DocFlit_SelectedIndexChanged);
 
 
 

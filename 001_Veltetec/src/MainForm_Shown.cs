@@ -151,10 +151,21 @@ namespace Veltetec
                 mneraser.Renderer = new MyMenuRenderColor1();
                 mn9split.Renderer = new MyMenuRenderColor1();
                 mnbtmnMenu1.Renderer = new MyMenuRenderColor1();
+                setObuttomImage();
             }
 
             btSpit9Screen.Click -= btSpit9Screen_Click;
             btSpit9Screen.Click += btSpit9Screen_Click;
+            setObuttomVoid();
+
+            btMuliChannel.Click -= btMuliChannel_Click;
+            btMuliChannel.Click += btMuliChannel_Click;
+            btColorMuliChannel.Click -= btColorMuliChannel_Click;
+            btColorMuliChannel.Click += btColorMuliChannel_Click;
+            btautoqiaozhinsheng.Click -= btautoqiaozhinsheng_Click;
+            btautoqiaozhinsheng.Click += btautoqiaozhinsheng_Click;
+            btpinjinAuto.Click -= btpinjie_Click;
+            btpinjinAuto.Click += btpinjie_Click;
 
             btDel.Click -= btDel_Click;
             btDel.Click += btDel_Click;

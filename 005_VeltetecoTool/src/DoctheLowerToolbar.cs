@@ -49,6 +49,11 @@ namespace Veltetec.oTool
         public DoctheLowerToolbar()
         {
             Size = new Size(1000, 40);
+            // The ranges every caller sets or steps through: zoom 5 to 200 percent, rotation -180 to 180 degrees.
+            Tezoom.Min = 5;
+            Tezoom.Max = 200;
+            TeRotate.Min = -180;
+            TeRotate.Max = 180;
             PanelLayout.Fill(this, ChangeScreen, SplitDocScreen, tsComboBox_changeScreen,
                 bt1Screen, bt2Screen, Bt4Screen, bt35Screen, Bt6Screen, Bt9Screen, BtSplitScreen, btScreenSyn,
                 BtFullsen, btFitScreenForm, btSelectScreenTo, BtThumbnails, FitMirror, Flip, ZoomControl, bt180,

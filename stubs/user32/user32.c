@@ -1,4 +1,4 @@
-/* Stand-in for Windows' user32 (window geometry and visibility, window DCs, SendMessage; and gdi32's GetClipBox) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
+/* Stand-in for Windows' user32 (window geometry and visibility, window DCs, SendMessage and PostMessage; and gdi32's GetClipBox) under Mono's X11 driver, where a Control's Handle is its X11 client window. */
 #include <X11/Xlib.h>
 #include <dlfcn.h>
 #include <pthread.h>
@@ -122,6 +122,20 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, uintptr_t wParam, intptr_t lP
     if (!method || !unbox) return 0;
     ret = invoke(method, NULL, args, &exc);
     return ret && !exc ? *(intptr_t *)unbox(ret) : 0;
+}
+
+/* Queues a message for the window procedure of hWnd and returns at once (Mono's XplatUI.PostMessage). */
+int PostMessage(void *hWnd, unsigned int Msg, int wParam, intptr_t lParam)
+{
+    static void *method;
+    void *(*find)(void *, const char *, int) = (void *(*)(void *, const char *, int))dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    void *(*unbox)(void *) = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_object_unbox");
+    intptr_t w = wParam;
+    void *k, *exc = NULL, *ret, *args[4] = { &hWnd, &Msg, &w, &lParam };
+    if (!method && find && (k = swf("XplatUI"))) method = find(k, "PostMessage", 4);
+    if (!method || !unbox) return 0;
+    ret = invoke(method, NULL, args, &exc);
+    return ret && !exc ? *(unsigned char *)unbox(ret) : 0;
 }
 
 /* Whether the window and all its parents are shown. */

@@ -723,9 +723,9 @@ namespace oPhotoAlbum2
                         break;
                 }
 
-                // The il.Images.Add call above has already taken its own copy, so the image can be
-                // disposed here.
-                img.Dispose();
+                // The image list keeps the thumbnail itself until its handle is made (Mono draws
+                // from it later, as for a new list such as the multi-channel dialog's), so it is
+                // not disposed here.
                 img = null;
                 lv.Items[i].EnsureVisible();
             }

@@ -634,9 +634,9 @@ namespace oEdof.ViewModels
                         }
                         //------------测试---------------
                         System.Drawing.Rectangle rect1 = new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height);
-                        BitmapData bitmapData1 = bmp.LockBits(rect1, ImageLockMode.ReadWrite, bmp.PixelFormat);
+                        BitmapData bitmapData1 = bitmap.LockBits(rect1, ImageLockMode.ReadWrite, bitmap.PixelFormat);
                         Mat bitmapMat1 = Mat.FromPixelData(bitmapData1.Height, bitmapData1.Width, MatType.CV_8UC3, bitmapData1.Scan0);
-                        bmp.UnlockBits(bitmapData1);
+                        bitmap.UnlockBits(bitmapData1);
 
                         if (_mergeImage != null && !_mergeImage.IsDisposed)
                         {
