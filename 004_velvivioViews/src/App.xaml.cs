@@ -9,7 +9,7 @@ using velvivio.ModelType;
 namespace velvivio
 {
     /// <summary>
-    /// 001 starts this program (as oEdof_stitch.exe) after writing the camera it hands over into
+    /// 001 starts this program (as edof\oEdof_stitch.exe) after writing the camera it hands over into
     /// device.txt and deviceNane.txt, and its product name into the pinje section of
     /// pinje_Configefile.ini. A host that starts it as a child names the device type (e.g.
     /// RTSP_TYPE) as the first argument.
