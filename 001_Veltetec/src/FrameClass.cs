@@ -89,7 +89,7 @@ namespace Veltetec
         public string PictureSavePrefix { get; set; }
         public string PictureSaveNameFormat { get; set; }
         public string PictureSaveSuffix { get; set; }
-        public string AutoTimeSet { get; set; }
+        public string AutoTimeSet { get; set; } = "";
         public string VideoSavePath { get; set; }
 
         public string PDFSavePath { get; set; }

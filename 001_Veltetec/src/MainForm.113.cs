@@ -185,7 +185,7 @@ namespace Veltetec
             public string Phone_IP;
             public string Phone_ID;
             public string Phone_Camera_Url;
-            public string DisplayUserName;//客户端显示给用户看的摄像机名称
+            public string DisplayUserName = "";//客户端显示给用户看的摄像机名称
             public int ScreenNo;
 
             public ZoomMode IPCamWndMode;    //当前IP Camera窗口显示的模式（拉伸，原始，放大，缩小)
@@ -202,7 +202,7 @@ namespace Veltetec
             public string Phone_RouterSSID;//手机连接我们老师的SSID
             public string Phone_RouterPassWord;
             public string sGateWay;
-            public string StudentName;
+            public string StudentName = "";
             public string txtUserID;
             public string txtClass;
             public string txtDepartment;

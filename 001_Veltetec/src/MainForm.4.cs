@@ -174,6 +174,10 @@ namespace Veltetec
                 OpenCam_count++;
                 mCameraParam.Clear();
                 mListOpenCams.Add(cam);
+                // The USB camera's stream relay, which recording and EDOF restart (OpenOneCamera
+                // starts it behind the serial check).
+                if (UsbCamera_Pusher_ == null)
+                    UsbCamera_Pusher_ = new SmartRelayDemo.nt_stream_relay_wrapper[] { new SmartRelayDemo.nt_stream_relay_wrapper() };
                 oDshowEx.SetCheckSN(cam.DevPtr, 0x20110423, null, wifiKey);
                 #region 图像初始化设置
                 InitCamSettings(cam, videoRegion, wifiKey);

@@ -68,7 +68,7 @@ namespace Veltetec
         public int snapKeyCount;
         public bool IsPausePreview;
         private bool ssss99999;
-        private object locRtsp;
+        private object locRtsp = new object();
         private int destWidth;
         private int destHeight;
 

@@ -252,6 +252,35 @@ namespace Veltetec
             btCamera.Click += btCamera_Click;
             btCamera.Text = oLang.oReadLangFromIni("MainForm", "Text_btCamera");
 
+            // The camera's toolbar and its picture-parameter page (btSnapShot_Click detaches and
+            // btSnapShot_void re-attaches the toolbar's handlers around each snapshot).
+            btSnapshot.Click -= btSnapShot_Click;
+            btSnapshot.Click += btSnapShot_Click;
+            btContinueSnap.Click -= btContinueSnap_Click;
+            btContinueSnap.Click += btContinueSnap_Click;
+            btRecord.Click -= BtRecord_Click;
+            btRecord.Click += BtRecord_Click;
+            btRecordScreen.Click -= btRecordScreen_Click;
+            btRecordScreen.Click += btRecordScreen_Click;
+            btPrintScreen.Click -= btPrintScrenn_Click;
+            btPrintScreen.Click += btPrintScrenn_Click;
+            btqiaozhinsheng.Click -= btqiaozhinsheng_Click;
+            btqiaozhinsheng.Click += btqiaozhinsheng_Click;
+            btautoqiaozhinsheng.Click -= btautoqiaozhinsheng_Click;
+            btautoqiaozhinsheng.Click += btautoqiaozhinsheng_Click;
+            btpinjin.Click -= btpinjin_Click;
+            btpinjin.Click += btpinjin_Click;
+            btpinjinAuto.Click -= btpinjie_Click;
+            btpinjinAuto.Click += btpinjie_Click;
+            btqeiqi.Click -= btqeiqi_Click;
+            btqeiqi.Click += btqeiqi_Click;
+            videoParam.btOutPutPam.Click -= videoParam_btOutPutPam_Click;
+            videoParam.btOutPutPam.Click += videoParam_btOutPutPam_Click;
+            videoParam.btInputParm.Click -= videoParam_btInputParm_Click;
+            videoParam.btInputParm.Click += videoParam_btInputParm_Click;
+            videoParam.btDefaultVideoParma.Click -= videoParam_btDefaultVideoParma_Click;
+            videoParam.btDefaultVideoParma.Click += videoParam_btDefaultVideoParma_Click;
+
 
             //按钮
             btUndo.BackColor = this.BackColor;

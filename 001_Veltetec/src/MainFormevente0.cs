@@ -71,6 +71,7 @@ namespace Veltetec
 					// index into SelectUSBCamList. For example, "cam2" opens the third entry.
 					// Changing this format breaks that parse.
 					toolStripMenuItem.Name = "cam" + j.ToString();
+					toolStripMenuItem.Click += (s, e) => this.OpenOneCamera((ToolStripMenuItem)s);
 					this.selectCameraListMenuStrip.Items.Add(toolStripMenuItem);
 				}
 				// The combined two-camera entry goes after the single cameras. Because of that,
@@ -276,6 +277,7 @@ namespace Veltetec
 						toolStripMenuItem.Text = this.SelectUSBCamList[j].DeviceName;
 					}
 					toolStripMenuItem.Name = "cam" + j.ToString();
+					toolStripMenuItem.Click += (s, e) => this.OpenOneCamera((ToolStripMenuItem)s);
 					this.selectCameraListMenuStrip.Items.Add(toolStripMenuItem);
 				}
 				if (this.IsTwoCameraVoid())
