@@ -263,7 +263,16 @@ namespace AxKoDrawLib
         public void KoShowCalcTool(int show) => intParams[Key(-6, 0)] = show;
         public void KoCloseAllTools() => intParams.Remove(Key((int)KoDrawLib.EKoParam.kpUseTool, 0));
         public void KoSetParam(int param, int sub, int value) => intParams[Key(param, sub)] = value;
-        public int KoGetParam(int param, int sub) => intParams.TryGetValue(Key(param, sub), out var v) ? v : 0;
+        // 0x2E writes the rectangle (left, top, right, bottom) the picture is shown in to the address sub. The program hands
+        // addresses over as 32-bit ints, so in a 64-bit process the upper half is that of its heap's (a block just taken).
+        public int KoGetParam(int param, int sub)
+        {
+            if (param != 0x2E || image == null) return intParams.TryGetValue(Key(param, sub), out var v) ? v : 0;
+            IntPtr heap = Marshal.AllocHGlobal(16);
+            Marshal.FreeHGlobal(heap);
+            Marshal.Copy(new[] { 0, 0, image.Width * zoom / 100, image.Height * zoom / 100 }, 0, new IntPtr(heap.ToInt64() >> 32 << 32 | (uint)sub), 4);
+            return 1;
+        }
         public void KoSetParamByType(int param, int sub, int value) => intParams[Key(param, sub)] = value;
         public void KoSetFloatParam(int param, float value) => floatParams[param] = value;
         public void KoSetStringParam(int param, int sub, string value) => stringParams[Key(param, sub)] = value;

@@ -1,11 +1,16 @@
 // Stand-in for the NT stream publisher/player SDK (a native streaming engine that isn't served): a plain SDK that hands
-// out handles, keeps what the program sets on each of them and answers its getters from that state. It captures,
-// encodes and sends nothing, and it sees no cameras or microphones of its own.
+// out handles, keeps what the program sets on each of them and answers its getters from that state. It encodes and
+// sends nothing and sees no cameras or microphones of its own; the recorder of a publisher whose source is the screen
+// writes the screen's frames to an MP4 file (Mp4Writer.cs).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 
 namespace NT
 {
@@ -107,10 +112,52 @@ namespace NT
         }
     }
 
+    // A publisher's recording of the screen: the clip set on the handle (the whole primary screen when it is empty), taken
+    // at the handle's frame rate until Stop, into <directory>\<file name prefix>.mp4.
+    sealed class ScreenRecorder
+    {
+        readonly Mp4Writer file;
+        readonly Rectangle area;
+        readonly int fps;
+        readonly Thread thread;
+        readonly Stopwatch clock = Stopwatch.StartNew();
+        volatile bool stop;
+
+        public ScreenRecorder(string path, Rectangle area, int fps)
+        {
+            this.area = area.Width > 0 && area.Height > 0 ? area : System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+            this.fps = fps > 0 ? fps : 15;
+            file = new Mp4Writer(path, this.area.Width, this.area.Height);
+            thread = new Thread(Run) { IsBackground = true };
+            thread.Start();
+        }
+
+        void Run()
+        {
+            using (var frame = new Bitmap(area.Width, area.Height))
+            using (var g = Graphics.FromImage(frame))
+                for (long n = 0; !stop; n++)
+                {
+                    int time = (int)clock.ElapsedMilliseconds;
+                    g.CopyFromScreen(area.Location, Point.Empty, area.Size);
+                    file.AddFrame(frame, time);
+                    int wait = (int)((n + 1) * 1000 / fps - clock.ElapsedMilliseconds);
+                    if (wait > 0) Thread.Sleep(wait);
+                }
+        }
+
+        public void Stop()
+        {
+            stop = true;
+            thread.Join();
+            file.Close((int)clock.ElapsedMilliseconds);
+        }
+    }
+
     public static class NTSmartPublisherSDK
     {
         public static uint NT_PB_Init(uint flag, IntPtr reserve) => Handles.Ok;
-        public static uint NT_PB_Open(out IntPtr handle, uint video_option, uint audio_option, uint extra, IntPtr reserve) { handle = Handles.Open(); return Handles.Ok; }
+        public static uint NT_PB_Open(out IntPtr handle, uint video_option, uint audio_option, uint extra, IntPtr reserve) { handle = Handles.Open(); return Handles.Set(handle, video_option); }
         public static uint NT_PB_Close(IntPtr handle) => Handles.Close(handle);
 
         // No cameras or microphones are seen by the stand-in.
@@ -168,8 +215,24 @@ namespace NT
         public static uint NT_PB_SetRecorderDirectory(IntPtr handle, string dir, IntPtr reserve) => Handles.Set(handle, dir);
         public static uint NT_PB_SetRecorderFileMaxSize(IntPtr handle, uint size) => Handles.Set(handle, size);
         public static uint NT_PB_SetRecorderFileNameRuler(IntPtr handle, ref NT_PB_RecorderFileNameRuler ruler) => Handles.Set(handle, ruler);
-        public static uint NT_PB_StartRecorder(IntPtr handle, IntPtr reserve) => Handles.Get(handle, nameof(NT_PB_SetRecorderDirectory)) == null ? Handles.Failed : Handles.Set(handle, true, "recording");
-        public static uint NT_PB_StopRecorder(IntPtr handle) => Handles.Set(handle, null, "recording");
+        // Recording needs a directory; of the sources, the screen (video option 1) is what the stand-in captures.
+        public static uint NT_PB_StartRecorder(IntPtr handle, IntPtr reserve)
+        {
+            var dir = Handles.Get(handle, nameof(NT_PB_SetRecorderDirectory)) as string;
+            var ruler = Handles.Get(handle, nameof(NT_PB_SetRecorderFileNameRuler)) as NT_PB_RecorderFileNameRuler?;
+            var clip = Handles.Get(handle, nameof(NT_PB_SetScreenClip)) as uint[] ?? new uint[4];
+            if (dir == null || Handles.Get(handle, "recording") != null
+                || !Equals(Handles.Get(handle, nameof(NT_PB_Open)), (uint)NT_PB_VideoCaptureSourceType.NT_PB_VIDEO_CAPTURE_SOURCE_TYPE_SCREEN))
+                return Handles.Failed;
+            string name = ruler?.file_name_prefix_ + ".mp4";
+            return Handles.Set(handle, new ScreenRecorder(Path.Combine(dir, name), new Rectangle((int)clip[0], (int)clip[1], (int)clip[2], (int)clip[3]),
+                (int)((Handles.Get(handle, nameof(NT_PB_SetFrameRate)) as uint?) ?? 0)), "recording");
+        }
+        public static uint NT_PB_StopRecorder(IntPtr handle)
+        {
+            (Handles.Get(handle, "recording") as ScreenRecorder)?.Stop();
+            return Handles.Set(handle, null, "recording");
+        }
 
         public static uint NT_PB_OpenRtspServer(ref IntPtr server, int reserve) { server = Handles.Open(); return Handles.Ok; }
         public static uint NT_PB_SetRtspServerPort(IntPtr server, int port) => port > 0 && port < 65536 ? Handles.Set(server, port) : Handles.Failed;

@@ -1,8 +1,8 @@
 // Stand-in for the camera driver layer (oDshowEx, a native DirectShow wrapper): every device handle is a stand-in camera
-// that delivers frames of a generated test picture at the size asked for, keeps the properties set on it and records
-// the frames it delivers, as an MJPEG AVI, to the file it is given; its preview paints the frames into the window it is
-// given. The number of attached cameras is the environment variable ODSHOWEX_CAMERAS (default 1; 0: none).
-// Its serial-number check never passes.
+// that delivers frames of a generated test picture at the size asked for, has a range and default for each of its
+// properties and keeps the values set on them, and records the frames it delivers, as an MJPEG AVI, to the file it is
+// given; its preview paints the frames into the window it is given. The number of attached cameras is the environment
+// variable ODSHOWEX_CAMERAS (default 1; 0: none). Its serial-number check never passes.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -68,32 +68,40 @@ public static class oDshowEx
     public static int EnumAudios() => 0;
     public static void AddDebugInfo(string text) => Trace.WriteLine(text);
 
-    // ---- properties: (group, property) -> value and flags (1 automatic, 2 manual) ----
+    // ---- properties: (group, property) -> value and flags (1 automatic, 2 manual); a property not yet set has its default ----
+    // The stand-in camera's range { min, max, default, flags } of the properties its picture page shows, as a UVC camera
+    // reports them: VideoProcAmp (group 0) brightness, contrast, hue, saturation, sharpness, gamma, white balance and gain,
+    // and CameraControl (group 1) exposure.
+    static readonly Dictionary<long, int[]> ranges = new Dictionary<long, int[]>
+    {
+        { Key(0, 0), new[] { -64, 64, 0, 2 } }, { Key(0, 1), new[] { 0, 95, 32, 2 } }, { Key(0, 2), new[] { -2000, 2000, 0, 2 } },
+        { Key(0, 3), new[] { 0, 100, 56, 2 } }, { Key(0, 4), new[] { 0, 7, 2, 2 } }, { Key(0, 5), new[] { 100, 300, 100, 2 } },
+        { Key(0, 7), new[] { 2800, 6500, 4600, 1 } }, { Key(0, 9), new[] { 0, 100, 0, 2 } }, { Key(1, 4), new[] { -13, -1, -6, 1 } },
+    };
+
     public static int SetDeviceProperty(IntPtr dev, int group, int property, int value, int flags, string key) { lock (devices) Get(dev).Properties[Key(group, property)] = new[] { value, flags }; return 1; }
     public static int GetDeviceProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key)
     {
         lock (devices)
         {
-            if (!Get(dev).Properties.TryGetValue(Key(group, property), out var v)) return 0;
-            value = v[0];
-            flags = v[1];
+            if (Get(dev).Properties.TryGetValue(Key(group, property), out var v)) { value = v[0]; flags = v[1]; return 1; }
+            if (!ranges.TryGetValue(Key(group, property), out var r)) return 0;
+            value = r[2];
+            flags = r[3];
             return 1;
         }
     }
-    public static int SetDeviceStandardProperty(IntPtr dev, int group, int property, int value, int flags, string key) => SetDeviceProperty(dev, group + 2, property, value, flags, key);
-    public static int GetDeviceStandardProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key) => GetDeviceProperty(dev, group + 2, property, ref value, ref flags, key);
-    // The default is what the program first set on the property; min and max span the values it set.
+    // The standard properties are the same ones, by the same group and number.
+    public static int SetDeviceStandardProperty(IntPtr dev, int group, int property, int value, int flags, string key) => SetDeviceProperty(dev, group, property, value, flags, key);
+    public static int GetDeviceStandardProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key) => GetDeviceProperty(dev, group, property, ref value, ref flags, key);
     public static int GetDeviceStandardDefaultPropty(IntPtr dev, int group, int property, ref int min, ref int max, ref int defaultValue, ref int flags, string key)
     {
-        lock (devices)
-        {
-            if (!Get(dev).Properties.TryGetValue(Key(group + 2, property), out var v)) return 0;
-            min = Math.Min(v[0], v.Length > 2 ? v[2] : v[0]);
-            max = Math.Max(v[0], v.Length > 2 ? v[2] : v[0]);
-            defaultValue = v.Length > 2 ? v[2] : v[0];
-            flags = v[1];
-            return 1;
-        }
+        if (!ranges.TryGetValue(Key(group, property), out var r)) return 0;
+        min = r[0];
+        max = r[1];
+        defaultValue = r[2];
+        flags = r[3];
+        return 1;
     }
 
     // ---- frames ----
