@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Veltetec.oDShow;
 using Xunit;
@@ -18,60 +21,362 @@ namespace Veltetec.Tests
             return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, all).GetValue(o);
         }
 
-        /// <summary>
-        /// The USB camera job from the start: Shown finds the stand-in camera (RefreshCamInfoList),
-        /// opens it (OpenCam) and stops at the closed serial check; from behind it the test does
-        /// what Shown's next lines do (preview into the first video window), then the snapshot
-        /// button writes a JPEG of the stand-in's picture (white bar, then yellow) into the
-        /// picture folder, and the album lists it.
-        /// </summary>
-        [Fact]
-        public void StartOpensTheCamera_AndTheSnapshotButtonSavesItsPictureIntoTheAlbum()
+        static object Call(object o, string method, params object[] args)
         {
-            string root = TestSettings.Use("CameraJobTest");
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (m != null) return m.Invoke(o, args);
+            }
+            throw new MissingMethodException(method);
+        }
+
+        // A click on a toolbar button (a control that is no Button): its OnClick, as a mouse click raises it.
+        static void Click(object button) => Call(button, "OnClick", EventArgs.Empty);
+
+        static void Wait(int milliseconds)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>
+        /// The start as Program.Main joins it, with the given number of stand-in cameras attached
+        /// (ODSHOWEX_CAMERAS); once Shown has run, the job runs and the window is closed, and what
+        /// the job throws fails the test.
+        /// </summary>
+        static void Start(string name, string cameras, Action<MainForm> job)
+        {
+            TestSettings.Use(name);
+            string attached = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
             // The shutter sound off, as Shown reads [AdsetForm] IsSnapShotAudio behind the check:
             // with no sound card Mono's SoundPlayer.PlaySync never returns.
             bool sound = AppSetZentatoId.Variables.IsSanpShotAudio;
             AppSetZentatoId.Variables.IsSanpShotAudio = false;
-
-            bool opened = false;
-            string[] pictures = null;
-            Color left = Color.Empty, second = Color.Empty;
-            bool listed = false;
+            Exception failed = null;
             MainForm form = new MainForm();
             Application.AddMessageFilter(form);
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
-                oUvc cam = (oUvc)Member(form, "selectedCam");
-                opened = cam != null && cam.OpenStatus == OpenStatus.Open;
-                if (opened)
+                try
                 {
-                    cam.MultiThreadPreview = true;
-                    cam.VideoStatus = VideoStatus.Previewing;
-                    cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
-                    form.wnds.VideoSourPlayerlist[0].BringToFront();
-                    form.GetType().GetMethod("btSnapShot_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { Member(form, "btSnapshot"), EventArgs.Empty });
-                    FrameClass frame = (FrameClass)Member(form, "frame");
-                    pictures = Directory.GetFiles(frame.PictureSavePath, "*.jpg");
-                    if (pictures.Length == 1)
-                        using (Bitmap bmp = new Bitmap(pictures[0]))
-                        {
-                            left = bmp.GetPixel(bmp.Width / 16, bmp.Height / 4);
-                            second = bmp.GetPixel(bmp.Width * 3 / 16, bmp.Height / 4);
-                        }
-                    listed = form.lvDoc.Items.Cast<ListViewItem>().Any(i => pictures.Length == 1 && (i.Text + i.ToolTipText + i.Name).Contains(Path.GetFileNameWithoutExtension(pictures[0].Replace('\\', '/'))));
+                    job(form);
+                }
+                catch (Exception ex)
+                {
+                    failed = ex is TargetInvocationException ? ex.InnerException : ex;
                 }
                 form.Close();
             }));
             Application.Run(form);
             Application.RemoveMessageFilter(form);
+            // The camera left open is closed, as the end of the program's process leaves it.
+            (Member(form, "selectedCam") as oUvc)?.Dispose();
             AppSetZentatoId.Variables.IsSanpShotAudio = sound;
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", attached);
+            if (failed != null)
+                ExceptionDispatchInfo.Capture(failed).Throw();
+        }
 
-            Assert.True(opened);
-            Assert.Single(pictures);
-            Assert.True(left.R > 200 && left.G > 200 && left.B > 200, left.ToString());
-            Assert.True(second.R > 200 && second.G > 200 && second.B < 60, second.ToString());
-            Assert.True(listed);
+        /// <summary>
+        /// The start with the stand-in camera (two with cameras "2"): Shown finds it
+        /// (RefreshCamInfoList), opens it (OpenCam) and returns at the closed serial check. Behind
+        /// it the test does what Shown's next lines do (preview into the first video window, the
+        /// camera's settings and picture page, the camera's mode), then runs the job.
+        /// </summary>
+        static void BehindTheCheck(string name, Action<MainForm, oUvc> job, string cameras = "1") => Start(name, cameras, form =>
+        {
+            oUvc cam = (oUvc)Member(form, "selectedCam");
+            Assert.Equal(OpenStatus.Open, cam.OpenStatus);
+            cam.MultiThreadPreview = true;
+            cam.VideoStatus = VideoStatus.Previewing;
+            cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
+            form.wnds.VideoSourPlayerlist[0].BringToFront();
+            Call(form, "GetINIDaat_WriteUsbCamera");
+            Call(form, "Ge_VideoParm_Val_and_QDCodeToUI");
+            // Shown ends in the camera's mode, as a click on the camera button sets it.
+            Click(Member(form, "btCamera"));
+            // The album's image list made now: Mono copies a thumbnail into a list that has its
+            // handle when it is added, and the album disposes its own after adding it (issue 13
+            // mends that; painting the list threw after a picture was listed).
+            Assert.NotEqual(IntPtr.Zero, form.lvDoc.LargeImageList.Handle);
+            job(form, cam);
+        });
+
+        // The album names an item by its file's name (with the part of the folder Mono's Path does not
+        // split off, where the settings name the folder with backslashes).
+        static bool Listed(MainForm form, string file) =>
+            form.lvDoc.Items.Cast<ListViewItem>().Any(i => i.Text.Replace('\\', '/').EndsWith(Path.GetFileName(file.Replace('\\', '/'))));
+
+        // A window of one colour at a place of the screen, above the program's.
+        static Form Marker(Color color)
+        {
+            var marker = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(40, 40, 80, 60), BackColor = color, TopMost = true, ShowInTaskbar = false };
+            marker.Show();
+            Wait(300);
+            return marker;
+        }
+
+        // The pictures of a video file whose frames are JPEG pictures, in order (each from its start
+        // marker FF D8 FF to its end marker FF D9).
+        static List<Bitmap> JpegFrames(byte[] video)
+        {
+            var frames = new List<Bitmap>();
+            for (int i = 0; i + 3 < video.Length; i++)
+            {
+                if (video[i] != 0xFF || video[i + 1] != 0xD8 || video[i + 2] != 0xFF) continue;
+                int end = i + 2;
+                while (end + 1 < video.Length && !(video[end] == 0xFF && video[end + 1] == 0xD9)) end++;
+                frames.Add(new Bitmap(new MemoryStream(video, i, end + 2 - i)));
+                i = end + 1;
+            }
+            return frames;
+        }
+
+        // The album shows a video by the icon of its kind (Res\movie_icon.png, Res\MP4movie_icon.png),
+        // which the build does not ship yet: a blank one beside the test runner, where the album looks.
+        static void VideoIcon(string name)
+        {
+            string icon = Path.Combine(Application.StartupPath, "Res", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(icon));
+            if (!File.Exists(icon))
+                using (var blank = new Bitmap(16, 16)) blank.Save(icon);
+        }
+
+        // Answers the next file dialog with file: the name typed in and its Open or Save button pressed.
+        static IDisposable Answer(string file)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save");
+                    if (name == null || button == null) continue;
+                    name.Text = file;
+                    button.PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The snapshot button writes a JPEG of the stand-in's picture (white bar, then yellow) into
+        /// the picture folder, and the album lists it.
+        /// </summary>
+        [Fact]
+        public void StartOpensTheCamera_AndTheSnapshotButtonSavesItsPictureIntoTheAlbum()
+        {
+            BehindTheCheck("CameraJobTest", (form, cam) =>
+            {
+                Click(Member(form, "btSnapshot"));
+                string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
+                Assert.Single(pictures);
+                using (Bitmap bmp = new Bitmap(pictures[0]))
+                {
+                    Color left = bmp.GetPixel(bmp.Width / 16, bmp.Height / 4), second = bmp.GetPixel(bmp.Width * 3 / 16, bmp.Height / 4);
+                    Assert.True(left.R > 200 && left.G > 200 && left.B > 200, left.ToString());
+                    Assert.True(second.R > 200 && second.G > 200 && second.B < 60, second.ToString());
+                }
+                Assert.True(Listed(form, pictures[0]));
+            });
+        }
+
+        /// <summary>
+        /// The record button starts the camera's recording and, clicked again, stops it: an MJPEG
+        /// AVI of the stand-in's frames lands in the video folder and the album lists it.
+        /// </summary>
+        [Fact]
+        public void RecordButton_RecordsTheCameraIntoAnAviTheAlbumLists()
+        {
+            BehindTheCheck("CameraRecordTest", (form, cam) =>
+            {
+                VideoIcon("movie_icon.png");
+                Click(Member(form, "btRecord"));
+                Wait(1500);
+                Click(Member(form, "btRecord"));
+                string[] videos = Directory.GetFiles(form.frame.VideoSavePath, "*.avi");
+                Assert.Single(videos);
+                byte[] avi = File.ReadAllBytes(videos[0]);
+                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(avi, 0, 4));
+                List<Bitmap> frames = JpegFrames(avi);
+                Assert.True(frames.Count >= 10, frames.Count + " frames");
+                Assert.Equal(frames.Count, BitConverter.ToInt32(avi, 48));
+                Color left = frames[0].GetPixel(frames[0].Width / 16, frames[0].Height / 4);
+                Assert.True(left.R > 200 && left.G > 200 && left.B > 200, left.ToString());
+                Assert.True(Listed(form, videos[0]));
+            });
+        }
+
+        /// <summary>
+        /// The record-screen button records the screen into an MP4 of JPEG frames, moved into the
+        /// video folder and listed: a window that is red when the recording starts and blue before
+        /// it stops is red in the first frame and blue in the last.
+        /// </summary>
+        [Fact]
+        public void RecordScreenButton_RecordsTheScreenIntoAnMp4TheAlbumLists()
+        {
+            BehindTheCheck("CameraRecordScreenTest", (form, cam) =>
+            {
+                VideoIcon("MP4movie_icon.png");
+                using (Form marker = Marker(Color.Red))
+                {
+                    Click(Member(form, "btRecordScreen"));
+                    Wait(1000);
+                    marker.BackColor = Color.Blue;
+                    Wait(1000);
+                    Click(Member(form, "btRecordScreen"));
+                }
+                string[] videos = Directory.GetFiles(form.frame.VideoSavePath, "*.mp4");
+                Assert.Single(videos);
+                byte[] mp4 = File.ReadAllBytes(videos[0]);
+                Assert.Equal("ftyp", System.Text.Encoding.ASCII.GetString(mp4, 4, 4));
+                List<Bitmap> frames = JpegFrames(mp4);
+                Assert.True(frames.Count >= 3, frames.Count + " frames");
+                Assert.Equal(Screen.PrimaryScreen.Bounds.Size, frames[0].Size);
+                Color first = frames[0].GetPixel(80, 70), last = frames.Last().GetPixel(80, 70);
+                Assert.True(first.R > 200 && first.G < 60 && first.B < 60, first.ToString());
+                Assert.True(last.B > 200 && last.R < 60 && last.G < 60, last.ToString());
+                Assert.True(Listed(form, videos[0]));
+            });
+        }
+
+        /// <summary>
+        /// The screenshot button saves the whole screen into the picture folder (a green window
+        /// shows green in it) and the album lists the picture.
+        /// </summary>
+        [Fact]
+        public void PrintScreenButton_SavesTheScreenIntoThePictureFolder()
+        {
+            BehindTheCheck("CameraPrintScreenTest", (form, cam) =>
+            {
+                using (Marker(Color.Lime))
+                    Click(Member(form, "btPrintScreen"));
+                string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*" + AppSetZentatoId.Variables.ScreenShotFormat);
+                Assert.Single(pictures);
+                using (Bitmap shot = new Bitmap(pictures[0]))
+                {
+                    Assert.Equal(Screen.PrimaryScreen.Bounds.Size, shot.Size);
+                    Color c = shot.GetPixel(80, 70);
+                    Assert.True(c.G > 200 && c.R < 60 && c.B < 60, c.ToString());
+                }
+                Assert.True(Listed(form, pictures[0]));
+            });
+        }
+
+        /// <summary>
+        /// Choosing another preview resolution restarts the camera at it: the next snapshot has the
+        /// size chosen, and the picture laid over the video window meanwhile is that window's pixels.
+        /// </summary>
+        [Fact]
+        public void ResolutionChoice_RestartsTheCameraAtTheChosenSize()
+        {
+            BehindTheCheck("CameraResolutionTest", (form, cam) =>
+            {
+                Assert.Equal("1920×1080", form.cbPreRes.SelectedItem);
+                Size shown = form.wnds.VideoSourPlayerlist[0].ClientSize;
+                form.cbPreRes.SelectedItem = "1280×720";
+                Assert.Equal("1280×720", cam.PreviewRes);
+                Assert.Equal(shown, ((PictureBox)Member(form, "H264Picbox")).Image.Size);
+                Click(Member(form, "btSnapshot"));
+                string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
+                using (Bitmap bmp = new Bitmap(pictures.Single()))
+                    Assert.Equal(new Size(1280, 720), bmp.Size);
+            });
+        }
+
+        /// <summary>
+        /// The picture page's export saves the camera's parameters to a file and its import writes
+        /// them back onto the camera: a contrast changed after the export is the exported one again
+        /// (the slider spans the camera's range of it).
+        /// </summary>
+        [Fact]
+        public void VideoParameterPage_ImportRestoresWhatTheExportSaved()
+        {
+            BehindTheCheck("CameraParameterTest", (form, cam) =>
+            {
+                string file = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "camera.dat");
+                Click(Member(form, "btVideoSetting"));
+                var contrast = form.videoParam.TeContrast;
+                Assert.Equal(new[] { 0, 95 }, new[] { contrast.Min, contrast.Max });
+                int exported = contrast.Value;
+                using (Answer(file))
+                    Click(form.videoParam.btOutPutPam);
+                Assert.Contains("TeContrast=" + exported, File.ReadAllText(file));
+                cam.Contrast.Val = exported + 40;
+                using (Answer(file))
+                    Click(form.videoParam.btInputParm);
+                Assert.Equal(exported, cam.Contrast.Val);
+                Assert.Equal(exported, contrast.Value);
+            });
+        }
+
+        /// <summary>
+        /// With two cameras attached, the camera button's list offers both; choosing the second one
+        /// closes the first and opens the second (which then stops at the serial check too).
+        /// </summary>
+        [Fact]
+        public void CameraList_ChoosingTheSecondCameraOpensIt()
+        {
+            BehindTheCheck("CameraListTest", (form, first) =>
+            {
+                Click(Member(form, "btSelectIPcam"));
+                var list = (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
+                ToolStripItem second = list.Items["cam1"];
+                Assert.Equal("USB Camera 2", second.Text);
+                second.PerformClick();
+                oUvc chosen = (oUvc)Member(form, "selectedCam");
+                Assert.Equal(new IntPtr(2), chosen.DevPtr);
+                Assert.Equal(OpenStatus.Open, chosen.OpenStatus);
+                Assert.Equal(OpenStatus.Close, first.OpenStatus);
+            }, "2");
+        }
+
+        /// <summary>
+        /// The clip button (with no camera attached, so Shown runs to its end) over a picture of the
+        /// album opened in the canvas: the picker lies over the picture shown, and OK after a drag
+        /// saves the dragged part (of the picture's red half) as a new picture of the dragged size.
+        /// </summary>
+        [Fact]
+        public void ClipButton_SavesTheDraggedPartOfTheOpenedPicture()
+        {
+            Start("CameraClipTest", "0", form =>
+            {
+                string picture = form.frame.PictureSavePath + "\\sample.jpg";
+                using (var bmp = new Bitmap(320, 240))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        g.Clear(Color.Blue);
+                        g.FillRectangle(Brushes.Red, 0, 0, 160, 240);
+                    }
+                    bmp.Save(picture, System.Drawing.Imaging.ImageFormat.Jpeg);
+                }
+                // The album's folder watcher lists the new picture.
+                for (int i = 0; i < 50 && !form.lvDoc.Items.Cast<ListViewItem>().Any(item => item.Text == "sample.jpg"); i++)
+                    Wait(100);
+                form.TabBarSelectedIndex = (int)AppMode.Doc;
+                form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg").Selected = true;
+                Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
+                int zoom = form.wnds.KoWindows[0].KoCanvasZoom(0);
+                Click(Member(form, "btqeiqi"));
+                Clip picker = Application.OpenForms.OfType<Clip>().Single();
+                Assert.Equal(new Size(320 * zoom / 100, 240 * zoom / 100), picker.Size);
+                Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+                Call(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 12, 10, 0));
+                picker.tbtnOK.PerformClick();
+                string clip = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg").Single(f => !f.EndsWith("sample.jpg"));
+                using (Bitmap bmp = new Bitmap(clip))
+                {
+                    Assert.Equal(new Size(10, 8), bmp.Size);
+                    Color c = bmp.GetPixel(5, 4);
+                    Assert.True(c.R > 200 && c.G < 60 && c.B < 60, c.ToString());
+                }
+            });
         }
     }
 }
