@@ -134,6 +134,17 @@ namespace Veltetec.Tests
             return frames;
         }
 
+        // The one video file of the extension in the video folder, which the album lists: its bytes
+        // (the container's mark at offset at) and its JPEG frames.
+        static List<Bitmap> RecordedVideo(MainForm form, string extension, int at, string mark, out byte[] video)
+        {
+            string file = Directory.GetFiles(form.frame.VideoSavePath, "*" + extension).Single();
+            Assert.True(Listed(form, file));
+            video = File.ReadAllBytes(file);
+            Assert.Equal(mark, System.Text.Encoding.ASCII.GetString(video, at, 4));
+            return JpegFrames(video);
+        }
+
         // The album shows a video by the icon of its kind (Res\movie_icon.png, Res\MP4movie_icon.png),
         // which the build does not ship yet: a blank one beside the test runner, where the album looks.
         static void VideoIcon(string name)
@@ -199,16 +210,11 @@ namespace Veltetec.Tests
                 Click(Member(form, "btRecord"));
                 Wait(1500);
                 Click(Member(form, "btRecord"));
-                string[] videos = Directory.GetFiles(form.frame.VideoSavePath, "*.avi");
-                Assert.Single(videos);
-                byte[] avi = File.ReadAllBytes(videos[0]);
-                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(avi, 0, 4));
-                List<Bitmap> frames = JpegFrames(avi);
+                List<Bitmap> frames = RecordedVideo(form, ".avi", 8, "AVI ", out byte[] avi);
                 Assert.True(frames.Count >= 10, frames.Count + " frames");
                 Assert.Equal(frames.Count, BitConverter.ToInt32(avi, 48));
                 Color left = frames[0].GetPixel(frames[0].Width / 16, frames[0].Height / 4);
                 Assert.True(left.R > 200 && left.G > 200 && left.B > 200, left.ToString());
-                Assert.True(Listed(form, videos[0]));
             });
         }
 
@@ -231,17 +237,12 @@ namespace Veltetec.Tests
                     Wait(1000);
                     Click(Member(form, "btRecordScreen"));
                 }
-                string[] videos = Directory.GetFiles(form.frame.VideoSavePath, "*.mp4");
-                Assert.Single(videos);
-                byte[] mp4 = File.ReadAllBytes(videos[0]);
-                Assert.Equal("ftyp", System.Text.Encoding.ASCII.GetString(mp4, 4, 4));
-                List<Bitmap> frames = JpegFrames(mp4);
+                List<Bitmap> frames = RecordedVideo(form, ".mp4", 4, "ftyp", out _);
                 Assert.True(frames.Count >= 3, frames.Count + " frames");
                 Assert.Equal(Screen.PrimaryScreen.Bounds.Size, frames[0].Size);
                 Color first = frames[0].GetPixel(80, 70), last = frames.Last().GetPixel(80, 70);
                 Assert.True(first.R > 200 && first.G < 60 && first.B < 60, first.ToString());
                 Assert.True(last.B > 200 && last.R < 60 && last.G < 60, last.ToString());
-                Assert.True(Listed(form, videos[0]));
             });
         }
 
@@ -270,7 +271,7 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// Choosing another preview resolution restarts the camera at it: the next snapshot has the
-        /// size chosen, and the picture laid over the video window meanwhile is that window's pixels.
+        /// size chosen; meanwhile the video window is covered by its own pixels copied from the screen.
         /// </summary>
         [Fact]
         public void ResolutionChoice_RestartsTheCameraAtTheChosenSize()
@@ -356,7 +357,7 @@ namespace Veltetec.Tests
                     }
                     bmp.Save(picture, System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
-                // The album's folder watcher lists the new picture.
+                // The album lists the new picture of its folder; it opens in the document tab.
                 for (int i = 0; i < 50 && !form.lvDoc.Items.Cast<ListViewItem>().Any(item => item.Text == "sample.jpg"); i++)
                     Wait(100);
                 form.TabBarSelectedIndex = (int)AppMode.Doc;
