@@ -113,7 +113,7 @@ namespace NT
     }
 
     // A publisher's recording of the screen: the clip set on the handle (the whole primary screen when it is empty), taken
-    // at the handle's frame rate until Stop, into <directory>\<file name prefix>.mp4.
+    // at the handle's frame rate (15 a second when none is set) until Stop, into <directory>\<file name prefix>.mp4.
     sealed class ScreenRecorder
     {
         readonly Mp4Writer file;
