@@ -441,6 +441,7 @@ namespace Veltetec
 
         private void btVideoSetting_Click(object sender, EventArgs e)
         {
+            videoParam.Dock = DockStyle.Fill;
             videoParam.Visible = true;
             videoParam.BringToFront();
         }
@@ -490,8 +491,7 @@ namespace Veltetec
 
         private void FormMenubtBooth_Click(object sender, EventArgs e)
         {
-            frame.StartMode = StartMode.Booth;
-            WindowStage = Veltetec.oComponent.WindowStage.Boorh;
+            FormMenubooth();
         }
 
         private void button4_Click(object sender, EventArgs e)

@@ -9,7 +9,7 @@ namespace Veltetec.oComponent
         Normal,
         NoCollapse = Normal,
         Openning = Normal,
-        /// <summary>Panel1 pushed together (the splitter at its start).</summary>
+        /// <summary>Panel2 pushed together, the splitter pushed forward to its end (the preview page: the picture takes the width).</summary>
         ForwardCollapse,
         /// <summary>Panel2 pushed together (the splitter at its end).</summary>
         Right

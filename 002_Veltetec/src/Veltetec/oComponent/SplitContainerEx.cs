@@ -43,9 +43,7 @@ namespace Veltetec.oComponent
                     befor_Collapse_SplitterDistance = length - SplitterDistance;
                 collapseStatus = value;
                 int distance = SplitterDistance;
-                if (value == CollapseStatus.ForwardCollapse)
-                    distance = Panel1MinSize;
-                else if (value == CollapseStatus.Right)
+                if (value == CollapseStatus.ForwardCollapse || value == CollapseStatus.Right)
                     distance = length - SplitterWidth - Panel2MinSize;
                 else if (befor_Collapse_SplitterDistance > 0)
                     distance = length - befor_Collapse_SplitterDistance;
