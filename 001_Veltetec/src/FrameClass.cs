@@ -252,7 +252,8 @@ namespace Veltetec
             camUiCtl = new CamUiCtl();            
             openCams = new OpenCams();
             listCams = new ListCams(this);
-            PictureSavePath = "";
+            // The default folder, the one ExecuteAdSetting compares with; the settings ini may name another.
+            PictureSavePath = "C:\\Users\\Public\\Documents\\" + System.Windows.Forms.Application.ProductName.Replace("_", "").Replace(" ", "");
             
             if (!string.IsNullOrEmpty(settingFilePath)) {
                 Setting.ReadAppFrameSettingFile(this, settingFilePath);

@@ -811,11 +811,16 @@ namespace Veltetec
 
         public void Tread_LoadDoc()
         {
-            cbFileTypeFilter_SelectedIndexChanged(cbFileTypeFilter, null);
+            // The list is filled on the window's thread (Mono's X11 driver hangs or ends the
+            // program when another thread draws it).
+            this.Invoke(new MethodInvoker(() =>
+            {
+                cbFileTypeFilter_SelectedIndexChanged(cbFileTypeFilter, null);
 
-            // The filter handler is called directly first; setting index 0 afterwards raises it
-            // again only if the index actually changes.
-            this.cbFileTypeFilter.SelectedIndex = 0;
+                // The filter handler is called directly first; setting index 0 afterwards raises
+                // it again only if the index actually changes.
+                this.cbFileTypeFilter.SelectedIndex = 0;
+            }));
         }
 
         /// <summary>

@@ -649,7 +649,7 @@ namespace oPhotoAlbum2
                     // The check compares item text using Contains, so the file counts as already
                     // present if its name is part of another item's text. In that case nothing is
                     // added.
-                    if (lv.Items[j].ToString().Contains(Path.GetFileName(strFilePath).ToString()))
+                    if (lv.Items[j].ToString().Contains(Path.GetFileName(strFilePath.Replace('\\', '/')).ToString()))
                     {
                         return;
                     }
@@ -669,7 +669,8 @@ namespace oPhotoAlbum2
                 }
                 //添加Listview
                 lv.Items.Clear();
-                lv.Items.Add(Path.GetFileName(strFilePath));
+                // The program's paths end in "\name" (Mono's GetFileName splits at '/' only).
+                lv.Items.Add(Path.GetFileName(strFilePath.Replace('\\', '/')));
                 if (alistItems.Count > 0)
                 {
                     lv.Items.AddRange(alistItems.Cast<ListViewItem>().ToArray());
@@ -723,9 +724,8 @@ namespace oPhotoAlbum2
                         break;
                 }
 
-                // The il.Images.Add call above has already taken its own copy, so the image can be
-                // disposed here.
-                img.Dispose();
+                // The image list keeps the image itself (Mono copies it only when it draws), so it
+                // is not disposed here.
                 img = null;
                 lv.Items[i].EnsureVisible();
             }
