@@ -405,6 +405,12 @@ namespace Veltetec
             this.mnSetting.Click += new EventHandler(this.mnSetting_Click);
             this.tsmnAbout.Click -= new EventHandler(this.tsmnAbout_Click);
             this.tsmnAbout.Click += new EventHandler(this.tsmnAbout_Click);
+            this.tsmnHelp.Click -= new EventHandler(this.FormMenumnHelp_Click);
+            this.tsmnHelp.Click += new EventHandler(this.FormMenumnHelp_Click);
+            // The menu and its help item are shown, the strip beside the thumbnail buttons it is
+            // anchored with (its designed place lies past the top panel's right edge).
+            this.mnAdVancedSetting.Visible = this.tsmnHelp.Visible = true;
+            this.mnGlobaSet.Left = this.DoclistThumbnail.Left - this.mnGlobaSet.Width;
 
 
             this.tsmnChinesePRC.Click -= new EventHandler(this.tsmnChinesePRC_Click);

@@ -169,6 +169,8 @@ namespace Veltetec
             }
             this.Text = frame.AppMainTilte;
             notifyIconMainForm.Text = frame.AppProductName;
+            // The tray shows the window's icon (a placeholder, as the other windows get it).
+            notifyIconMainForm.Icon = this.Icon;
         }
 
         #endregion
@@ -182,7 +184,8 @@ namespace Veltetec
 
         private void notifyIconMainForm_MouseClick(object sender, MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Left) return;
+            // PreFilterMessage calls this with no event arguments for the window's system commands.
+            if (e != null && e.Button != MouseButtons.Left) return;
             this.Visible = true;
             if (this.WindowState == FormWindowState.Minimized)
                 this.WindowState = FormWindowState.Maximized;
