@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,6 +45,55 @@ namespace Veltetec.Tests
                 Color middle = ((Bitmap)album.il.Images[1]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
                 Assert.True(middle.R > 200 && middle.G < 50 && middle.B < 50);
             }
+        }
+
+        /// <summary>
+        /// A picture the program saves (its path in the program's "folder\name" form) joins the
+        /// list under its file name, and its thumbnail is still there when the list draws.
+        /// </summary>
+        [Fact]
+        public void AlbumAddsASavedPictureByName_AndDrawsItsThumbnail()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (var bmp = new Bitmap(320, 240))
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Lime);
+                bmp.Save(Path.Combine(dir, "b.jpg"), ImageFormat.Jpeg);
+            }
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+
+            album.LoadDoc2ListView(dir + "\\b.jpg", IntPtr.Zero);
+            Assert.Equal("b.jpg", album.lv.Items[0].Text);
+            Color middle = ((Bitmap)album.il.Images[album.lv.Items[0].ImageIndex]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+            Assert.True(middle.G > 200 && middle.R < 50 && middle.B < 50, middle.ToString());
+        }
+
+        /// <summary>
+        /// A video beside a picture: the loader lists both and gives the video the Res\ file-type
+        /// icon shipped beside the program (a missing icon file is retried for ever).
+        /// </summary>
+        [Fact]
+        public void AlbumLoaderSurvivesAVideoInTheFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (var bmp = new Bitmap(320, 240))
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Red);
+                bmp.Save(Path.Combine(dir, "a.jpg"), ImageFormat.Jpeg);
+            }
+            File.WriteAllBytes(Path.Combine(dir, "clip.avi"), new byte[4096]);
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+            album.AddItems2ListView(IntPtr.Zero, dir);
+
+            var loader = new System.Threading.Thread(() => album.LoadDocs2ListView(true)) { IsBackground = true };
+            loader.Start();
+            Assert.True(loader.Join(20000), "the loader hangs on the video");
+            Assert.Equal(2, album.lv.Items.Count);
+            int video = album.lv.Items.Cast<ListViewItem>().Single(i => i.Text == "clip.avi").Index;
+            Color tile = ((Bitmap)album.il.Images[video]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+            Assert.True(tile.R > 200 && tile.G > 200 && tile.B > 200, tile.ToString());
         }
     }
 }

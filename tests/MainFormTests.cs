@@ -1,5 +1,8 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,36 +11,57 @@ namespace Veltetec.Tests
     public class MainFormTests
     {
         /// <summary>
-        /// The start as Program.Main joins it, over the settings the build ships (moved to a
-        /// folder of the test's own): the window is built, Shown runs to its end with no camera
-        /// attached, the toolbars and the album show, a caption comes from
-        /// setting/Lang/0x0409.ini, and closing the window ends the message loop.
+        /// The start as Program.Main joins it with no camera attached, over the settings the build
+        /// ships (moved to a folder of the test's own): the window is built, Shown runs to its end
+        /// (booth layout, video-parameter page, album), the toolbars show, a caption comes from
+        /// setting/Lang/0x0409.ini, the album lists the picture folder's pictures beside a picture
+        /// area that keeps most of the width, and closing the window ends the message loop.
         /// </summary>
         [Fact]
-        public void Start_ShowsMainWindowFromLanguageFile_AndClosingEndsTheLoop()
+        public void StartWithNoCamera_ShowsMainWindowAndAlbum_AndClosingEndsTheLoop()
         {
             string root = TestSettings.Use("MainFormTest");
+            string pictures = Path.Combine(root, "Veltetec");
+            Directory.CreateDirectory(pictures);
+            foreach (string name in new[] { "a.jpg", "b.jpg" })
+                using (var bmp = new Bitmap(320, 240))
+                    bmp.Save(Path.Combine(pictures, name), ImageFormat.Jpeg);
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
 
-            bool shown = false, toolbars = false, album = false;
+            bool shown = false, toolbars = false, page = false;
             string cameraCaption = null;
+            string[] listed = null;
+            int pictureWidth = 0, albumWidth = 0;
             MainForm form = new MainForm();
             Application.AddMessageFilter(form);
             // Added after the designer's handler, so it runs once MainForm_Shown has returned.
             form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
             {
+                for (int i = 0; i < 100 && form.lvDoc.Items.Count < 2; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
                 shown = form.Visible;
                 toolbars = form.tabUpperToolbar.Visible && form.tabUpperToolbar.TopLevelControl == form;
-                album = form.lvDoc != null && form.tabMacpic.Visible;
+                page = form.videoParam.Visible && form.videoParam.Dock == DockStyle.Fill;
                 cameraCaption = form.btCamera.Text;
+                listed = form.lvDoc.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t).ToArray();
+                pictureWidth = form.pnDoc1.Width;
+                albumWidth = form.lvDoc.Visible ? form.lvDoc.Width : 0;
                 form.Close();
             }));
             Application.Run(form);
             Application.RemoveMessageFilter(form);
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
 
             Assert.True(shown);
             Assert.True(toolbars);
-            Assert.True(album);
+            Assert.True(page);
             Assert.Equal("Camera", cameraCaption);
+            Assert.Equal(new[] { "a.jpg", "b.jpg" }, listed);
+            Assert.True(pictureWidth > 2 * albumWidth && albumWidth > 200, pictureWidth + " / " + albumWidth);
             Assert.True(form.IsDisposed);
         }
     }

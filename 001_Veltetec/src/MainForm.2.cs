@@ -812,9 +812,10 @@ namespace Veltetec
         public void Tread_LoadDoc()
         {
             // The list is filled on the window's thread (Mono's X11 driver hangs or ends the
-            // program when another thread draws it).
+            // program when another thread draws it), unless the window closed meanwhile.
             this.Invoke(new MethodInvoker(() =>
             {
+                if (IsDisposed) return;
                 cbFileTypeFilter_SelectedIndexChanged(cbFileTypeFilter, null);
 
                 // The filter handler is called directly first; setting index 0 afterwards raises
