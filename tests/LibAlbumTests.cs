@@ -13,6 +13,26 @@ namespace Veltetec.Tests
     /// </summary>
     public class LibAlbumTests
     {
+        /// <summary>A new folder holding a 320x240 JPEG of one colour under each name.</summary>
+        static string FolderOf(Color color, params string[] names)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string name in names)
+                using (var bmp = new Bitmap(320, 240))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp)) g.Clear(color);
+                    bmp.Save(Path.Combine(dir, name), ImageFormat.Jpeg);
+                }
+            return dir;
+        }
+
+        /// <summary>The middle pixel of the album's tile index.</summary>
+        static Color Middle(oPhotoAlbum2.oListView album, int index)
+        {
+            return ((Bitmap)album.il.Images[index]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+        }
+
         /// <summary>
         /// A folder of two JPEGs is listed with placeholder tiles, the real thumbnails replace
         /// them, and the list paints at both stages.
@@ -20,14 +40,7 @@ namespace Veltetec.Tests
         [Fact]
         public void AlbumListsFolderAndLoadsThumbnails()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (string name in new[] { "a.jpg", "b.jpg" })
-                using (var bmp = new Bitmap(320, 240))
-                {
-                    using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Red);
-                    bmp.Save(Path.Combine(dir, name), ImageFormat.Jpeg);
-                }
+            string dir = FolderOf(Color.Red, "a.jpg", "b.jpg");
             using (var form = new Form())
             {
                 var lv = new ListView { Dock = DockStyle.Fill, View = View.LargeIcon };
@@ -42,7 +55,7 @@ namespace Veltetec.Tests
 
                 album.LoadDocs2ListView(true);
                 using (var shot = new Bitmap(lv.Width, lv.Height)) lv.DrawToBitmap(shot, lv.ClientRectangle);
-                Color middle = ((Bitmap)album.il.Images[1]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+                Color middle = Middle(album, 1);
                 Assert.True(middle.R > 200 && middle.G < 50 && middle.B < 50);
             }
         }
@@ -54,18 +67,12 @@ namespace Veltetec.Tests
         [Fact]
         public void AlbumAddsASavedPictureByName_AndDrawsItsThumbnail()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            using (var bmp = new Bitmap(320, 240))
-            {
-                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Lime);
-                bmp.Save(Path.Combine(dir, "b.jpg"), ImageFormat.Jpeg);
-            }
+            string dir = FolderOf(Color.Lime, "b.jpg");
             var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
 
             album.LoadDoc2ListView(dir + "\\b.jpg", IntPtr.Zero);
             Assert.Equal("b.jpg", album.lv.Items[0].Text);
-            Color middle = ((Bitmap)album.il.Images[album.lv.Items[0].ImageIndex]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+            Color middle = Middle(album, album.lv.Items[0].ImageIndex);
             Assert.True(middle.G > 200 && middle.R < 50 && middle.B < 50, middle.ToString());
         }
 
@@ -76,13 +83,7 @@ namespace Veltetec.Tests
         [Fact]
         public void AlbumLoaderSurvivesAVideoInTheFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "album-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            using (var bmp = new Bitmap(320, 240))
-            {
-                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Red);
-                bmp.Save(Path.Combine(dir, "a.jpg"), ImageFormat.Jpeg);
-            }
+            string dir = FolderOf(Color.Red, "a.jpg");
             File.WriteAllBytes(Path.Combine(dir, "clip.avi"), new byte[4096]);
             var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
             album.AddItems2ListView(IntPtr.Zero, dir);
@@ -91,8 +92,7 @@ namespace Veltetec.Tests
             loader.Start();
             Assert.True(loader.Join(20000), "the loader hangs on the video");
             Assert.Equal(2, album.lv.Items.Count);
-            int video = album.lv.Items.Cast<ListViewItem>().Single(i => i.Text == "clip.avi").Index;
-            Color tile = ((Bitmap)album.il.Images[video]).GetPixel(album.il.ImageSize.Width / 2, album.il.ImageSize.Height / 2);
+            Color tile = Middle(album, album.lv.Items.Cast<ListViewItem>().Single(i => i.Text == "clip.avi").Index);
             Assert.True(tile.R > 200 && tile.G > 200 && tile.B > 200, tile.ToString());
         }
     }
