@@ -724,8 +724,9 @@ namespace oPhotoAlbum2
                         break;
                 }
 
-                // The image list keeps the image itself (Mono copies it only when it draws), so it
-                // is not disposed here.
+                // The image list keeps the thumbnail itself until its handle is made (Mono draws
+                // from it later, as for a new list such as the multi-channel dialog's), so it is
+                // not disposed here.
                 img = null;
                 lv.Items[i].EnsureVisible();
             }
