@@ -276,11 +276,14 @@ public static class oDshowEx
                 var clock = Stopwatch.StartNew();
                 for (long n = 0; ; n++)
                 {
+                    Bitmap bmp;
                     lock (d)
                     {
                         if (d.Recorder != recorder) return;
-                        using (var bmp = TestPicture(d, recorder.Width, recorder.Height)) recorder.AddFrame(bmp);
+                        bmp = TestPicture(d, recorder.Width, recorder.Height);
                     }
+                    // Encoded outside the device's lock, so the preview's painting is not starved.
+                    using (bmp) recorder.AddFrame(bmp);
                     int wait = (int)((n + 1) * 1000 / recorder.Fps - clock.ElapsedMilliseconds);
                     if (wait > 0) Thread.Sleep(wait);
                 }
