@@ -16,6 +16,8 @@ namespace Veltetec
             InitializeComponent();
             frame = new FrameClass(AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Application.ProductName + ".ini");
             wnds = new KoWindow(tabVideoPage.Panel2, new AxKoDraw[] { pnDoc1, pnDoc2, pnDoc3, pnDoc4, pnDoc5, pnDoc6, pnDoc7, pnDoc8, pnDoc9 });
+            foreach (AForge.Controls.VideoSourcePlayer player in wnds.VideoSourPlayerlist)
+                player.VisibleChanged += wnds_VideoSourPlayerlist_VisibleChanged;
             hw_Players = new hw[wnds.KoWindows.Count];
             bidu_hw_Players = new hw[wnds.KoWindows.Count];
             for (int i = 0; i < hw_Players.Length; i++)
