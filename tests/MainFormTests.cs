@@ -64,5 +64,39 @@ namespace Veltetec.Tests
             Assert.True(pictureWidth > 2 * albumWidth && albumWidth > 200, pictureWidth + " / " + albumWidth);
             Assert.True(form.IsDisposed);
         }
+
+        /// <summary>
+        /// The tray icon's menu is the start bar's (Settings, ..., Help, Exit): Help runs its handler
+        /// (the help file is not shipped, so nothing opens) and leaves the window open; Exit closes
+        /// the window and ends the message loop.
+        /// </summary>
+        [Fact]
+        public void TrayMenu_HelpLeavesTheWindowOpen_AndExitEndsTheProgram()
+        {
+            TestSettings.Use("MainFormTrayTest");
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
+            string[] items = null;
+            bool openAfterHelp = false, closedByExit = false;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                ContextMenuStrip menu = form.notifyIconMainForm.ContextMenuStrip;
+                items = menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                menu.Items["mnHelp"].PerformClick();
+                openAfterHelp = form.Visible && !form.IsDisposed;
+                menu.Items["mnRightExit"].PerformClick();
+                closedByExit = form.IsDisposed;
+                if (!closedByExit) form.Close();
+            }));
+            Application.Run(form);
+            Application.RemoveMessageFilter(form);
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
+
+            Assert.Equal(new[] { "Settings", "Screen recording settings", "Wi-Fi name", "Help", "Exit" }, items);
+            Assert.True(openAfterHelp);
+            Assert.True(closedByExit);
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Veltetec
         /// <summary>
         /// Builds the window (InitializeComponent runs Parts 2 to 5), then what the other partials
         /// expect before Load and Shown: the frame over the app's settings ini, the drawing windows
-        /// over the nine canvases, the decoder slots and the album views; then the product
+        /// over the nine canvases, the decoder slots, the album views and the start bar; then the product
         /// information and the language and font of the interface.
         /// </summary>
         public MainForm()
@@ -28,6 +28,22 @@ namespace Veltetec
             olv = new oPhotoAlbum2.oListView(lvDoc);
             otv = new oPhotoAlbum2.oTreeView(new TreeView());
             mEnumCallback = EnumCallback;
+            // The start bar and its menu, which is the tray icon's too: buttons and items joined to
+            // their FormMenubt*/FormMenumn* handlers (MainForm4.cs, 85.cs, 87.cs, 88.cs, 3.cs).
+            FormMenu = new KoPaVideoFormMenu();
+            FormMenu.btBooth.Click += FormMenubtBooth_Click;
+            FormMenu.btWeiKe.Click += FormMenubtWeiKe_Click;
+            FormMenu.btBeiKe.Click += FormMenubtBeiKe_Click;
+            FormMenu.btDesktop.Click += FormMenubtDesktop_Click;
+            FormMenu.btMenu.Click += FormMenubtMenu_Click;
+            FormMenu.btMin.Click += FormMenubtMin_Click;
+            FormMenu.mnFileSaveSetUp.Click += FormMenumnFileSaveSetUp_Click;
+            FormMenu.mnRecordScreeenSet.Click += FormMenumnRecordScreeenSet_Click;
+            FormMenu.mnbtModifyWifiName.Click += FormMenumnbtModifyWifiName_Click;
+            FormMenu.mnHelp.Click += FormMenumnHelp_Click;
+            FormMenu.mnRightExit.Click += FormMenumnRightExit_Click;
+            FormMenu.mnbtMenu.Closed += mnbtMenu_Closed;
+            notifyIconMainForm.ContextMenuStrip = FormMenu.mnbtMenu;
             InitAsemblyInformation();
             SoftwareUiLangueAndFont();
         }

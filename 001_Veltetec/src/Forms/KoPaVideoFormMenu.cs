@@ -30,11 +30,11 @@ namespace Veltetec
                 x += 64;
                 Controls.Add(b);
             }
-            mnFileSaveSetUp = new ToolStripMenuItem { Name = "mnFileSaveSetUp" };
-            mnRecordScreeenSet = new ToolStripMenuItem { Name = "mnRecordScreeenSet" };
-            mnbtModifyWifiName = new ToolStripMenuItem { Name = "mnbtModifyWifiName" };
-            mnHelp = new ToolStripMenuItem { Name = "mnHelp" };
-            mnRightExit = new ToolStripMenuItem { Name = "mnRightExit" };
+            mnFileSaveSetUp = new ToolStripMenuItem { Name = "mnFileSaveSetUp", Text = "Settings" };
+            mnRecordScreeenSet = new ToolStripMenuItem { Name = "mnRecordScreeenSet", Text = "Screen recording settings" };
+            mnbtModifyWifiName = new ToolStripMenuItem { Name = "mnbtModifyWifiName", Text = "Wi-Fi name" };
+            mnHelp = new ToolStripMenuItem { Name = "mnHelp", Text = "Help" };
+            mnRightExit = new ToolStripMenuItem { Name = "mnRightExit", Text = "Exit" };
             mnbtMenu = new ContextMenuStrip { Name = "mnbtMenu" };
             mnbtMenu.Items.AddRange(new ToolStripItem[] { mnFileSaveSetUp, mnRecordScreeenSet, mnbtModifyWifiName, mnHelp, mnRightExit });
             ClientSize = new System.Drawing.Size(x, 64);
