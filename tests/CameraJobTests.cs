@@ -32,7 +32,18 @@ namespace Veltetec.Tests
         }
 
         // A click on a toolbar button (a control that is no Button): its OnClick, as a mouse click raises it.
+        // Used as is for the buttons that stay disabled or hidden here: the record-screen and screenshot
+        // buttons, which the code enables only where the album's loading ends while the file buttons are
+        // disabled (MainForm.92.cs, message 24576), and the hidden camera and camera-list buttons.
         static void Click(object button) => Call(button, "OnClick", EventArgs.Empty);
+
+        // A click on a toolbar button as Button.PerformClick gives one: only on a button that is shown
+        // and enabled (it can be selected).
+        static void PerformClick(object button)
+        {
+            Assert.True(((Control)button).CanSelect, ((Control)button).Name + " is not shown and enabled");
+            Click(button);
+        }
 
         static void Wait(int milliseconds)
         {
@@ -82,25 +93,26 @@ namespace Veltetec.Tests
         /// <summary>
         /// The start with the stand-in camera (two with cameras "2"): Shown finds it
         /// (RefreshCamInfoList), opens it (OpenCam) and returns at the closed serial check. Behind
-        /// it the test does what Shown's next lines do (preview into the first video window, the
-        /// camera's settings and picture page, the camera's mode), then runs the job.
+        /// it the test does what the code's next lines do: the camera's mode that Shown ends in (as
+        /// a click on the camera button sets it), the preview into the first video window as the
+        /// camera list's choice starts it behind its check (MainFormevente0.cs: the window hidden
+        /// while the preview starts and shown again, which enables the camera's toolbar), the
+        /// camera's settings and picture page; then it runs the job.
         /// </summary>
         static void BehindTheCheck(string name, Action<MainForm, oUvc> job, string cameras = "1") => Start(name, cameras, form =>
         {
             oUvc cam = (oUvc)Member(form, "selectedCam");
             Assert.Equal(OpenStatus.Open, cam.OpenStatus);
+            Click(Member(form, "btCamera"));
+            Control player = form.wnds.VideoSourPlayerlist[0];
+            player.Visible = false;
             cam.MultiThreadPreview = true;
             cam.VideoStatus = VideoStatus.Previewing;
-            cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
-            form.wnds.VideoSourPlayerlist[0].BringToFront();
+            cam.HwndParent = player.Handle;
+            player.BringToFront();
+            player.Visible = true;
             Call(form, "GetINIDaat_WriteUsbCamera");
             Call(form, "Ge_VideoParm_Val_and_QDCodeToUI");
-            // Shown ends in the camera's mode, as a click on the camera button sets it.
-            Click(Member(form, "btCamera"));
-            // The album's image list made now: Mono copies a thumbnail into a list that has its
-            // handle when it is added, and the album disposes its own after adding it (issue 13
-            // mends that; painting the list threw after a picture was listed).
-            Assert.NotEqual(IntPtr.Zero, form.lvDoc.LargeImageList.Handle);
             job(form, cam);
         });
 
@@ -145,16 +157,6 @@ namespace Veltetec.Tests
             return JpegFrames(video);
         }
 
-        // The album shows a video by the icon of its kind (Res\movie_icon.png, Res\MP4movie_icon.png),
-        // which the build does not ship yet: a blank one beside the test runner, where the album looks.
-        static void VideoIcon(string name)
-        {
-            string icon = Path.Combine(Application.StartupPath, "Res", name);
-            Directory.CreateDirectory(Path.GetDirectoryName(icon));
-            if (!File.Exists(icon))
-                using (var blank = new Bitmap(16, 16)) blank.Save(icon);
-        }
-
         // Answers the next file dialog with file: the name typed in and its Open or Save button pressed.
         static IDisposable Answer(string file)
         {
@@ -184,7 +186,7 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraJobTest", (form, cam) =>
             {
-                Click(Member(form, "btSnapshot"));
+                PerformClick(Member(form, "btSnapshot"));
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
                 Assert.Single(pictures);
                 using (Bitmap bmp = new Bitmap(pictures[0]))
@@ -206,10 +208,9 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraRecordTest", (form, cam) =>
             {
-                VideoIcon("movie_icon.png");
-                Click(Member(form, "btRecord"));
+                PerformClick(Member(form, "btRecord"));
                 Wait(1500);
-                Click(Member(form, "btRecord"));
+                PerformClick(Member(form, "btRecord"));
                 List<Bitmap> frames = RecordedVideo(form, ".avi", 8, "AVI ", out byte[] avi);
                 Assert.True(frames.Count >= 10, frames.Count + " frames");
                 Assert.Equal(frames.Count, BitConverter.ToInt32(avi, 48));
@@ -228,7 +229,6 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraRecordScreenTest", (form, cam) =>
             {
-                VideoIcon("MP4movie_icon.png");
                 using (Form marker = Marker(Color.Red))
                 {
                     Click(Member(form, "btRecordScreen"));
@@ -283,7 +283,7 @@ namespace Veltetec.Tests
                 form.cbPreRes.SelectedItem = "1280×720";
                 Assert.Equal("1280×720", cam.PreviewRes);
                 Assert.Equal(shown, ((PictureBox)Member(form, "H264Picbox")).Image.Size);
-                Click(Member(form, "btSnapshot"));
+                PerformClick(Member(form, "btSnapshot"));
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
                 using (Bitmap bmp = new Bitmap(pictures.Single()))
                     Assert.Equal(new Size(1280, 720), bmp.Size);
@@ -301,16 +301,16 @@ namespace Veltetec.Tests
             BehindTheCheck("CameraParameterTest", (form, cam) =>
             {
                 string file = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "camera.dat");
-                Click(Member(form, "btVideoSetting"));
+                PerformClick(Member(form, "btVideoSetting"));
                 var contrast = form.videoParam.TeContrast;
                 Assert.Equal(new[] { 0, 95 }, new[] { contrast.Min, contrast.Max });
                 int exported = contrast.Value;
                 using (Answer(file))
-                    Click(form.videoParam.btOutPutPam);
+                    PerformClick(form.videoParam.btOutPutPam);
                 Assert.Contains("TeContrast=" + exported, File.ReadAllText(file));
                 cam.Contrast.Val = exported + 40;
                 using (Answer(file))
-                    Click(form.videoParam.btInputParm);
+                    PerformClick(form.videoParam.btInputParm);
                 Assert.Equal(exported, cam.Contrast.Val);
                 Assert.Equal(exported, contrast.Value);
             });
@@ -364,7 +364,7 @@ namespace Veltetec.Tests
                 form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg").Selected = true;
                 Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
                 int zoom = form.wnds.KoWindows[0].KoCanvasZoom(0);
-                Click(Member(form, "btqeiqi"));
+                PerformClick(Member(form, "btqeiqi"));
                 Clip picker = Application.OpenForms.OfType<Clip>().Single();
                 Assert.Equal(new Size(320 * zoom / 100, 240 * zoom / 100), picker.Size);
                 Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
