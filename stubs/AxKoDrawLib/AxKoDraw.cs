@@ -221,8 +221,11 @@ namespace AxKoDrawLib
 
         // ---- document ----
         public int KoInit() { KoResetStatus(); return 1; }
+        // A call from another thread (the slideshow's timer) runs on the control's own thread, as the ActiveX control's
+        // apartment has it: the picture is replaced and measured only where it is painted.
         public int KoNewDocument(string fileName, int zoomPercent)
         {
+            if (InvokeRequired) return (int)Invoke(new Func<string, int, int>(KoNewDocument), fileName, zoomPercent);
             image?.Dispose();
             texts.Clear();
             calcs.Clear();
@@ -332,6 +335,7 @@ namespace AxKoDrawLib
         // A zoom of -1 fits the whole picture into the control, -2 fits its width; the answer is the zoom in percent.
         public int KoCanvasZoom(float zoomPercent, int maxPercent = -1)
         {
+            if (InvokeRequired) return (int)Invoke(new Func<float, int, int>(KoCanvasZoom), zoomPercent, maxPercent);
             if (maxPercent > 0) maxZoom = maxPercent;
             if (zoomPercent < 0 && image != null && ClientSize.Width > 0 && ClientSize.Height > 0)
             {
