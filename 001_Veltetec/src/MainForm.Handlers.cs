@@ -257,7 +257,8 @@ namespace Veltetec
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < end)
             {
-                Application.DoEvents();
+                // Only the window's own thread pumps its messages; another (the tag form's poll) just waits.
+                if (!InvokeRequired) Application.DoEvents();
                 Thread.Sleep(10);
             }
         }
