@@ -115,7 +115,8 @@ namespace Veltetec
 
                 TimeSpan spand = DateTime.Now - now;
                 time = (int)spand.TotalMilliseconds;
-                Application.DoEvents();
+                // Only the window's own thread pumps its messages; the background threads that wait here just wait.
+                if (!InvokeRequired) Application.DoEvents();
 
 
 
