@@ -377,13 +377,14 @@ namespace AxKoDrawLib
         public void KoCloseAllTools() => intParams.Remove(Key((int)KoDrawLib.EKoParam.kpUseTool, 0));
         public void KoSetParam(int param, int sub, int value) => intParams[Key(param, sub)] = value;
         // 0x2E writes the rectangle (left, top, right, bottom) the picture is shown in to the address sub. The program hands
-        // addresses over as 32-bit ints, so in a 64-bit process the upper half is that of its heap's (a block just taken).
+        // addresses over as 32-bit ints, so in a 64-bit process the address is the one with these low 32 bits nearest to a
+        // block just taken from its heap (the heap may cross a 4 GB line, so the upper half alone can differ).
         public int KoGetParam(int param, int sub)
         {
             if (param != 0x2E || image == null) return intParams.TryGetValue(Key(param, sub), out var v) ? v : 0;
             IntPtr heap = Marshal.AllocHGlobal(16);
             Marshal.FreeHGlobal(heap);
-            Marshal.Copy(new[] { 0, 0, image.Width * zoom / 100, image.Height * zoom / 100 }, 0, new IntPtr(heap.ToInt64() >> 32 << 32 | (uint)sub), 4);
+            Marshal.Copy(new[] { 0, 0, image.Width * zoom / 100, image.Height * zoom / 100 }, 0, new IntPtr(heap.ToInt64() + (sub - (int)heap.ToInt64())), 4);
             return 1;
         }
         public void KoSetParamByType(int param, int sub, int value) => intParams[Key(param, sub)] = value;
