@@ -156,7 +156,11 @@ namespace Veltetec.Tests
             {
                 Click(form.Docmeasure.Bt22);
                 for (int i = 0; i < 3; i++) tagged[i] = DragOn(canvas, clicked[i], clicked[i]).Location;
-                Application.OpenForms.OfType<etTagForm>().Single().btOutput.PerformClick();
+                var tagForm = Application.OpenForms.OfType<etTagForm>().Single();
+                tagForm.btOutput.PerformClick();
+                // Closed here: Mono doesn't close an owned window with its owner as Windows does, and its closing stops the
+                // form's poll thread, which otherwise reads the language file every second through the later tests.
+                tagForm.Close();
             });
             string report = Directory.GetFiles(Path.GetDirectoryName(picture.Replace('\\', '/')), "*.xlsx").Single();
             using (var fs = File.OpenRead(report))
