@@ -800,9 +800,13 @@ namespace Veltetec
             return KiResizeImage(bmp, newW, newH);
         }
 
+        // The camera's frame is handed to the publisher (which copies it, as the relay's UsbCamera_Image frees it after posting)
+        // in unmanaged memory: the block of the frame before is freed when the next is taken.
+        private IntPtr postedPlane;
         private IntPtr BytesToIntPtr(byte[] bytes)
         {
-            IntPtr p = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(postedPlane);
+            IntPtr p = postedPlane = System.Runtime.InteropServices.Marshal.AllocHGlobal(bytes.Length);
             System.Runtime.InteropServices.Marshal.Copy(bytes, 0, p, bytes.Length);
             return p;
         }
