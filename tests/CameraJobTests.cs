@@ -291,6 +291,36 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// Drawing on the live video, with the drawing layer that Shown lays over the video windows at its end
+        /// (IPCam_MultipleScreen_KoInit): the draw tab shows the draw tools, whose pencil (its MouseDown handler,
+        /// which Shown joins past the check) draws on that layer; a drag over the picture's white bar leaves a
+        /// red line there, which the snapshot holds.
+        /// </summary>
+        [Fact]
+        public void DrawTabPencil_DrawsOnTheLiveVideo_AndTheSnapshotHoldsIt()
+        {
+            BehindTheCheck("CameraDrawTest", (form, cam) =>
+            {
+                Call(form, "IPCam_MultipleScreen_KoInit");
+                Reach.Able(form.btDianPingDraw);
+                Click(form.btDianPingDraw);
+                Reach.Able(form.btPencil);
+                Call(form, "DocfulldrawTool2BtPencil_Click", form.btPencil, null);
+                // The white bar: the first eighth of the picture, fitted into the window and centred.
+                Control player = form.wnds.VideoSourPlayerlist[0];
+                float scale = Math.Min(player.Width / 1920f, player.Height / 1080f);
+                int left = (int)(player.Width - 1920 * scale) / 2, y = player.Height / 3;
+                Call(player, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, left + 5, y, 0));
+                Call(player, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, left + 45, y, 0));
+                Call(player, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, left + 45, y, 0));
+                PerformClick(Member(form, "btSnapshot"));
+                using (Bitmap shot = new Bitmap(Directory.GetFiles(form.frame.PictureSavePath, "*.jpg").Single()))
+                    Assert.Contains(Enumerable.Range(0, shot.Height * shot.Width / 8).Select(i => shot.GetPixel(i % (shot.Width / 8), i / (shot.Width / 8))),
+                        c => c.R > 200 && c.G < 80 && c.B < 80);
+            });
+        }
+
+        /// <summary>
         /// The picture page's export saves the camera's parameters to a file and its import writes
         /// them back onto the camera: a contrast changed after the export is the exported one again
         /// (the slider spans the camera's range of it).

@@ -101,6 +101,31 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The draw tab shows the draw tools page; its line (a press on btzhixian) and a drag draw a line,
+        /// and saving through the edit panel writes it into the picture.
+        /// </summary>
+        [Fact]
+        public void DrawTabLine_IsSavedWithThePicture()
+        {
+            RectangleF drawn = RectangleF.Empty;
+            string picture = FromAlbum("DrawTabTest", (form, canvas) =>
+            {
+                Reach.Able(form.btDianPingDraw);
+                Click(form.btDianPingDraw);
+                Reach.Able(form.btzhixian);
+                Call(form.btzhixian, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                drawn = DragOn(canvas, new Point(100, 150), new Point(300, 150));
+                Reach.Able(form.DoctoolEdit.Controls[2]);
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            using (var saved = new Bitmap(picture))
+            {
+                Color c = saved.GetPixel((int)(drawn.X + drawn.Width / 2), (int)drawn.Y);
+                Assert.True(c.R > 120 && c.G < 80, c.ToString());
+            }
+        }
+
+        /// <summary>
         /// The object panel's delete: of two rectangles drawn, the one picked with the cursor button
         /// (Bt0) and a click on it goes with a click on delete (Bt1); the saved picture keeps the other.
         /// </summary>
@@ -127,14 +152,17 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// The measuring rectangle (measure panel Bt5): a drag shows its width, height and area in
-        /// the result list, in picture pixels with no calibration chosen.
+        /// The measuring rectangle (measure panel Bt5, on the page the measuring tab shows): a drag shows
+        /// its width, height and area in the result list, in picture pixels with no calibration chosen.
         /// </summary>
         [Fact]
         public void MeasuringRectangle_ShowsItsSidesAndArea()
         {
             FromAlbum("RectangleMeasureTest", (form, canvas) =>
             {
+                Reach.Able(form.btMeause_t);
+                Click(form.btMeause_t);
+                Reach.Able(form.Docmeasure.Bt5);
                 Click(form.Docmeasure.Bt5);
                 RectangleF r = DragOn(canvas, new Point(100, 100), new Point(300, 250));
                 Assert.Contains("1Rectangle\r\nWidth=" + r.Width.ToString("F0") + "px\r\nHeight=" + r.Height.ToString("F0") + "px\r\nArea="

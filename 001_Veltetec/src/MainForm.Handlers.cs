@@ -411,6 +411,7 @@ namespace Veltetec
         /// <summary>The camera list: the menu btSelectIPcam builds, of the cameras found now.</summary>
         private void btCameraList_Click(object sender, EventArgs e)
         {
+            ShowLeftPage(plPage16);
             RefreshCamInfoList("");
             btSelectIPcam_Click_void();
         }
@@ -459,9 +460,15 @@ namespace Veltetec
 
         private void btVideoSetting_Click(object sender, EventArgs e)
         {
-            videoParam.Dock = DockStyle.Fill;
-            videoParam.Visible = true;
-            videoParam.BringToFront();
+            ShowLeftPage(videoParam);
+        }
+
+        /// <summary>Shows the left panel's page of a tab button (spExleft.Panel1), filling the panel, and hides the other pages.</summary>
+        private void ShowLeftPage(Control page)
+        {
+            foreach (Control c in spExleft.Panel2.Controls) c.Visible = c == page;
+            page.Dock = DockStyle.Fill;
+            page.BringToFront();
         }
 
         private void btFitMirrow_Click(object sender, MouseEventArgs e)
@@ -1390,13 +1397,14 @@ namespace Veltetec
 
         private void btDianPingDraw_Click(object sender, EventArgs e)
         {
+            ShowLeftPage(plPage11);
             VideoDraw.KoSetMouseState(btDianPingDraw.Selected ? 1 : 0);
         }
 
         private void btMeause_t_Click(object sender, EventArgs e)
         {
-            Docmeasure.Visible = !Docmeasure.Visible;
-            btMeause_t.Selected = Docmeasure.Visible;
+            ShowLeftPage(plPage13);
+            Docmeasure.Visible = true;
         }
 
         private void btMeause_t_VisibleChanged(object sender, EventArgs e)

@@ -110,6 +110,8 @@ namespace AxKoDrawLib
             modified = 1;
             Invalidate();
             layer?.Invalidate();
+            // Painted last, over what the control below paints itself (the camera's frame).
+            foreach (Control c in below) { c.Paint -= PaintOver; c.Paint += PaintOver; c.Invalidate(); }
         }
         // A drag ends here: a drawn line or shape is kept; the calibration tool reports the length in picture pixels, every
         // other measuring type becomes an entity whose length (the rectangle: sides and area) is reported in the current
@@ -504,6 +506,8 @@ namespace AxKoDrawLib
             Form host = FindForm();
             if (host != null && layerHost != host) { layerHost = host; host.VisibleChanged += (s, e) => ShowLayer(); }
             ShowLayer();
+            overWindow = host != null && host.Visible;
+            if (overWindow) JoinBelow();
         }
         public void KoActiveAnyVideoDrawWnd(int hwnd, int x, int y, int width, int height) => intParams[Key(-11, 0)] = hwnd;
         public void KoAnyVideoDrawMove(int x, int y) => Location = new Point(x, y);
@@ -512,7 +516,7 @@ namespace AxKoDrawLib
         public int KoSaveAnyVideoDrawImage(string fileName, int flag)
         {
             if (string.IsNullOrEmpty(fileName)) return 0;
-            Size s = image?.Size ?? ClientSize;
+            Size s = overWindow ? layerBounds.Size : image?.Size ?? ClientSize;
             using (var bmp = new Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height)))
             {
                 using (var g = Graphics.FromImage(bmp)) { DrawCalcs(g, 1f); DrawTexts(g, 1f); }
@@ -520,8 +524,40 @@ namespace AxKoDrawLib
             }
             return 1;
         }
-        public void KoExitAnyVideoDraw() { workingMode = 0; ShowLayer(); }
-        public void KoExitAnyScreenDraw() { workingMode = 0; ShowLayer(); }
+        public void KoExitAnyVideoDraw() { workingMode = 0; overWindow = false; ShowLayer(); }
+        public void KoExitAnyScreenDraw() { workingMode = 0; overWindow = false; ShowLayer(); }
+
+        // Over the program's shown window (drawing on a video window) the real layer is transparent: the stand-in takes the
+        // mouse of the control that lies below the middle of the layer's rectangle (within the window) while the mouse state
+        // is 0, and paints the entities over that control.
+        readonly HashSet<Control> below = new HashSet<Control>();
+        bool overWindow;
+        void JoinBelow()
+        {
+            Rectangle shown = Rectangle.Intersect(layerBounds, layerHost.RectangleToScreen(layerHost.ClientRectangle));
+            Point at = new Point(shown.X + shown.Width / 2, shown.Y + shown.Height / 2);
+            Control c = layerHost;
+            for (Control child; (child = c.GetChildAtPoint(c.PointToClient(at), GetChildAtPointSkip.Invisible)) != null && child != this; ) c = child;
+            if (c == layerHost || !below.Add(c)) return;
+            c.MouseDown += (s, e) => { if (Takes()) OnMouseDown(OnLayer(c, e)); };
+            c.MouseMove += (s, e) => { if (Takes()) OnMouseMove(OnLayer(c, e)); };
+            c.MouseUp += (s, e) => { if (Takes()) OnMouseUp(OnLayer(c, e)); };
+        }
+        bool Takes() => overWindow && mouseState == 0 && layerHost.Visible;
+        MouseEventArgs OnLayer(Control c, MouseEventArgs e)
+        {
+            Point p = c.PointToScreen(e.Location);
+            return new MouseEventArgs(e.Button, e.Clicks, p.X - layerBounds.X, p.Y - layerBounds.Y, e.Delta);
+        }
+        void PaintOver(object sender, PaintEventArgs e)
+        {
+            if (!overWindow) return;
+            Point o = ((Control)sender).PointToScreen(Point.Empty);
+            e.Graphics.TranslateTransform(layerBounds.X - o.X, layerBounds.Y - o.Y);
+            DrawCalcs(e.Graphics, zoom / 100f, true);
+            DrawTexts(e.Graphics, zoom / 100f);
+            e.Graphics.ResetTransform();
+        }
 
         // The layer over the screen: the real canvas draws over the screen on a transparent window of its own. The stand-in's
         // is a plain dark borderless window (Mono on X11 has no transparent windows), shown at the rectangle drawing started
