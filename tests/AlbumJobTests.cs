@@ -142,11 +142,11 @@ namespace Veltetec.Tests
                 Assert.True(form.btNextPicture.Visible);
 
                 Call(form.btNextPicture, "OnClick", EventArgs.Empty);
-                Assert.EndsWith(names[1], form.frame.CurFilePath[0]);
+                Assert.EndsWith(names[1], form.frame.CurFilePath[1]);
                 Assert.True(Like(Shown(form), Path.GetFileNameWithoutExtension(names[1])), Shown(form).ToString());
 
                 Call(form.btPrePictrue, "OnClick", EventArgs.Empty);
-                Assert.EndsWith(names[0], form.frame.CurFilePath[0]);
+                Assert.EndsWith(names[0], form.frame.CurFilePath[1]);
                 Assert.True(Like(Shown(form), Path.GetFileNameWithoutExtension(names[0])), Shown(form).ToString());
             });
         }

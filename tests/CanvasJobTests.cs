@@ -33,7 +33,7 @@ namespace Veltetec.Tests
             form.lvDoc.Items.Add("sample.jpg").Selected = true;
             Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
             var canvas = form.pnDoc1;
-            Assert.EndsWith("sample.jpg", form.frame.CurFilePath[0]);
+            Assert.EndsWith("sample.jpg", form.frame.CurFilePath[1]);
             int zoom = canvas.KoCanvasZoom(0);
 
             form.Docmeasure.SelectedIndex = 0;
@@ -179,6 +179,48 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The scale bar on a calibrated picture: the measure panel's scale button (Bt25) opens the scale
+        /// dialog, whose OK (the list's first length) switches the bar on at a finite length, measured
+        /// against the picture's zoom; saving through the edit panel draws it at the picture's lower right.
+        /// </summary>
+        [Fact]
+        public void ScaleBar_IsSavedWithThePicture()
+        {
+            Exception unreachable = null;
+            string picture = FromAlbum("ScaleBarTest", (form, canvas) =>
+            {
+                form.Docmeasure.SelectedIndex = 0;
+                Drag(canvas, 200 * ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0) / 100);
+                form.cf.cfname.Text = "Ruler";
+                form.cf.cfleangth.Text = "50";
+                form.cf.cfunit.SelectedIndex = 0;
+                form.cf.BtDoccfAdd.PerformClick();
+                form.cf.dataGV.Items[0].Selected = true;
+                form.cf.btDocOK.PerformClick();
+                form.cf.Close();
+                var ok = new Timer { Interval = 100 };
+                ok.Tick += (s, e) =>
+                {
+                    SetScaleForm dialog = Application.OpenForms.OfType<SetScaleForm>().SingleOrDefault(f => f.Visible);
+                    if (dialog == null) return;
+                    ok.Stop();
+                    try { Reach.Able(dialog.btOK); } catch (Exception ex) { unreachable = ex; }
+                    dialog.btOK.PerformClick();
+                };
+                ok.Start();
+                Click(form.Docmeasure.Controls["Bt25"]);
+                ok.Dispose();
+                Click(form.DoctoolEdit.Controls[2]);
+            });
+            if (unreachable != null) throw unreachable;
+            using (var saved = new Bitmap(picture))
+            {
+                Color bar = saved.GetPixel(saved.Width - 25, saved.Height - 20);
+                Assert.True(bar.R > 120 && bar.G < 80, bar.ToString());
+            }
+        }
+
+        /// <summary>
         /// Drawing over the desktop: the desktop button hides the main window and shows the tool box;
         /// after a click on its pencil a drag on the drawing layer draws a red line that is on the
         /// screen, over the desktop; the tool box's exit brings the main window back and the layer goes.
@@ -224,7 +266,7 @@ namespace Veltetec.Tests
                     form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
                     Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 }
-                picture = form.frame.CurFilePath[0];
+                picture = form.frame.CurFilePath[1];
                 Assert.EndsWith("sample.jpg", picture);
                 Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
                 job(form, form.pnDoc1);

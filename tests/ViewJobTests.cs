@@ -145,7 +145,7 @@ namespace Veltetec.Tests
                 for (int i = 0; i < 3; i++)
                     Click(clockwise);
                 slider = form.DoctheLowerToolbar.TeRotate.Value;
-                stored = form.frame.rotateDegree[0];
+                stored = form.frame.rotateDegree[1];
             });
 
             Assert.Equal(100, actual);

@@ -99,6 +99,7 @@ namespace Veltetec
             this.pnDoc9.Visible = false;
             this.pnDoc9.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc9_OnAddCalcEntity);
             this.pnDoc9.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc9_OnCalcEntityChanged);
+            this.pnDoc9.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc9_OnZoomChanged);
             // 
             // pnDoc8
             // 
@@ -111,6 +112,7 @@ namespace Veltetec
             this.pnDoc8.Visible = false;
             this.pnDoc8.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc8_OnAddCalcEntity);
             this.pnDoc8.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc8_OnCalcEntityChanged);
+            this.pnDoc8.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc8_OnZoomChanged);
             // 
             // pnDoc7
             // 
@@ -123,6 +125,7 @@ namespace Veltetec
             this.pnDoc7.Visible = false;
             this.pnDoc7.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc7_OnAddCalcEntity);
             this.pnDoc7.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc7_OnCalcEntityChanged);
+            this.pnDoc7.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc7_OnZoomChanged);
             // 
             // pnDoc4
             // 
@@ -135,6 +138,7 @@ namespace Veltetec
             this.pnDoc4.Visible = false;
             this.pnDoc4.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc4_OnAddCalcEntity);
             this.pnDoc4.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc4_OnCalcEntityChanged);
+            this.pnDoc4.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc4_OnZoomChanged);
             this.pnDoc4.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc4_OnCreateDemarcate);
             // 
             // pnDoc6
@@ -148,6 +152,7 @@ namespace Veltetec
             this.pnDoc6.Visible = false;
             this.pnDoc6.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc6_OnAddCalcEntity);
             this.pnDoc6.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc6_OnCalcEntityChanged);
+            this.pnDoc6.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc6_OnZoomChanged);
             // 
             // pnDoc3
             // 
@@ -160,6 +165,7 @@ namespace Veltetec
             this.pnDoc3.Visible = false;
             this.pnDoc3.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc3_OnAddCalcEntity);
             this.pnDoc3.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc3_OnCalcEntityChanged);
+            this.pnDoc3.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc3_OnZoomChanged);
             this.pnDoc3.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc3_OnCreateDemarcate);
             // 
             // pnDoc5
@@ -173,6 +179,7 @@ namespace Veltetec
             this.pnDoc5.Visible = false;
             this.pnDoc5.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc5_OnAddCalcEntity);
             this.pnDoc5.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc5_OnCalcEntityChanged);
+            this.pnDoc5.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc5_OnZoomChanged);
             // 
             // pnDoc2
             // 
@@ -185,6 +192,7 @@ namespace Veltetec
             this.pnDoc2.Visible = false;
             this.pnDoc2.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc2_OnAddCalcEntity);
             this.pnDoc2.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc2_OnCalcEntityChanged);
+            this.pnDoc2.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc2_OnZoomChanged);
             this.pnDoc2.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc2_OnCreateDemarcate);
             // 
             // pnDoc1
@@ -198,6 +206,7 @@ namespace Veltetec
             this.pnDoc1.Visible = false;
             this.pnDoc1.OnAddCalcEntity += new AxKoDrawLib._DKoDrawEvents_OnAddCalcEntityEventHandler(this.pnDoc1_OnAddCalcEntity);
             this.pnDoc1.OnCalcEntityChanged += new AxKoDrawLib._DKoDrawEvents_OnCalcEntityChangedEventHandler(this.pnDoc1_OnCalcEntityChanged);
+            this.pnDoc1.OnZoomChanged += new AxKoDrawLib._DKoDrawEvents_OnZoomChangedEventHandler(this.pnDoc1_OnZoomChanged);
             this.pnDoc1.OnCreateDemarcate += new AxKoDrawLib._DKoDrawEvents_OnCreateDemarcateEventHandler(this.pnDoc1_OnCreateDemarcate);
             // 
             // pb_SSKDK0

@@ -28,7 +28,7 @@ namespace Veltetec
 
         public List<AxKoDraw> KoWindows { get; private set; }
         public List<VideoSourcePlayer> VideoSourPlayerlist { get; private set; }
-        /// <summary>Per window, the number of the file it shows (starts as the window index).</summary>
+        /// <summary>Per window, the number of the file it shows (starts as the window's number, from 1).</summary>
         public List<Label> listLabel { get; private set; }
         /// <summary>Per window, the name of the user whose camera it shows.</summary>
         public List<Label> lbDisplayUserNameList { get; private set; }
@@ -52,7 +52,7 @@ namespace Veltetec
             {
                 int index = i;
                 var player = new VideoSourcePlayer { Visible = false };
-                var number = new Label { Text = i.ToString(), AutoSize = true, Visible = false };
+                var number = new Label { Text = (i + 1).ToString(), AutoSize = true, Visible = false };
                 var user = new Label { Text = "", AutoSize = true, Visible = false };
                 VideoSourPlayerlist.Add(player);
                 listLabel.Add(number);
