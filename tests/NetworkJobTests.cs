@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -19,8 +20,8 @@ namespace Veltetec.Tests
 {
     /// <summary>
     /// The network jobs (network cameras, classroom, motor window) from the program's start with
-    /// no USB camera attached (Shown runs to its end), each against listeners of the test's own:
-    /// the camera on 127.0.0.1 (HTTP on the code's ports 80 and 18080, its MCU on 8806), the
+    /// no USB camera attached (Shown runs to its end), each against the stand-in network camera
+    /// (stubs/NetCam) on 127.0.0.1 and listeners of the test's own: the camera's MCU on 8806, the
     /// students on other loopback addresses of this machine ([Network] Broadcast 127.0.0.3, the
     /// program's own listeners on LocalIP 127.0.0.2, so the two never share a port).
     /// </summary>
@@ -173,54 +174,45 @@ namespace Veltetec.Tests
             public void Dispose() => listener.Stop();
         }
 
-        static readonly Color FrameColor = Color.FromArgb(20, 200, 40);
-
         /// <summary>
-        /// The network camera: its video parameters (HTTP on 80) and its MJPEG stream (18080,
-        /// green frames every 100 ms until the stream is closed).
+        /// The stand-in network camera (stubs/NetCam) on 127.0.0.1, named as [AdsetForm] TeacherCameraSSID names the
+        /// teacher's camera; the request lines it prints are kept in Requests.
         /// </summary>
-        static Server[] Camera()
+        sealed class NetworkCamera : IDisposable
         {
-            byte[] jpeg;
-            using (var bmp = new Bitmap(64, 48))
-            using (var g = Graphics.FromImage(bmp))
-            using (var ms = new MemoryStream())
+            readonly Process process;
+            public readonly List<string> Requests = new List<string>();
+
+            public NetworkCamera()
             {
-                g.Clear(FrameColor);
-                bmp.Save(ms, ImageFormat.Jpeg);
-                jpeg = ms.ToArray();
-            }
-            var parameters = Server.Http(80, s =>
-            {
-                byte[] body = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\n\r\nBrightness=50\nContrast=40\nSaturation=60\nGamma=30\n");
-                s.Write(body, 0, body.Length);
-            });
-            var stream = Server.Http(18080, s =>
-            {
-                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: multipart/x-mixed-replace; boundary=frame\r\n\r\n");
-                s.Write(head, 0, head.Length);
-                while (true)
+                string exe = Path.Combine(Path.GetDirectoryName(typeof(NetworkCamera).Assembly.Location), "NetCam.exe");
+                process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 127.0.0.1 TeacherCam") { UseShellExecute = false, RedirectStandardOutput = true });
+                var started = new ManualResetEvent(false);
+                process.OutputDataReceived += (s, e) =>
                 {
-                    byte[] part = Encoding.ASCII.GetBytes("--frame\r\nContent-Type: image/jpeg\r\nContent-Length: " + jpeg.Length + "\r\n\r\n");
-                    s.Write(part, 0, part.Length);
-                    s.Write(jpeg, 0, jpeg.Length);
-                    Thread.Sleep(100);
-                }
-            });
-            return new[] { parameters, stream };
+                    lock (Requests) if (e.Data != null && !e.Data.StartsWith("NetCam ")) Requests.Add(e.Data);
+                    started.Set();
+                };
+                process.BeginOutputReadLine();
+                Assert.True(started.WaitOne(10000), "the camera did not start");
+            }
+
+            public void Dispose()
+            {
+                process.Kill();
+                process.Dispose();
+            }
         }
 
         /// <summary>
-        /// The camera found on the network (the discovery library reports it through
-        /// EnumCallback; its stand-in finds none), named as [AdsetForm] TeacherCameraSSID names the
-        /// teacher's camera; then chosen in the camera menu of btSelectIPcam.
+        /// The network camera found by the camera list's search (its Refresh item, which the list offers once
+        /// a camera is known: with none found yet the button shows no menu), then chosen in the menu.
         /// </summary>
         static void ChooseNetworkCamera(MainForm form)
         {
-            MethodInfo found = typeof(MainForm).GetMethod("EnumCallback", All);
-            object type = Enum.Parse(found.GetParameters()[0].ParameterType, "HH5001C");
-            found.Invoke(form, new object[] { type, "TeacherCam", "127.0.0.1", IntPtr.Zero, 80, 5000, "255.255.255.0", "127.0.0.1", "", "127.0.0.1", 0, 1, 99, 1 });
-            Click((Control)Member(form, "btSelectIPcam"));
+            Reach.Able(form.btCameraList);
+            Click(form.btCameraList);
+            Call(form, "selectCameraListMenuStrip_btRef_Click", Member(form, "selectCameraListMenuStrip"), EventArgs.Empty);
             var menu = (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
             ToolStripItem camera = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "TeacherCam");
             menu.Close();
@@ -228,32 +220,28 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// Choosing the network camera in the camera menu reads its video parameters and opens its
-        /// MJPEG stream in the first video window, which shows the camera's frames.
+        /// The network camera that the camera list's search finds, chosen in its menu: its video parameters are
+        /// read and its MJPEG stream opens in the first video window, which shows the camera's test picture.
         /// </summary>
         [Fact]
         public void ChoosingNetworkCamera_OpensItsStreamInTheFirstWindow()
         {
-            Server[] camera = Camera();
-            try
+            using (var camera = new NetworkCamera())
             {
                 Color shown = Color.Empty;
                 Run("Camera", form =>
                 {
                     AForge.Controls.VideoSourcePlayer player = form.wnds.VideoSourPlayerlist[0];
-                    player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(32, 24);
+                    player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(200, 200);
                     ChooseNetworkCamera(form);
                     Assert.True(WaitFor(() => shown != Color.Empty), "no frame");
                     Assert.True(player.Visible);
                     player.SignalToStop();
                 });
-                Assert.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get", camera[0].Requests[0]);
-                Assert.Equal("GET /input.json HTTP/1.1", camera[1].Requests[0]);
-                Assert.True(Math.Abs(shown.G - FrameColor.G) < 16 && shown.R < 60 && shown.B < 80, shown.ToString());
-            }
-            finally
-            {
-                foreach (Server s in camera) s.Dispose();
+                Assert.Contains(camera.Requests, r => r.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get"));
+                Assert.Contains("GET /input.json HTTP/1.1", camera.Requests);
+                // The test picture's third bar: cyan.
+                Assert.True(shown.R < 60 && shown.G > 200 && shown.B > 200, shown.ToString());
             }
         }
 
@@ -376,7 +364,7 @@ namespace Veltetec.Tests
         [Fact]
         public void MotorWindow_ShowsThePositionTheMcuReplies()
         {
-            Server[] camera = Camera();
+            var camera = new NetworkCamera();
             // The MCU answers a status request ('M', 'R') with position 300 (0x012C).
             var mcu = new Server("127.0.0.1", 8806, stream =>
             {
@@ -411,7 +399,7 @@ namespace Veltetec.Tests
             finally
             {
                 mcu.Dispose();
-                foreach (Server s in camera) s.Dispose();
+                camera.Dispose();
             }
         }
 

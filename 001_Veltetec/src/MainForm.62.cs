@@ -157,7 +157,7 @@ namespace Veltetec
                 // property.DirectConnect
                 if (ipstr.Length > 3)
                 {
-                    property.DirectConnect = ipstr[2].ToString() == "30";
+                    property.DirectConnect = ipstr[2].ToString() == NetAddress("CameraSubnet").Split('.')[2];
                 }
                 else
                 {

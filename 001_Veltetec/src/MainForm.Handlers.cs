@@ -1194,8 +1194,15 @@ namespace Veltetec
             }
         }
 
+        /// <summary>
+        /// The search SearchesCameraVoid makes once per network card: the SDK started on this machine's address on the
+        /// camera network (HostIP: [Network] LocalIP, or the card SearchNetworkCards found there), the cameras it finds
+        /// reported through mEnumCallback; then the cameras known are set to UDP.
+        /// </summary>
         private void IPCamAPkkTOoUDP()
         {
+            mOnvifLib.Startup((uint)this.Handle, WM_RunningFindNewIPCam, 0, 0, 0, HostIP.ToString());
+            mOnvifLib.EnumDevices2(500, mEnumCallback);
             foreach (IPCam cam in mIPCamApc) IPCamSetToUDP(cam.szIp);
         }
 

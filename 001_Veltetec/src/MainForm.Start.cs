@@ -27,7 +27,7 @@ namespace Veltetec
             }
             olv = new oPhotoAlbum2.oListView(lvDoc);
             otv = new oPhotoAlbum2.oTreeView(new TreeView());
-            mEnumCallback = EnumCallback;
+            mEnumCallback = EnumCallbackX64;
             // The start bar and its menu, which is the tray icon's too: buttons and items joined to
             // their FormMenubt*/FormMenumn* handlers (MainForm4.cs, 85.cs, 87.cs, 88.cs, 3.cs).
             FormMenu = new KoPaVideoFormMenu();
