@@ -67,7 +67,8 @@ namespace csPublish
             return found.Count;
         }
 
-        // Index-th device of the last EnumDevices: 1 while there is one (its fields in the order of the search callback), else 0.
+        // Index-th device of the last EnumDevices: 1 while there is one, its fields in the order GetIPCam hands them to the
+        // search callback (the number found next to last), else 0.
         public uint GetDeviceHardwareProperty(uint index, out uint machineType, out string text1, out string text2, out string text3, out uint value1, out uint value2,
             out string text4, out string text5, out string text6, out string text7, out uint value3, out uint value4, out uint value5, out uint value6)
         {
