@@ -45,6 +45,13 @@ namespace Veltetec.Tests
             Click(button);
         }
 
+        // A click on a toolbar button that a real mouse click could reach.
+        static void ClickReached(object button)
+        {
+            Reach.Able((Control)button);
+            Click(button);
+        }
+
         static void Wait(int milliseconds)
         {
             for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; Thread.Sleep(20))
@@ -186,7 +193,7 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraJobTest", (form, cam) =>
             {
-                PerformClick(Member(form, "btSnapshot"));
+                ClickReached(Member(form, "btSnapshot"));
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
                 Assert.Single(pictures);
                 using (Bitmap bmp = new Bitmap(pictures[0]))
@@ -208,9 +215,9 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraRecordTest", (form, cam) =>
             {
-                PerformClick(Member(form, "btRecord"));
+                ClickReached(Member(form, "btRecord"));
                 Wait(1500);
-                PerformClick(Member(form, "btRecord"));
+                ClickReached(Member(form, "btRecord"));
                 List<Bitmap> frames = RecordedVideo(form, ".avi", 8, "AVI ", out byte[] avi);
                 Assert.True(frames.Count >= 10, frames.Count + " frames");
                 Assert.Equal(frames.Count, BitConverter.ToInt32(avi, 48));
@@ -283,7 +290,7 @@ namespace Veltetec.Tests
                 form.cbPreRes.SelectedItem = "1280×720";
                 Assert.Equal("1280×720", cam.PreviewRes);
                 Assert.Equal(shown, ((PictureBox)Member(form, "H264Picbox")).Image.Size);
-                PerformClick(Member(form, "btSnapshot"));
+                ClickReached(Member(form, "btSnapshot"));
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
                 using (Bitmap bmp = new Bitmap(pictures.Single()))
                     Assert.Equal(new Size(1280, 720), bmp.Size);
@@ -364,7 +371,7 @@ namespace Veltetec.Tests
                 form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg").Selected = true;
                 Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
                 int zoom = form.wnds.KoWindows[0].KoCanvasZoom(0);
-                PerformClick(Member(form, "btqeiqi"));
+                ClickReached(Member(form, "btqeiqi"));
                 Clip picker = Application.OpenForms.OfType<Clip>().Single();
                 Assert.Equal(new Size(320 * zoom / 100, 240 * zoom / 100), picker.Size);
                 Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));

@@ -31,5 +31,26 @@ namespace Veltetec.Tests
                 Assert.DoesNotContain(lens, form.Controls.Cast<Control>());
             }
         }
+
+        /// <summary>
+        /// The measuring bar at its designed 197 px lays its 25 shown buttons and calibration list out in rows
+        /// within its width, clear of each other (a hidden button takes no place), and grows to hold its last row.
+        /// </summary>
+        [Fact]
+        public void ToolButtonBar_LaysTheShownButtonsInRowsWithinItsWidth()
+        {
+            using (var bar = new measure { Size = new Size(197, 152) })
+            {
+                bar.Bt6.Visible = false;
+                var shown = bar.Controls.Cast<Control>().Where(c => c.Visible).ToList();
+                Assert.Equal(26, shown.Count);
+                foreach (Control c in shown)
+                {
+                    Assert.True(bar.ClientRectangle.Contains(c.Bounds), c.Name + " " + c.Bounds);
+                    Assert.DoesNotContain(shown, o => o != c && o.Bounds.IntersectsWith(c.Bounds));
+                }
+                Assert.Equal(bar.Bt5.Right + 2, bar.Bt7.Left);
+            }
+        }
     }
 }

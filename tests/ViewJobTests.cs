@@ -39,6 +39,13 @@ namespace Veltetec.Tests
 
         static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
 
+        // A click on a toolbar button that a real mouse click could reach.
+        static void ClickReached(Control button)
+        {
+            Reach.Able(button);
+            Click(button);
+        }
+
         /// <summary>
         /// Runs the program's start (no camera attached unless <paramref name="camera"/>) and then
         /// the job, inside the message loop once Shown has returned; the window is closed after it.
@@ -81,15 +88,15 @@ namespace Veltetec.Tests
             Size panel = Size.Empty;
             Start("ViewSplit", false, (form, root) =>
             {
-                Click(form.btSpit9Screen);
+                ClickReached(form.btSpit9Screen);
                 menu = form.mn9split.Visible;
                 form.mn4Screen.PerformClick();
                 shown[0] = form.wnds.KoWindows.Count(k => k.Visible);
                 quarter = form.wnds.KoWindows[3].Bounds;
-                Click(form.btSpit9Screen);
+                ClickReached(form.btSpit9Screen);
                 form.mn2Screen.PerformClick();
                 shown[1] = form.wnds.KoWindows.Count(k => k.Visible);
-                Click(form.btSpit9Screen);
+                ClickReached(form.btSpit9Screen);
                 form.mn1Screen.PerformClick();
                 shown[2] = form.wnds.KoWindows.Count(k => k.Visible);
                 whole = form.wnds.KoWindows[0].Bounds;
@@ -260,7 +267,7 @@ namespace Veltetec.Tests
                     }
                 };
                 timer.Start();
-                Click(form.btMuliChannel);
+                ClickReached(form.btMuliChannel);
                 timer.Dispose();
                 saved = Directory.GetFiles(folder).Except(before).SingleOrDefault();
             });
@@ -317,7 +324,7 @@ namespace Veltetec.Tests
                     cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
                     string res = cam.PreviewRes;
 
-                    Click(form.btautoqiaozhinsheng);
+                    ClickReached(form.btautoqiaozhinsheng);
                     locked = !form.btDrag.Enabled && !form.btSpit9Screen.Enabled && form.btautoqiaozhinsheng.Selected;
                     // The tool's end posts the camera's reopen to the window (WM_OpenCamera_Wifi for a
                     // device name under 18 characters, as the stand-in camera's is).

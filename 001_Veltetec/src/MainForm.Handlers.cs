@@ -202,9 +202,17 @@ namespace Veltetec
             if (this.Enabled) this.Activate();
         }
 
+        /// <summary>
+        /// The top panel spans the window's top strip, where the toolbar lies too: the toolbar goes in front of
+        /// the panel, beside its object tools, in one row as long as its shown buttons.
+        /// </summary>
         private void pnTop_Load(object sender, EventArgs e)
         {
             pnTop.BackColor = this.BackColor;
+            fpltoptools.Left = pnTop.Left + tabUpperToolbar.Right;
+            fpltoptools.WrapContents = false;
+            fpltoptools.AutoSize = true;
+            Controls.SetChildIndex(fpltoptools, Controls.GetChildIndex(pnTop));
         }
 
         private void spEx1_Resize(object sender, EventArgs e)

@@ -7,7 +7,7 @@ using Veltetec.oComponent;
 namespace Veltetec.oTool
 {
     /// <summary>
-    /// A row of TipButtons. A click selects the button (the bar's others are cleared), or clears it
+    /// TipButtons in rows within the bar's width. A click selects the button (the bar's others are cleared), or clears it
     /// when it was selected, as the handlers read it from BtN.Selected; SelfLocking buttons toggle
     /// themselves. The click then makes the button's index the SelectedIndex and raises
     /// SelectedIndexChanged; a click on the button already selected raises it again, so the
@@ -26,7 +26,6 @@ namespace Veltetec.oTool
             {
                 int index = i;
                 TipButton bt = PanelLayout.Button("Bt" + i);
-                bt.Location = new Point(i * (bt.Width + 2), 0);
                 bt.Click += (sender, e) =>
                 {
                     if (!bt.SelfLocking)
@@ -42,6 +41,32 @@ namespace Veltetec.oTool
                 Controls.Add(bt);
             }
             Size = new Size(count * 34, 32);
+        }
+
+        /// <summary>
+        /// The shown controls flow in rows within the bar's width, 2 px apart (a hidden one takes no place);
+        /// the bar grows to its last row, so the page around it scrolls where they don't fit. Laid out while shown.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            if (!Visible) return;
+            int x = 0, y = 0, row = 0;
+            foreach (Control c in Controls)
+            {
+                if (!c.Visible) continue;
+                if (x > 0 && x + c.Width > Width) { x = 0; y += row + 2; row = 0; }
+                c.Location = new Point(x, y);
+                x += c.Width + 2;
+                row = Math.Max(row, c.Height);
+            }
+            if (y > 0 && y + row > Height) Height = y + row;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) PerformLayout();
         }
 
         public int SelectedIndex
