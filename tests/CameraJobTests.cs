@@ -200,6 +200,47 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The continuous-snapshot button opens its dialog; its Start (period 1 s typed in) saves a
+        /// picture of the stand-in's picture each period until Quit.
+        /// </summary>
+        [Fact]
+        public void ContinueSnapStart_SavesAPictureEachPeriod()
+        {
+            BehindTheCheck("CameraContinueSnapTest", (form, cam) =>
+            {
+                Exception failed = null;
+                // Runs inside the dialog's modal loop.
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    var csf = (ContinueSnapForm)Member(form, "csf");
+                    failed = Record.Exception(() =>
+                    {
+                        csf.txtPeriod.Text = "1";
+                        // The button shows its whole icon (a button of no size can't be hit).
+                        Assert.Equal(csf.btContinueSnapStart.ImageDefault.Size, csf.btContinueSnapStart.Size);
+                        Reach.Able(csf.btContinueSnapStart);
+                        Click(csf.btContinueSnapStart);
+                        for (int i = 0; i < 100 && Directory.GetFiles(form.frame.PictureSavePath, "*.jpg").Length < 2; i++)
+                            Wait(50);
+                        Reach.Able(csf.btContinueSnapQuit);
+                        Click(csf.btContinueSnapQuit);
+                    });
+                    csf.Close();
+                }));
+                PerformClick(Member(form, "btContinueSnap"));
+                if (failed != null)
+                    ExceptionDispatchInfo.Capture(failed).Throw();
+                string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg");
+                Assert.Equal(2, pictures.Length);
+                using (Bitmap bmp = new Bitmap(pictures[1]))
+                {
+                    Color second = bmp.GetPixel(bmp.Width * 3 / 16, bmp.Height / 4);
+                    Assert.True(second.R > 200 && second.G > 200 && second.B < 60, second.ToString());
+                }
+            });
+        }
+
+        /// <summary>
         /// The record button starts the camera's recording and, clicked again, stops it: an MJPEG
         /// AVI of the stand-in's frames lands in the video folder and the album lists it.
         /// </summary>

@@ -66,9 +66,48 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// The tray icon's menu is the start bar's (Settings, ..., Help, Exit): Help runs its handler
-        /// (the help file is not shipped, so nothing opens) and leaves the window open; Exit closes
-        /// the window and ends the message loop.
+        /// A click on the student name (the logged-in user, top left) opens the user list, where a
+        /// user is chosen, added or edited.
+        /// </summary>
+        [Fact]
+        public void StudentNameClick_OpensTheUserList()
+        {
+            TestSettings.Use("MainFormLoginTest");
+            string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", "0");
+            Exception failed = null;
+            bool listShown = false;
+            MainForm form = new MainForm();
+            Application.AddMessageFilter(form);
+            form.Shown += (s, e) => form.BeginInvoke(new MethodInvoker(() =>
+            {
+                // Runs inside the list's modal loop.
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    Form list = Application.OpenForms.OfType<UserChangeForm>().SingleOrDefault();
+                    listShown = list != null && list.Visible;
+                    list?.Close();
+                }));
+                failed = Record.Exception(() =>
+                {
+                    Reach.Able(form.lbStudentName);
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form.lbStudentName, new object[] { EventArgs.Empty });
+                });
+                form.Close();
+            }));
+            Application.Run(form);
+            Application.RemoveMessageFilter(form);
+            Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", cameras);
+
+            Assert.True(failed == null, failed?.Message);
+            Assert.True(listShown);
+        }
+
+        /// <summary>
+        /// The tray icon's menu is the start bar's (Settings, ..., Help, Exit): Help hands the
+        /// shipped help\help.pdf beside the exe to the shell (Mono here throws "Access denied", which
+        /// the handler drops) and leaves the window open; Exit closes the window and
+        /// ends the message loop.
         /// </summary>
         [Fact]
         public void TrayMenu_HelpLeavesTheWindowOpen_AndExitEndsTheProgram()
@@ -96,6 +135,7 @@ namespace Veltetec.Tests
 
             Assert.Equal(new[] { "Settings", "Screen recording settings", "Wi-Fi name", "Help", "Exit" }, items);
             Assert.True(openAfterHelp);
+            Assert.StartsWith("%PDF-", File.ReadAllText(Path.Combine(Application.StartupPath, "help", "help.pdf")));
             Assert.True(closedByExit);
         }
     }

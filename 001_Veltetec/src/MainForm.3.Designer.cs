@@ -275,6 +275,7 @@ namespace Veltetec {
             this.lbStudentName.TabIndex = 169;
             this.lbStudentName.Text = " ";
             this.lbStudentName.Visible = false;
+            this.lbStudentName.Click += new System.EventHandler(this.lbStudentName_Click);
             // 
             // button4
             // 

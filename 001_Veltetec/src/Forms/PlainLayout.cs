@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Veltetec.oComponent;
 using Veltetec.oComponent.FormEx;
 
 namespace Veltetec
@@ -12,7 +13,10 @@ namespace Veltetec
     {
         public static T Make<T>(string name, string text = "") where T : Control, new()
         {
-            return new T { Name = name, Text = text };
+            T c = new T { Name = name, Text = text };
+            // An image button has no default size of its own (Control's empty one): an icon's, until its dialog sizes it.
+            if (c is oButton) c.Size = new Size(32, 32);
+            return c;
         }
 
         public static void Stack(Control parent, params Control[] controls)
