@@ -60,6 +60,8 @@ namespace Veltetec.Tests
             }));
             Application.Run(form);
             Application.RemoveMessageFilter(form);
+            // The camera left open is closed, as the end of the program's process leaves it.
+            (Member(form, "selectedCam") as Veltetec.oDShow.oUvc)?.Dispose();
             Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", null);
             AppSetZentatoId.Variables.IsSanpShotAudio = sound;
             if (failure != null) throw new Exception(failure.Message, failure);
@@ -202,6 +204,53 @@ namespace Veltetec.Tests
             Assert.Equal(new Size(960, 540), at50);
             Assert.True(turned.Height > turned.Width, turned.ToString());
             Assert.False(cover);
+        }
+
+        /// <summary>
+        /// The live window's right-click menu, from behind the closed serial check (the picture size
+        /// as Shown's next lines keep it): a right press over the video opens the menu and leaves the
+        /// mouse free for it (the press, passed on after the menu's one-second wait had let its
+        /// release through, kept the mouse in the player, so real clicks on the items went there);
+        /// Actual size shows the 1920x1080 picture at its size, Fit to window fits it to the panel.
+        /// </summary>
+        [Fact]
+        public void LiveWindow_RightClickMenu_LeavesTheMouseToItsItems_AndFitsThePlayer()
+        {
+            bool menu = false, held = true;
+            Size actual = Size.Empty, fit = Size.Empty, panel = Size.Empty;
+            Start("ViewFitLive", true, (form, root) =>
+            {
+                var cam = (Veltetec.oDShow.oUvc)Member(form, "selectedCam");
+                var player = form.wnds.VideoSourPlayerlist[0];
+                cam.MultiThreadPreview = true;
+                cam.VideoStatus = VideoStatus.Previewing;
+                cam.HwndParent = player.Handle;
+                player.BringToFront();
+                var info = (Array)Member(form, "videoInfo");
+                object first = info.GetValue(0);
+                first.GetType().GetField("avInfo", All).SetValue(first, new csPublish.HHSDK.HHAV_INFO { nVideoWidth = 1920, nVideoHeight = 1080 });
+                info.SetValue(first, 0);
+
+                panel = VideoPanel(form).ClientSize;
+                Reach.Able(player);
+                Cursor.Position = player.PointToScreen(new Point(player.Width / 2, player.Height / 2));
+                // The press and its release as the message loop hands them on: the release waits behind the press.
+                form.BeginInvoke(new MethodInvoker(() => Call(player, "WndProc", Message.Create(player.Handle, 0x0205, IntPtr.Zero, IntPtr.Zero))));
+                Message down = Message.Create(player.Handle, 0x0204, (IntPtr)2, IntPtr.Zero);
+                if (!form.PreFilterMessage(ref down))
+                    Call(player, "WndProc", down);
+                menu = form.mn1ScreenRight.Visible;
+                held = player.Capture;
+                form.mnRight1ScreenScreenActual.PerformClick();
+                actual = player.Size;
+                form.mnRight1ScreenFitSizeScale.PerformClick();
+                fit = player.Size;
+            });
+
+            Assert.True(menu);
+            Assert.False(held);
+            Assert.Equal(new Size(1920, 1080), actual);
+            Assert.Equal(new Size(panel.Height * 1920 / 1080, panel.Height), fit);
         }
 
         /// <summary>

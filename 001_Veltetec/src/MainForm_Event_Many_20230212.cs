@@ -1361,8 +1361,14 @@ namespace Veltetec
                                             mnRight1ScreenFitSizeScale.Click += new EventHandler(mnRight1ScreenFitSizeScale_Click);
                                             // With a camera selected, the handler waits one second
                                             // before returning, which slows repeated right clicks.
+                                            // The wait lets the button's release through first, so
+                                            // the press goes no further: passed on after it, it
+                                            // would keep the mouse in the player, away from the menu.
                                             if (selectedCam != null)
+                                            {
                                                 DelaySeconds(1);
+                                                return true;
+                                            }
                                         }
                                         #endregion
                                     }
