@@ -612,7 +612,7 @@ namespace Veltetec
 				this.btVideoSetting.Selected = true;
 				this.btVideoSetting_Click(this.btVideoSetting, null);
 				bool enabled = this.btpinjinAuto.Enabled = true;
-				this.btCorross.Enabled = (this.btqiaozhinsheng.Enabled = (this.btautoqiaozhinsheng.Enabled = (this.btpinjin.Enabled = enabled)));
+				this.btAutoFocus.Enabled = this.btLighting.Enabled = this.btCorross.Enabled = (this.btqiaozhinsheng.Enabled = (this.btautoqiaozhinsheng.Enabled = (this.btpinjin.Enabled = enabled)));
 				this.videoPageAdj.BringToFront();
 				this.videoPageAdj.Visible = true;
 				// Streaming starts only when hudong_mode is 0. Old worker threads are aborted
@@ -729,7 +729,7 @@ namespace Veltetec
 				this.wnds.VideoSourPlayerlist[0].Visible = true;
 				bool enabled = this.plPage13.Enabled = true;
 				this.btMeause_t.Enabled = enabled;
-				bool flag = this.btCorross.Enabled = (this.btqiaozhinsheng.Enabled = (this.btautoqiaozhinsheng.Enabled = (this.btpinjin.Enabled = (this.btpinjinAuto.Enabled = true))));
+				bool flag = this.btAutoFocus.Enabled = this.btLighting.Enabled = this.btCorross.Enabled = (this.btqiaozhinsheng.Enabled = (this.btautoqiaozhinsheng.Enabled = (this.btpinjin.Enabled = (this.btpinjinAuto.Enabled = true))));
 			}
 		}
 	}
