@@ -9,6 +9,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 
 namespace csPublish
 {
@@ -40,9 +41,11 @@ namespace csPublish
                     try { udp.Send(probe, probe.Length, new IPEndPoint(new IPAddress(new[] { subnet[0], subnet[1], subnet[2], host }), SearchPort)); }
                     catch (SocketException) { }
                 DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+                // Answers are read once they are there: a blocking receive with a timeout is started again with its whole
+                // time by Mono after each interruption (the collector's signals), so it may never end.
                 while (DateTime.Now < end)
                 {
-                    udp.Client.ReceiveTimeout = Math.Max(1, (int)(end - DateTime.Now).TotalMilliseconds);
+                    if (udp.Available == 0) { Thread.Sleep(10); continue; }
                     var remote = new IPEndPoint(IPAddress.Any, 0);
                     try
                     {
