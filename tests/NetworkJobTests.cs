@@ -205,15 +205,21 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// The network camera found by the camera list's search (its Refresh item, which the list offers once
-        /// a camera is known: with none found yet the button shows no menu), then chosen in the menu.
+        /// The camera list's search: its Refresh item (which the list offers while no USB camera is open); the menu
+        /// it shows again, with the network cameras found.
         /// </summary>
-        static void ChooseNetworkCamera(MainForm form)
+        static ContextMenuStrip SearchNetworkCameras(MainForm form)
         {
             Reach.Able(form.btCameraList);
             Click(form.btCameraList);
             Call(form, "selectCameraListMenuStrip_btRef_Click", Member(form, "selectCameraListMenuStrip"), EventArgs.Empty);
-            var menu = (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
+            return (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
+        }
+
+        /// <summary>The network camera found by the camera list's search, chosen in the menu.</summary>
+        static void ChooseNetworkCamera(MainForm form)
+        {
+            ContextMenuStrip menu = SearchNetworkCameras(form);
             ToolStripItem camera = menu.Items.Cast<ToolStripItem>().First(i => i.Text == "TeacherCam");
             menu.Close();
             camera.PerformClick();
@@ -239,8 +245,34 @@ namespace Veltetec.Tests
                     player.SignalToStop();
                 });
                 Assert.Contains(camera.Requests, r => r.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get"));
-                Assert.Contains("GET /input.json HTTP/1.1", camera.Requests);
+                // HTTP/1.1, or 1.0 once an earlier test's stream (which the camera answers as 1.0) taught Mono its version.
+                Assert.Contains(camera.Requests, r => r.StartsWith("GET /input.json HTTP/1."));
                 // The test picture's third bar: cyan.
+                Assert.True(shown.R < 60 && shown.G > 200 && shown.B > 200, shown.ToString());
+            }
+        }
+
+        /// <summary>
+        /// After the camera list's search finds the network camera, the search's rounds (as its callback counts them) end
+        /// and the teacher camera, push and pull buttons show; the teacher camera button plays the camera in the first window.
+        /// </summary>
+        [Fact]
+        public void NetworkCameraSearch_EndsWithTheTeacherCameraButtonThatPlaysIt()
+        {
+            using (new NetworkCamera())
+            {
+                Color shown = Color.Empty;
+                Run("TeacherCamera", form =>
+                {
+                    AForge.Controls.VideoSourcePlayer player = form.wnds.VideoSourPlayerlist[0];
+                    player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(200, 200);
+                    SearchNetworkCameras(form).Close();
+                    Assert.True(WaitFor(() => form.btTeacherCamera.Visible && form.btPush.Visible && form.btPull.Visible), "the search did not end");
+                    Reach.Able(form.btTeacherCamera);
+                    Click(form.btTeacherCamera);
+                    Assert.True(WaitFor(() => shown != Color.Empty), "no frame");
+                    player.SignalToStop();
+                });
                 Assert.True(shown.R < 60 && shown.G > 200 && shown.B > 200, shown.ToString());
             }
         }

@@ -62,15 +62,15 @@ namespace Veltetec
 						}
 						foreach (NetworkCard nc in listNetCards)
 						{
-							// Each card gets one APC probe and three set-to-UDP probes, 500 ms
+							// Each card gets one APC probe and three set-to-UDP probes to HostIP, 500 ms
 							// apart. This is about 2 s per card on the UI path.
 							IPCamAPkkTOoUDP();
 							Delay(500);
-							IPCamSetToUDP(nc.IP);
+							IPCamSetToUDP(HostIP.ToString());
 							Delay(500);
-							IPCamSetToUDP(nc.IP);
+							IPCamSetToUDP(HostIP.ToString());
 							Delay(500);
-							IPCamSetToUDP(nc.IP);
+							IPCamSetToUDP(HostIP.ToString());
 							Delay(500);
 						}
 

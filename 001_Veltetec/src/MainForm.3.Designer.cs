@@ -607,7 +607,7 @@ namespace Veltetec {
             this.btTeacherCamera.ImageOver = ((System.Drawing.Image)(resources.GetObject("btTeacherCamera.ImageOver")));
             this.btTeacherCamera.ImageRect = new System.Drawing.Rectangle(0, 0, LOGPIXELSX, 21);
             this.btTeacherCamera.ImageSelect = ((System.Drawing.Image)(resources.GetObject("btTeacherCamera.ImageSelect")));
-            this.btTeacherCamera.Location = new System.Drawing.Point(0, -19);
+            this.btTeacherCamera.Location = new System.Drawing.Point(0, 2);
             this.btTeacherCamera.Margin = new System.Windows.Forms.Padding(3, 2, 3, 3);
             this.btTeacherCamera.Name = "btTeacherCamera";
             this.btTeacherCamera.SelfLocking = true;

@@ -49,6 +49,12 @@ namespace Veltetec
             Int32 nFindCount, Int32 dwDeviceID)
 
         {
+            // The SDK calls back from its own search thread: the device is handled on the window's thread.
+            if (this.InvokeRequired)
+            {
+                BeginInvoke(new EnumDevicesCallBack(EnumCallbackX64), nDeviceType, pDeviceName, pIP, macAddr, wPortWeb, wPortListen, pSubMask, pGateway, pMultiAddr, pDnsAddr, wMultiPort, nChannelNum, nFindCount, dwDeviceID);
+                return;
+            }
 
             // Counts every callback of the current discovery round; compared with nFindCount below
             // to know when the round has delivered all devices.

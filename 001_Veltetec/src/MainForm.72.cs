@@ -361,8 +361,10 @@ namespace Veltetec
 
         /// <summary>
         /// Looks for cameras on every network card. Each card gets one call and then three repeated
-        /// broadcasts, with 500 ms waits, so about 2 s per card. With no cards it returns at once,
-        /// and IsRunningCheckNewCamera stays true.
+        /// set-to-UDP requests to this machine's address on the camera network (HostIP, from [Network] LocalIP),
+        /// with 500 ms waits, so about 2 s per card. With no cards it returns at once, and
+        /// IsRunningCheckNewCamera stays true. When the loop ends the check is over: the callback, which counted
+        /// the check's devices without ending a round, counts the rounds the SDK goes on searching afresh.
         /// </summary>
         void SearchesCameraVoid()
         {
@@ -373,13 +375,15 @@ namespace Veltetec
             {
                 IPCamAPkkTOoUDP();
                 Delay(500);
-                IPCamSetToUDP(network.IP);
+                IPCamSetToUDP(HostIP.ToString());
                 Delay(500);
-                IPCamSetToUDP(network.IP);
+                IPCamSetToUDP(HostIP.ToString());
                 Delay(500);
-                IPCamSetToUDP(network.IP);
+                IPCamSetToUDP(HostIP.ToString());
                 Delay(500);
             }
+            isConistCount = 0;
+            IsRunningCheckNewCamera = false;
         }
 
         public void SelectScreenToFormInit()

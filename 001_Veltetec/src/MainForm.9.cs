@@ -1014,7 +1014,8 @@ namespace Veltetec
 
         /// <summary>
         /// Enables or disables the toolbar and navigation buttons together. The teacher camera,
-        /// the video screen tab and the push and pull buttons are also hidden while disabled.
+        /// the video screen tab and the push and pull buttons are also hidden while disabled, the first two
+        /// with their row (the video page's upper panel, which Shown collapses).
         /// </summary>
         private void Open_DispEnabled(bool b_Enabled)
         {
@@ -1052,6 +1053,7 @@ namespace Veltetec
 
 
             this.btTeacherCamera.Visible = this.tabVideoScreen.Visible = this.btPush.Visible = this.btPull.Visible = b_Enabled;
+            tabVideoPage.Panel1Collapsed = !b_Enabled;
 
 
         }

@@ -424,7 +424,6 @@ namespace Veltetec
 
         private void btTeacherCamera_Click(object sender, EventArgs e)
         {
-            IsTeacherCamera = !IsTeacherCamera;
             btTeacherCamera_Void();
         }
 

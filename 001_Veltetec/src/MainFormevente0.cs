@@ -245,7 +245,9 @@ namespace Veltetec
 
 		/// <summary>
 		/// Creates a new menu on every call. It fills the menu only when there are two or more USB
-		/// cameras, or at least one teacher network camera. In any other case nothing is shown.
+		/// cameras, or at least one teacher network camera, or no USB camera is open: then it lists the
+		/// network cameras found (none before the first search) and the refresh item that searches for them.
+		/// In any other case nothing is shown.
 		/// </summary>
 		private void btSelectIPcam_Click_void()
 		{
@@ -325,7 +327,7 @@ namespace Veltetec
 				Point point = base.PointToScreen(this.btSelectIPcam.Location);
 				this.selectCameraListMenuStrip.Show(point.X - this.selectCameraListMenuStrip.Width, point.Y);
 			}
-			else if (this.mTeacherIPCam.Count > 0)
+			else if (this.mTeacherIPCam.Count > 0 || this.selectedCam == null)
 			{
 				// The network branch does not search again here; it rebuilds from the lists
 				// already filled. The refresh item re-runs the search.

@@ -1,14 +1,17 @@
 // Stand-in for the IP-camera SDK's managed wrapper (csPublish.OnvifLib). Its search is real: a UDP probe ("HHSEARCH")
 // from the local address given to Startup to port 18090 of every address of that address's /24, each answer (lines
-// key=value, sent by a camera such as stubs/NetCam) being a device found. A logon returns no server handle and a
-// config read gives a zeroed block of the size asked for.
+// key=value, sent by a camera such as stubs/NetCam) being a device found; EnumDevices2 searches round after round on
+// a thread of its own, as the program's callback counts the rounds. A logon returns no server handle and a config read
+// gives a zeroed block of the size asked for.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 
 namespace csPublish
 {
@@ -18,11 +21,14 @@ namespace csPublish
 
         string localIp = "0.0.0.0";
         List<Dictionary<string, string>> found = new List<Dictionary<string, string>>();
+        // The number of the last Startup or EnumDevices2: an EnumDevices2's rounds end when it changes.
+        volatile int enumeration;
 
         // The window and message would get the SDK's notices; the search keeps to the subnet of localIp.
         public int Startup(uint hwnd, uint message, int reserved1, int reserved2, int reserved3, string localIp)
         {
             this.localIp = localIp;
+            enumeration++;
             return 0;
         }
 
@@ -84,17 +90,30 @@ namespace csPublish
             return 1;
         }
 
-        // Searches for timeoutMs, then calls the callback (EnumDevicesCallBack) once for each device found, on the
-        // caller's thread: type, name, IP, MAC, web and listen ports, firmware version (as pSubMask), serial number
-        // (as pGateway), multicast and DNS addresses, multicast port, channels, the number found, device ID.
+        // Returns at once and searches on a thread of its own, round after round, until the next Startup or EnumDevices2
+        // (or until the callback throws: its window is gone). Each round searches for timeoutMs, then calls the callback
+        // (EnumDevicesCallBack) once for each device found: type, name, IP, MAC, web and listen ports, firmware version
+        // (as pSubMask), serial number (as pGateway), multicast and DNS addresses, multicast port, channels, the number
+        // found in the round, device ID.
         public int EnumDevices2(int timeoutMs, Delegate callback)
         {
-            List<Dictionary<string, string>> devices = Search(timeoutMs);
+            int own = ++enumeration;
             Type type = callback.Method.GetParameters()[0].ParameterType;
-            foreach (Dictionary<string, string> d in devices)
-                callback.DynamicInvoke(Enum.ToObject(type, Number(d, "Type")), Text(d, "Name"), d["IP"], Marshal.StringToHGlobalAnsi(Text(d, "Mac")),
-                    Number(d, "WebPort"), Number(d, "ListenPort"), Text(d, "Firmware"), Text(d, "Serial"), "", "", 0, Number(d, "Channels"), devices.Count, Number(d, "DeviceID"));
-            return devices.Count;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (own == enumeration)
+                    {
+                        List<Dictionary<string, string>> devices = Search(timeoutMs);
+                        foreach (Dictionary<string, string> d in devices.Where(d => own == enumeration))
+                            callback.DynamicInvoke(Enum.ToObject(type, Number(d, "Type")), Text(d, "Name"), d["IP"], Marshal.StringToHGlobalAnsi(Text(d, "Mac")),
+                                Number(d, "WebPort"), Number(d, "ListenPort"), Text(d, "Firmware"), Text(d, "Serial"), "", "", 0, Number(d, "Channels"), devices.Count, Number(d, "DeviceID"));
+                    }
+                }
+                catch (TargetInvocationException) { }
+            }) { IsBackground = true }.Start();
+            return 0;
         }
 
         // 0 is the handle of a failed logon.
