@@ -432,7 +432,6 @@ namespace Veltetec
 
         private void btTeacherCamera_Click(object sender, EventArgs e)
         {
-            IsTeacherCamera = !IsTeacherCamera;
             btTeacherCamera_Void();
         }
 
