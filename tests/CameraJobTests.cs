@@ -157,7 +157,8 @@ namespace Veltetec.Tests
             return JpegFrames(video);
         }
 
-        // Answers the next file dialog with file: the name typed in and its Open or Save button pressed.
+        // Answers the next file dialog with file: the name typed in and its Open or Save button pressed;
+        // or the next message box with its button of that text.
         static IDisposable Answer(string file)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -166,9 +167,9 @@ namespace Veltetec.Tests
                 foreach (Form f in Application.OpenForms)
                 {
                     ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    Button button = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save");
-                    if (name == null || button == null) continue;
-                    name.Text = file;
+                    Button button = f.Controls.OfType<Button>().FirstOrDefault(b => name != null ? b.Text == "Open" || b.Text == "Save" : b.Text == file);
+                    if (button == null) continue;
+                    if (name != null) name.Text = file;
                     button.PerformClick();
                     return;
                 }
@@ -313,6 +314,32 @@ namespace Veltetec.Tests
                     PerformClick(form.videoParam.btInputParm);
                 Assert.Equal(exported, cam.Contrast.Val);
                 Assert.Equal(exported, contrast.Value);
+            });
+        }
+
+        /// <summary>
+        /// The picture page spans the camera's gain and exposure steps, and its defaults button,
+        /// confirmed, puts the camera's defaults back on the camera and the sliders (the stand-in's
+        /// contrast 32, saturation 56 and gamma 100, read through its register channel).
+        /// </summary>
+        [Fact]
+        public void VideoParameterPage_DefaultsButtonRestoresTheCamerasDefaults()
+        {
+            BehindTheCheck("CameraDefaultsTest", (form, cam) =>
+            {
+                Reach.Able((Control)Member(form, "btVideoSetting"));
+                PerformClick(Member(form, "btVideoSetting"));
+                var page = form.videoParam;
+                Assert.Equal(new[] { 0, 14, 1, 255 }, new[] { page.TeUVCGain.Min, page.TeUVCGain.Max, page.TeExposure.Min, page.TeExposure.Max });
+                cam.Contrast.Val = 80;
+                cam.Saturation.Val = 90;
+                cam.Gamma.Val = 250;
+                page.fpnVideoParam.ScrollControlIntoView(page.btDefaultVideoParma);
+                Reach.Able(page.btDefaultVideoParma);
+                using (Answer("Yes"))
+                    PerformClick(page.btDefaultVideoParma);
+                Assert.Equal(new[] { 32, 56, 100 }, new[] { cam.Contrast.Val, cam.Saturation.Val, cam.Gamma.Val });
+                Assert.Equal(new[] { 32, 56, 100 }, new[] { page.TeContrast.Value, page.TeSaturation.Value, page.TeGamma.Value });
             });
         }
 

@@ -60,6 +60,8 @@ namespace Veltetec.Tests
             }));
             Application.Run(form);
             Application.RemoveMessageFilter(form);
+            // The camera left open is closed, as the end of the program's process leaves it.
+            (Member(form, "selectedCam") as Veltetec.oDShow.oUvc)?.Dispose();
             Environment.SetEnvironmentVariable("ODSHOWEX_CAMERAS", null);
             AppSetZentatoId.Variables.IsSanpShotAudio = sound;
             if (failure != null) throw new Exception(failure.Message, failure);
@@ -287,7 +289,7 @@ namespace Veltetec.Tests
         /// in device.txt (name) and deviceNane.txt (resolution), writes the tool's settings into
         /// pinje_Configefile.ini, locks the window's camera controls and starts edof\oEdof.exe
         /// beside the program, here a probe of the test's own that notes the path it was started as;
-        /// when it ends, the window is told to reopen the camera.
+        /// when it ends, the window opens the camera again and unlocks its controls.
         /// </summary>
         [Fact]
         public void EdofButton_WritesTheHandOverFiles_AndStartsTheToolBesideTheProgram()
@@ -319,17 +321,15 @@ namespace Veltetec.Tests
 
                     Click(form.btautoqiaozhinsheng);
                     locked = !form.btDrag.Enabled && !form.btSpit9Screen.Enabled && form.btautoqiaozhinsheng.Selected;
-                    // The tool's end posts the camera's reopen to the window (WM_OpenCamera_Wifi for a
-                    // device name under 18 characters, as the stand-in camera's is).
-                    var reopen = new Posted(0x620);
-                    Application.AddMessageFilter(reopen);
-                    for (int i = 0; i < 100 && !reopen.Seen; i++)
+                    // The tool's end posts the camera's reopen to the window (WM_OpenCamera: device.txt holds the
+                    // camera's display name, its device path).
+                    for (int i = 0; i < 200 && !reopened; i++)
                     {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(50);
+                        var again = Member(form, "selectedCam") as Veltetec.oDShow.oUvc;
+                        reopened = again != null && again.OpenStatus == OpenStatus.Open && again.VideoStatus == VideoStatus.Previewing && form.btDrag.Enabled && form.btSpit9Screen.Enabled;
                     }
-                    Application.RemoveMessageFilter(reopen);
-                    reopened = reopen.Seen;
                     started = File.Exists(note) ? File.ReadAllText(note) : null;
                     device = File.ReadAllText(app + "device.txt");
                     resolution = File.ReadAllText(app + "deviceNane.txt") == res ? res : null;
@@ -354,14 +354,6 @@ namespace Veltetec.Tests
             Assert.Equal("1", mode);
             Assert.True(locked);
             Assert.True(reopened);
-        }
-
-        class Posted : IMessageFilter
-        {
-            readonly int message;
-            public bool Seen;
-            public Posted(int message) { this.message = message; }
-            public bool PreFilterMessage(ref Message m) { Seen |= m.Msg == message; return false; }
         }
     }
 }

@@ -409,6 +409,7 @@ namespace Veltetec
 
                     }
                     break;
+               case WM_OpenCamera: // the EDOF or stitching tool has ended: its USB camera is reopened as a switch does
                case WM_CAM_SWITCH: { //切换摄像头
                         // Double-click and drag are detached while the camera is switched and
                         // attached again at the end of this case.
@@ -560,6 +561,7 @@ namespace Veltetec
                         lvDoc.ItemDrag += new ItemDragEventHandler(lvDoc_ItemDrag);//拖曳列表图
 
                     } break;
+                case WM_OpenCamera_Wifi: // the EDOF tool has ended: its network camera is reopened
                 case WM_SELECTED_VIDEOCAM:  { //选择摄像头
                         lvDoc.MouseDoubleClick -= new MouseEventHandler(lvDoc_MouseDoubleClick);//禁止拼接窗口
 

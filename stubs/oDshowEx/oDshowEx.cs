@@ -1,6 +1,6 @@
 // Stand-in for the camera driver layer (oDshowEx, a native DirectShow wrapper): every device handle is a stand-in camera
 // that delivers frames of a generated test picture at the size asked for, has a range and default for each of its
-// properties and keeps the values set on them, and records the frames it delivers, as an MJPEG AVI, to the file it is
+// properties and keeps the values set on them (also through the maker's register channel, iris and pan), and records the frames it delivers, as an MJPEG AVI, to the file it is
 // given; its preview paints the frames into the window it is given. The number of attached cameras is the environment
 // variable ODSHOWEX_CAMERAS (default 1; 0: none). Its serial-number check never passes.
 using System;
@@ -54,6 +54,8 @@ public static class oDshowEx
     // ---- devices: the attached cameras have the handles 1..EnumVideos() ----
     public static int EnumVideos() => int.TryParse(Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS"), out int n) ? n : 1;
     public static string GetVideoDeviceName(IntPtr dev) => "USB Camera " + dev.ToInt64();
+    // The device's path, as Windows names a USB video device (its DirectShow display name is "@device:pnp:" and the path).
+    public static string GetVideoDevicePath(IntPtr dev) => @"\\?\usb#vid_0000&pid_" + dev.ToInt64().ToString("x4") + @"&mi_00#stand-in#{65e8773d-8f56-11d0-a3b9-00a0c9223196}\global";
     public static int OpenVideoDevice(IntPtr dev, string name) { Get(dev).Open = true; return 1; }
     public static int IsVideoDeviceOpen(IntPtr dev) => Get(dev).Open ? 1 : 0;
     public static int CloseVideoDevice(IntPtr dev) { StopPreview(dev); Get(dev).Open = false; return 1; }
@@ -71,19 +73,58 @@ public static class oDshowEx
     // ---- properties: (group, property) -> value and flags (1 automatic, 2 manual); a property not yet set has its default ----
     // The stand-in camera's range { min, max, default, flags } of the properties its picture page shows, as a UVC camera
     // reports them: VideoProcAmp (group 0) brightness, contrast, hue, saturation, sharpness, gamma, white balance and gain,
-    // and CameraControl (group 1) exposure.
+    // and CameraControl (group 1) exposure; and the exposure and gain of its register channel (group 2, below), in its own steps.
     static readonly Dictionary<long, int[]> ranges = new Dictionary<long, int[]>
     {
         { Key(0, 0), new[] { -64, 64, 0, 2 } }, { Key(0, 1), new[] { 0, 95, 32, 2 } }, { Key(0, 2), new[] { -2000, 2000, 0, 2 } },
         { Key(0, 3), new[] { 0, 100, 56, 2 } }, { Key(0, 4), new[] { 0, 7, 2, 2 } }, { Key(0, 5), new[] { 100, 300, 100, 2 } },
         { Key(0, 7), new[] { 2800, 6500, 4600, 1 } }, { Key(0, 9), new[] { 0, 100, 0, 2 } }, { Key(1, 4), new[] { -13, -1, -6, 1 } },
+        { Key(2, 8), new[] { 1, 255, 150, 2 } }, { Key(2, 3), new[] { 0, 14, 0, 2 } },
     };
 
-    public static int SetDeviceProperty(IntPtr dev, int group, int property, int value, int flags, string key) { lock (devices) Get(dev).Properties[Key(group, property)] = new[] { value, flags }; return 1; }
+    // The camera's register channel (the maker's, over CameraControl): iris (1, 5) written with a register's number times ten
+    // selects it, and pan (1, 0) then reads it, or writes it where the register sets. Register 0xRRNN: row RR 0x80 and 0xB1
+    // read the value of NN, 0x90 and 0xB2 its minimum, 0xA0 and 0xB3 its maximum, 0xC1 its default, 0x00 and 0xB4 set it.
+    // Row to { family, 0 minimum / 1 maximum / 2 default / 3 value / 4 set }.
+    static readonly Dictionary<int, int[]> registerRows = new Dictionary<int, int[]>
+    {
+        { 0x00, new[] { 0, 4 } }, { 0x80, new[] { 0, 3 } }, { 0x90, new[] { 0, 0 } }, { 0xA0, new[] { 0, 1 } }, { 0xB1, new[] { 0xB, 3 } },
+        { 0xB2, new[] { 0xB, 0 } }, { 0xB3, new[] { 0xB, 1 } }, { 0xB4, new[] { 0xB, 4 } }, { 0xC1, new[] { 0xC, 2 } },
+    };
+    // A family's NN to its property: 8 exposure, B 3 and 15 gain, C 1..6 contrast, hue, saturation, sharpness, gamma and gain.
+    // Any other register leaves pan plain pan.
+    static readonly Dictionary<int, long> registerProperties = new Dictionary<int, long>
+    {
+        { 0x008, Key(2, 8) }, { 0xB03, Key(2, 3) }, { 0xB0F, Key(2, 3) }, { 0xC01, Key(0, 1) }, { 0xC02, Key(0, 2) },
+        { 0xC03, Key(0, 3) }, { 0xC04, Key(0, 4) }, { 0xC05, Key(0, 5) }, { 0xC06, Key(0, 9) },
+    };
+
+    // The register the last iris write selected, as { what, group, property }; null where it selects none.
+    static int[] Register(Device d)
+    {
+        if (!d.Properties.TryGetValue(Key(1, 5), out var iris) || iris[0] % 10 != 0) return null;
+        int number = iris[0] / 10;
+        if (!registerRows.TryGetValue(number >> 8, out var row) || !registerProperties.TryGetValue(row[0] << 8 | number & 0xFF, out long property)) return null;
+        return new[] { row[1], (int)(property >> 32), (int)property };
+    }
+
+    public static int SetDeviceProperty(IntPtr dev, int group, int property, int value, int flags, string key)
+    {
+        lock (devices)
+        {
+            int[] register = group == 1 && property == 0 ? Register(Get(dev)) : null;
+            if (register != null && register[0] == 4) { group = register[1]; property = register[2]; }
+            Get(dev).Properties[Key(group, property)] = new[] { value, flags };
+            return 1;
+        }
+    }
     public static int GetDeviceProperty(IntPtr dev, int group, int property, ref int value, ref int flags, string key)
     {
         lock (devices)
         {
+            int[] register = group == 1 && property == 0 ? Register(Get(dev)) : null;
+            if (register != null && register[0] == 3) return GetDeviceProperty(dev, register[1], register[2], ref value, ref flags, key);
+            if (register != null && register[0] != 4) { value = ranges[Key(register[1], register[2])][register[0]]; return 1; }
             if (Get(dev).Properties.TryGetValue(Key(group, property), out var v)) { value = v[0]; flags = v[1]; return 1; }
             if (!ranges.TryGetValue(Key(group, property), out var r)) return 0;
             value = r[2];

@@ -24,8 +24,9 @@ namespace Veltetec.oDShow
         {
             DevPtr = devPtr;
             ComReadDeviceName = comReadDeviceName ?? "";
-            DeviceName = DisplayName = str_displayName = ComReadDeviceName;
-            DevicePath = "dev" + devPtr.ToInt64();
+            DeviceName = ComReadDeviceName;
+            DevicePath = oDshowEx.GetVideoDevicePath(devPtr);
+            DisplayName = str_displayName = "@device:pnp:" + DevicePath;
             comport = new SerialPort();
             Brightness = new Prop(devPtr, VideoProcAmp, 0);
             Contrast = new Prop(devPtr, VideoProcAmp, 1);
