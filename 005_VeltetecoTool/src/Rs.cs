@@ -11,8 +11,17 @@ namespace Veltetec.oTool
         public static Image GetEmbeddedResourceImage(string name)
         {
             Stream stream = typeof(Rs).Assembly.GetManifestResourceStream(name);
-            // The icons are not shipped: a missing one is a blank placeholder.
-            if (stream == null) return new Bitmap(32, 32);
+            // The icons are not shipped: a missing one is a blank placeholder, a plain light square that shows where its button is.
+            if (stream == null)
+            {
+                Bitmap blank = new Bitmap(32, 32);
+                using (Graphics g = Graphics.FromImage(blank))
+                {
+                    g.Clear(Color.Gainsboro);
+                    g.DrawRectangle(Pens.Gray, 0, 0, 31, 31);
+                }
+                return blank;
+            }
             using (stream)
             {
                 return new Bitmap(stream);
