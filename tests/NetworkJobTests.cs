@@ -76,6 +76,21 @@ namespace Veltetec.Tests
             return timer;
         }
 
+        /// <summary>Does the action on the next form of this type shown (from a timer, inside its modal loop).</summary>
+        static System.Windows.Forms.Timer When<T>(Action<T> action) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T shown = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (shown == null) return;
+                timer.Stop();
+                action(shown);
+            };
+            timer.Start();
+            return timer;
+        }
+
         /// <summary>
         /// Starts MainForm over a settings folder of the test's own with no USB camera attached, runs
         /// the job once Shown has run, then closes the window.
@@ -283,6 +298,89 @@ namespace Veltetec.Tests
             }
         }
 
+        /// <summary>The classroom's two students (no code of the first commit fills PhoneList).</summary>
+        static void AddStudents(MainForm form)
+        {
+            var students = (List<MainForm.Phone>)Member(form, "PhoneList");
+            students.Add(new MainForm.Phone { StudentName = "Ann", DisplayUserName = "Cam1", Phone_IP = "127.0.0.4", serverIP = "127.0.0.4" });
+            students.Add(new MainForm.Phone { StudentName = "Bob", DisplayUserName = "Cam2", Phone_IP = "127.0.0.5", serverIP = "127.0.0.5" });
+        }
+
+        /// <summary>
+        /// Broadcast with both students chosen (OK): the push's start packet (0, 130, 1, 0, then the
+        /// teacher's stream) reaches the students' port three times, and again from the push's
+        /// thread while the push runs.
+        /// </summary>
+        [Fact]
+        public void Push_TellsTheStudentsTheStream_AndAgainWhileItRuns()
+        {
+            using (UdpClient student = Student())
+            {
+                var received = new List<byte[]>();
+                Run("Push", form =>
+                {
+                    AddStudents(form);
+                    // The classroom's buttons, shown when the network camera search has ended.
+                    Call(form, "Open_DispEnabled", true);
+                    Reach.Able(form.btPush);
+                    using (When<toSelcetPullCountForm>(d => { Reach.Able(d.btOk); d.btOk.PerformClick(); })) Click(form.btPush);
+                    var remote = new IPEndPoint(IPAddress.Any, 0);
+                    for (int i = 0; i < 4; i++) received.Add(student.Receive(ref remote));
+                    ((Thread)Member(form, "Push_oThread")).Abort();
+                });
+                Assert.Equal(new byte[] { 0, 130, 1, 0 }, received[0].Take(4));
+                Assert.StartsWith("rtmp://", Encoding.UTF8.GetString(received[0], 4, received[0].Length - 4));
+                Assert.All(received, r => Assert.Equal(received[0], r));
+            }
+        }
+
+        /// <summary>
+        /// A terminal-control button of the interaction page (restart the terminals) opens the
+        /// students' dialog, whose init reads the screen's DPI (SetProcessDPIAware first).
+        /// </summary>
+        [Fact]
+        public void TerminalControl_OpensTheStudentsDialog()
+        {
+            bool shown = false;
+            Run("Terminals", form =>
+            {
+                // The interaction page, which no code of the first commit shows.
+                form.plPage17.Visible = true;
+                form.plPage17.BringToFront();
+                Reach.Able(form.btResetYiTeiJi);
+                using (When<Sdut_HuDongForm>(d => { shown = true; d.Close(); })) Click(form.btResetYiTeiJi);
+            });
+            Assert.True(shown);
+        }
+
+        /// <summary>
+        /// Ten quick clicks on Network test (each click's two-second wait takes the next) close the
+        /// settings dialog and open the network test window, which then lists the students it pings:
+        /// the window's messages still reach it while it is open.
+        /// </summary>
+        [Fact]
+        public void NetworkTest_TenQuickClicks_OpenTheWindowThatPingsTheStudents()
+        {
+            string first = null;
+            Run("Ping", form =>
+            {
+                AddStudents(form);
+                form.BeginInvoke(new MethodInvoker(() =>
+                {
+                    Button test = form.AdtSettingform.btNetWorkTest;
+                    Reach.Able(test);
+                    for (int i = 0; i < 10; i++) form.BeginInvoke(new MethodInvoker(test.PerformClick));
+                }));
+                Reach.Able(form.btSetting);
+                Click(form.btSetting);
+                var ping = (PingForm)Member(form, "pingform");
+                WaitFor(() => ping.gcPing.Rows.Count > 0);
+                first = ping.gcPing.Rows.Count > 0 ? (string)ping.gcPing.Rows[0].Cells["cameraname"].Value : null;
+                ping.Close();
+            });
+            Assert.Equal("Ann", first);
+        }
+
         /// <summary>
         /// Login with the chosen user sends the 176-byte login datagram, with that user's name, to
         /// the classroom port of the broadcast address.
@@ -339,10 +437,7 @@ namespace Veltetec.Tests
                 {
                     string homework = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "homework.txt");
                     File.WriteAllText(homework, "page 12");
-                    // The students the classroom has registered (no code of the first commit fills PhoneList).
-                    var students = (List<MainForm.Phone>)Member(form, "PhoneList");
-                    students.Add(new MainForm.Phone { StudentName = "Ann", DisplayUserName = "Cam1", Phone_IP = "127.0.0.4", serverIP = "127.0.0.4" });
-                    students.Add(new MainForm.Phone { StudentName = "Bob", DisplayUserName = "Cam2", Phone_IP = "127.0.0.5", serverIP = "127.0.0.5" });
+                    AddStudents(form);
                     Call(form.btMsg_Ask, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     var ask = (Str_StudentAskForm)Member(form, "Str_StudentAskform");
                     // The file dialog opens on the homework's name and its Open button is pressed.

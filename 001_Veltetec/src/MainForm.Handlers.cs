@@ -1278,8 +1278,25 @@ namespace Veltetec
             IPCamAPkkTOoUDP();
         }
 
+        /// <summary>
+        /// While the push runs (the stop click aborts it), tells the students the stream again
+        /// every 7 seconds with the push's start packet (0, 130, 1, 0, then the URLs, the
+        /// full-screen flag and the picture's size as they are now), so a student that joins late
+        /// or missed the first three still finds the stream, as BlackScreen_Timer_oThread does for
+        /// the black screen.
+        /// </summary>
         private void Push_Timer_oThread()
         {
+            while (true)
+            {
+                DelaySeconds(7);
+                mSendBuf.Clear();
+                mSendBuf.AddRange(new byte[] { 0, 130, 1, 0 });
+                mSendBuf.AddRange(System.Text.Encoding.UTF8.GetBytes(mTeacherAndStaduURL + "#" + IsVideoFull_Psuhing.ToString()
+                    + "*" + videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoWidth.ToString()
+                    + "*" + videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoHeight.ToString()));
+                mUdp.Send(mSendBuf.ToArray());
+            }
         }
 
         private void QscanDataThread()

@@ -116,6 +116,9 @@ namespace Veltetec
                         }
                     }
 
+                    // The teacher's stream goes to the RTMP server on this machine, named as the
+                    // cameras' streams there (hls/ip and the address's last number).
+                    mTeacherURL = "rtmp://" + HostIP.ToString() + ":1935/hls/ip" + HostIP.ToString().Split('.')[3];
                     // If StartPush fails, the controls are restored and isPushing is cleared, so
                     // the UI never shows a push that did not begin.
                     if (!pushrelay.StartPush(mTeacherURL))

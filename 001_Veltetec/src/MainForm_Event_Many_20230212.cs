@@ -506,14 +506,14 @@ namespace Veltetec
                     try
                     {
                         // 1、参数窗体打开的情况下禁用视频放大缩小
-                        if (pingform != null)
+                        if (pingform != null && m.Msg == WM_MOUSEWHEEL)
                         {
                             if (!pingform.IsDisposed)
                             {
                                 return true;
                             }
                         }
-                        if (fmCamAdSet != null)
+                        if (fmCamAdSet != null && m.Msg == WM_MOUSEWHEEL)
                         {
                             if (!fmCamAdSet.IsDisposed)
                             {

@@ -1,6 +1,6 @@
 /* Stand-in for Windows' user32 (window geometry and visibility, window and screen DCs, SendMessage, PostMessage, the
-   foreground window; and gdi32's GetClipBox, GetDeviceCaps, CreateDC and BitBlt) under Mono's X11 driver, where a
-   Control's Handle is its X11 client window. */
+   foreground window, DPI awareness; and gdi32's GetClipBox, GetDeviceCaps, CreateDC and BitBlt) under Mono's X11
+   driver, where a Control's Handle is its X11 client window. */
 #include <X11/Xlib.h>
 #include <dlfcn.h>
 #include <pthread.h>
@@ -180,6 +180,9 @@ void *GetDC(void *hWnd)
     return hWnd ? hWnd : (void *)root;
 }
 int ReleaseDC(void *hWnd, void *hDC) { (void)hWnd; return hDC != NULL; }
+
+/* The process is DPI aware: X11 scales no window to a virtual DPI, so there is nothing to change. */
+int SetProcessDPIAware(void) { return 1; }
 
 /* gdi32's GetDeviceCaps (mapped by Veltetec.exe.config) of the screen: its size in pixels (HORZRES 8, VERTRES 10, and
    the same as DESKTOPHORZRES 118 / DESKTOPVERTRES 117, as X11 scales nothing) and its pixels per inch (LOGPIXELSX 88,
