@@ -506,9 +506,10 @@ namespace Veltetec
             spEx1.Panel1.Visible = btShow.Selected;
         }
 
+        /// <summary>The fifth tab button of the left panel: its page of the students' terminal controls (plPage17).</summary>
         private void btsystemsetting_Click(object sender, EventArgs e)
         {
-            mnSetting_Click(sender, e);
+            ShowLeftPage(plPage17);
         }
 
         private void btRighTop_tList_Click(object sender, EventArgs e)
