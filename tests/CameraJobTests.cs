@@ -2,11 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
+using Veltetec.Motor;
 using Veltetec.oDShow;
 using Xunit;
 
@@ -104,7 +108,8 @@ namespace Veltetec.Tests
         /// a click on the camera button sets it), the preview into the first video window as the
         /// camera list's choice starts it behind its check (MainFormevente0.cs: the window hidden
         /// while the preview starts and shown again, which enables the camera's toolbar), the
-        /// camera's settings and picture page; then it runs the job.
+        /// camera's settings and picture page, the image tools enabled as its next lines enable them;
+        /// then it runs the job.
         /// </summary>
         static void BehindTheCheck(string name, Action<MainForm, oUvc> job, string cameras = "1") => Start(name, cameras, form =>
         {
@@ -120,7 +125,127 @@ namespace Veltetec.Tests
             player.Visible = true;
             Call(form, "GetINIDaat_WriteUsbCamera");
             Call(form, "Ge_VideoParm_Val_and_QDCodeToUI");
+            foreach (string tool in "btAutoFocus btLighting btCorross btqiaozhinsheng btautoqiaozhinsheng btpinjin btpinjinAuto".Split())
+                ((Control)Member(form, tool)).Enabled = true;
             job(form, cam);
+        });
+
+        /// <summary>
+        /// The MCU that a USB camera carries on its serial port, standing in on a pseudo-terminal: the
+        /// camera's port is pointed at the terminal's slave side, and the stand-in reads the program's
+        /// HLBYPASS frames at the master side and answers from the state it keeps. The focus motor: a
+        /// step ('M' 'W' 0 flag speed step) moves it, and each motor frame is answered with its status
+        /// ('M' 'R' 0 position); the lights: a read ('R') is answered with 'S' and the state of the
+        /// lighting setup ('D'), the diffuse light ('w': four zones, brightness) or the near-coaxial light
+        /// (0x84: switch, brightness), a write ('W') sets it.
+        /// </summary>
+        sealed class Mcu : IDisposable
+        {
+            [DllImport("libc")] static extern int posix_openpt(int flags);
+            [DllImport("libc")] static extern int grantpt(int fd);
+            [DllImport("libc")] static extern int unlockpt(int fd);
+            [DllImport("libc")] static extern IntPtr ptsname(int fd);
+            [DllImport("libc")] static extern int read(int fd, byte[] buffer, int count);
+            [DllImport("libc")] static extern int write(int fd, byte[] buffer, int count);
+            [DllImport("libc")] static extern int close(int fd);
+
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            readonly int master = posix_openpt(0x102);   // O_RDWR | O_NOCTTY
+            readonly SerialPort port;
+            public readonly List<byte[]> Frames = new List<byte[]>();
+            public int Position, Setup = 2, Diffuse = 120, Near = 60;
+            public byte[] Zones = { 1, 0, 1, 0 };
+            public byte NearOn = 1;
+
+            public Mcu(SerialPort port)
+            {
+                this.port = port;
+                grantpt(master);
+                unlockpt(master);
+                port.PortName = Marshal.PtrToStringAnsi(ptsname(master));
+                // Mono's SerialPort.Open ends by setting the DTR and RTS lines, which a pseudo-terminal
+                // has not (IOException): the port's stream is made by the constructor Open calls, whose
+                // other steps (the open, raw mode, timeouts) have run when it throws there.
+                Type type = typeof(SerialPort).Assembly.GetType("System.IO.Ports.SerialPortStream");
+                object stream = FormatterServices.GetUninitializedObject(type);
+                try
+                {
+                    type.GetConstructors()[0].Invoke(stream, new object[] { port.PortName, port.BaudRate, port.DataBits, port.Parity, port.StopBits,
+                        port.DtrEnable, port.RtsEnable, port.Handshake, port.ReadTimeout, port.WriteTimeout, port.ReadBufferSize, port.WriteBufferSize });
+                }
+                catch (TargetInvocationException e) when (e.InnerException is IOException) { }
+                typeof(SerialPort).GetField("stream", Private).SetValue(port, stream);
+                typeof(SerialPort).GetField("is_open", Private).SetValue(port, true);
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            void Serve()
+            {
+                var buffer = new byte[1024];
+                // Mono's SerialPort never raises DataReceived: raised here as Windows raises it, when an answer has come in.
+                MethodInfo received = typeof(SerialPort).GetMethod("OnDataReceived", Private, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+                object chars = Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), Private, null, new object[] { SerialData.Chars }, null);
+                try
+                {
+                    for (int n; (n = read(master, buffer, buffer.Length)) > 0; )
+                        for (int i = 0; i + 12 <= n; )
+                        {
+                            BypassModel frame = BypassModel.GetReceivePack(buffer.Skip(i).Take(n - i).ToArray());
+                            if (!frame.IsValidPacked()) { i++; continue; }
+                            lock (Frames) Frames.Add(buffer.Skip(i).Take(12 + frame.DataLen).ToArray());
+                            i += 12 + frame.DataLen;
+                            byte[] answer = Answer(frame.Data);
+                            if (answer == null) continue;
+                            byte[] bytes = BypassModel.GetSendPack(answer).ToByteArray();
+                            write(master, bytes, bytes.Length);
+                            for (int wait = 0; wait < 50 && port.BytesToRead == 0; wait++) Thread.Sleep(2);
+                            received.Invoke(port, new[] { chars });
+                        }
+                }
+                catch (InvalidOperationException) { }   // the port closed
+                close(master);
+            }
+
+            byte[] Answer(byte[] d)
+            {
+                switch (d[0] << 8 | d[1])
+                {
+                    case 0x4D57:
+                        int step = d[5] << 8 | d[6];
+                        Position += d[3] == 0x04 ? step : d[3] == 0x02 ? -step : d[3] == 0x01 ? -Position : 0;
+                        goto case 0x4D52;
+                    case 0x4D52: return new byte[] { 0x4D, 0x52, 0, (byte)(Position >> 8), (byte)Position };
+                    case 0x4452: return new byte[] { 0x44, 0x53, 1, 3, (byte)Setup, 10, 200, 100, 1, 0 };
+                    case 0x4457: Setup = d[2]; break;
+                    case 0x7752: return new byte[] { 0x77, 0x53, 0, Zones[0], Zones[1], Zones[2], Zones[3], (byte)Diffuse };
+                    case 0x7757: if (d[2] == 0x41) Zones = d.Skip(4).ToArray(); else Diffuse = d[4]; break;
+                    case 0x8452: return new byte[] { 0x84, 0x53, 0, NearOn, 0, 0, 0, (byte)Near };
+                    case 0x8457: if (d[2] == 0x41) NearOn = d[4]; else Near = d[4]; break;
+                }
+                return null;
+            }
+
+            public void Dispose() => port.Close();
+        }
+
+        /// <summary>
+        /// Behind the check with the camera's MCU standing in on its serial port: the auto-focus and
+        /// lighting buttons joined and shown as Shown's lines past the check join and show them for an
+        /// MCU that gives its version and its lighting (MainForm_Shown.cs: under Mono those lines' first
+        /// read of the port, ReadExisting, waits for input that is not there, where Windows' returns at once).
+        /// </summary>
+        static void BehindTheCheckWithMcu(string name, Action<MainForm, Mcu> job) => BehindTheCheck(name, (form, cam) =>
+        {
+            using (var mcu = new Mcu(cam.comport))
+            {
+                foreach (string button in new[] { "btAutoFocus", "btLighting" })
+                {
+                    var b = (Control)Member(form, button);
+                    b.Click += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, button + "_Click");
+                    b.Visible = true;
+                }
+                job(form, mcu);
+            }
         });
 
         // The album names an item by its file's name (with the part of the folder Mono's Path does not
@@ -413,6 +538,61 @@ namespace Veltetec.Tests
                 Assert.Equal(OpenStatus.Open, chosen.OpenStatus);
                 Assert.Equal(OpenStatus.Close, first.OpenStatus);
             }, "2");
+        }
+
+        /// <summary>
+        /// The auto-focus button opens the auto-focus panel; its "+" steps the focus motor up by the
+        /// panel's step (90) in one frame to the camera's MCU, whose motor moves there.
+        /// </summary>
+        [Fact]
+        public void AutoFocusPlus_StepsTheMcusFocusMotor()
+        {
+            BehindTheCheckWithMcu("CameraAutoFocusTest", (form, mcu) =>
+            {
+                ClickReached(Member(form, "btAutoFocus"));
+                var panel = (AutoFocusForm)Member(form, "AutoFocusForm");
+                Reach.Able(panel.btFocusUp);
+                panel.btFocusUp.PerformClick();
+                for (int i = 0; i < 100 && mcu.Position != 90; i++)
+                    Wait(50);
+                Assert.Equal(90, mcu.Position);
+                // "HLBYPASS", length 7, CRC-16/ARC 0x27B0, then 'M' 'W' 0, up by step, speed 50, step 90
+                Assert.Equal(new byte[] { 0x48, 0x4C, 0x42, 0x59, 0x50, 0x41, 0x53, 0x53, 0x07, 0x00, 0xB0, 0x27, 0x4D, 0x57, 0x00, 0x04, 0x32, 0x00, 0x5A }, mcu.Frames.Last());
+            });
+        }
+
+        /// <summary>
+        /// The lighting button opens the lighting panel, which shows what the camera's MCU reads out (its
+        /// setups and brightness range, the zones and brightness of the diffuse light); a click on the
+        /// diffuse brightness beside its thumb raises it by a step, and a click on the bottom zone (the
+        /// fourth in the zones' row) turns it on, which the MCU's light takes.
+        /// </summary>
+        [Fact]
+        public void LightingPanel_ShowsTheMcusLights_AndSetsTheBrightnessClicked()
+        {
+            BehindTheCheckWithMcu("CameraLightingTest", (form, mcu) =>
+            {
+                ClickReached(Member(form, "btLighting"));
+                var panel = (LightingForm)Member(form, "LightingForm");
+                for (int i = 0; i < 100 && panel.tbDiffuse.Value != 120; i++)
+                    Wait(50);
+                Assert.Equal(new[] { 10, 200, 120 }, new[] { panel.tbDiffuse.Minimum, panel.tbDiffuse.Maximum, panel.tbDiffuse.Value });
+                Assert.Equal(new[] { "1", "2", "3" }, panel.cbConfig.Items.Cast<string>());
+                Assert.Equal(1, panel.cbConfig.SelectedIndex);
+                Assert.Equal(new[] { true, false, true, false }, new[] { panel.ckLeft.Checked, panel.ckTop.Checked, panel.ckRight.Checked, panel.ckBottom.Checked });
+                Reach.Able(panel.tbDiffuse);
+                // Mono's track bar takes a click within its track (ThumbArea), right of the thumb.
+                Rectangle track = (Rectangle)Member(panel.tbDiffuse, "ThumbArea");
+                var right = new MouseEventArgs(MouseButtons.Left, 1, track.Right - 4, track.Y + track.Height / 2, 0);
+                Call(panel.tbDiffuse, "OnMouseDown", right);
+                Call(panel.tbDiffuse, "OnMouseUp", right);
+                Reach.Able(panel.ckBottom);
+                Click(panel.ckBottom);
+                for (int i = 0; i < 100 && mcu.Zones[3] == 0; i++)
+                    Wait(50);
+                Assert.Equal(120 + panel.tbDiffuse.LargeChange, mcu.Diffuse);
+                Assert.Equal(new byte[] { 1, 0, 1, 1 }, mcu.Zones);
+            });
         }
 
         /// <summary>

@@ -48,7 +48,8 @@ namespace Veltetec
             cbConfig.SelectedIndexChanged += (s, e) => { if (!loading && cbConfig.SelectedIndex >= 0) mcu.SetLightingConfig(cbConfig.SelectedIndex + 1); };
 
             FlowLayoutPanel plZones = Make<FlowLayoutPanel>("plZones");
-            plZones.Size = new Size(220, 34);
+            // One row of the four zones: each 50 px with its margins of 3 on either side.
+            plZones.Size = new Size(224, 34);
             plZones.Controls.AddRange(new Control[] { ckLeft, ckTop, ckRight, ckBottom });
             Stack(this, plZones, lbDiffuse, tbDiffuse, ckNearCoaxial, lbNearCoaxial, tbNearCoaxial, lbConfig, cbConfig);
             ClientSize = new Size(240, 300);
