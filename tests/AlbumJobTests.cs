@@ -37,6 +37,13 @@ namespace Veltetec.Tests
             throw new MissingMethodException(method);
         }
 
+        /// <summary>A click (or the mouse event named) on a control that a real mouse click could reach.</summary>
+        static void Click(Control control, string method = "OnClick", EventArgs e = null)
+        {
+            Reach.Able(control);
+            Call(control, method, e ?? EventArgs.Empty);
+        }
+
         /// <summary>
         /// Starts the program (no camera attached unless asked), lets Shown run and then runs the
         /// job on the window's thread; what the job throws is thrown here.
@@ -95,7 +102,7 @@ namespace Veltetec.Tests
         {
             form.lvDoc.SelectedItems.Clear();
             form.lvDoc.FindItemWithText(name).Selected = true;
-            Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Click(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
         }
 
         /// <summary>The colour of the picture the first canvas shows, as drawn on screen.</summary>
@@ -141,11 +148,11 @@ namespace Veltetec.Tests
                 Open(form, names[0]);
                 Assert.True(form.btNextPicture.Visible);
 
-                Call(form.btNextPicture, "OnClick", EventArgs.Empty);
+                Click(form.btNextPicture);
                 Assert.EndsWith(names[1], form.frame.CurFilePath[1]);
                 Assert.True(Like(Shown(form), Path.GetFileNameWithoutExtension(names[1])), Shown(form).ToString());
 
-                Call(form.btPrePictrue, "OnClick", EventArgs.Empty);
+                Click(form.btPrePictrue);
                 Assert.EndsWith(names[0], form.frame.CurFilePath[1]);
                 Assert.True(Like(Shown(form), Path.GetFileNameWithoutExtension(names[0])), Shown(form).ToString());
             });
@@ -161,7 +168,7 @@ namespace Veltetec.Tests
             Run("Slideshow", false, form =>
             {
                 string[] names = Pictures(form);
-                Call(form.DoclistThumbnail.Controls[2], "OnClick", EventArgs.Empty);
+                Click(form.DoclistThumbnail.Controls[2]);
                 var seen = new System.Collections.Generic.List<string>();
                 DateTime end = DateTime.Now.AddSeconds(7.5);
                 while (DateTime.Now < end)
@@ -215,15 +222,18 @@ namespace Veltetec.Tests
                 string[] names = Pictures(form);
                 Open(form, names[0]);
                 bool ok = false;
+                Exception unreachable = null;
                 form.BeginInvoke(new MethodInvoker(() =>
                 {
                     var dialog = Application.OpenForms.OfType<ImageSizeSetForm>().Single();
                     dialog.TxHH.Text = "32";
                     ok = dialog.TxVV.Text == "24";
+                    unreachable = Record.Exception(() => Reach.Able(dialog.BtOk));
                     dialog.BtOk.PerformClick();
                 }));
-                Call(form.pnDoc1, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+                Click(form.pnDoc1, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
 
+                if (unreachable != null) throw unreachable;
                 Assert.True(ok);
                 using (var picture = new Bitmap(form.frame.PictureSavePath + "\\" + names[0]))
                     Assert.Equal(new Size(32, 24), picture.Size);

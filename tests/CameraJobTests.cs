@@ -31,11 +31,13 @@ namespace Veltetec.Tests
             throw new MissingMethodException(method);
         }
 
-        // A click on a toolbar button (a control that is no Button): its OnClick, as a mouse click raises it.
-        // Used as is for the buttons that stay disabled or hidden here: the record-screen and screenshot
-        // buttons, which the code enables only where the album's loading ends while the file buttons are
-        // disabled (MainForm.92.cs, message 24576), and the hidden camera and camera-list buttons.
-        static void Click(object button) => Call(button, "OnClick", EventArgs.Empty);
+        // A click on a toolbar button (a control that is no Button) that a real mouse click could reach: its OnClick,
+        // as a mouse click raises it.
+        static void Click(object button)
+        {
+            Reach.Able((Control)button);
+            Call(button, "OnClick", EventArgs.Empty);
+        }
 
         // A click on a toolbar button as Button.PerformClick gives one: only on a button that is shown
         // and enabled (it can be selected).
@@ -45,12 +47,8 @@ namespace Veltetec.Tests
             Click(button);
         }
 
-        // A click on a toolbar button that a real mouse click could reach.
-        static void ClickReached(object button)
-        {
-            Reach.Able((Control)button);
-            Click(button);
-        }
+        // A click on a toolbar button that a real mouse click could reach (as Click).
+        static void ClickReached(object button) => Click(button);
 
         static void Wait(int milliseconds)
         {
@@ -110,7 +108,8 @@ namespace Veltetec.Tests
         {
             oUvc cam = (oUvc)Member(form, "selectedCam");
             Assert.Equal(OpenStatus.Open, cam.OpenStatus);
-            Click(Member(form, "btCamera"));
+            // The camera button is hidden by the designer and nothing shows it: its OnClick as is.
+            Call(Member(form, "btCamera"), "OnClick", EventArgs.Empty);
             Control player = form.wnds.VideoSourPlayerlist[0];
             player.Visible = false;
             cam.MultiThreadPreview = true;
@@ -177,6 +176,7 @@ namespace Veltetec.Tests
                     Button button = f.Controls.OfType<Button>().FirstOrDefault(b => name != null ? b.Text == "Open" || b.Text == "Save" : b.Text == file);
                     if (button == null) continue;
                     if (name != null) name.Text = file;
+                    else Reach.Able(button);
                     button.PerformClick();
                     return;
                 }
@@ -226,11 +226,9 @@ namespace Veltetec.Tests
                         csf.txtPeriod.Text = "1";
                         // The button shows its whole icon (a button of no size can't be hit).
                         Assert.Equal(csf.btContinueSnapStart.ImageDefault.Size, csf.btContinueSnapStart.Size);
-                        Reach.Able(csf.btContinueSnapStart);
                         Click(csf.btContinueSnapStart);
                         for (int i = 0; i < 100 && Directory.GetFiles(form.frame.PictureSavePath, "*.jpg").Length < 2; i++)
                             Wait(50);
-                        Reach.Able(csf.btContinueSnapQuit);
                         Click(csf.btContinueSnapQuit);
                     });
                     csf.Close();
@@ -280,11 +278,13 @@ namespace Veltetec.Tests
             {
                 using (Form marker = Marker(Color.Red))
                 {
-                    Click(Member(form, "btRecordScreen"));
+                    // Disabled by the designer; only the album's loading past the closed serial check enables it
+                    // (MainForm.92.cs, message 24576): its OnClick as is.
+                    Call(Member(form, "btRecordScreen"), "OnClick", EventArgs.Empty);
                     Wait(1000);
                     marker.BackColor = Color.Blue;
                     Wait(1000);
-                    Click(Member(form, "btRecordScreen"));
+                    Call(Member(form, "btRecordScreen"), "OnClick", EventArgs.Empty);
                 }
                 List<Bitmap> frames = RecordedVideo(form, ".mp4", 4, "ftyp", out _);
                 Assert.True(frames.Count >= 3, frames.Count + " frames");
@@ -304,8 +304,10 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraPrintScreenTest", (form, cam) =>
             {
+                // Disabled by the designer; only the album's loading past the closed serial check enables it
+                // (MainForm.92.cs, message 24576): its OnClick as is.
                 using (Marker(Color.Lime))
-                    Click(Member(form, "btPrintScreen"));
+                    Call(Member(form, "btPrintScreen"), "OnClick", EventArgs.Empty);
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*" + AppSetZentatoId.Variables.ScreenShotFormat);
                 Assert.Single(pictures);
                 using (Bitmap shot = new Bitmap(pictures[0]))
@@ -351,7 +353,6 @@ namespace Veltetec.Tests
             BehindTheCheck("CameraDrawTest", (form, cam) =>
             {
                 Call(form, "IPCam_MultipleScreen_KoInit");
-                Reach.Able(form.btDianPingDraw);
                 Click(form.btDianPingDraw);
                 Reach.Able(form.btPencil);
                 Call(form, "DocfulldrawTool2BtPencil_Click", form.btPencil, null);
@@ -359,6 +360,7 @@ namespace Veltetec.Tests
                 Control player = form.wnds.VideoSourPlayerlist[0];
                 float scale = Math.Min(player.Width / 1920f, player.Height / 1080f);
                 int left = (int)(player.Width - 1920 * scale) / 2, y = player.Height / 3;
+                Reach.Able(player);
                 Call(player, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, left + 5, y, 0));
                 Call(player, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, left + 45, y, 0));
                 Call(player, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, left + 45, y, 0));
@@ -384,6 +386,8 @@ namespace Veltetec.Tests
                 var contrast = form.videoParam.TeContrast;
                 Assert.Equal(new[] { 0, 95 }, new[] { contrast.Min, contrast.Max });
                 int exported = contrast.Value;
+                // The export and import buttons lie below the window's edge until the page is scrolled down.
+                form.videoParam.fpnVideoParam.ScrollControlIntoView(form.videoParam.btOutPutPam);
                 using (Answer(file))
                     PerformClick(form.videoParam.btOutPutPam);
                 Assert.Contains("TeContrast=" + exported, File.ReadAllText(file));
@@ -405,7 +409,6 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraDefaultsTest", (form, cam) =>
             {
-                Reach.Able((Control)Member(form, "btVideoSetting"));
                 PerformClick(Member(form, "btVideoSetting"));
                 var page = form.videoParam;
                 Assert.Equal(new[] { 0, 14, 1, 255 }, new[] { page.TeUVCGain.Min, page.TeUVCGain.Max, page.TeExposure.Min, page.TeExposure.Max });
@@ -413,7 +416,6 @@ namespace Veltetec.Tests
                 cam.Saturation.Val = 90;
                 cam.Gamma.Val = 250;
                 page.fpnVideoParam.ScrollControlIntoView(page.btDefaultVideoParma);
-                Reach.Able(page.btDefaultVideoParma);
                 using (Answer("Yes"))
                     PerformClick(page.btDefaultVideoParma);
                 Assert.Equal(new[] { 32, 56, 100 }, new[] { cam.Contrast.Val, cam.Saturation.Val, cam.Gamma.Val });
@@ -422,7 +424,7 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// With two cameras attached, the camera button's list offers both; choosing the second one
+        /// With two cameras attached, the camera list button's list offers both; choosing the second one
         /// closes the first and opens the second (which then stops at the serial check too).
         /// </summary>
         [Fact]
@@ -430,7 +432,9 @@ namespace Veltetec.Tests
         {
             BehindTheCheck("CameraListTest", (form, first) =>
             {
-                Click(Member(form, "btSelectIPcam"));
+                // The camera list button shows the list (btSelectIPcam, which builds the same, shows only with the
+                // twin cameras or a network camera).
+                Click(form.btCameraList);
                 var list = (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
                 ToolStripItem second = list.Items["cam1"];
                 Assert.Equal("USB Camera 2", second.Text);
@@ -467,11 +471,13 @@ namespace Veltetec.Tests
                     Wait(100);
                 form.TabBarSelectedIndex = (int)AppMode.Doc;
                 form.lvDoc.Items.Cast<ListViewItem>().Single(i => i.Text == "sample.jpg").Selected = true;
+                Reach.Able(form.lvDoc);
                 Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
                 int zoom = form.wnds.KoWindows[0].KoCanvasZoom(0);
                 ClickReached(Member(form, "btqeiqi"));
                 Clip picker = Application.OpenForms.OfType<Clip>().Single();
                 Assert.Equal(new Size(320 * zoom / 100, 240 * zoom / 100), picker.Size);
+                Reach.Able(picker);
                 Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
                 Call(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 12, 10, 0));
                 picker.tbtnOK.PerformClick();

@@ -14,7 +14,7 @@ namespace Veltetec.Tests
     public class CanvasJobTests
     {
         /// <summary>
-        /// The measuring job through MainForm's handlers: a picture from the album opens in the
+        /// The measuring job from the start with no camera: a picture from the album opens in the
         /// canvas (double click), the calibration tool's drag of 200 picture pixels fills the
         /// calibration form, saved as 50 μm and chosen; the line tool's 300 pixels then show as
         /// 75.00 μm in the result list, and the Excel report holds that result and the picture
@@ -23,41 +23,36 @@ namespace Veltetec.Tests
         [Fact]
         public void CalibratedLineShowsItsLength_AndTheReportHoldsResultAndDrawing()
         {
-            string root = TestSettings.Use("CanvasJobTest");
-            using (var bmp = new Bitmap(640, 480))
-                bmp.Save(Path.Combine(root, "sample.jpg"), ImageFormat.Jpeg);
+            string report = null;
+            int zoom = 0;
+            // A black picture, on which the red line shows.
+            string picture = FromAlbum("CanvasJobTest", (form, canvas) =>
+            {
+                Assert.NotEqual(IntPtr.Zero, form.lvDoc.Handle);
+                zoom = ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0);
 
-            MainForm form = new MainForm();
-            form.frame.PictureSavePath = root;
-            Assert.NotEqual(IntPtr.Zero, form.lvDoc.Handle);
-            form.lvDoc.Items.Add("sample.jpg").Selected = true;
-            Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
-            var canvas = form.pnDoc1;
-            Assert.EndsWith("sample.jpg", form.frame.CurFilePath[1]);
-            int zoom = canvas.KoCanvasZoom(0);
+                form.Docmeasure.SelectedIndex = 0;
+                Drag(canvas, 200 * zoom / 100);
+                Assert.Equal("200", form.cf.cfPix.Text);
+                form.cf.cfname.Text = "Ruler";
+                form.cf.cfleangth.Text = "50";
+                form.cf.cfunit.SelectedIndex = 0;
+                Reach.Able(form.cf.BtDoccfAdd);
+                form.cf.BtDoccfAdd.PerformClick();
+                form.cf.dataGV.Items[0].Selected = true;
+                Reach.Able(form.cf.btDocOK);
+                form.cf.btDocOK.PerformClick();
 
-            form.Docmeasure.SelectedIndex = 0;
-            Drag(canvas, 200 * zoom / 100);
-            Assert.Equal("200", form.cf.cfPix.Text);
-            form.cf.cfname.Text = "Ruler";
-            form.cf.cfleangth.Text = "50";
-            form.cf.cfunit.SelectedIndex = 0;
-            form.cf.BtDoccfAdd.PerformClick();
-            form.cf.dataGV.Items[0].Selected = true;
-            form.cf.btDocOK.PerformClick();
+                form.Docmeasure.SelectedIndex = 1;
+                Drag(canvas, 300 * zoom / 100);
+                Assert.Contains("1Line\r\nLength=75.00μm", form.tbResult.Text);
 
-            form.Docmeasure.SelectedIndex = 1;
-            Drag(canvas, 300 * zoom / 100);
-            Assert.Contains("1Line\r\nLength=75.00μm", form.tbResult.Text);
-
-            string report = Path.Combine(root, "report.xlsx");
-            form.saveFileDialog.FileName = report;
-            var answer = Answer();
-            Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
-            form.DoctoolEdit.SelectedIndex = 2;
-            answer.Dispose();
-            form.Dispose();
-            using (var saved = new Bitmap(Path.Combine(root, "sample.jpg")))
+                report = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "report.xlsx");
+                form.saveFileDialog.FileName = report;
+                Call(form, "btSaveAsExcel_Click", form.ReportExecl, EventArgs.Empty);
+                form.DoctoolEdit.SelectedIndex = 2;
+            }, Color.Black);
+            using (var saved = new Bitmap(picture))
                 Assert.True(saved.GetPixel(10 * 100 / zoom + 150, 10 * 100 / zoom).R > 200);
 
             using (var fs = File.OpenRead(report))
@@ -87,7 +82,8 @@ namespace Veltetec.Tests
             RectangleF drawn = RectangleF.Empty;
             string picture = FromAlbum("DrawPanelTest", (form, canvas) =>
             {
-                Click(form.DocdrawTool.Bt4);
+                // The draw panel is hidden by the designer (and lies off its panel) and nothing shows it: its OnClick as is.
+                Call(form.DocdrawTool.Bt4, "OnClick", EventArgs.Empty);
                 Assert.True(form.DocdrawTool.Bt4.Selected);
                 drawn = DragOn(canvas, new Point(100, 100), new Point(300, 200));
                 Click(form.DoctoolEdit.Controls[2]);
@@ -110,12 +106,10 @@ namespace Veltetec.Tests
             RectangleF drawn = RectangleF.Empty;
             string picture = FromAlbum("DrawTabTest", (form, canvas) =>
             {
-                Reach.Able(form.btDianPingDraw);
                 Click(form.btDianPingDraw);
                 Reach.Able(form.btzhixian);
                 Call(form.btzhixian, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 drawn = DragOn(canvas, new Point(100, 150), new Point(300, 150));
-                Reach.Able(form.DoctoolEdit.Controls[2]);
                 Click(form.DoctoolEdit.Controls[2]);
             });
             using (var saved = new Bitmap(picture))
@@ -135,7 +129,8 @@ namespace Veltetec.Tests
             RectangleF kept = RectangleF.Empty, deleted = RectangleF.Empty;
             string picture = FromAlbum("ObjectDeleteTest", (form, canvas) =>
             {
-                Click(form.DocdrawTool.Bt4);
+                // The draw panel is hidden by the designer (and lies off its panel) and nothing shows it: its OnClick as is.
+                Call(form.DocdrawTool.Bt4, "OnClick", EventArgs.Empty);
                 kept = DragOn(canvas, new Point(100, 100), new Point(300, 200));
                 deleted = DragOn(canvas, new Point(100, 300), new Point(300, 400));
                 Click(form.DocobjectTool.Bt0);
@@ -160,9 +155,7 @@ namespace Veltetec.Tests
         {
             FromAlbum("RectangleMeasureTest", (form, canvas) =>
             {
-                Reach.Able(form.btMeause_t);
                 Click(form.btMeause_t);
-                Reach.Able(form.Docmeasure.Bt5);
                 Click(form.Docmeasure.Bt5);
                 RectangleF r = DragOn(canvas, new Point(100, 100), new Point(300, 250));
                 Assert.Contains("1Rectangle\r\nWidth=" + r.Width.ToString("F0") + "px\r\nHeight=" + r.Height.ToString("F0") + "px\r\nArea="
@@ -182,9 +175,11 @@ namespace Veltetec.Tests
             var tagged = new PointF[3];
             string picture = FromAlbum("TagReportTest", (form, canvas) =>
             {
+                Click(form.btMeause_t);
                 Click(form.Docmeasure.Bt22);
                 for (int i = 0; i < 3; i++) tagged[i] = DragOn(canvas, clicked[i], clicked[i]).Location;
                 var tagForm = Application.OpenForms.OfType<etTagForm>().Single();
+                Reach.Able(tagForm.btOutput);
                 tagForm.btOutput.PerformClick();
                 // Closed here: Mono doesn't close an owned window with its owner as Windows does, and its closing stops the
                 // form's poll thread, which otherwise reads the language file every second through the later tests.
@@ -222,8 +217,10 @@ namespace Veltetec.Tests
                 form.cf.cfname.Text = "Ruler";
                 form.cf.cfleangth.Text = "50";
                 form.cf.cfunit.SelectedIndex = 0;
+                Reach.Able(form.cf.BtDoccfAdd);
                 form.cf.BtDoccfAdd.PerformClick();
                 form.cf.dataGV.Items[0].Selected = true;
+                Reach.Able(form.cf.btDocOK);
                 form.cf.btDocOK.PerformClick();
                 form.cf.Close();
                 var ok = new Timer { Interval = 100 };
@@ -236,6 +233,7 @@ namespace Veltetec.Tests
                     dialog.btOK.PerformClick();
                 };
                 ok.Start();
+                Click(form.btMeause_t);
                 Click(form.Docmeasure.Controls["Bt25"]);
                 ok.Dispose();
                 Click(form.DoctoolEdit.Controls[2]);
@@ -258,6 +256,7 @@ namespace Veltetec.Tests
         {
             Run("DesktopDrawTest", form =>
             {
+                Reach.Able(form.btDianPingNew);
                 Call(form.btDianPingNew, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Assert.False(form.Visible);
                 ToolBoxForm box = Application.OpenForms.OfType<ToolBoxForm>().Single();
@@ -279,11 +278,11 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// Starts the program with no camera attached over a settings folder of the test's own whose
-        /// picture folder holds one white picture, lets Shown run, opens the picture from the album
+        /// picture folder holds one picture (white, or of the paper colour given), lets Shown run, opens the picture from the album
         /// with a double click and hands the form and the canvas showing it to the job; returns the
         /// picture's path once the window is closed.
         /// </summary>
-        static string FromAlbum(string name, Action<MainForm, Control> job)
+        static string FromAlbum(string name, Action<MainForm, Control> job, Color? paper = null)
         {
             string picture = null;
             Run(name, form =>
@@ -292,27 +291,28 @@ namespace Veltetec.Tests
                 for (int i = 0; i < 2; i++)
                 {
                     form.lvDoc.Items.Cast<ListViewItem>().Single(item => item.Text == "sample.jpg").Selected = true;
+                    Reach.Able(form.lvDoc);
                     Call(form.lvDoc, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
                 }
                 picture = form.frame.CurFilePath[1];
                 Assert.EndsWith("sample.jpg", picture);
                 Assert.False(form.wnds.VideoSourPlayerlist[0].Visible);
                 job(form, form.pnDoc1);
-            });
+            }, paper);
             return picture;
         }
 
         /// <summary>
         /// Starts the program with no camera attached over a settings folder of the test's own whose
-        /// picture folder holds one white picture, and runs the job once Shown has run to its end.
+        /// picture folder holds one picture (white, or of the paper colour given), and runs the job once Shown has run to its end.
         /// </summary>
-        static void Run(string name, Action<MainForm> job)
+        static void Run(string name, Action<MainForm> job, Color? paper = null)
         {
             string root = TestSettings.Use(name);
             Directory.CreateDirectory(Path.Combine(root, "Veltetec"));
             using (var bmp = new Bitmap(640, 480))
             {
-                using (var g = Graphics.FromImage(bmp)) g.Clear(Color.White);
+                using (var g = Graphics.FromImage(bmp)) g.Clear(paper ?? Color.White);
                 bmp.Save(Path.Combine(root, "Veltetec", "sample.jpg"), ImageFormat.Jpeg);
             }
             string cameras = Environment.GetEnvironmentVariable("ODSHOWEX_CAMERAS");
@@ -350,7 +350,7 @@ namespace Veltetec.Tests
                 foreach (Form f in Application.OpenForms)
                 {
                     var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
-                    if (question != null) { question.bt1.PerformClick(); return; }
+                    if (question != null) { Reach.Able(question.bt1); question.bt1.PerformClick(); return; }
                     foreach (Control c in f.Controls)
                         if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
                 }
@@ -359,7 +359,12 @@ namespace Veltetec.Tests
             return answer;
         }
 
-        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
+        // A click on a button that a real mouse click could reach: its OnClick, as a mouse click raises it.
+        static void Click(Control button)
+        {
+            Reach.Able(button);
+            Call(button, "OnClick", EventArgs.Empty);
+        }
 
         /// <summary>
         /// A drag over the canvas between two points of its picture (over the drawing layer, between two of its points);
@@ -369,6 +374,7 @@ namespace Veltetec.Tests
         {
             int zoom = (canvas as AxKoDrawLib.AxKoDraw)?.KoCanvasZoom(0) ?? 100;
             Point a = new Point((int)from.X * zoom / 100, (int)from.Y * zoom / 100), b = new Point((int)to.X * zoom / 100, (int)to.Y * zoom / 100);
+            Reach.Able(canvas);
             Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
             Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
             Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
@@ -377,6 +383,7 @@ namespace Veltetec.Tests
 
         static void Drag(Control canvas, int length)
         {
+            Reach.Able(canvas);
             Call(canvas, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10 + length, 10, 0));
         }

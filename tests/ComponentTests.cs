@@ -53,6 +53,7 @@ namespace Veltetec.Tests
                     return;
                 timer.Stop();
                 shownText = box.bt2.Text;
+                Reach.Able(box.bt2);
                 box.bt2.PerformClick();
             };
             timer.Start();

@@ -89,10 +89,14 @@ namespace Veltetec.Tests
                 form.InitVariable();
                 string folder = Path.Combine(root, "Pictures");
                 bool closedByOk = false;
+                Exception unreachable = null;
                 // Runs inside the dialog's modal loop.
                 form.BeginInvoke(new MethodInvoker(() =>
                 {
                     form.AdtSettingform.txtAdSnapPicDir.Text = folder;
+                    // OK lies at the foot of the dialog, below its edge until the dialog is scrolled down.
+                    form.AdtSettingform.ScrollControlIntoView(form.AdtSettingform.btAdSetOK);
+                    unreachable = Record.Exception(() => Reach.Able(form.AdtSettingform.btAdSetOK));
                     form.AdtSettingform.btAdSetOK.PerformClick();
                     closedByOk = !form.AdtSettingform.Visible;
                     form.AdtSettingform.Close();
@@ -101,6 +105,7 @@ namespace Veltetec.Tests
                 typeof(MainForm).GetMethod("FormMenumnFileSaveSetUp_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { form.btSetting, EventArgs.Empty });
 
                 string ini = Path.Combine(root, "setting", "app", "Veltetec.ini");
+                if (unreachable != null) throw unreachable;
                 Assert.True(closedByOk);
                 Assert.Equal(folder, oLang.oReadStringFromIni("AdsetForm", "PictureSavePath", ini));
                 Assert.Equal(folder, oLang.oReadStringFromIni("AdsetForm", "OCRSavePath", ini));

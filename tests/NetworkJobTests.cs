@@ -46,8 +46,12 @@ namespace Veltetec.Tests
             throw new MissingMethodException(method);
         }
 
-        /// <summary>A click on a tool button (TipButton raises Click from OnClick).</summary>
-        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
+        /// <summary>A click on a tool button (TipButton raises Click from OnClick) that a real mouse click could reach.</summary>
+        static void Click(Control button)
+        {
+            Reach.Able(button);
+            Call(button, "OnClick", EventArgs.Empty);
+        }
 
         /// <summary>Pumps messages until the condition holds or the seconds have passed.</summary>
         static bool WaitFor(Func<bool> condition, int seconds = 10)
@@ -71,6 +75,7 @@ namespace Veltetec.Tests
                 Button yes = box?.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
                 if (yes == null) return;
                 timer.Stop();
+                Reach.Able(yes);
                 yes.PerformClick();
             };
             timer.Start();
@@ -225,7 +230,6 @@ namespace Veltetec.Tests
         /// </summary>
         static ContextMenuStrip SearchNetworkCameras(MainForm form)
         {
-            Reach.Able(form.btCameraList);
             Click(form.btCameraList);
             Call(form, "selectCameraListMenuStrip_btRef_Click", Member(form, "selectCameraListMenuStrip"), EventArgs.Empty);
             return (ContextMenuStrip)Member(form, "selectCameraListMenuStrip");
@@ -283,7 +287,6 @@ namespace Veltetec.Tests
                     player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(200, 200);
                     SearchNetworkCameras(form).Close();
                     Assert.True(WaitFor(() => form.btTeacherCamera.Visible && form.btPush.Visible && form.btPull.Visible), "the search did not end");
-                    Reach.Able(form.btTeacherCamera);
                     Click(form.btTeacherCamera);
                     Assert.True(WaitFor(() => shown != Color.Empty), "no frame");
                     player.SignalToStop();
@@ -342,7 +345,6 @@ namespace Veltetec.Tests
                     AddStudents(form);
                     // The classroom's buttons, shown when the network camera search has ended.
                     Call(form, "Open_DispEnabled", true);
-                    Reach.Able(form.btPush);
                     using (When<toSelcetPullCountForm>(d => { Reach.Able(d.btOk); d.btOk.PerformClick(); })) Click(form.btPush);
                     var remote = new IPEndPoint(IPAddress.Any, 0);
                     for (int i = 0; i < 4; i++) received.Add(student.Receive(ref remote));
@@ -364,10 +366,9 @@ namespace Veltetec.Tests
             bool shown = false;
             Run("Terminals", form =>
             {
-                // The interaction page, which no code of the first commit shows.
-                form.plPage17.Visible = true;
-                form.plPage17.BringToFront();
-                Reach.Able(form.btResetYiTeiJi);
+                // The interaction page, shown by the left panel's fifth tab button, which the designer hides and nothing
+                // shows: its OnClick as is.
+                Call(form.btsystemsetting, "OnClick", EventArgs.Empty);
                 using (When<Sdut_HuDongForm>(d => { shown = true; d.Close(); })) Click(form.btResetYiTeiJi);
             });
             Assert.True(shown);
@@ -391,7 +392,6 @@ namespace Veltetec.Tests
                     Reach.Able(test);
                     for (int i = 0; i < 10; i++) form.BeginInvoke(new MethodInvoker(test.PerformClick));
                 }));
-                Reach.Able(form.btSetting);
                 Click(form.btSetting);
                 var ping = (PingForm)Member(form, "pingform");
                 WaitFor(() => ping.gcPing.Rows.Count > 0);
@@ -421,6 +421,7 @@ namespace Veltetec.Tests
                     dialog.Show();
                     dialog.CbUserList.SelectedIndex = 0;
                     user = (string)dialog.CbUserList.SelectedItem;
+                    Reach.Able(dialog.btLogin);
                     dialog.btLogin.PerformClick();
                     var remote = new IPEndPoint(IPAddress.Any, 0);
                     login = teacher.Receive(ref remote);
@@ -458,6 +459,7 @@ namespace Veltetec.Tests
                     string homework = Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "homework.txt");
                     File.WriteAllText(homework, "page 12");
                     AddStudents(form);
+                    Reach.Able(form.btMsg_Ask);
                     Call(form.btMsg_Ask, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     var ask = (Str_StudentAskForm)Member(form, "Str_StudentAskform");
                     // The file dialog opens on the homework's name and its Open button is pressed.
@@ -471,10 +473,14 @@ namespace Veltetec.Tests
                                 if (c is Button && c.Text == "Open") { open.Stop(); ((Button)c).PerformClick(); return; }
                     };
                     open.Start();
+                    Reach.Able(ask.btWorkHome);
                     Call(ask.btWorkHome, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     open.Dispose();
                     var dialog = (ToWorkHomeForm)Member(form, "ToWorkHomeform");
-                    dialog.flowLayoutPanel1.Controls.OfType<CheckBox>().Single(c => c.Name == "Bob").Checked = false;
+                    CheckBox bob = dialog.flowLayoutPanel1.Controls.OfType<CheckBox>().Single(c => c.Name == "Bob");
+                    Reach.Able(bob);
+                    bob.Checked = false;
+                    Reach.Able(dialog.btSendFile);
                     dialog.btSendFile.PerformClick();
                     var sending = (Thread)Member(form, "SendFile_oThread");
                     Assert.True(WaitFor(() => !sending.IsAlive, 15));
@@ -514,8 +520,8 @@ namespace Veltetec.Tests
                     ChooseNetworkCamera(form);
                     form.wnds.VideoSourPlayerlist[0].SignalToStop();
                     // Runs inside the settings dialog's modal loop.
-                    form.BeginInvoke(new MethodInvoker(() => form.AdtSettingform.btSetMotorPos.PerformClick()));
-                    Click(form.btSetting);
+                    using (When<AdtSettingForm>(d => { Reach.Able(d.btSetMotorPos); d.btSetMotorPos.PerformClick(); }))
+                        Click(form.btSetting);
                     var window = (SetMotorPosForm)Member(form, "SetMotorPosForm");
                     WaitFor(() => window.lbPos.Text != "");
                     shown = window.lbPos.Text;

@@ -37,13 +37,11 @@ namespace Veltetec.Tests
             throw new MissingMethodException(method);
         }
 
-        static void Click(Control button) => Call(button, "OnClick", EventArgs.Empty);
-
-        // A click on a toolbar button that a real mouse click could reach.
-        static void ClickReached(Control button)
+        // A click on a button that a real mouse click could reach: its OnClick, as a mouse click raises it.
+        static void Click(Control button)
         {
             Reach.Able(button);
-            Click(button);
+            Call(button, "OnClick", EventArgs.Empty);
         }
 
         /// <summary>
@@ -90,15 +88,15 @@ namespace Veltetec.Tests
             Size panel = Size.Empty;
             Start("ViewSplit", false, (form, root) =>
             {
-                ClickReached(form.btSpit9Screen);
+                Click(form.btSpit9Screen);
                 menu = form.mn9split.Visible;
                 form.mn4Screen.PerformClick();
                 shown[0] = form.wnds.KoWindows.Count(k => k.Visible);
                 quarter = form.wnds.KoWindows[3].Bounds;
-                ClickReached(form.btSpit9Screen);
+                Click(form.btSpit9Screen);
                 form.mn2Screen.PerformClick();
                 shown[1] = form.wnds.KoWindows.Count(k => k.Visible);
-                ClickReached(form.btSpit9Screen);
+                Click(form.btSpit9Screen);
                 form.mn1Screen.PerformClick();
                 shown[2] = form.wnds.KoWindows.Count(k => k.Visible);
                 whole = form.wnds.KoWindows[0].Bounds;
@@ -130,17 +128,21 @@ namespace Veltetec.Tests
                 form.lvDoc.Items.Add("sample.jpg");
                 form.DoctoolEdit.SelectedIndex = 0;
                 form.lvDoc.Items[0].Selected = true;
+                Reach.Able(form.lvDoc);
                 Call(form, "lvDoc_MouseDoubleClick", form.lvDoc, null);
                 var canvas = form.pnDoc1;
                 expectedFit = (int)(100 * Math.Min(canvas.ClientSize.Width / 640f, canvas.ClientSize.Height / 480f));
 
-                Click(form.DoctheLowerToolbar.ChangeScreen.Bt0);
+                // The lower toolbar's buttons: the first commit never puts the toolbar on the window (README), so
+                // their OnClick as is.
+                Call(form.DoctheLowerToolbar.ChangeScreen.Bt0, "OnClick", EventArgs.Empty);
                 actual = canvas.KoCanvasZoom(0);
-                Click(form.DoctheLowerToolbar.ChangeScreen.Bt2);
+                Call(form.DoctheLowerToolbar.ChangeScreen.Bt2, "OnClick", EventArgs.Empty);
                 fit = canvas.KoCanvasZoom(0);
 
                 Panel panel = VideoPanel(form);
                 Cursor.Position = panel.PointToScreen(new Point(panel.Width / 2, panel.Height / 2));
+                Reach.Able(canvas);
                 Message down = Message.Create(canvas.Handle, 0x0204, IntPtr.Zero, IntPtr.Zero);
                 form.PreFilterMessage(ref down);
                 menu = form.mn1ScreenRight.Visible;
@@ -152,7 +154,7 @@ namespace Veltetec.Tests
                 canvas.OnCanvasBeginRotate += (s, e) => angles.Add(e.nToAngle);
                 Control clockwise = form.DoctheLowerToolbar.Flip.Controls[1];
                 for (int i = 0; i < 3; i++)
-                    Click(clockwise);
+                    Call(clockwise, "OnClick", EventArgs.Empty);
                 slider = form.DoctheLowerToolbar.TeRotate.Value;
                 stored = form.frame.rotateDegree[1];
             });
@@ -195,6 +197,8 @@ namespace Veltetec.Tests
                 zoom.TrackValueChaned -= handler;
                 zoom.TrackValueChaned += handler;
 
+                // The lower toolbar's slider and rotate button: the first commit never puts the toolbar on the
+                // window (README), so they are used as is.
                 zoom.Value = 150;
                 Call(zoom.track, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 at150 = player.Size;
@@ -202,7 +206,7 @@ namespace Veltetec.Tests
                 Call(zoom.track, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 at50 = player.Size;
 
-                Click(form.DoctheLowerToolbar.Flip.Controls[1]);
+                Call(form.DoctheLowerToolbar.Flip.Controls[1], "OnClick", EventArgs.Empty);
                 turned = player.Size;
                 cover = ((Control)Member(form, "isBlack_peanl")).Visible;
             });
@@ -283,6 +287,9 @@ namespace Veltetec.Tests
                     }
                 string[] before = Directory.GetFiles(folder);
                 int step = 0, ticks = 0;
+                // What a real click could not reach, noted inside the dialog's loop and thrown once it has ended.
+                Exception unreachable = null;
+                Action<Control> check = c => unreachable = unreachable ?? Record.Exception(() => Reach.Able(c));
                 var timer = new Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
                 {
@@ -294,7 +301,8 @@ namespace Veltetec.Tests
                     else if (step == 0 || step == 2)
                     {
                         step++;
-                        dialog.BeginInvoke(new MethodInvoker(() => Click(dialog.btOpenImage)));
+                        check(dialog.btOpenImage);
+                        dialog.BeginInvoke(new MethodInvoker(() => Call(dialog.btOpenImage, "OnClick", EventArgs.Empty)));
                     }
                     else if ((step == 1 || step == 3) && open != null)
                     {
@@ -309,15 +317,18 @@ namespace Veltetec.Tests
                         for (int row = 0; row < 2; row++)
                         {
                             var combo = (ComboBoxEx)((test.EXControlListViewSubItem)dialog.exListView1.Items[row].SubItems[2]).MyControl;
+                            check(combo);
                             Call(combo, "OnDropDown", EventArgs.Empty);
                             combo.SelectedIndex = row;
                         }
+                        check(dialog.btOK);
                         dialog.btOK.PerformClick();
                     }
                 };
                 timer.Start();
-                ClickReached(form.btMuliChannel);
+                Click(form.btMuliChannel);
                 timer.Dispose();
+                if (unreachable != null) throw unreachable;
                 saved = Directory.GetFiles(folder).Except(before).SingleOrDefault();
             });
 
@@ -373,7 +384,7 @@ namespace Veltetec.Tests
                     cam.HwndParent = form.wnds.VideoSourPlayerlist[0].Handle;
                     string res = cam.PreviewRes;
 
-                    ClickReached(form.btautoqiaozhinsheng);
+                    Click(form.btautoqiaozhinsheng);
                     locked = !form.btDrag.Enabled && !form.btSpit9Screen.Enabled && form.btautoqiaozhinsheng.Selected;
                     // The tool's end posts the camera's reopen to the window (WM_OpenCamera: device.txt holds the
                     // camera's display name, its device path).

@@ -14,6 +14,9 @@ namespace Veltetec
         public MainForm()
         {
             InitializeComponent();
+            // The picture buttons float over the picture (tabVideoPage, filling their panel, lay in front of them).
+            btPrePictrue.BringToFront();
+            btNextPicture.BringToFront();
             frame = new FrameClass(AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Application.ProductName + ".ini");
             wnds = new KoWindow(tabVideoPage.Panel2, new AxKoDraw[] { pnDoc1, pnDoc2, pnDoc3, pnDoc4, pnDoc5, pnDoc6, pnDoc7, pnDoc8, pnDoc9 });
             foreach (AForge.Controls.VideoSourcePlayer player in wnds.VideoSourPlayerlist)

@@ -72,6 +72,8 @@ namespace Veltetec
                 btImageFormSet = Make<TipButton>("btImageFormSet"), btUndo = Make<TipButton>("btUndo"), btRedo = Make<TipButton>("btRedo"),
                 btZoomIn = Make<TipButton>("btZoomIn"), btZoomOut = Make<TipButton>("btZoomOut"), btZoomAutoSize = Make<TipButton>("btZoomAutoSize") });
             Stack(this, tools, spEx3, panel1);
+            // In front of spEx3, which grows into it (mode 1 and the resize layout make spEx3 taller).
+            panel1.BringToFront();
             ClientSize = new System.Drawing.Size(1060, 880);
         }
 
