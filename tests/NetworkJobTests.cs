@@ -91,11 +91,15 @@ namespace Veltetec.Tests
                 T shown = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (shown == null) return;
                 timer.Stop();
-                action(shown);
+                // What fails closes the form (else a modal loop never ends) and is thrown when the job has run.
+                try { action(shown); }
+                catch (Exception ex) { failed = ex; shown.Close(); }
             };
             timer.Start();
             return timer;
         }
+
+        static Exception failed;
 
         /// <summary>
         /// Starts MainForm over a settings folder of the test's own with no USB camera attached, runs
@@ -121,6 +125,8 @@ namespace Veltetec.Tests
             {
                 try { job(form); }
                 catch (Exception ex) { error = ex; }
+                error = failed ?? error;
+                failed = null;
                 form.Close();
             }));
             try
@@ -311,6 +317,8 @@ namespace Veltetec.Tests
                 Run("BlackScreen", form =>
                 {
                     var remote = new IPEndPoint(IPAddress.Any, 0);
+                    // Its page, the interaction page, shown by the left panel's fifth tab button (hidden by the designer).
+                    Call(form.btsystemsetting, "OnClick", EventArgs.Empty);
                     using (Answer("Yes")) Click(form.btBlackScreen);
                     received.Add(student.Receive(ref remote));
                     using (Answer("Yes")) Click(form.btBlackScreen);
@@ -383,16 +391,22 @@ namespace Veltetec.Tests
         public void NetworkTest_TenQuickClicks_OpenTheWindowThatPingsTheStudents()
         {
             string first = null;
+            Exception unreachable = null;
             Run("Ping", form =>
             {
                 AddStudents(form);
                 form.BeginInvoke(new MethodInvoker(() =>
                 {
                     Button test = form.AdtSettingform.btNetWorkTest;
-                    Reach.Able(test);
-                    for (int i = 0; i < 10; i++) form.BeginInvoke(new MethodInvoker(test.PerformClick));
+                    // The button lies below the dialog's edge until the dialog is scrolled down; what a click can't
+                    // reach closes the dialog (else its modal loop never ends) and is thrown once it has ended.
+                    form.AdtSettingform.ScrollControlIntoView(test);
+                    unreachable = Record.Exception(() => Reach.Able(test));
+                    if (unreachable != null) form.AdtSettingform.Close();
+                    else for (int i = 0; i < 10; i++) form.BeginInvoke(new MethodInvoker(test.PerformClick));
                 }));
                 Click(form.btSetting);
+                if (unreachable != null) throw unreachable;
                 var ping = (PingForm)Member(form, "pingform");
                 WaitFor(() => ping.gcPing.Rows.Count > 0);
                 first = ping.gcPing.Rows.Count > 0 ? (string)ping.gcPing.Rows[0].Cells["cameraname"].Value : null;
@@ -520,7 +534,7 @@ namespace Veltetec.Tests
                     ChooseNetworkCamera(form);
                     form.wnds.VideoSourPlayerlist[0].SignalToStop();
                     // Runs inside the settings dialog's modal loop.
-                    using (When<AdtSettingForm>(d => { Reach.Able(d.btSetMotorPos); d.btSetMotorPos.PerformClick(); }))
+                    using (When<AdtSettingForm>(d => { d.ScrollControlIntoView(d.btSetMotorPos); Reach.Able(d.btSetMotorPos); d.btSetMotorPos.PerformClick(); }))
                         Click(form.btSetting);
                     var window = (SetMotorPosForm)Member(form, "SetMotorPosForm");
                     WaitFor(() => window.lbPos.Text != "");
