@@ -31,17 +31,7 @@ namespace Veltetec.Tests
                 Assert.NotEqual(IntPtr.Zero, form.lvDoc.Handle);
                 zoom = ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0);
 
-                form.Docmeasure.SelectedIndex = 0;
-                Drag(canvas, 200 * zoom / 100);
-                Assert.Equal("200", form.cf.cfPix.Text);
-                form.cf.cfname.Text = "Ruler";
-                form.cf.cfleangth.Text = "50";
-                form.cf.cfunit.SelectedIndex = 0;
-                Reach.Able(form.cf.BtDoccfAdd);
-                form.cf.BtDoccfAdd.PerformClick();
-                form.cf.dataGV.Items[0].Selected = true;
-                Reach.Able(form.cf.btDocOK);
-                form.cf.btDocOK.PerformClick();
+                Calibrate(form, canvas);
 
                 form.Docmeasure.SelectedIndex = 1;
                 Drag(canvas, 300 * zoom / 100);
@@ -212,16 +202,7 @@ namespace Veltetec.Tests
             Exception unreachable = null;
             string picture = FromAlbum("ScaleBarTest", (form, canvas) =>
             {
-                form.Docmeasure.SelectedIndex = 0;
-                Drag(canvas, 200 * ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0) / 100);
-                form.cf.cfname.Text = "Ruler";
-                form.cf.cfleangth.Text = "50";
-                form.cf.cfunit.SelectedIndex = 0;
-                Reach.Able(form.cf.BtDoccfAdd);
-                form.cf.BtDoccfAdd.PerformClick();
-                form.cf.dataGV.Items[0].Selected = true;
-                Reach.Able(form.cf.btDocOK);
-                form.cf.btDocOK.PerformClick();
+                Calibrate(form, canvas);
                 form.cf.Close();
                 var ok = new Timer { Interval = 100 };
                 ok.Tick += (s, e) =>
@@ -379,6 +360,24 @@ namespace Veltetec.Tests
             Call(canvas, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
             Call(canvas, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
             return RectangleF.FromLTRB(a.X * 100f / zoom, a.Y * 100f / zoom, b.X * 100f / zoom, b.Y * 100f / zoom);
+        }
+
+        /// <summary>
+        /// The calibration tool's drag of 200 picture pixels fills the calibration form, saved as a 50 μm ruler and chosen.
+        /// </summary>
+        static void Calibrate(MainForm form, Control canvas)
+        {
+            form.Docmeasure.SelectedIndex = 0;
+            Drag(canvas, 200 * ((AxKoDrawLib.AxKoDraw)canvas).KoCanvasZoom(0) / 100);
+            Assert.Equal("200", form.cf.cfPix.Text);
+            form.cf.cfname.Text = "Ruler";
+            form.cf.cfleangth.Text = "50";
+            form.cf.cfunit.SelectedIndex = 0;
+            Reach.Able(form.cf.BtDoccfAdd);
+            form.cf.BtDoccfAdd.PerformClick();
+            form.cf.dataGV.Items[0].Selected = true;
+            Reach.Able(form.cf.btDocOK);
+            form.cf.btDocOK.PerformClick();
         }
 
         static void Drag(Control canvas, int length)
