@@ -159,6 +159,23 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The album's view buttons: the large icons (Bt1) fill the centre with the list, the details (Bt0) then show it as
+        /// details there.
+        /// </summary>
+        [Fact]
+        public void ViewButtons_LetTheListFillTheCentre()
+        {
+            Run("Views", false, form =>
+            {
+                Pictures(form);
+                Click(form.DoclistThumbnail.Controls["Bt1"]);
+                Assert.Equal(new[] { "Fill", "LargeIcon", "False" }, new[] { form.lvDoc.Dock.ToString(), form.lvDoc.View.ToString(), form.panelEx1.Visible.ToString() });
+                Click(form.DoclistThumbnail.Controls["Bt0"]);
+                Assert.Equal(View.Details, form.lvDoc.View);
+            });
+        }
+
+        /// <summary>
         /// The slideshow button shows the list's pictures one after the other, three seconds
         /// each; Stop from the picture's right-click menu ends it.
         /// </summary>

@@ -110,6 +110,55 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The top toolbar's Open opens the picture chosen in its dialog; on the draw tools page a rectangle, an ellipse and a
+        /// text are drawn, and the toolbar's Save writes them into the picture (asking only whether to overwrite it). Opening
+        /// the picture again then asks nothing, as nothing was edited since; after a drawn line it asks whether to save.
+        /// </summary>
+        [Fact]
+        public void TopBarOpenAndSave_KeepTheDrawToolsPageShapes()
+        {
+            string picture = null;
+            Run("TopBarTest", form =>
+            {
+                Control canvas = form.pnDoc1;
+                while (form.picLoading.Visible) Application.DoEvents();
+                opening = picture = Path.Combine(form.frame.PictureSavePath, "sample.jpg");
+                Click(form.btOpenFile);
+                Assert.Equal(picture, form.frame.CurFilePath[1]);
+                Click(form.btDianPingDraw);
+                foreach (var shape in new[] { form.btetRectangle, form.btetEllipse })
+                {
+                    Reach.Able(shape);
+                    Call(shape, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    DragOn(canvas, shape == form.btetRectangle ? new Point(100, 100) : new Point(400, 100), shape == form.btetRectangle ? new Point(300, 200) : new Point(600, 300));
+                }
+                Reach.Able(form.Controls.Find("btinsterFont", true)[0]);
+                Call(form.Controls.Find("btinsterFont", true)[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                DragOn(canvas, new Point(100, 400), new Point(100, 400));
+                var box = canvas.Controls.OfType<TextBox>().Single();
+                box.Text = "WWWW";
+                Call(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                Click(form.Controls.Find("btsave", true)[0]);
+                Assert.Equal(1, asked);
+
+                Click(form.btOpenFile);
+                Assert.Equal(1, asked);
+                Reach.Able(form.btzhixian);
+                Call(form.btzhixian, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                DragOn(canvas, new Point(100, 300), new Point(300, 300));
+                Click(form.btOpenFile);
+                Assert.True(asked > 1);
+            });
+            // The rectangle's and the ellipse's top edges, the ellipse's left side, and the text's letters are red.
+            using (var saved = new Bitmap(picture))
+            {
+                foreach (var p in new[] { new Point(200, 100), new Point(500, 100), new Point(400, 200) })
+                    Assert.True(saved.GetPixel(p.X, p.Y).G < 120, p + " " + saved.GetPixel(p.X, p.Y));
+                Assert.Contains(Enumerable.Range(0, 600).Select(i => saved.GetPixel(100 + i % 40, 400 + i / 40)), c => c.G < 120);
+            }
+        }
+
+        /// <summary>
         /// The object panel's delete: of two rectangles drawn, the one picked with the cursor button
         /// (Bt0) and a click on it goes with a click on delete (Bt1); the saved picture keeps the other.
         /// </summary>
@@ -320,25 +369,36 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// Answers what the program asks while it runs: a save dialog opens on the name given and its
-        /// Save button is pressed; the question whether to overwrite the picture is answered with its
-        /// first button, Overwrite.
+        /// Save button is pressed, an open dialog opens the file named in opening; a question (counted in asked), such as
+        /// whether to overwrite the picture, is answered with its first button, Overwrite.
         /// </summary>
         static Timer Answer()
         {
+            asked = 0;
             var answer = new Timer { Interval = 100 };
             answer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
                 {
                     var question = f as Veltetec.oComponent.FormEx.MsgBoxInternal;
-                    if (question != null) { Reach.Able(question.bt1); question.bt1.PerformClick(); return; }
+                    if (question != null) { asked++; Reach.Able(question.bt1); question.bt1.PerformClick(); return; }
                     foreach (Control c in f.Controls)
                         if (c is Button && c.Text == "Save") { ((Button)c).PerformClick(); return; }
+                        // Pressed a second after the dialog came up: Mono's dialog deadlocks when it closes while it still makes the list's thumbnails.
+                        else if (c is Button && c.Text == "Open" && ++waited % 10 == 0)
+                        {
+                            f.Controls.OfType<ComboBox>().Single(name => name.DropDownStyle == ComboBoxStyle.DropDown).Text = opening;
+                            ((Button)c).PerformClick();
+                            return;
+                        }
                 }
             };
             answer.Start();
             return answer;
         }
+
+        static int asked, waited;
+        static string opening;
 
         // A click on a button that a real mouse click could reach: its OnClick, as a mouse click raises it.
         static void Click(Control button)

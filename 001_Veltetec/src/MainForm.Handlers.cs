@@ -686,7 +686,8 @@ namespace Veltetec
 
         private void DocfulldrawTool2BtSave_Click(object sender, EventArgs e)
         {
-            capForm_DocSaveAs();
+            FindControlSeting();
+            DocSave();
         }
 
         private void DocfulldrawTool2BtShape_Click(object sender, EventArgs e)

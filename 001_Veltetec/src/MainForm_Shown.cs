@@ -811,6 +811,8 @@ namespace Veltetec
 
             btsave.Click -= DocfulldrawTool2BtSave_Click;
             btsave.Click += DocfulldrawTool2BtSave_Click;
+            btOpenFile.Click -= DoctheLowerToolbarbtOpenFile_Click;
+            btOpenFile.Click += DoctheLowerToolbarbtOpenFile_Click;
             btsave.MouseEnter -= btsave_MouseEnter;
             btsave.MouseEnter += btsave_MouseEnter;
             btsave.MouseLeave -= btsave_MouseLeave;

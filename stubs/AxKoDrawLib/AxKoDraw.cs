@@ -1,6 +1,6 @@
 // Stand-in for the KoDraw ActiveX canvas (AxKoDrawLib.AxKoDraw): a plain Windows Forms control that keeps its picture,
 // the entities and calibrations the program adds and the parameters it sets, and answers the getters from them;
-// a drag with the line or a measuring tool becomes an entity, measured against the current calibration; the draw panel's
+// a drag with the line or a measuring tool becomes an entity, measured against the current calibration; the draw panel's and the draw tools page's
 // shapes, text and pencil and the tag tool draw plainly (GDI+) and are saved with the picture.
 using System;
 using System.Collections.Generic;
@@ -24,6 +24,8 @@ namespace AxKoDrawLib
         static readonly string[] unitNames = { "μm", "mm", "cm", "inch", "mil", "thou" };
         // The draw panel's shapes by the numbers it sets (MainForm.24.cs): rectangle, ellipse, arrow, circle.
         const int ShapeRectangle = 16, ShapeEllipse = 12, ShapeArrow = 4, ShapeCircle = 37;
+        // The draw tools page's rectangle, ellipse and text (MainForm.110.cs, MainForm.109.cs).
+        const int PageRectangle = 7, PageEllipse = 26, PageText = 9;
 
         readonly Dictionary<long, int> intParams = new Dictionary<long, int>();
         readonly Dictionary<int, float> floatParams = new Dictionary<int, float>();
@@ -74,7 +76,7 @@ namespace AxKoDrawLib
             // The line tool, a shape of the draw panel, or a measuring one: the program numbers those 48 to 91 (the last,
             // "type=91", the four-point angle).
             bool tool = entityType == (int)KoDrawLib.EEntityType.etLine || entityType == ShapeRectangle || entityType == ShapeEllipse || entityType == ShapeArrow
-                || entityType == ShapeCircle || entityType >= (int)KoDrawLib.EEntityType.etLineSeg && entityType <= 91;
+                || entityType == ShapeCircle || entityType == PageRectangle || entityType == PageEllipse || entityType >= (int)KoDrawLib.EEntityType.etLineSeg && entityType <= 91;
             // The pencil: drawing mode with the line entity; over the screen, the drawing tools' own numbers.
             bool pencil = overScreen ? functionMode == (int)KoDrawLib.EDrawFunctionMode.ofmDrawEntity && entityType == (int)KoDrawLib.EDrawEntityType.etLine
                 : functionMode == (int)KoDrawLib.EFunctionMode.fmDraw && entityType == (int)KoDrawLib.EEntityType.etLine;
@@ -83,7 +85,7 @@ namespace AxKoDrawLib
             else if (functionMode == (int)KoDrawLib.EFunctionMode.fmMouse) { selected = calcs.LastOrDefault(c => Extent(c).Contains(p)); Invalidate(); }
             else if (functionMode != 0) return;
             else if (entityType == (int)KoDrawLib.EEntityType.etTag) AddTag(p);
-            else if (entityType == (int)KoDrawLib.EEntityType.etText) EditText(p, e.Location);
+            else if (entityType == (int)KoDrawLib.EEntityType.etText || entityType == PageText) EditText(p, e.Location);
             else if (tool) dragFrom = p;
         }
         protected override void OnMouseMove(MouseEventArgs e)
@@ -175,8 +177,8 @@ namespace AxKoDrawLib
                     Pen p = onScreen && c == selected ? picked : c.Type == ShapeArrow ? arrow : pen;
                     if (c.Text != null) g.DrawString(c.Text, Font, brush, from);
                     else if (c.Path != null) { if (c.Path.Count > 1) g.DrawLines(p, c.Path.Select(q => new PointF(q.X * scale, q.Y * scale)).ToArray()); }
-                    else if (c.Type == ShapeRectangle || c.Type == (int)KoDrawLib.EEntityType.etRectangle) g.DrawRectangle(p, box.X, box.Y, box.Width, box.Height);
-                    else if (c.Type == ShapeEllipse) g.DrawEllipse(p, box);
+                    else if (c.Type == ShapeRectangle || c.Type == PageRectangle || c.Type == (int)KoDrawLib.EEntityType.etRectangle) g.DrawRectangle(p, box.X, box.Y, box.Width, box.Height);
+                    else if (c.Type == ShapeEllipse || c.Type == PageEllipse) g.DrawEllipse(p, box);
                     else if (c.Type == ShapeCircle) g.DrawEllipse(p, from.X - radius, from.Y - radius, 2 * radius, 2 * radius);
                     else g.DrawLine(p, from, to);
                 }
@@ -431,12 +433,15 @@ namespace AxKoDrawLib
         // Delete all (20, or over the screen the drawing tools' delete all); delete the entity selected; undo the last one.
         public void KoEntityOperate(int operation, int param)
         {
+            int was = modified, count = texts.Count + calcs.Count;
             bool overScreen = workingMode == KoDrawLib.IVD.WorkingMode.Draw;
             if (operation == (int)KoDrawLib.OperatePara.PARA_DELETE_ALL || overScreen && operation == (int)KoDrawLib.EDrawEntityOperMode.OTK_KEY_DELETE_ALL) { texts.Clear(); calcs.Clear(); }
             else if (operation == (int)KoDrawLib.enumEntityOperate.KMO_DEL) calcs.Remove(selected);
             else if (operation == (int)KoDrawLib.enumEntityOperate.KMO_UNDO && calcs.Count > 0) calcs.RemoveAt(calcs.Count - 1);
             selected = null;
             Redraw();
+            // Only a removed entity changes the document.
+            if (texts.Count + calcs.Count == count) modified = was;
         }
         public void KoDeleteAllTag() { texts.Clear(); tags.Clear(); Invalidate(); }
         // A click with the tag tool: the picture's colour there is kept with the tag.

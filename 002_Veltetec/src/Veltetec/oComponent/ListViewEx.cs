@@ -10,6 +10,7 @@ namespace Veltetec.oComponent
         public ListViewEx()
         {
             DoubleBuffered = true;
+            SmallImageList = new ImageList();
         }
 
         /// <summary>
