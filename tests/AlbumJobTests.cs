@@ -263,6 +263,44 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// OCR (the edit panel's Bt9) with a PDF from the album open, the album in a folder on a drive
+        /// (the program's own, C:\...): the canvas is saved over the PDF, then the message that OCR
+        /// takes no PDF is answered.
+        /// </summary>
+        [Fact]
+        public void OcrWithAPdfOpen_SavesThePdfAndSaysSo()
+        {
+            string folder = @"C:\VeltetecOcrPdf", made = new[] { @"C:\", folder }.FirstOrDefault(d => !Directory.Exists(d)), said = null;
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "\\doc.pdf", "%PDF-1.4\n%%EOF\n");
+            try
+            {
+                Run("OcrPdf", false, form =>
+                {
+                    form.frame.PictureSavePath = folder;
+                    Pictures(form);
+                    Open(form, "doc.pdf");
+                    var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                    answer.Tick += (s, e) =>
+                    {
+                        var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault();
+                        if (box == null) return;
+                        answer.Stop();
+                        said = string.Join("", box.Controls.OfType<Label>().Select(l => l.Text));
+                        box.bt1.PerformClick();
+                    };
+                    using (answer) { answer.Start(); Click(form.DoctoolEdit.Controls[9]); }
+                });
+                Assert.Equal("OCR is not available.", said);
+                Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(File.ReadAllBytes(folder + "\\doc.pdf")));
+            }
+            finally
+            {
+                Directory.Delete(made ?? folder, true);
+            }
+        }
+
+        /// <summary>
         /// With the camera previewing (from behind the closed serial check, as Shown's next lines
         /// would go on), a picture opened from the album takes the place of the live video in the
         /// window, and the PDF export then holds the picture, not the camera's frame.

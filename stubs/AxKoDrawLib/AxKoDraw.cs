@@ -233,7 +233,8 @@ namespace AxKoDrawLib
             calcs.Clear();
             tags.Clear();
             selected = null;
-            if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
+            // A PDF is not read here (Image.FromFile cannot): it opens as a blank page.
+            if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName) && FormatOf(fileName) != null)
                 using (var img = Image.FromFile(fileName)) image = new Bitmap(img);
             else
             {

@@ -33,8 +33,9 @@ static const char *fix(const char *p, char *buf)
     if (!p) return p;
     const char *d = NULL, *s;
     if (is_drive(p)) d = p;
-    else for (s = p; (s = strpbrk(s, "/\\")) != NULL; s++)
-        if (is_drive(s + 1)) { d = s + 1; break; }
+    /* the last drive starts the path over, as Windows' Path.Combine does with a rooted part ("C:\a\/C:\a\/b" is C:\a\b) */
+    for (s = p; (s = strpbrk(s, "/\\")) != NULL; s++)
+        if (is_drive(s + 1)) d = s + 1;
     if (!d && !strchr(p, '\\')) return p;
     size_t n = 0;
     if (d) { n = (size_t)snprintf(buf, PATH_MAX, "%s/%c", root, toupper((unsigned char)d[0])); p = d + 2; }
