@@ -281,21 +281,23 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// OCR (the edit panel's Bt9) with a PDF from the album open, the album in a folder on a drive
-        /// (the program's own, C:\...): the canvas is saved over the PDF, then the message that OCR
-        /// takes no PDF is answered.
+        /// (the program's own, C:\...): the canvas is saved over the PDF, the message that OCR takes
+        /// no PDF is answered, and the PDF, opened again, still shows its picture.
         /// </summary>
         [Fact]
         public void OcrWithAPdfOpen_SavesThePdfAndSaysSo()
         {
             string folder = @"C:\VeltetecOcrPdf", made = new[] { @"C:\", folder }.FirstOrDefault(d => !Directory.Exists(d)), said = null;
             Directory.CreateDirectory(folder);
-            File.WriteAllText(folder + "\\doc.pdf", "%PDF-1.4\n%%EOF\n");
             try
             {
                 Run("OcrPdf", false, form =>
                 {
-                    form.frame.PictureSavePath = folder;
-                    Pictures(form);
+                    form.frame.PictureSavePath = form.frame.PDFSavePath = folder;
+                    Open(form, Pictures(form)[0]);
+                    form.saveFileDialog.FileName = "doc.pdf";
+                    using (AnswerSave()) form.PDF_save.PerformClick();
+                    ListMenu(form, form.mnRightrefresh);
                     Open(form, "doc.pdf");
                     var answer = new System.Windows.Forms.Timer { Interval = 100 };
                     answer.Tick += (s, e) =>
@@ -307,9 +309,10 @@ namespace Veltetec.Tests
                         box.bt1.PerformClick();
                     };
                     using (answer) { answer.Start(); Click(form.DoctoolEdit.Controls[9]); }
+                    Open(form, "doc.pdf");
+                    Assert.True(Like(Shown(form), "Red"), Shown(form).ToString());
                 });
                 Assert.Equal("OCR is not available.", said);
-                Assert.Contains("/Subtype/Image", Encoding.ASCII.GetString(File.ReadAllBytes(folder + "\\doc.pdf")));
             }
             finally
             {

@@ -235,10 +235,9 @@ namespace AxKoDrawLib
             calcs.Clear();
             tags.Clear();
             selected = null;
-            // A PDF is not read here (Image.FromFile cannot): it opens as a blank page.
             if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName) && FormatOf(fileName) != null)
                 using (var img = Image.FromFile(fileName)) image = new Bitmap(img);
-            else
+            else if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName) || (image = PdfPicture(fileName)) == null)
             {
                 var s = canvasSize.IsEmpty ? ClientSize : canvasSize;
                 image = new Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height));
@@ -257,13 +256,13 @@ namespace AxKoDrawLib
                 using (var g = Graphics.FromImage(bmp)) { DrawPicture(g, new Rectangle(Point.Empty, image.Size)); DrawCalcs(g, 1f); DrawTexts(g, 1f); }
                 if (FormatOf(fileName) != null) bmp.Save(fileName, FormatOf(fileName));
                 else
-                    // A .pdf is one page of the picture's size that holds the picture (PDFsharp writes it).
-                    using (var png = new MemoryStream())
+                    // A .pdf is one page of the picture's size that holds the picture as a JPEG (PDFsharp writes it).
+                    using (var jpeg = new MemoryStream())
                     using (var pdf = new PdfSharp.Pdf.PdfDocument())
                     {
-                        bmp.Save(png, ImageFormat.Png);
+                        bmp.Save(jpeg, ImageFormat.Jpeg);
                         var page = pdf.AddPage();
-                        using (var picture = PdfSharp.Drawing.XImage.FromStream(png))
+                        using (var picture = PdfSharp.Drawing.XImage.FromStream(jpeg))
                         {
                             page.Width = PdfSharp.Drawing.XUnit.FromPoint(picture.PointWidth);
                             page.Height = PdfSharp.Drawing.XUnit.FromPoint(picture.PointHeight);
@@ -274,6 +273,18 @@ namespace AxKoDrawLib
             }
             modified = 0;
             return 1;
+        }
+        // A PDF shows the JPEG picture of its first page (as KoSaveFile writes it); one that holds none opens as a blank page.
+        static Bitmap PdfPicture(string fileName)
+        {
+            try
+            {
+                var page = PdfSharp.Pdf.IO.PdfReader.Open(fileName, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).Pages[0];
+                var jpeg = page.Resources.Elements.GetDictionary("/XObject").Elements.Values.Select(v => ((PdfSharp.Pdf.Advanced.PdfReference)v).Value)
+                    .OfType<PdfSharp.Pdf.PdfDictionary>().First(d => d.Elements.GetName("/Filter") == "/DCTDecode");
+                return new Bitmap(new MemoryStream(jpeg.Stream.Value));
+            }
+            catch (Exception) { return null; }
         }
         static ImageFormat FormatOf(string fileName)
         {
