@@ -211,6 +211,34 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// A press on the list's selected picture (the first click of a double click on it) opens no label editor:
+        /// Mono's list opened one there, and the next click (here on the canvas) ended it pumping messages, so that
+        /// click's release, waiting behind its press, ran first and the press kept the mouse.
+        /// </summary>
+        [Fact]
+        public void PressOnTheSelectedPicture_LeavesTheNextClickInOrder()
+        {
+            Run("Press", false, form =>
+            {
+                Pictures(form);
+                ListViewItem item = form.lvDoc.Items[0];
+                item.Selected = true;
+                Reach.Able(form.lvDoc);
+                var items = (Control)typeof(ListView).GetField("item_control", All).GetValue(form.lvDoc);
+                var at = (IntPtr)((item.Bounds.Y + item.Bounds.Height / 2) << 16 | (item.Bounds.X + item.Bounds.Width / 2));
+                Call(items, "WndProc", Message.Create(items.Handle, 0x0201, (IntPtr)1, at));
+                Call(items, "WndProc", Message.Create(items.Handle, 0x0202, IntPtr.Zero, at));
+                Control canvas = form.pnDoc1;
+                Reach.Able(canvas);
+                // The canvas's press and its release as the message loop hands them on: the release waits behind the press.
+                form.BeginInvoke(new MethodInvoker(() => Call(canvas, "WndProc", Message.Create(canvas.Handle, 0x0202, IntPtr.Zero, IntPtr.Zero))));
+                Call(canvas, "WndProc", Message.Create(canvas.Handle, 0x0201, (IntPtr)1, IntPtr.Zero));
+                Application.DoEvents();
+                Assert.False(canvas.Capture);
+            });
+        }
+
+        /// <summary>
         /// A double click on the opened picture brings up the image size dialog; 32 pixels wide
         /// with the aspect ratio kept writes the picture 32x24.
         /// </summary>
