@@ -159,6 +159,25 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// A saved picture renews its own thumbnail in the album: after the PDF export has put doc.pdf at the top of the
+        /// list, the edit panel's Save of the (black) picture leaves doc.pdf's icon as it was.
+        /// </summary>
+        [Fact]
+        public void SavedPicture_RenewsItsOwnThumbnail()
+        {
+            FromAlbum("ThumbnailTest", (form, canvas) =>
+            {
+                form.saveFileDialog.FileName = "doc.pdf";
+                form.PDF_save.PerformClick();
+                ListViewItem pdf = form.lvDoc.FindItemWithText("doc.pdf");
+                Func<Color> icon = () => ((Bitmap)form.lvDoc.LargeImageList.Images[pdf.ImageIndex]).GetPixel(20, 20);
+                Color before = icon();
+                Click(form.DoctoolEdit.Controls[2]);
+                Assert.Equal(before, icon());
+            }, Color.Black);
+        }
+
+        /// <summary>
         /// The object panel's delete: of two rectangles drawn, the one picked with the cursor button
         /// (Bt0) and a click on it goes with a click on delete (Bt1); the saved picture keeps the other.
         /// </summary>

@@ -1303,7 +1303,7 @@ namespace oPhotoAlbum2
             int index = item.Index;
             Image img = null;
             img=GetThumbnailEx(strFilePath, IntPtr.Zero);
-            il.Images[index]=img;
+            il.Images[item.ImageIndex]=img;
             lv.RedrawItems(index, index, false);
         }
         public void Deleteljt(string strFilePath)
