@@ -132,8 +132,9 @@ namespace Veltetec.Tests
                     Call(shape, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                     DragOn(canvas, shape == form.btetRectangle ? new Point(100, 100) : new Point(400, 100), shape == form.btetRectangle ? new Point(300, 200) : new Point(600, 300));
                 }
-                Reach.Able(form.Controls.Find("btinsterFont", true)[0]);
-                Call(form.Controls.Find("btinsterFont", true)[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Control text = form.Controls.Find("btinsterFont", true)[0];
+                Reach.Able(text);
+                Call(text, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 DragOn(canvas, new Point(100, 400), new Point(100, 400));
                 var box = canvas.Controls.OfType<TextBox>().Single();
                 box.Text = "WWWW";

@@ -1,7 +1,7 @@
 // Stand-in for the KoDraw ActiveX canvas (AxKoDrawLib.AxKoDraw): a plain Windows Forms control that keeps its picture,
 // the entities and calibrations the program adds and the parameters it sets, and answers the getters from them;
-// a drag with the line or a measuring tool becomes an entity, measured against the current calibration; the draw panel's and the draw tools page's
-// shapes, text and pencil and the tag tool draw plainly (GDI+) and are saved with the picture.
+// a drag with the line or a measuring tool becomes an entity, measured against the current calibration; the draw panel's
+// and the draw tools page's shapes, text and pencil and the tag tool draw plainly (GDI+) and are saved with the picture.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -235,9 +235,10 @@ namespace AxKoDrawLib
             calcs.Clear();
             tags.Clear();
             selected = null;
-            if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName) && FormatOf(fileName) != null)
+            bool exists = !string.IsNullOrEmpty(fileName) && File.Exists(fileName);
+            if (exists && FormatOf(fileName) != null)
                 using (var img = Image.FromFile(fileName)) image = new Bitmap(img);
-            else if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName) || (image = PdfPicture(fileName)) == null)
+            else if (!exists || (image = PdfPicture(fileName)) == null)
             {
                 var s = canvasSize.IsEmpty ? ClientSize : canvasSize;
                 image = new Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height));
