@@ -357,10 +357,10 @@ namespace Veltetec
                     string strSnapFileName = Variables.SettingIniFilePath + "\\" + strCurrentDateTime + Variables.SanpShotFormat;
 
 
-                    // The file name is round-tripped through Encoding.Default and UTF8 before it
-                    // goes to NT_SP_CaptureImage, which takes the path as a plain string.
+                    // As with the recorder's directory (MainForm.88.cs), the file name goes to
+                    // NT_SP_CaptureImage as UTF-8 bytes carried in an Encoding.Default string.
                     byte[] bBuffer = Encoding.Default.GetBytes(strSnapFileName);
-                    byte[] bBuff8 = Encoding.Convert(Encoding.UTF8, Encoding.Default, bBuffer, 0, bBuffer.Length);
+                    byte[] bBuff8 = Encoding.Convert(Encoding.Default, Encoding.UTF8, bBuffer, 0, bBuffer.Length);
                     string js8 = Encoding.Default.GetString(bBuff8, 0, bBuff8.Length);
                     // The capture callback is stored in a field before the native call so the
                     // delegate stays reachable while the SDK may still invoke it after this method
