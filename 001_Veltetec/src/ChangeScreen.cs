@@ -12,6 +12,7 @@ namespace Veltetec
         // 常量量结束进程
         const int WM_CLOSE = 0x0010;
         const int CB_GETLBTEXT = 0x0148; // 消息码
+        const int CB_GETLBTEXTLEN = 0x0149;
         const int CUSTOM_MESSAGE = 0x8078; // --上位机委托点击【搜索】按钮
 
         public string[] ClientList
@@ -100,7 +101,8 @@ namespace Veltetec
                     int i = 0;
                     do
                     {
-                        StringBuilder str_select = new StringBuilder(128);
+                        int textLen = SendMessage(hclids, CB_GETLBTEXTLEN, (IntPtr)i, IntPtr.Zero).ToInt32();
+                        StringBuilder str_select = new StringBuilder(Math.Max(textLen, 0) + 1);
                         // An index past the last item leaves the buffer empty, which ends the
                         // loop, so an empty entry also stops the list there.
                         SendMessage(hclids, CB_GETLBTEXT, i, str_select);
