@@ -109,6 +109,7 @@ namespace Veltetec
             // 800x600 into 100x100 is squashed horizontally.
             g.DrawImage(image, new Rectangle(0, 0, iWidth, iHeight), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
             g.Dispose();
+            image.Dispose();
             return b;
         }
 
