@@ -55,11 +55,13 @@ namespace Veltetec.Connect
 
                 bool responseencoding = true;
 
-                HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse();
+                string strReceivedata;
+                using (HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse())
                 // true here means detect the encoding from a byte order mark.
-                StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding);
-
-                string strReceivedata = streamReceive.ReadToEnd();
+                using (StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding))
+                {
+                    strReceivedata = streamReceive.ReadToEnd();
+                }
                 // Splits on '\n' only, so a line "Iris=120\r" gives intData 120, since trailing
                 // whitespace is allowed, but stringData "120\r".
                 string[] strdata = strReceivedata.Split('\n');
@@ -134,10 +136,12 @@ namespace Veltetec.Connect
 
                 bool responseencoding = true;
 
-                HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse();
-                StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding);
-
-                string strReceivedata = streamReceive.ReadToEnd();
+                string strReceivedata;
+                using (HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse())
+                using (StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding))
+                {
+                    strReceivedata = streamReceive.ReadToEnd();
+                }
                 string[] strdata = strReceivedata.Split('\n');
                 // The body is not checked. Any response without an error status counts as success,
                 // while error statuses and timeouts throw WebException and give false.
@@ -172,10 +176,12 @@ namespace Veltetec.Connect
 
                 bool responseencoding = true;
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader streamReceive = new StreamReader(response.GetResponseStream(), responseencoding);
-
-                string strReceivedata = streamReceive.ReadToEnd();
+                string strReceivedata;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader streamReceive = new StreamReader(response.GetResponseStream(), responseencoding))
+                {
+                    strReceivedata = streamReceive.ReadToEnd();
+                }
 
                 JObject jsonResult = ParseKeyValueToJObject(strReceivedata);
 
