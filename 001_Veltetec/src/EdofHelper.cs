@@ -32,7 +32,7 @@ namespace Veltetec
 		/// <summary>
 		/// 記憶體複製用
 		/// </summary>
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+		[System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
 		public static extern void CopyMemory(IntPtr destination, IntPtr source, uint length);
 		#endregion
 	}
