@@ -135,12 +135,14 @@ namespace Veltetec
         {
             this.frame.camUiCtl.cbUvcEnum.DataSource = null;
             this.frame.camUiCtl.cbUvcEnum.Items.Clear();
-            //clear list
-            this.cams.Clear();
+            // A camera that is open stays open: Refresh hands it on to the new list (openCams).
             foreach (CamUi cam in this.cams)
             {
-                cam.Dispose();//close
+                if (cam.OpenStatus != OpenStatus.Open)
+                    cam.Dispose();//close
             }
+            //clear list
+            this.cams.Clear();
         }
 
         public bool Contains(CamUi value)
