@@ -90,7 +90,7 @@ namespace Veltetec
 
             // Reselects the entry that matches the current SelectedCam and points SelectedCam at
             // the new instance. Unlike ListCams, the preview status is left unchanged.
-            foreach (CamUi openDevice in frame.listCams)
+            foreach (CamUi openDevice in this.cams)
             {
                 //update selected index
                 if (openDevice.IsDevice(frame.SelectedCam))
