@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using AxKoDrawLib;
@@ -10,6 +11,9 @@ namespace Veltetec
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region 截图方法,准备变更路径即可
+        [DllImport("gdi32.dll", EntryPoint = "DeleteDC")]
+        private static extern bool DeleteDisplayDC(IntPtr hdc);
+
         /// <summary>
         /// Copies what is currently drawn on screen over the control rather than asking the control
         /// to paint itself, so video drawn by a native decoder into the window is captured as well.
@@ -34,6 +38,9 @@ namespace Veltetec
             // GetHdc without a matching ReleaseHdc leaves that Graphics locked.
             g1.ReleaseHdc(dc2);
             g.ReleaseHdc(dc3);
+            g.Dispose();
+            g1.Dispose();
+            DeleteDisplayDC(dc1);
             return bmp;
         }
         #endregion
@@ -397,7 +404,18 @@ namespace Veltetec
             }
             catch (Exception ex)
             {
-
+                videoParam.ChRd1_BF_RD_GD.CheckedChanged -= ChRd1_BF_RD_GD_CheckedChanged;
+                videoParam.ChRd2_BF_GN.CheckedChanged -= ChRd2_BF_GN_CheckedChanged;
+                videoParam.ChRd3_DF.CheckedChanged -= ChRd3_DF_CheckedChanged;
+                videoParam.ChRd1_BF_RD_GD.CheckedChanged += ChRd1_BF_RD_GD_CheckedChanged;
+                videoParam.ChRd2_BF_GN.CheckedChanged += ChRd2_BF_GN_CheckedChanged;
+                videoParam.ChRd3_DF.CheckedChanged += ChRd3_DF_CheckedChanged;
+                Is1200NetworkSliceModeSeting = false;
+                lbToAvi.Visible = false;
+                this.videoParam.Enabled = true;
+                videoParam.ChRd1_BF_RD_GD.Enabled = videoParam.ChRd2_BF_GN.Enabled = videoParam.ChRd3_DF.Enabled = true;
+                IsCheckUSBCamera1200_ImageOK = true;
+                MessageBox.Show(ex.Message);
             }
         }
     }
