@@ -541,10 +541,10 @@ namespace Veltetec {
             GetWindowRect(this.tabVideoPage.Panel2.Handle, ref re);//拿到窗口的实际坐标
             int temp_width = this.tabVideoPage.Panel2.Width;
             int temp_heigth = this.tabVideoPage.Panel2.Height;
-            // get_old_width is set only in the maximized state; before that, a zero value would
-            // make this ratio infinite.
-            float ZoomValueW = (float)((temp_width * 1.0 / this.get_old_width) * 100);
-            float ZoomValueH = (float)((temp_heigth * 1.0 / this.get_old_heigth) * 100);
+            // get_old_width is set only in the maximized state; before that, while it is still
+            // zero, the ratio is taken as 100.
+            float ZoomValueW = this.get_old_width == 0 ? 100f : (float)((temp_width * 1.0 / this.get_old_width) * 100);
+            float ZoomValueH = this.get_old_heigth == 0 ? 100f : (float)((temp_heigth * 1.0 / this.get_old_heigth) * 100);
             if (ZoomValueH < ZoomValueW)
                 ZoomValueH = ZoomValueW;
             this.MultipleScreen.KoAnyVideoDrawZoom(ZoomValueH, 600);
