@@ -545,6 +545,7 @@ namespace Veltetec
                 cf.dataGV.Items.Add(data);
                 // The entry is tied to the size of the current image or video, so it is offered
                 // later only for views of that size.
+                igeWidth = igeHeigh = 0;
                 GetCurrentScreenResolution(ref igeWidth, ref igeHeigh);
                 foreach (AxKoDrawLib.AxKoDraw kd in wnds.KoWindows)
                 {
@@ -687,6 +688,7 @@ namespace Veltetec
 
                 if (frame.CurFilePath[SelectedIndex] != null)
                 {
+                    igeWidth = igeHeigh = 0;
                     SetKoaxMesure(frame.CurFilePath[SelectedIndex], ref igeWidth, ref igeHeigh);
                 }
                 else
