@@ -733,7 +733,7 @@ namespace Veltetec
         private void txtWidth_KeyPress(Object sender, KeyPressEventArgs e)
         {
             if (char.IsControl(e.KeyChar)) { return; }   //删除  回退 等 功能键 可使用
-            if (char.IsDigit(e.KeyChar) && ((e.KeyChar & 0xFF) == e.KeyChar))
+            if (!(char.IsDigit(e.KeyChar) && ((e.KeyChar & 0xFF) == e.KeyChar)))
                 e.Handled = true;
         }
 
