@@ -340,7 +340,7 @@ namespace Veltetec
 					return;
 				// Values outside 1 to 200 only raise a warning. The text is still kept and
 				// mirrored below.
-				if (Convert.ToInt32(iss.TxVV.Text) < 1 || Convert.ToInt32(iss.TxVV.Text) > 200) {
+				if (iss.TxVV.Text != "" && (Convert.ToInt32(iss.TxVV.Text) < 1 || Convert.ToInt32(iss.TxVV.Text) > 200)) {
 					MsgFromIni2(61);
 				}
 				if (Convert.ToInt32(iss.TxHH.Text) < 1 || Convert.ToInt32(iss.TxHH.Text) > 200) {
@@ -380,7 +380,7 @@ namespace Veltetec
 				if (Convert.ToInt32(iss.TxVV.Text) < 1 || Convert.ToInt32(iss.TxVV.Text) > 200) {
 					MsgFromIni2(61);
 				}
-				if (Convert.ToInt32(iss.TxHH.Text) < 1 || Convert.ToInt32(iss.TxHH.Text) > 200) {
+				if (iss.TxHH.Text != "" && (Convert.ToInt32(iss.TxHH.Text) < 1 || Convert.ToInt32(iss.TxHH.Text) > 200)) {
 					MsgFromIni2(61);
 				}
 				iss.TxHH.TextChanged -= new EventHandler(txHH_TextChanged);
