@@ -265,6 +265,7 @@ namespace Veltetec
                 TwoselectedCam.OpenStatus = OpenStatus.Close;
             }
             //查找并使用FL摄像头
+            bool flFound = false;
             for (int i = 0; i < mListCamsInfo.Count; i++)
             {
                 // Names are lowercased and stripped of spaces before comparing, so "FL Camera" and
@@ -274,11 +275,12 @@ namespace Veltetec
                     mListCamsInfo[i].DeviceName.ToLower().Replace(" ", "") == "fl_camera")
                 {
                     selectedCam = new oUvc(mListCamsInfo[i].DevPtr, mListCamsInfo[i].ComReadDeviceName);
+                    flFound = true;
                 }
             }
             // Without an FL camera nothing is opened. The FL camera is opened before the BF
             // lookup, so a missing BF camera returns with screen 1 already opened.
-            if (selectedCam == null) return;
+            if (selectedCam == null || !flFound) return;
             selectedCam.str_displayName = selectedCam.DisplayName;
             OpenCam(selectedCam, wnds.VideoSourPlayerlist[0].ClientRectangle, "");
             //查找并使用BF摄像头
@@ -443,14 +445,15 @@ namespace Veltetec
             mTeacherIPCam[0].mServerHandle = mServerHandle;
             mTeacherIPCam[0].mVisbleDisplay = true;
             mTeacherIPCam[0].ScreenNo = this.wnds.SelectedWindowIndex + 1;
-            // The BF entry is copied to index 0 without removing its old position, so the list
-            // grows by one and the entry appears twice. The i != 0 test skips the insert when BF
+            // The BF entry is moved to index 0. The i != 0 test skips the insert when BF
             // is already first.
             for (int i = 0; i < mIPCamApc.Count; i++)
             {
                 if (mIPCamApc[i].DisplayUserName.ToLower() == "BF_camera".ToLower() && i != 0)
                 {
-                    mIPCamApc.Insert(0, mIPCamApc[i]);
+                    var bfCam = mIPCamApc[i];
+                    mIPCamApc.RemoveAt(i);
+                    mIPCamApc.Insert(0, bfCam);
                     break;
                 }
             }
