@@ -96,7 +96,7 @@ namespace Veltetec
                             tempBuffer = new byte[value_docFileLen];
                             int docByte = 0;
 
-                            var Ofs = File.Open(_SavePath_.ToString(), FileMode.OpenOrCreate, FileAccess.Write);
+                            var Ofs = File.Open(_SavePath_.ToString(), FileMode.Create, FileAccess.Write);
                             while (docByte < value_docFileLen)
                             {
                                 result = mySocket.Receive(tempBuffer);
@@ -216,7 +216,7 @@ namespace Veltetec
                         int value_value_len2 = Convert.ToInt32(temp_len2.ToString());
                         tempBuffer = new byte[value_value_len2];
                         int k2 = 0;
-                        var fileStream21_ = File.Open(fileSavePath2.ToString(), FileMode.OpenOrCreate, FileAccess.Write);
+                        var fileStream21_ = File.Open(fileSavePath2.ToString(), FileMode.Create, FileAccess.Write);
                         while (k2 < value_value_len2)
                         {
                             result = mySocket.Receive(tempBuffer);
