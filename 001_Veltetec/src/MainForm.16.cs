@@ -318,8 +318,8 @@ using ThoughtWorks.QRCode.Codec;
 		/// <summary>
 		/// Background loop that polls the shared settings file (section "pinje") every cycle and
 		/// answers three requests from the stitching tool: a snapshot, a stop of the file-watch
-		/// handling, and a bulk copy of all stitched images. It never returns except through the
-		/// early return in the snapshot branch, so it must run on its own thread. Any exception
+		/// handling, and a bulk copy of all stitched images. It never returns, so it must run on
+		/// its own thread. Any exception
 		/// ends only the current cycle, not the loop.
 		/// </summary>
 		public void Tread_Pinje() {
@@ -445,7 +445,7 @@ using ThoughtWorks.QRCode.Codec;
 								Decode_GetSnapshot(this.hw_Players[1].m_pH264DecCtxl, img_path);                                
 							}
 							else
-							{ return; }
+							{ continue; }
 						}
 					 
 					}
