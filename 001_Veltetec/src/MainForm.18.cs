@@ -90,8 +90,8 @@ namespace Veltetec
                         break;
                     case 1://保存
                         // A page with no file path yet asks for a name. If that dialog is
-                        // cancelled, nothing is saved and the page is still cleared by the reset
-                        // below.
+                        // cancelled, nothing is saved and the switch is abandoned, leaving the
+                        // page untouched.
                         if (string.IsNullOrEmpty(frame.CurFilePath[SNum]))
                         {
                             string fileType;
@@ -120,6 +120,10 @@ namespace Veltetec
                                     olv.LoadDoc2ListView(this.saveFileDialog.FileName, IntPtr.Zero);
                                     frame.CurFilePath[SNum] = this.saveFileDialog.FileName;
                                 }
+                            }
+                            else
+                            {
+                                return;
                             }
                         }
                         else
