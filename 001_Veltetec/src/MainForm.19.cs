@@ -707,10 +707,10 @@ namespace Veltetec
             if (m_nCurrBitmapIdx >= 15) m_nCurrBitmapIdx = 0;
             try
             {
-                BitmapData bd = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+                BitmapData bd = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
                 IntPtr iptr = bd.Scan0;
 
-                Marshal.Copy(rawValues, 0, iptr, width * height * 3); //这个函数可以将非托管内存块复制到托管内存中，让你避免使用不安全代码
+                Marshal.Copy(rawValues, 0, iptr, width * height); //这个函数可以将非托管内存块复制到托管内存中，让你避免使用不安全代码
                 bitmap.UnlockBits(bd);
                 return bitmap;
             }

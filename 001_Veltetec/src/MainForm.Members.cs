@@ -740,7 +740,7 @@ namespace Veltetec
         private bool m_bEdit;
         private bool m_bFrmSizeChange;
         private System.Drawing.Font m_localFont;
-        private int m_nCurrBitmapIdx;
+        private int m_nCurrBitmapIdx = -1;
         private MeasureForm measureform;
         private string mirrorValue;
         private System.Timers.Timer mlbMsg = new System.Timers.Timer();
@@ -932,7 +932,7 @@ namespace Veltetec
         private string mTeacherAudioURL;
         private string mTeacherURL;
         private CallbackDelegateVideoSizeCB mVideoSizeCallback;
-        private System.Drawing.Bitmap[] m_pBitmaps = new System.Drawing.Bitmap[2];
+        private System.Drawing.Bitmap[] m_pBitmaps = new System.Drawing.Bitmap[15];
         private string ocrDir;
         private string pdfDir;
         private string pidDir;
