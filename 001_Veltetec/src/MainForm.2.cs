@@ -942,7 +942,7 @@ namespace Veltetec
             }
 
             //3200*2400 UI only
-            if (frame.SelectedCam.SnapRes == "3200×2400")
+            if (frame.SelectedCam != null && frame.SelectedCam.SnapRes == "3200×2400")
             {
                 theLowerToolbar.Record.Visible = ToolEdit.Bt8.Visible = false;
                 ToolEdit.Bt15.Enabled = false;
@@ -1043,6 +1043,7 @@ namespace Veltetec
                 UdpClient udpClient = new UdpClient();
                 // The same probe is sent only to the 192.168.30.x subnet broadcast, with a shorter
                 // 500 ms limit.
+                udpClient.EnableBroadcast = true;
                 udpClient.Client.SendTimeout = 500;
                 udpClient.Client.ReceiveTimeout = 500;
                 //目标IP与端口
