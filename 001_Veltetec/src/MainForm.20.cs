@@ -227,8 +227,8 @@ namespace Veltetec
 
         if (selectedCam == null)
           return "";
-        // The flag stays false while grabbing and is set back to true on the overlay-missing exit
-        // and on the normal exit.
+        // The flag stays false while grabbing and is set back to true on the multi-screen exit, the
+        // overlay-missing exit and the normal exit.
         IsCheckUSBCamera1200_ImageOK = false;
         Bitmap Tmepbitmap;
         if (is_1200USBCamera && selectedCam.PreviewFormat == "H264")
@@ -305,6 +305,15 @@ namespace Veltetec
           // file.
           Tmepbitmap.Dispose();
           Tmepbitmap = null;
+
+          old_FrameIndexChanged_conut = 0;
+          IsCheckUSBCamera1200_ImageOK = true;
+          if (is_1200USBCamera && selectedCam.PreviewFormat == "H264")
+          {
+            USBCamera1200_ImageOK_oThread = new Thread(USBCamera1200_ImageOK_void);
+            USBCamera1200_ImageOK_oThread.IsBackground = true;
+            USBCamera1200_ImageOK_oThread.Start();
+          }
 
           return StringBuilder_SanpShotPath_Ext.ToString();
         }
