@@ -671,7 +671,7 @@ namespace Veltetec
 
         private void DocdrawsetTeLineParent_ValueChaned(object sender, EventArgs e)
         {
-            EDrawArgument nSetType = this.KodarwParam, nSetType2 = EDrawArgument.argSetLineWidth;
+            EDrawArgument nSetType = this.KodarwParam, nSetType2 = EDrawArgument.argSetAlpha;
             if (this.KodarwParam == EDrawArgument.argSetBackColor)
             {
                 nSetType = EDrawArgument.argSetAlpha;
