@@ -886,8 +886,8 @@ namespace Veltetec
                             string filter = "*.jpg|*.jpg|*.bmp|*.bmp|*.png|*.png|*.pdf|*.pdf";
                             this.saveFileDialog.InitialDirectory = this.frame.PictureSavePath;
                             this.saveFileDialog.Filter = filter;
-                            // If the save dialog is cancelled, nothing is saved, but DocNew still
-                            // continues below and clears the page.
+                            // If the save dialog is cancelled, nothing is saved and DocNew returns,
+                            // leaving the page untouched.
                             if (this.saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
                                 // An existing file with the chosen name is removed through olv
@@ -907,6 +907,10 @@ namespace Veltetec
                                     olv.LoadDoc2ListView(this.saveFileDialog.FileName, IntPtr.Zero);
                                     this.frame.CurFilePath[index] = this.saveFileDialog.FileName;
                                 }
+                            }
+                            else
+                            {
+                                return;
                             }
                         }
                         else
