@@ -165,8 +165,8 @@ namespace Veltetec
                     }
                     else
                     {
-                        // Existence is checked against the PDF folder for PDFs, but the copy below
-                        // always goes to the picture folder.
+                        // PDFs are copied into the PDF folder and all other files into the
+                        // picture folder.
                         var targetFolder = Path.GetExtension(openFileDialog1.FileName).ToLower() == ".pdf" ? frame.PDFSavePath : frame.PictureSavePath;
                         var targetFilePath = Path.Combine(targetFolder, Path.GetFileName(openFileDialog1.FileName));
                         if (File.Exists(targetFilePath))
@@ -185,7 +185,7 @@ namespace Veltetec
                             }
                         }
 
-                        var copyedFilePath = Path.Combine(frame.PictureSavePath, Path.GetFileName(openFileDialog1.FileName));
+                        var copyedFilePath = targetFilePath;
                         File.Copy(openFileDialog1.FileName, copyedFilePath, true);
 
                         openFileDialog1.FileName = copyedFilePath;
@@ -301,7 +301,8 @@ namespace Veltetec
             }
             catch (Exception ex)
             {
-
+                writeLog(ex.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
@@ -403,6 +404,7 @@ namespace Veltetec
             {
                 // The handler is removed before it is added so that repeated print calls never
                 // attach it twice. A handler attached twice would draw the page twice.
+                printDt1.PrintPage -= new PrintPageEventHandler(printDt1_PrintPage);
                 printDt1.PrintPage -= new PrintPageEventHandler(IPCam_PrintPage);
                 printDt1.PrintPage += new PrintPageEventHandler(IPCam_PrintPage);
             }
@@ -421,6 +423,7 @@ namespace Veltetec
                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(frame.CurFilePath[lIndex], 0);
                 // Only one of the two PrintPage handlers is meant to be attached for this print.
                 // The unsubscribe-then-subscribe pattern keeps the handler count at one.
+                printDt1.PrintPage -= new PrintPageEventHandler(IPCam_PrintPage);
                 printDt1.PrintPage -= new PrintPageEventHandler(printDt1_PrintPage);
                 printDt1.PrintPage += new PrintPageEventHandler(printDt1_PrintPage);
             }
