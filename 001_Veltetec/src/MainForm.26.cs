@@ -247,12 +247,12 @@ namespace Veltetec
                     this.FindControlSeting();
                     foreach (AxKoDraw axKo in this.wnds.KoWindows)
                     {
-                        axKo.KoEntityOperate((int)enumEntityOperate.KMO_SELALL,
+                        axKo.KoEntityOperate((int)enumEntityOperate.KMO_PASTE,
                             0);
                     }
                     MultipleScreen.KoSetMouseState(0);
                     MultipleScreen.KoEntityOperate(
-                        (int)enumEntityOperate.KMO_SELALL, 0);
+                        (int)enumEntityOperate.KMO_PASTE, 0);
                     break;
 
             }
