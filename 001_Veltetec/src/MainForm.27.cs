@@ -246,8 +246,10 @@ namespace Veltetec {
 					// WndMode is set. Otherwise the canvas zoom is applied to every operation
 					// window.
 					if (((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Visible) {
-						frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
-						frame.SelectedCam.WndMode = ZoomMode.Actual;
+						if (SaveWificam[wnds.SelectedWindowIndex] != null) {
+							frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
+							frame.SelectedCam.WndMode = ZoomMode.Actual;
+						}
 					} else {
 						foreach (int i in wnds.OperationWindowIndex) {
 							wnds.KoWindows[i].KoCanvasZoom(100f, -1);
@@ -258,8 +260,10 @@ namespace Veltetec {
 					break;
 				case 1:
 					if (((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Visible) {
-						frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
-						frame.SelectedCam.WndMode = ZoomMode.FitWidthScale;
+						if (SaveWificam[wnds.SelectedWindowIndex] != null) {
+							frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
+							frame.SelectedCam.WndMode = ZoomMode.FitWidthScale;
+						}
 					} else {
 						foreach (int i in wnds.OperationWindowIndex) {
 							wnds.KoWindows[i].KoCanvasZoom(-2, 300);
@@ -270,8 +274,10 @@ namespace Veltetec {
 					break;
 				case 2:
 					if (((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Visible) {
-						frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
-						frame.SelectedCam.WndMode = ZoomMode.FitSize;
+						if (SaveWificam[wnds.SelectedWindowIndex] != null) {
+							frame.SelectedCam = SaveWificam[wnds.SelectedWindowIndex];
+							frame.SelectedCam.WndMode = ZoomMode.FitSize;
+						}
 					} else {
 						foreach (int i in wnds.OperationWindowIndex) {
 							wnds.KoWindows[i].KoCanvasZoom(-1, 300);
@@ -402,7 +408,7 @@ namespace Veltetec {
 					Size size = new System.Drawing.Size(0, 0);
 					// The computed zoom is stored per window and later pushed to the zoom sliders.
 					// The screen number passed is 1-based.
-					videoInfo[wnds.SelectedWindowIndex].ZoomValue = mn1ScreenSetWindowMode(IPCamZoomMode.FitSizeScale, videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoWidth, videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoHeight
+					videoInfo[wnds.SelectedWindowIndex].ZoomValue = mn1ScreenSetWindowMode(IPCamZoomMode.FitWidthScale, videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoWidth, videoInfo[wnds.SelectedWindowIndex].avInfo.nVideoHeight
 							, wnds.SelectedWindowIndex + 1, ref pt, ref size);
 					IsOpenImage = false;
 					if (wnds.ScreenNumber == 1) {
