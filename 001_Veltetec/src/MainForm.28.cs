@@ -531,6 +531,7 @@ namespace Veltetec
                     url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=admin";
                     filpValue = "";
                     mirrorValue = "";
+                    flag = GetFilpMirror(url, 2000, ref filpValue, ref mirrorValue);
                 }
                 Boolean bt = false;
                 switch (DoctheLowerToolbar.FitMirror.SelectedIndex)
