@@ -357,7 +357,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[24] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[25] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -376,7 +376,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[22] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[23] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -385,7 +385,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[21] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[22] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -394,7 +394,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[20] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[21] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -403,7 +403,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[19] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[20] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -412,7 +412,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[18] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[19] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -421,7 +421,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[17] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[18] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
@@ -430,7 +430,7 @@ namespace Veltetec
             DoctheLowerToolbar.Tezoom.Max = 200;
             DoctheLowerToolbar.Tezoom.Min = 5;
             DoctheLowerToolbar.Tezoom.TrackValueChaned -= new EventHandler(DocTezoom_ValueChaned);
-            frame.DocZoomValue[16] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
+            frame.DocZoomValue[17] = DoctheLowerToolbar.Tezoom.Value = e.nZoom;
             DoctheLowerToolbar.Tezoom.TrackValueChaned += new EventHandler(DocTezoom_ValueChaned);
         }
 
