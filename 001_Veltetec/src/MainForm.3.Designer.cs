@@ -520,7 +520,7 @@ namespace Veltetec {
             this.btTabPicMes_1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(192)))), ((int)(((byte)(192)))));
             this.btTabPicMes_1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.btTabPicMes_1.Exclusion = true;
-            this.btTabPicMes_1.ExclusionContainer = this.tabVideoPage.Panel2;
+            this.btTabPicMes_1.ExclusionContainer = this.panelEx2;
             this.btTabPicMes_1.ImageCur = ((System.Drawing.Image)(resources.GetObject("btTabPicMes_1.ImageCur")));
             this.btTabPicMes_1.ImageDefault = ((System.Drawing.Image)(resources.GetObject("btTabPicMes_1.ImageDefault")));
             this.btTabPicMes_1.ImageDisable = ((System.Drawing.Image)(resources.GetObject("btTabPicMes_1.ImageDisable")));
