@@ -205,6 +205,8 @@ namespace Veltetec
 
                     if (flag == OnCalcEntityChanged_count)
                     {
+                        this.Invoke((MethodInvoker)delegate
+                        {
                         tbResult.Text = "";
                         for (int i = 0; i < MultipleScreen_output1.Count; i++)
                         {
@@ -230,15 +232,29 @@ namespace Veltetec
                                 tbResult.AppendText("\r\n");
                             }
                         }
+                        });
                         OnCalcEntityChanged_count_oThread = null;
                         break;
                     }
                 }
+                this.Invoke((MethodInvoker)delegate
+                {
                 MultipleScreen.OnAddCalcEntity -= new _DKoDrawEvents_OnAddCalcEntityEventHandler(MultipleScreen_OnAddCalcEntity);
                 MultipleScreen.OnAddCalcEntity += new _DKoDrawEvents_OnAddCalcEntityEventHandler(MultipleScreen_OnAddCalcEntity);
+                });
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                Console.WriteLine(ex.ToString());
+                OnCalcEntityChanged_count_oThread = null;
+                if (!IsDisposed && IsHandleCreated)
+                {
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        MultipleScreen.OnAddCalcEntity -= new _DKoDrawEvents_OnAddCalcEntityEventHandler(MultipleScreen_OnAddCalcEntity);
+                        MultipleScreen.OnAddCalcEntity += new _DKoDrawEvents_OnAddCalcEntityEventHandler(MultipleScreen_OnAddCalcEntity);
+                    });
+                }
             }
 
         }
