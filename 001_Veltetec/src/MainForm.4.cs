@@ -36,9 +36,9 @@ namespace Veltetec
             }
             else
             {
-                // A new form is created only while the existing one is not disposed, so a form
-                // that is already disposed is kept.
-                if (cam.FullScreenForm.IsDisposed == false)
+                // A new form is created only when the existing one is disposed, so a form
+                // that is still alive is kept.
+                if (cam.FullScreenForm.IsDisposed == true)
                 {
                     cam.FullScreenForm = new FullScreenForm();
                 }
