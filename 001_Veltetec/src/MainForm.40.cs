@@ -497,10 +497,10 @@ namespace Veltetec
             }
             else
             {
-                // Disabling adds WS_DISABLED to the style, so calling it on a window that is
-                // already disabled adds the bit a second time instead of leaving the style
+                // Disabling sets the WS_DISABLED bit and keeps all other style bits, so calling it
+                // on a window that is already disabled leaves the style
                 // unchanged.
-                SetWindowLong(c.Handle, MainForm.GWL_STYLE, MainForm.WS_DISABLED + (int)MainForm.GetWindowLong(c.Handle, MainForm.GWL_STYLE));
+                SetWindowLong(c.Handle, MainForm.GWL_STYLE, MainForm.WS_DISABLED | (int)MainForm.GetWindowLong(c.Handle, MainForm.GWL_STYLE));
             }
         }
     }
