@@ -368,8 +368,8 @@ mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
         }
         int NewTeExposureToExposureValue(DVS_MACHINE_TYPE ExpType, int DisplayMode, int val_)
         {
-            // iTval stays 0 unless DisplayMode is 1. It is also returned after the last table if
-            // the remainder never went negative.
+            // iTval stays 0 unless DisplayMode is 1. If the remainder never went negative, it is
+            // set to the full count after the last table and that count is returned.
             int iTval = 0;
             if (DisplayMode == 1) // 顯示模式：快門
             {
@@ -477,6 +477,7 @@ mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
                     ivalue = GetCutValueByTimes(1, 0x044C, ivalue[0], ivalue[1]); if (ivalue[0] < 0) return ivalue[1];//82000
                     ivalue = GetCutValueByTimes(0x3C, 0x2710, ivalue[0], ivalue[1]); if (ivalue[0] < 0) return ivalue[1];//146400
                 }
+                iTval = ivalue[1];
             }
             return iTval;
         }
