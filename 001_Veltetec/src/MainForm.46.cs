@@ -51,7 +51,7 @@ namespace Veltetec
                     if (keys[i].StartsWith("AutoAwb="))
                     {
                         Console.WriteLine("test7777单个读取白平衡指令=" + keys[i].ToString());
-                        string[] values = keys[i].Split('=');
+                        string[] values = keys[i].TrimEnd('\r').Split('=');
                         if (values[1].ToLower() == "auto")
                             isAwb = 0;
                         else
@@ -119,6 +119,8 @@ namespace Veltetec
                         Int32.TryParse(values[1], out MaxGain);
                     }
                 }
+                myStreamReader.Close();
+                HttpWResp.Close();
                 return true;
             }
             catch (Exception ex)
@@ -162,6 +164,8 @@ namespace Veltetec
                         Int32.TryParse(values[1], out MinGain);
                     }
                 }
+                myStreamReader.Close();
+                HttpWResp.Close();
                 return true;
             }
             catch (Exception ex)
@@ -375,6 +379,8 @@ namespace Veltetec
 
                     }
                 }
+                myStreamReader.Close();
+                HttpWResp.Close();
                 return true;
             }
             catch (Exception ex)
@@ -416,6 +422,8 @@ namespace Veltetec
                 StreamReader myStreamReader = new StreamReader(HttpWResp.GetResponseStream(), isLong);
 
                 string strResult = myStreamReader.ReadToEnd();
+                myStreamReader.Close();
+                HttpWResp.Close();
                 return true;
             }
             catch (Exception ex)
@@ -462,7 +470,7 @@ namespace Veltetec
                     }
                     else if (keys[i].Contains("AntiFog="))
                     {
-                        string[] values = keys[i].Split('=');
+                        string[] values = keys[i].TrimEnd('\r').Split('=');
                         if (values[1].ToLower() == "null")
                             ANTIFOG = 99;
                         else if (values[1].ToLower() == "close")
@@ -474,6 +482,8 @@ namespace Veltetec
                     {
                     }
                 }
+                myStreamReader.Close();
+                HttpWResp.Close();
                 return true;
             }
             catch (Exception ex)
@@ -515,8 +525,8 @@ namespace Veltetec
                         isValue = HttpUSBCamer1200NetworkGetVideoParameter(sIP, ref isAEC, ref expValue, ref wExpTimeMax, ref G3MaxExpTime, 
                             ref ExpTimeS, ref isAwb, ref wbR, ref wbG, ref wbB, ref BRIGHTNESS, ref MaxBrightness, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, ref Gain, WanCameraIP);
                     }
-                    isValue = HttpUSBCamer1200NetworkGetGainMax(sIP, ref MaxGain);
-                    isValue = HttpUSBCamer1200NetworkGetGainMin(sIP, ref MinGain);
+                    isValue &= HttpUSBCamer1200NetworkGetGainMax(sIP, ref MaxGain);
+                    isValue &= HttpUSBCamer1200NetworkGetGainMin(sIP, ref MinGain);
                     System.Console.WriteLine("test1111-0=" + isAwb.ToString());
                 }
                 else 
@@ -569,7 +579,8 @@ namespace Veltetec
             uint Len = (uint)Marshal.SizeOf(IPANEVideoIn);
             uint rSize = 0;
             object rValue = new object();
-            mOnvifLib.GetServerConfig((int)mServerHandle, HHSDK.MSG_GET_VIDEO_STANDARD, ref Len, ref rSize, out rValue);
+            if (mOnvifLib.GetServerConfig((int)mServerHandle, HHSDK.MSG_GET_VIDEO_STANDARD, ref Len, ref rSize, out rValue) != 0)
+                return false;
             byte[] Buffer = (byte[])rValue;
             IntPtr TempBuf = Marshal.AllocHGlobal((int)Len);
             Marshal.Copy(Buffer, 0, TempBuf, (int)Len);
