@@ -507,8 +507,17 @@ namespace Veltetec
                 }
 
                 // Exited is hooked only when Start returns a process. When it returns null,
-                // nothing reopens the camera after the tool ends.
-                Process process = Process.Start(exeFileName);
+                // nothing reopens the camera after the tool ends. A missing file throws
+                // Win32Exception, which takes the same path as the tool's exit.
+                Process process = null;
+                try
+                {
+                    process = Process.Start(exeFileName);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    proc_Exited(null, EventArgs.Empty);
+                }
                 if (process != null)
                 {
                     // EnableRaisingEvents must be set, or Exited never fires.
@@ -754,9 +763,19 @@ namespace Veltetec
 
                 }
 
-                // Start throws Win32Exception if the file is missing. That type is not an
-                // ArgumentException, so the catch below does not take it.
-                process.Start();
+                // Start throws Win32Exception if the file is missing. That case takes the same
+                // reopen path as a normal exit of the tool.
+                try
+                {
+                    process.Start();
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    if (exePath.Contains("oEdof.exe"))
+                        proc_Exited_jsrh(process, EventArgs.Empty);
+                    else
+                        proc_Exited(process, EventArgs.Empty);
+                }
             }
             catch (ArgumentException ex)
             {
