@@ -474,11 +474,14 @@ namespace Veltetec
                 file_fullPathName_sb.Length = 0;
                 file_fullPathName_sb.Append(frame.PictureSavePath + "\\" + file_fullname_sb.ToString());
 
-                // When the picture is missing the method returns without setting a status or
-                // closing the response, leaving the reply to whatever the listener does with an
-                // unanswered context.
+                // When the picture is missing the method answers with status 404 and closes the
+                // response.
                 if (!File.Exists(file_fullPathName_sb.ToString()))
+                {
+                    context.Response.StatusCode = 404;
+                    context.Response.Close();
                     return;
+                }
 
                 context.Response.StatusCode = 200;
 
@@ -508,17 +511,14 @@ namespace Veltetec
                             // while open, and the length cast limits pictures to int.MaxValue
                             // bytes.
                             imgBuffer = br.ReadBytes(Convert.ToInt32(fs.Length));  //用来读取图像的数据  
-                            // The image is sent through the field context, not through the local
-                            // context cast from o, so the bytes go to whichever request that field
-                            // holds at this moment.
-                            Write(imgBuffer);  //用来显示下载图片  
+                            // The image is written synchronously through the local context cast
+                            // from o, so the bytes go to this request.
+                            context.Response.OutputStream.Write(imgBuffer, 0, imgBuffer.Length);  //用来显示下载图片  
                         }
                     }
 
                     sr.Close();
-                    // The response is closed right after the asynchronous write is started, so the
-                    // write can still be in flight against a stream that this line, or Cleanup in
-                    // the callback, closes.
+                    // The response is closed only after the image has been fully written.
                     context.Response.Close();
                 }
 
