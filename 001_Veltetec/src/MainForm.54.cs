@@ -794,19 +794,19 @@ namespace Veltetec
 
             StringBuilder txtSchool = new StringBuilder(MAX_PATH);
             txtSchool.Length = 0;
-            txtSchool.Append(userChangeForm.dataGV.Items[Index].SubItems[1].ToString());
+            txtSchool.Append(userChangeForm.dataGV.Items[Index].SubItems[1].Text);
 
             StringBuilder txtDepartment = new StringBuilder(MAX_PATH);
             txtDepartment.Length = 0;
-            txtDepartment.Append(userChangeForm.dataGV.Items[Index].SubItems[2].ToString());
+            txtDepartment.Append(userChangeForm.dataGV.Items[Index].SubItems[2].Text);
 
             StringBuilder txtClass = new StringBuilder(MAX_PATH);
             txtClass.Length = 0;
-            txtClass.Append(userChangeForm.dataGV.Items[Index].SubItems[3].ToString());
+            txtClass.Append(userChangeForm.dataGV.Items[Index].SubItems[3].Text);
 
             StringBuilder txtUserID = new StringBuilder(MAX_PATH);
             txtUserID.Length = 0;
-            txtUserID.Append(userChangeForm.dataGV.Items[Index].SubItems[4].ToString());
+            txtUserID.Append(userChangeForm.dataGV.Items[Index].SubItems[4].Text);
 
             if (userName.ToString() == Camera_User_Info.StudentName
                 && txtSchool.ToString() == Camera_User_Info.txtSchool
