@@ -485,6 +485,7 @@ namespace Veltetec
             User2form = new UserForm2();
             User2formInit(0);
             User2form.ShowDialog();
+            User2form.Dispose();
         }
         /// <summary>
         /// 将字符串转换为指定长度的字节数组
