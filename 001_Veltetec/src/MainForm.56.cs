@@ -455,8 +455,11 @@ namespace Veltetec
             while (true)
             {
                 DelaySeconds(1);
-                RefreshetTagDataM();
-                etTagform.label1.Text = oLang.oReadLangFromIni("etTagForm", "Text_label1") + etTagDataM.Count.ToString();
+                this.Invoke((MethodInvoker)delegate
+                {
+                    RefreshetTagDataM();
+                    etTagform.label1.Text = oLang.oReadLangFromIni("etTagForm", "Text_label1") + etTagDataM.Count.ToString();
+                });
             }
         }
 
