@@ -434,8 +434,7 @@ namespace Veltetec
         }
 
         /// <summary>
-        /// Same pattern for the serial-number tool. The stop call after posting has no null check
-        /// and no try block, unlike the firmware version.
+        /// Same pattern for the serial-number tool.
         /// </summary>
         void WM_USB1200CameraWirteSNTimerUp(object value)
         {
@@ -452,7 +451,9 @@ namespace Veltetec
                 PostMessage(this.Handle, WM_USB1200CameraWirteSN, 0, "0");
                 TimerUp_count = 0;
                 currentCount = 0;
-                threadTimer.Change(Timeout.Infinite, VERTRES);
+                System.Threading.Timer snTimer = threadTimer;
+                if (snTimer != null)
+                    snTimer.Change(Timeout.Infinite, VERTRES);
                 threadTimer = null;
             }
         }
@@ -490,7 +491,9 @@ namespace Veltetec
                 PostMessage(this.Handle, WM_CameraSetform, 0, "0");
                 TimerUp_count = 0;
                 currentCount = 0;
-                threadTimer.Change(Timeout.Infinite, VERTRES);
+                System.Threading.Timer camTimer = threadTimer;
+                if (camTimer != null)
+                    camTimer.Change(Timeout.Infinite, VERTRES);
                 threadTimer = null;
             }
         }
