@@ -376,6 +376,9 @@ namespace Veltetec
                 // The tag text is drawn 20 px in from the panel's bottom-right corner. The drawing
                 // is not kept, so it vanishes at the next repaint.
                 g.DrawString(stu, font1, brush, f1.Width - 20, f1.Height - 20);
+                font1.Dispose();
+                brush.Dispose();
+                g.Dispose();
             }
         }
 
@@ -739,6 +742,7 @@ namespace Veltetec
                 // With a selection, the caret moves to the end of it, so the inserted text goes
                 // after the selection instead of replacing it.
                 Str_StudentAskform.textBox2.SelectionStart = Str_StudentAskform.textBox2.SelectionStart + Str_StudentAskform.textBox2.SelectionLength;
+                Str_StudentAskform.textBox2.SelectionLength = 0;
             }
             Str_StudentAskform.textBox2.SelectedText = inserted;
         }
@@ -756,11 +760,11 @@ namespace Veltetec
                     int pos = Str_StudentAskform.textBox2.SelectionStart;
                     // The label text is passed through GetEmoji again before it is inserted at the
                     // caret.
-                    teststr = teststr.Insert(pos, GetEmoji(p1.Text.ToString()));
+                    string inserted = GetEmoji(p1.Text.ToString());
+                    teststr = teststr.Insert(pos, inserted);
                     Str_StudentAskform.textBox2.Text = teststr;
-                    // The caret moves forward by one character, even when the emoji takes two
-                    // UTF-16 characters.
-                    Str_StudentAskform.textBox2.SelectionStart = pos + 1;
+                    // The caret moves past every UTF-16 character of the inserted emoji.
+                    Str_StudentAskform.textBox2.SelectionStart = pos + inserted.Length;
 
                     Str_StudentAskform.textBox2.Focus();
                 }
