@@ -561,6 +561,13 @@ namespace Veltetec
                         {
                             ReceiveRtsp();//设置分辨率成功后加载视频
                         }
+                        else
+                        {
+                            lbToAvi.Visible = false;
+                            ((ComboBox)cbPreFormat).Enabled = cbPreRes.Enabled = true;
+                            if (_.IsFaulted)
+                                MessageBox.Show(_.Exception.GetBaseException().Message);
+                        }
                     }, TaskScheduler.FromCurrentSynchronizationContext());
 
                     
