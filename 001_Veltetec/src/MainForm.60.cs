@@ -214,25 +214,18 @@ HHSDK.VIDEO_IN_SENSOR_E.SENSOR_ENABLE_BYTE_RED |
 HHSDK.VIDEO_IN_SENSOR_E.SENSOR_ENABLE_BYTE_GREEN |
 HHSDK.VIDEO_IN_SENSOR_E.SENSOR_ENABLE_BYTE_BLUE);
             videoInSensor.byAutoAwb = (Byte)SetUpisAwb;
-            // Each channel returns true as soon as its new value equals the current one, so a
-            // matching red value skips green, blue, the slider refresh and the write to the camera
-            // entirely.
+            // Each channel other than 7777 is assigned; the slider refresh and the write to the
+            // camera always run.
             if (!(SetUpwbR == 7777))
             {
-                if (videoInSensor.byAwbRed == (ushort)SetUpwbR)
-                    return true;
                 videoInSensor.byAwbRed = (ushort)SetUpwbR;
             }
             if (!(SetUpwbG == 7777))
             {
-                if (videoInSensor.byAwbGreen == (ushort)SetUpwbG)
-                    return true;
                 videoInSensor.byAwbGreen = (ushort)SetUpwbG;
             }
             if (!(SetUpwbB == 7777))
             {
-                if (videoInSensor.byAwBblue == (ushort)SetUpwbB)
-                    return true;
                 videoInSensor.byAwBblue = (ushort)SetUpwbB;
             }
             //设置WB控件的值
