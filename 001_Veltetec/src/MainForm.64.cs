@@ -95,9 +95,9 @@ namespace Veltetec
             iperfTestform.btTest.Enabled = false;
             iperfTestform.dataGV.Items.Clear();
 
-            iperf209win64();
+            bool IsTestOk = iperf209win64();
 
-            if (iperfTestform != null && !iperfTestform.IsDisposed)
+            if (IsTestOk && iperfTestform != null && !iperfTestform.IsDisposed)
             {
                 for (int i = 0; i < iperfTestData.Count; i++)
                 {
@@ -366,7 +366,7 @@ namespace Veltetec
                             {
                                 DelaySeconds(1);
                                 int nPbNum2 = j / 3;
-                                UpDataFwform.progressBar1.Value = nPbNum + nPbNum2;
+                                UpDataFwform.progressBar1.Value = Math.Min(nPbNum + nPbNum2, UpDataFwform.progressBar1.Maximum);
                                 UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
                                 iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
@@ -397,7 +397,7 @@ namespace Veltetec
                         {
                             DelaySeconds(1);
                             int nPbNum2 = j / 2;
-                            UpDataFwform.progressBar1.Value = nPbNum + nPbNum2;
+                            UpDataFwform.progressBar1.Value = Math.Min(nPbNum + nPbNum2, UpDataFwform.progressBar1.Maximum);
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
                             iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
