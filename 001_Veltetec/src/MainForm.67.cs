@@ -85,9 +85,8 @@ namespace Veltetec
             {
                
                 // In mode 1 the row has an extra colour-label column at subitem 4, which moves the
-                // text columns one place to the right. This check uses the first selected row, not
-                // the row at index, so it throws if no row is selected.
-                if( MultiChannelform.exListView1.SelectedItems[0].SubItems.Count > 7 )
+                // text columns one place to the right. This check uses the row at index.
+                if( exLVIitem.SubItems.Count > 7 )
                 { 
                     exLVIitem.SubItems[3].Text = oLang.oReadLangFromIni("MultiChannelForm", "Text_ChanneName")+index; 
                     EXControlListViewSubItem subitem_btn2 = exLVIitem.SubItems[4] as EXControlListViewSubItem;
