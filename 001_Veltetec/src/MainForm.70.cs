@@ -55,6 +55,8 @@ namespace Veltetec {
                 image1.Width,
                 image1.Height,
             System.Drawing.GraphicsUnit.Pixel);
+            g.Dispose();
+            image1.Dispose();
             // From here on image1 refers to the shifted 24bpp copy. The bitmap loaded from disk is
             // no longer referenced by this method.
             image1 = image;
@@ -108,6 +110,7 @@ namespace Veltetec {
                         image.Width,
                         image.Height,
                     System.Drawing.GraphicsUnit.Pixel);
+                    g.Dispose();
                     image = image1;
                     image1 = null;
                 }
@@ -190,12 +193,12 @@ namespace Veltetec {
                     }
                     else if (chanel == 3)
                     {
-                        // There is no clamp before the byte cast.
+                        // Each value is clamped to 0..255 before the byte cast.
                         Vec3b p1 = new Vec3b
                         {
-                            Item0 = (byte)(src.At<Vec3b>(i, j).Item0 * aplha + beta),
-                            Item1 = (byte)(src.At<Vec3b>(i, j).Item1 * aplha + beta),
-                            Item2 = (byte)(src.At<Vec3b>(i, j).Item2 * aplha + beta)
+                            Item0 = (byte)Math.Max(0f, Math.Min(255f, src.At<Vec3b>(i, j).Item0 * aplha + beta)),
+                            Item1 = (byte)Math.Max(0f, Math.Min(255f, src.At<Vec3b>(i, j).Item1 * aplha + beta)),
+                            Item2 = (byte)Math.Max(0f, Math.Min(255f, src.At<Vec3b>(i, j).Item2 * aplha + beta))
                         };
                         tmp.Set(i, j, p1);
                     }
@@ -370,7 +373,7 @@ namespace Veltetec {
         {
             int rows = coll[0].Rows;
             int cols = coll[0].Cols;
-            Mat ID_Mat = new Mat(coll[0].Size(), MatType.CV_8U);
+            Mat ID_Mat = new Mat(coll[0].Size(), MatType.CV_8U, Scalar.All(0));
             var indexer = ID_Mat.GetGenericIndexer<byte>();
             Mat temp = coll[0];
             // This writes the running maximum back into coll[0], so the caller's first focus map
@@ -634,38 +637,54 @@ namespace Veltetec {
                     // All rows whose website matches are updated, not just the first one.
                     // ResetItem raises the change notification that makes the bound grid redraw
                     // the row.
-                    for (int i = 0; i < this.collection.Count; i++)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        if (this.collection[i].website.Equals(website))
+                        for (int i = 0; i < this.collection.Count; i++)
                         {
-                            this.collection[i].Update(reply);
-                            this.collection.ResetItem(i);
+                            if (this.collection[i].website.Equals(website))
+                            {
+                                this.collection[i].Update(reply);
+                                this.collection.ResetItem(i);
+                            }
                         }
-                    }
+                    });
                 }
                 else
                 {
-                    for (int i = 0; i < this.collection.Count; i++)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        if (this.collection[i].website.Equals(website))
+                        for (int i = 0; i < this.collection.Count; i++)
                         {
-                            this.collection[i].UpdateErr();
-                            this.collection.ResetItem(i);
+                            if (this.collection[i].website.Equals(website))
+                            {
+                                this.collection[i].UpdateErr();
+                                this.collection.ResetItem(i);
+                            }
                         }
-                    }
+                    });
                 }
             }
             catch
             {
-                for (int i = 0; i < this.collection.Count; i++)
+                try
                 {
-                    if (this.collection[i].website.Equals(website))
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        this.collection[i].UpdateErr();
-                        this.collection.ResetItem(i);
-                    }
+                        for (int i = 0; i < this.collection.Count; i++)
+                        {
+                            if (this.collection[i].website.Equals(website))
+                            {
+                                this.collection[i].UpdateErr();
+                                this.collection.ResetItem(i);
+                            }
+                        }
+                    });
                 }
-
+                catch (Exception)
+                {
+                    // The main window is already closed while a ping was still out: no row is
+                    // left to mark, and a throw here would end the program from the pool thread.
+                }
             }
         }
 
