@@ -393,7 +393,7 @@ namespace Veltetec
             else
             {
                 publisher_handle_count_ = 0;
-                var rc2 = NT.NTSmartPublisherSDK.NT_PB_Open(out publisher_handle_, caps, pic_channles, 0, IntPtr.Zero);
+                var rc2 = publisher_handle_ != IntPtr.Zero ? 0 : NT.NTSmartPublisherSDK.NT_PB_Open(out publisher_handle_, caps, pic_channles, 0, IntPtr.Zero);
                 if (rc2 != 0)
                 {
                     MessageBox.Show("Call open failed!");
