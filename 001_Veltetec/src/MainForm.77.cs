@@ -193,6 +193,7 @@ namespace Veltetec
 				}
 				catch (Exception)
 				{
+					this.DelaySeconds(3);
 				}
 			}
 		}
@@ -227,6 +228,8 @@ namespace Veltetec
 								});
 								string str = DateTime.Now.ToString();
 								text = array2[0] + " " + str + " :";
+								base.Invoke((MethodInvoker)delegate
+								{
 								MainForm.SaveMsg_formNoOpen.Add("\r\n");
 								MainForm.SaveMsg_formNoOpen.Add(text);
 								Console.WriteLine("test1111-666=" + text);
@@ -251,6 +254,7 @@ namespace Veltetec
 										this.Str_StudentAskform.textBox3.AppendText(array2[1] + "\r\n");
 									}
 								}
+								});
 							}
 						}
 					}
@@ -361,7 +365,7 @@ namespace Veltetec
 				}
 				catch (Exception ex)
 				{
-					this.ShowMag(this.socConnection.RemoteEndPoint.ToString() + "#" + ex.ToString());
+					this.ShowMag((this.socConnection != null ? this.socConnection.RemoteEndPoint.ToString() : "") + "#" + ex.ToString());
 				}
 			}
 		}
@@ -688,6 +692,10 @@ namespace Veltetec
 				case 2:
 					e.Cancel = true;
 					break;
+			}
+			if (e.Cancel)
+			{
+				this.studentHandUPList.FormClosing += this.studentHandUPList_FormClosing;
 			}
 			if (!e.Cancel)
 			{
