@@ -232,7 +232,7 @@ namespace Veltetec
                     // ExpType's name must be at least six characters long.
                     setAllCamWorkMode(tempUvc.ExpType.ToString().Substring(0, 6), inputWorkMode, camWorkModeType, flowLayoutPanel1);
                     this.tempUvc = tempUvc;
-                    break;
+                    return;
                 }
             }
             if (mIPCamApc.Count > 0)
@@ -307,7 +307,7 @@ namespace Veltetec
                         );
                     tempIPCam.presaveData = NetWorkPan;
                 }
-                setAllCamWorkMode(tempIPCam.ExpType.ToString().Substring(0, 6), NetWorkPan, CamParams.getWorkModeTypeFromPresave(tempIPCam.presaveData), flowLayoutPanel1);
+                setAllCamWorkMode(tempIPCam.ExpType.ToString().Substring(0, 6), camWorkModeType, CamParams.getWorkModeTypeFromPresave(tempIPCam.presaveData), flowLayoutPanel1);
             }
         }
 
