@@ -284,6 +284,8 @@ namespace Veltetec
                 System.IO.StreamReader sr = new System.IO.StreamReader(response.GetResponseStream(), avl1);
 
                 string strTemp = sr.ReadToEnd();
+                sr.Close();
+                response.Close();
 
                 string[] strValues = strTemp.Split('\n');
 
@@ -380,11 +382,11 @@ namespace Veltetec
                     return;
                 }
 
-                selectedCam.Aperture.Val = 10;
+                uvc.Aperture.Val = 10;
                 string InputValue;
                 int PresaveData = 0;
 
-                PresaveData = selectedCam.Pan.Val;
+                PresaveData = uvc.Pan.Val;
                 // Folds the chosen aperture into the current Pan value, so that the saved state
                 // and type are written together with the mode.
                 int iValue = Veltetec.videoParam.CamParams.setWorkModeSaveStateAndType(PresaveData, aperture);
