@@ -245,6 +245,13 @@ namespace Veltetec
         private void FullScreenForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             //播放器状态还原
+            if (selectedCam != null && this.fullscreenform != null && selectedCam.HwndParent == this.fullscreenform.FullScreenPanel.Handle)
+            {
+                selectedCam.HwndParent = savebeforeUSBCamera_Previewing_FormHanble;
+                selectedCam.PreRegion = savebeforeUSBCamera_Previewing_Rectangle;
+                selectedCam.VideoStatus = VideoStatus.Previewing;
+                selectedCam.WndMode = ZoomMode.FitSizeFill;
+            }
             IsVideoFullScreen = false;
             // Stopping is skipped when no SDK player handle was created.
             if (FullScreen_player_handle_ != IntPtr.Zero)//退出全屏时停止播放
