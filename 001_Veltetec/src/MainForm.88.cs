@@ -379,6 +379,7 @@ namespace Veltetec
             while (true)
             {
                 Delay(500);
+                Invoke((MethodInvoker)delegate {
                 IsRecordScreenView = !IsRecordScreenView;
                 if (IsRecordScreenView)
                 {
@@ -423,6 +424,7 @@ namespace Veltetec
                     }
                 }
                 btRecordScreen.Refresh();
+                });
             }
         }
         #endregion
@@ -501,11 +503,14 @@ namespace Veltetec
                 uint mouse = 0;
                 mouse = 1;
                 publisher_handle_count_ = 0;
-                // A nonzero return means open failed. is_recording_ is already true at this point
-                // and the button is left disabled.
+                // A nonzero return means open failed. The blink thread is stopped, the state is
+                // reset and the button is enabled again.
                 if(NT.NTSmartPublisherSDK.NT_PB_Open(out publisher_handle_, model, mouse, 0, IntPtr.Zero) != 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Call open failed!");
+                    RecordoThread.Abort();
+                    is_recording_ = false;
+                    senderButton.Enabled = true;
                     return;
                 }
 
@@ -525,7 +530,7 @@ namespace Veltetec
 
                 string _file = AppSetZentatoId.Variables.SettingIniFilePath;
                 byte[] nativeBytes = System.Text.Encoding.Default.GetBytes(_file);
-                byte[] utfBytes = System.Text.Encoding.Convert(System.Text.Encoding.UTF8, System.Text.Encoding.Default, nativeBytes, 0, nativeBytes.Length);
+                byte[] utfBytes = System.Text.Encoding.Convert(System.Text.Encoding.Default, System.Text.Encoding.UTF8, nativeBytes, 0, nativeBytes.Length);
                 string str_utf_8 = System.Text.Encoding.Default.GetString(utfBytes, 0, utfBytes.Length);
 
                 // The directory and file-size calls below need a live handle, so a zero handle
@@ -581,6 +586,8 @@ namespace Veltetec
                     }
 
                     System.Windows.Forms.MessageBox.Show("调用录像接口失败!");
+                    RecordoThread.Abort();
+                    senderButton.Enabled = true;
                     return;
                 }
                 lbRecordTime.Visible = true;
@@ -603,10 +610,15 @@ namespace Veltetec
                 // handle count.
                 publisher_handle_count_ -= 1;
                 NT.NTSmartPublisherSDK.NT_PB_StopRecorder(publisher_handle_);
+                if (publisher_handle_count_ <= 0)
+                {   // 没有推流对象了，释放Publisher
+                    NT.NTSmartPublisherSDK.NT_PB_Close(publisher_handle_);
+                    publisher_handle_ = IntPtr.Zero;
+                }
                 if (RecordoThread != null) RecordoThread.Abort();
                 lbRecordTime.Visible = false;
                 showTime.Elapsed -= new System.Timers.ElapsedEventHandler(showTime_Elapsed);
-                showTime.Close();
+                showTime.Stop();
                 runTime.Stop();
                 // The SDK writes into the settings folder, not the video folder. The file is
                 // looked for there under the start-time prefix.
@@ -691,6 +703,7 @@ namespace Veltetec
             while (true)
             {
                 Delay(500);
+                Invoke((MethodInvoker)delegate {
                 IsRecordScreenView = !IsRecordScreenView;
                 if (IsRecordScreenView)
                 {
@@ -703,6 +716,7 @@ namespace Veltetec
                     ((oButton)btRecord).ImageDefault = oTool.Rs.GetEmbeddedResourceImage(iconPath + "录像.png");
                 }
                 btRecord.Refresh();
+                });
             }
         }
         #endregion
@@ -857,8 +871,8 @@ namespace Veltetec
             layExeCmd.StartInfo.FileName = exe;//确定程序名
             layExeCmd.StartInfo.Arguments = arg;//确定程式命令行
             layExeCmd.StartInfo.UseShellExecute = false;//Shell的使用
-            // Output is redirected but never read. A process that writes a lot can fill the pipe
-            // and stall.
+            // Output is redirected and left in the pipe: the bandwidth test (iperf209win64) reads
+            // it with StandardOutput.ReadToEnd once it has killed iperf.
             layExeCmd.StartInfo.RedirectStandardInput = true;//重定向输入
             layExeCmd.StartInfo.RedirectStandardOutput = true;//重定向标准输出
             layExeCmd.StartInfo.RedirectStandardError = true;//重定向错误输出
