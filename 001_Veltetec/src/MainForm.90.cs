@@ -614,9 +614,13 @@ namespace Veltetec
                                                 else
                                                 if (videoID > MaxScreenCount * 4 && videoID <= MaxScreenCount * 5) xx = 4;
                                                 else
-                                                if (videoID > MaxScreenCount * 6 && videoID <= MaxScreenCount * 7) xx = 5;
+                                                if (videoID > MaxScreenCount * 5 && videoID <= MaxScreenCount * 6) xx = 5;
                                                 else
-                                                if (videoID > MaxScreenCount * 7 && videoID <= MaxScreenCount * 8) xx = 6;
+                                                if (videoID > MaxScreenCount * 6 && videoID <= MaxScreenCount * 7) xx = 6;
+                                                else
+                                                if (videoID > MaxScreenCount * 7 && videoID <= MaxScreenCount * 8) xx = 7;
+                                                else
+                                                if (videoID > MaxScreenCount * 8 && videoID <= MaxScreenCount * 9) xx = 8;
                                             }
                                             else
                                             {
