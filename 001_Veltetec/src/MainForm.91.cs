@@ -139,7 +139,7 @@ namespace Veltetec
                                 if (!IsIPInDelList(ip))
                                 {
                                     StopPlayerByIP(ip);
-                                    mTeacherIPCam.RemoveAt(i);
+                                    mTeacherIPCam.RemoveAt(i--);
                                     teacherRemoved = true;
                                 }
                             }
@@ -151,7 +151,7 @@ namespace Veltetec
                                 if (!IsIPInDelList(ip))
                                 {
                                     StopPlayerByIP(ip);
-                                    mIPCamApc.RemoveAt(i);
+                                    mIPCamApc.RemoveAt(i--);
                                     studentRemoved = true;
                                 }
                             }
@@ -300,7 +300,7 @@ namespace Veltetec
                             teacherAdded = true;
                         }
                     }
-                    if (!teacherAdded)
+                    if (teacherSsid.ToLower() != camName.ToLower())
                     {
                         lock (mIPCamApc)
                         {
