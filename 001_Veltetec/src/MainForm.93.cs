@@ -57,6 +57,8 @@ namespace Veltetec
         public static extern int ClientToScreen(IntPtr hwnd, ref POINTAPI lpPoint);
         [DllImport("gdi32.dll", EntryPoint = "CreateDC")]
         private static extern IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData);
+        [DllImport("gdi32.dll", EntryPoint = "DeleteDC")]
+        private static extern bool DeleteDC(IntPtr hdc);
         [DllImport("Gdi32.dll")]
         public static extern int BitBlt(IntPtr hDC, int x, int y, int nWidth, int nHeight, IntPtr hSrcDC, int xSrc, int ySrc, int dwRop);
         private int ddd_left;
@@ -787,6 +789,9 @@ namespace Veltetec
             BitBlt(dc2, 0, 0, width, height, dc1, point.X, point.Y, 13369376);
             g1.ReleaseHdc(dc1);
             g2.ReleaseHdc(dc2);
+            g2.Dispose();
+            g1.Dispose();
+            DeleteDC(hDC);
 
 
             return bitmap;
