@@ -297,7 +297,7 @@ namespace Veltetec
             } else
             {
                 // Off every handle while a drag is in progress, the current MouseTypt field is
-                // kept, so a fast drag that outruns the handle keeps resizing the same edge.
+                // kept; IsDrawWbRec, the only caller, has just reset it to UnKnow.
                 if (IsDrawWbRecMouse)
                 {
                     MouseTypt11 = MouseTypt;
@@ -427,9 +427,12 @@ namespace Veltetec
                 request.ProtocolVersion = HttpVersion.Version10;
                 request.Timeout = timeout;
                 Encoding encoding = Encoding.UTF8;
-                System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
-                string resultaa = reader.ReadToEnd();
+                string resultaa;
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), encoding))
+                {
+                    resultaa = reader.ReadToEnd();
+                }
 
 
                 // A body that is not valid JSON for Work_vmwificfg throws here and leads to the
