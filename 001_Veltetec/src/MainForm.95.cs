@@ -187,8 +187,8 @@ namespace Veltetec
                         mIPCamApc[i].DisplayUserName = mIPCamApc[i].szDeviceName.ToString();
                         foreach (int index in wnds.VisibleWindowIndex)
                         {
-                            if (wnds.lbDisplayUserNameList[index].Text.ToString() == mIPCamApc[i].szDeviceName.ToString())
-                                wnds.lbDisplayUserNameList[index].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                            if (wnds.lbDisplayUserNameList[index].Text.ToString() == oldUserDispName.ToString())
+                                wnds.lbDisplayUserNameList[index].Text = mIPCamApc[i].szDeviceName.ToString();
                         }
                         // Stores the device name as its own display name in UserDispName.ini, so
                         // the name stays after a restart.
@@ -217,8 +217,8 @@ namespace Veltetec
                             mTeacherIPCam[i].DisplayUserName = mTeacherIPCam[i].szDeviceName.ToString();
                             foreach (int index in wnds.VisibleWindowIndex)
                             {
-                                if (wnds.lbDisplayUserNameList[index].Text.ToString() == mTeacherIPCam[i].szDeviceName.ToString())
-                                    wnds.lbDisplayUserNameList[index].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                                if (wnds.lbDisplayUserNameList[index].Text.ToString() == oldUserDispName.ToString())
+                                    wnds.lbDisplayUserNameList[index].Text = mTeacherIPCam[i].szDeviceName.ToString();
                             }
                             oLang.WritePrivateProfileString("Name", mTeacherIPCam[i].szDeviceName.ToString(), mTeacherIPCam[i].szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
                             // For the teacher camera the name is also written as TeacherCameraSSID
