@@ -135,11 +135,25 @@ namespace Veltetec
                     //老师端，当前班级url + "#" + 学生端url
                     if (mTeacherStatus == TeacherStatus.Moniting)
                     {
-                        // When monitoring with no phones listed, the method returns here. The
-                        // buttons stay disabled and the publisher that has already started is not
-                        // stopped.
+                        // When monitoring with no phones listed, the publisher that has already
+                        // started is stopped, the UI is restored and the method returns here.
                         if (PhoneList.Count == 0)
+                        {
+                            one.Rtsp_Stop();
+                            one.OnStop(0);
+                            btPull.Enabled = btPush.Enabled = btCamera.Enabled = tabVideoScreen.Enabled = btTeacherCamera.Enabled = true;
+
+                            if (btCamera.Selected)
+                                btCamera.Selected = true;
+                            if (btPull.Selected)
+                                btPull.Selected = true;
+                            if (btPush.Selected)
+                                btPush.Selected = true;
+                            if (btTeacherCamera.Selected)
+                                btTeacherCamera.Selected = true;
+                            isPushing = false;
                             return;
+                        }
                         string pullurl = "";
                         // The label text holds a 1-based student number, so the matching entry is
                         // PhoneList[i - 1]. For example, label "3" selects PhoneList[2]. int.Parse
