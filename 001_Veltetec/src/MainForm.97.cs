@@ -252,7 +252,9 @@ namespace Veltetec
         public void BlackScreen_Timer_oThread()
         {
             // No exit condition. The loop ends only through Thread.Abort or process exit, since
-            // IsBackground is set.
+            // IsBackground is set. Packets are built in a list of the loop's own, apart from the
+            // one the UI thread fills.
+            List<byte> mSendBuf = new List<byte>();
             while (true)
             {
                 mSendBuf.Clear();
