@@ -423,9 +423,9 @@ namespace Veltetec
             TimeSpan ts1 = new TimeSpan(DateTime1.Ticks);
             TimeSpan ts2 = new TimeSpan(DateTime2.Ticks);
             TimeSpan ts = ts1.Subtract(ts2).Duration();
-            // TimeSpan.Seconds is only the seconds component, 0 to 59, not the total; a gap of 90
-            // seconds yields 30, and whole minutes, hours and days are dropped.
-            dateDiff = int.Parse(ts.Seconds.ToString());
+            // TimeSpan.TotalSeconds is the whole gap, so a gap of 90 seconds yields 90; the
+            // fraction of a second is dropped.
+            dateDiff = (int)ts.TotalSeconds;
             return dateDiff;
         }
 
@@ -616,14 +616,14 @@ namespace Veltetec
             }
             AxKoDrawLib.AxKoDraw koWindow = wnds.KoWindows[wnds.SelectedWindowIndex];
             // Width and height may be negative when the selection was dragged up or left, so
-            // Math.Abs is used; X and Y are not adjusted in that case.
-            koWindow.KoCrop(capForm.RectSelected.X, capForm.RectSelected.Y, Math.Abs(capForm.RectSelected.Width), Math.Abs(capForm.RectSelected.Height));
+            // Math.Abs is used and X and Y are moved to the top-left corner in that case.
+            koWindow.KoCrop(Math.Min(capForm.RectSelected.X, capForm.RectSelected.X + capForm.RectSelected.Width), Math.Min(capForm.RectSelected.Y, capForm.RectSelected.Y + capForm.RectSelected.Height), Math.Abs(capForm.RectSelected.Width), Math.Abs(capForm.RectSelected.Height));
             koWindow.KoSaveFile(filePath, 0);
             koWindow.KoCanvasZoom(-1F, MAX_PULL_ADDR_NUM);
             olv.LoadDoc2ListView(filePath, IntPtr.Zero);
-            // This indexes by SelectedWindowIndex, while BtClip_Click_void looks up the path
-            // through the label index.
-            frame.CurFilePath[wnds.SelectedWindowIndex] = filePath;
+            // This indexes through the label index, as BtClip_Click_void does when it looks up
+            // the path.
+            frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())] = filePath;
             // The handler is removed after one use; BtClip_Click_void adds it again each time it
             // opens a form.
             capForm.OKClick -= new EventHandler(capForm_OKClick);
@@ -669,11 +669,11 @@ namespace Veltetec
             string fileName = null;
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
             string filter1 = "*.jpg|*.jpg|*.bmp|*.bmp|*.png|*.png";
-            saveFileDialog1.InitialDirectory = Path.GetExtension(frame.CurFilePath[wnds.SelectedWindowIndex]) == ".pdf" ? frame.PDFSavePath : frame.PictureSavePath;
+            saveFileDialog1.InitialDirectory = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]) == ".pdf" ? frame.PDFSavePath : frame.PictureSavePath;
             saveFileDialog1.Filter = filter1;
             // The filter list has three entries, so index 4 for PDFs is outside it.
-            saveFileDialog1.FilterIndex = Path.GetExtension(frame.CurFilePath[wnds.SelectedWindowIndex]) == ".pdf" ? 4 : 1;
-            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(frame.CurFilePath[wnds.SelectedWindowIndex]);
+            saveFileDialog1.FilterIndex = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]) == ".pdf" ? 4 : 1;
+            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]);
 
             DialogResult result = saveFileDialog1.ShowDialog();
             if (result == DialogResult.OK)
@@ -690,7 +690,7 @@ namespace Veltetec
                     fileName = Path.Combine(path, fileName);
                 }
 
-                wnds.KoWindows[wnds.SelectedWindowIndex].KoCrop2(capForm.RectSelected.X, capForm.RectSelected.Y, Math.Abs(capForm.RectSelected.Width), Math.Abs(capForm.RectSelected.Height), fileName);
+                wnds.KoWindows[wnds.SelectedWindowIndex].KoCrop2(Math.Min(capForm.RectSelected.X, capForm.RectSelected.X + capForm.RectSelected.Width), Math.Min(capForm.RectSelected.Y, capForm.RectSelected.Y + capForm.RectSelected.Height), Math.Abs(capForm.RectSelected.Width), Math.Abs(capForm.RectSelected.Height), fileName);
             }
             saveFileDialog1.Dispose();
             capForm.Close();
