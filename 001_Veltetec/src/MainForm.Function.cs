@@ -502,12 +502,12 @@ namespace Veltetec
 
         private void blackListform_btAddWhiteList_Click(object sender, EventArgs e)
         {
-            blackListform_BlackList_DoubleClick(blackListform.BlackList.Handle, null);
+            blackListform_BlackList_DoubleClick(blackListform.BlackList, null);
         }
 
         private void blackListform_btAddBlackList_Click(object sender, EventArgs e)
         {
-            blackListform_WhiteList_DoubleClick(blackListform.WhiteList.Handle, null);
+            blackListform_WhiteList_DoubleClick(blackListform.WhiteList, null);
         }
 
         /// <summary>
