@@ -490,6 +490,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc1_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output1.Count; i1++)
                     {
@@ -524,6 +526,7 @@ namespace Veltetec
                     // Clears the shared field so the next change event on any document can start a
                     // new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -605,6 +608,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc2_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output2.Count; i1++)
                     {
@@ -626,6 +631,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -694,6 +700,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc3_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output3.Count; i1++)
                     {
@@ -714,6 +722,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -780,6 +789,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc4_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output4.Count; i1++)
                     {
@@ -800,6 +811,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -866,6 +878,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc5_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output5.Count; i1++)
                     {
@@ -886,6 +900,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -953,6 +968,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc6_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output6.Count; i1++)
                     {
@@ -973,6 +990,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -1039,6 +1057,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (nListCount == this.pnDoc7_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (int i1 = 0; i1 < Measured_output7.Count; i1++)
                     {
@@ -1060,6 +1080,7 @@ namespace Veltetec
                     }
                     // Lets the next change event on any document start a new redraw thread.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
