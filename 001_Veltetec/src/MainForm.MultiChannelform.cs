@@ -94,7 +94,7 @@ namespace Veltetec
             // as it is.
             if (QDTMCList.Count < 2)
             {
-                ToPic2DispalyImage(QDTMCList[0].bmp);
+                if (QDTMCList.Count == 1) ToPic2DispalyImage(QDTMCList[0].bmp);
                 return;
             }
 
@@ -161,7 +161,7 @@ namespace Veltetec
             }
             if (QDTMCList.Count < 2)
             {
-                ToPic2DispalyImage(QDTMCList[0].bmp);
+                if (QDTMCList.Count == 1) ToPic2DispalyImage(QDTMCList[0].bmp);
                 return;
             }
           
@@ -284,7 +284,7 @@ namespace Veltetec
 
                 if (QDTMCList.Count < 2)
                 {
-                    ToPic2DispalyImage(QDTMCList[0].bmp);
+                    if (QDTMCList.Count == 1) ToPic2DispalyImage(QDTMCList[0].bmp);
                     return;
                 }
                 Mat mmt = MultiChannelWorking(QDTMCList);
@@ -331,6 +331,7 @@ namespace Veltetec
                 resultbmp = BrightnessP(bmp, Brightness_, x_offset, y_offset);
             }
 
+            if (!ReferenceEquals(resultbmp, bmp)) bmp.Dispose();
             bmp = null;
             return resultbmp;
         }
