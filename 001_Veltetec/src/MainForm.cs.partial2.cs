@@ -158,7 +158,7 @@ namespace Veltetec
 
                     // The selected window's label text must parse as an int. It is the index into
                     // frame.CurFilePath and frame.rotateDegree, and a non-numeric label throws and
-                    // ends up in the empty catch.
+                    // ends up in the catch below.
                     int CurView_id = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
                     // Unsaved drawing in the selected window: the answer to the prompt decides
                     // what happens. 0 and 3 leave it as is, 2 discards it and resets the path and
@@ -456,8 +456,11 @@ namespace Veltetec
                     DocfulldrawTool2BtDrag_Click(btDrag, null);
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    LogManager.GetLogger(typeof(MainForm)).Error("tabVideoScreen_SelectedIndexChanged", ex);
+                    tabVideoScreen.SelectedIndexChanged -= tabVideoScreen_SelectedIndexChanged;
+                    tabVideoScreen.SelectedIndexChanged += tabVideoScreen_SelectedIndexChanged;
                 }
          
         }
@@ -476,9 +479,8 @@ namespace Veltetec
 
         public static void RunCmd(string cmd, out string output)
         {
-            // The incoming command is normalized with a trailing "&exit", but it is then
-            // overwritten. The shell always runs only the cd into d:\nginx and then nginx.exe, and
-            // output is always "22".
+            // The incoming command is normalized with a trailing "&exit", so the shell ends after
+            // running it. output holds what the shell wrote to standard output.
             cmd = cmd.Trim().TrimEnd('&') + "&exit";
 
             using (Process p = new Process())
@@ -491,17 +493,13 @@ namespace Veltetec
                 p.StartInfo.CreateNoWindow = false;
                 p.Start();
 
-                cmd = @"cd d:\nginx";
                 p.StandardInput.WriteLine(cmd);
                 p.StandardInput.AutoFlush = true;
-                cmd = @"nginx.exe";
-                p.StandardInput.WriteLine(cmd);
-                p.StandardInput.AutoFlush = true;
-                output = "22";
+                p.StandardInput.Close();
+                output = p.StandardOutput.ReadToEnd();
 
-                // Blocks until the shell process exits. The shell is not told to exit and
-                // nginx.exe is started in the foreground, so this call can wait as long as the
-                // server keeps running.
+                // Blocks until the shell process exits, which it does after the command and the
+                // appended exit have run.
                 p.WaitForExit();
                 p.Close();
             }
