@@ -82,7 +82,8 @@ namespace Veltetec
                                 // can be closed at once. The copy is taken before KoSaveFile below
                                 // writes to the same path, so it holds the file as it was before
                                 // that save.
-                                etTagScrImage = new Bitmap(Image.FromStream(stream));
+                                if (Path.GetExtension(frame.CurFilePath[icurWndsIndex].ToLower()) != ".pdf")
+                                    etTagScrImage = new Bitmap(Image.FromStream(stream));
                                 stream.Close();
                                 stream = null;
                             }
@@ -116,7 +117,7 @@ namespace Veltetec
                         string fileName = saveFileDialog.FileName;
                         // The file is opened before the workbook is built. It is written only at
                         // the end, after every row has been filled.
-                        fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                        fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite);
                         // The dialog filter only offers .xlsx, so the XSSF branch is the one
                         // normally taken. The later XSSF casts rely on that.
                         if (fileName.IndexOf(".xlsx") > 0) // 2007版本
@@ -168,7 +169,7 @@ namespace Veltetec
                                 // The pre-save source image goes beside the exported one. The
                                 // MemoryStream buffer may be longer than the written data.
                                 System.IO.MemoryStream iMemoryStream = new System.IO.MemoryStream();
-                                etTagScrImage.Save(iMemoryStream, System.Drawing.Imaging.ImageFormat.Bmp);
+                                etTagScrImage.Save(iMemoryStream, System.Drawing.Imaging.ImageFormat.Jpeg);
                                 byte[] bytes1 = iMemoryStream.GetBuffer();
                                 iMemoryStream.Close();
                                 int pictureIdx1 = workbook.AddPicture(bytes1, PictureType.JPEG);
@@ -308,8 +309,8 @@ namespace Veltetec
                             sheet.GetRow(rowSpan).GetCell(0).SetCellValue(oLang.oReadLangFromIni("etTagForm", "Text_temp11"));
                             iRow_temps_row_5.CreateCell(1).CellStyle = iStyle_border_NumberSize12;
                             // With no tagged points the arrays are empty, and arrayMin throws. The
-                            // inner catch then ends the export silently, so no workbook is written
-                            // and nothing is opened.
+                            // inner catch then passes the error on to the outer catch, so no
+                            // workbook is written and nothing is opened.
                             sheet.GetRow(rowSpan).GetCell(1).SetCellValue(arrayMin(temps_x));
                             iRow_temps_row_5.CreateCell(2).CellStyle = iStyle_border_NumberSize12;
                             sheet.GetRow(rowSpan).GetCell(2).SetCellValue(arrayMin(temps_y));
@@ -411,6 +412,7 @@ namespace Veltetec
                         }
                         catch (Exception Ex)
                         {
+                            throw;
                         }
                         #endregion
 
@@ -418,8 +420,8 @@ namespace Veltetec
                 }
                 catch
                 {
-                    // Any failure outside the workbook block, including the dialog, capture or
-                    // file opening, ends up here as message 43.
+                    // Any failure, including the dialog, capture, file opening or the workbook
+                    // block, ends up here as message 43.
                     MsgFromIni2(43);
                 }
 
