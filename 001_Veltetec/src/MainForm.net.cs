@@ -138,9 +138,9 @@ namespace Veltetec
 
                     if (mTeacherStatus == TeacherStatus.Moniting)
                     {
-                        // When monitoring with no connected phones, this returns early without
-                        // enabling the controls again or sending any packets.
-                        if (PhoneList.Count == 0) return;
+                        // When monitoring with no connected phones, only the teacher URL is sent
+                        // to students.
+                        if (PhoneList.Count == 0) mTeacherAndStaduURL = mTeacherURL;
                         string curVideoInMinitingPhoneIp = "";
 
                         // The label text of the selected window is a 1-based student slot number,
