@@ -784,7 +784,7 @@ namespace Veltetec
             spEx3.CollapseStatus = CollapseStatus.Openning;
             spEx3.EnableDragSplitterLine = false;
 
-            // An open toolbar is closed. It is created again below only when the field is null.
+            // An open toolbar is closed. It is created again below when the field is null or disposed.
             if (fulltoolform != null)
             {
                 if (!fulltoolform.IsDisposed)
@@ -793,7 +793,7 @@ namespace Veltetec
                 }
             }
 
-            if (fulltoolform == null)
+            if (fulltoolform == null || fulltoolform.IsDisposed)
             {
                 fulltoolform = new FullToolForm();
                 FullToolFormInit();
