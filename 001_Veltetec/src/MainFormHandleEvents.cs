@@ -470,7 +470,7 @@ namespace Veltetec
             {
                 ckd.KoSetParam((int)EDrawArgument.argSetLineType, (int)EDrawArgument.argSetLineType, value);
                 ckd.KoSetParam((int)EDrawArgument.argSetCalcLineType, (int)EDrawArgument.argSetLineType, value);
-                ckd.KoSetParam((int)EDrawArgument.argSetArrowLineWidth, (int)EDrawArgument.argSetLineType, value);
+                ckd.KoSetParam((int)EDrawArgument.argSetArrowLineType, (int)EDrawArgument.argSetLineType, value);
                 ckd.KoSetParam((int)EDrawArgument.argSetRectLineType, (int)EDrawArgument.argSetLineType, value);
                 ckd.KoSetParam((int)EDrawArgument.argSetTextLineType, (int)EDrawArgument.argSetLineType, value);
                 ckd.KoSetParam((int)EDrawArgument.argSetCurveLineType, (int)EDrawArgument.argSetLineType, value);
@@ -484,7 +484,7 @@ namespace Veltetec
             //全局
             MultipleScreen.KoSetParam((int)EDrawArgument.argSetLineType, (int)EDrawArgument.argSetLineType, value);
             MultipleScreen.KoSetParam((int)EDrawArgument.argSetCalcLineType, (int)EDrawArgument.argSetLineType, value);
-            MultipleScreen.KoSetParam((int)EDrawArgument.argSetArrowLineWidth, (int)EDrawArgument.argSetLineType, value);
+            MultipleScreen.KoSetParam((int)EDrawArgument.argSetArrowLineType, (int)EDrawArgument.argSetLineType, value);
             MultipleScreen.KoSetParam((int)EDrawArgument.argSetRectLineType, (int)EDrawArgument.argSetLineType, value);
             MultipleScreen.KoSetParam((int)EDrawArgument.argSetTextLineType, (int)EDrawArgument.argSetLineType, value);
             MultipleScreen.KoSetParam((int)EDrawArgument.argSetCurveLineType, (int)EDrawArgument.argSetLineType, value);

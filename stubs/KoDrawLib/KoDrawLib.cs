@@ -10,7 +10,7 @@ namespace KoDrawLib
         argSetTextColor, argSetTextFont_WIDTH, argSetEditBoxFont, argSetEntryFont,
         argSetCalcLineType, argSetCalcLineWidth, argSetCalcAlphe, argSetCalcFontColor,
         argSetArrowLineWidth, argSetRectLineType, argSetRectLineWidth, argSetTextLineType, argSetTextLineWidth,
-        argSetCurveLineType, argSetCurveLineWidth
+        argSetCurveLineType, argSetCurveLineWidth, argSetArrowLineType
     }
 
     // The measuring types keep the numbers the program also passes as plain numbers (48 line, 49 rectangle ... 90) and reads back
