@@ -82,6 +82,7 @@ namespace Veltetec
 
             //- R=pan;G;B=tilt
             selectedCam.Aperture.Val = 368680;
+            Delay(200);
 
             // The white-balance R slider's range and value come from Pan.Val and the B slider's
             // from Tilt.Val; G gets no range or value here.
@@ -93,6 +94,7 @@ namespace Veltetec
 
             //-----RMax
             selectedCam.Aperture.Val = 409640;
+            Delay(200);
 
             VideoParmform.teWBR.Max = selectedCam.Pan.Val;
             VideoParmform.teWBB.Max = selectedCam.Tilt.Val;
@@ -100,6 +102,7 @@ namespace Veltetec
 
             //-----B
             selectedCam.Aperture.Val = 327720;
+            Delay(200);
 
             VideoParmform.teWBR.Value = selectedCam.Pan.Val;
             VideoParmform.teWBB.Value = selectedCam.Tilt.Val;
@@ -355,17 +358,17 @@ namespace Veltetec
                     Delay(VERTRES);
                     selectedCam.Aperture.Val = 494130;
                     Delay(VERTRES);
-                    // Gamma is written to the main settings panel's slider, not this dialog's. The
+                    // Gamma is written to this dialog's slider. The
                     // camera's Gamma property is assigned only when it differs from the value
                     // read.
                     int val2 = selectedCam.Pan.Val;
                     if (val2 != selectedCam.Gamma.Val)
                     {
-                        this.videoParam.TeGamma.Value = selectedCam.Gamma.Val = val2;
+                        VideoParmform.teGamma.Value = selectedCam.Gamma.Val = val2;
                     }
                     else
                     {
-                        this.videoParam.TeGamma.Value = val2;
+                        VideoParmform.teGamma.Value = val2;
                     }
                 }
 
