@@ -638,8 +638,9 @@ namespace Veltetec
             uint MemberIndex = 0;
 
             // 28 is the SP_DEVINFO_DATA size in the 32-bit layout: a 4-byte size, a 16-byte GUID
-            // and two 4-byte fields.
-            deviceInfo.cbSize = 28;
+            // and two 4-byte fields. The 64-bit layout has an 8-byte, 8-aligned last field, giving 32.
+            if (IntPtr.Size == 8) deviceInfo.cbSize = 32;
+            else deviceInfo.cbSize = 28;
             deviceInfo.DevInst = IntPtr.Zero;
             deviceInfo.ClassGuid = Guid.Empty;
             deviceInfo.Reserved = IntPtr.Zero;
