@@ -401,7 +401,9 @@ namespace Veltetec {
             // reaching zero on that later tick.
             if (csf.rdTotalNumber.Checked && AllPic <= 0) {
                 // 张数模式，拍完设定数量停止
-                StopContinueSnap();
+                try {
+                    this.BeginInvoke(new Action(StopContinueSnap));
+                } catch { }
                 return;
             }
             if (CurrentCountDown <= 0) {
@@ -409,7 +411,9 @@ namespace Veltetec {
                 // AllTime 10, it stops on tick 11 before taking that shot. AllTime 0 means no time
                 // limit.
                 if (csf.rdTotalTime.Checked && AllTime > 0 && ElapsedTime > AllTime) {
-                    StopContinueSnap();
+                    try {
+                        this.BeginInvoke(new Action(StopContinueSnap));
+                    } catch { }
                     return;
                 }
 
@@ -472,7 +476,9 @@ namespace Veltetec {
 
             // 检查是否达到总时长
             if (csf.rdTotalTime.Checked && AllTime > 0 && ElapsedTime > AllTime) {
-                StopContinueSnap();
+                try {
+                    this.BeginInvoke(new Action(StopContinueSnap));
+                } catch { }
                 return;
             }
 
@@ -574,12 +580,21 @@ namespace Veltetec {
             if (!isPaused) // 新开始或从停止状态启动
             {
                 // 从文本框读取设置值
-                PeriodSeconds = int.Parse(csf.txtPeriod.Text);
+                int period;
+                if (!int.TryParse(csf.txtPeriod.Text, out period))
+                    return;
+                PeriodSeconds = period;
                 if (csf.rdTotalNumber.Checked) {
-                    AllPic = int.Parse(csf.txtTotalNumber.Text);
+                    int number;
+                    if (!int.TryParse(csf.txtTotalNumber.Text, out number))
+                        return;
+                    AllPic = number;
                     AllTime = 0;
                 } else {
-                    AllTime = int.Parse(csf.txtTotalTime.Text);
+                    int seconds;
+                    if (!int.TryParse(csf.txtTotalTime.Text, out seconds))
+                        return;
+                    AllTime = seconds;
                     // In time mode AllPic is put back to the 999 marker, so the count-mode checks
                     // do not stop the series.
                     AllPic = 999;
@@ -588,6 +603,10 @@ namespace Veltetec {
                 csf.lbShotNumber.Text = "0";
                 CurrentCountDown = PeriodSeconds;
                 csf.lbCountDownTime.Text = CurrentCountDown.ToString();
+            } else {
+                int period;
+                if (int.TryParse(csf.txtPeriod.Text, out period))
+                    PeriodSeconds = period;
             }
             isRunning = true;
             isPaused = false;
@@ -615,9 +634,9 @@ namespace Veltetec {
             isPaused = true;
             csf.Timestart.Stop();
             csf.txtPeriod.Enabled = true;
-            csf.rdTotalNumber.Enabled = csf.rdTotalTime.Enabled = true;
-            csf.txtTotalTime.Enabled = csf.rdTotalTime.Checked;
-            csf.txtTotalNumber.Enabled = csf.rdTotalNumber.Checked;
+            csf.rdTotalNumber.Enabled = csf.rdTotalTime.Enabled = false;
+            csf.txtTotalTime.Enabled = false;
+            csf.txtTotalNumber.Enabled = false;
             csf.lbPeriod.ForeColor = csf.ForeColor;
             csf.btContinueSnapStart.Enabled = true;
             csf.btContinueSnapPause.Enabled = false;
