@@ -301,7 +301,7 @@ namespace Veltetec
             if (DarwToolSetform != null)if (!DarwToolSetform.IsDisposed){
                     DarwToolSetform.TopMost = true;
                     DarwToolSetform.Visible = true;
-                    DarwToolSetform.Show(this);
+                    DarwToolSetform.Activate();
                     return;
                 }
             DarwToolSetform = new DrawToolSetForm();
@@ -318,7 +318,7 @@ namespace Veltetec
             if (floatResultForm != null) if (!floatResultForm.IsDisposed){
                     floatResultForm.TopMost = true;
                     floatResultForm.Visible = true;
-                    floatResultForm.Show(this);
+                    floatResultForm.Activate();
                     return;
                 }
             floatResultForm = new FloatResultForm();
