@@ -27,13 +27,18 @@ namespace Veltetec {
             // The reply arrives as a boxed byte array. It is copied into unmanaged memory and
             // marshalled into VIDEO_IN_SENSOR_S, so every field not changed below keeps the value
             // the camera just reported.
-            byte[] data =(byte[] ) obj;
+            byte[] data = obj as byte[];
+            if (data == null || (Int32)paramSize < Marshal.SizeOf(typeof(HHSDK.VIDEO_IN_SENSOR_S)) || data.Length < (Int32)paramSize) { return false; }
             IntPtr BufPtr = Marshal.AllocHGlobal((Int32)paramSize);
-            // Copies paramSize bytes, so the returned array must be at least that long or
-            // Marshal.Copy throws.
-            Marshal.Copy(data, 0, BufPtr, (Int32)paramSize);
-            param = (HHSDK.VIDEO_IN_SENSOR_S)Marshal.PtrToStructure(BufPtr, typeof(HHSDK.VIDEO_IN_SENSOR_S));
-            Marshal.FreeHGlobal(BufPtr);
+            try {
+                // Copies paramSize bytes, so the returned array must be at least that long or
+                // Marshal.Copy throws.
+                Marshal.Copy(data, 0, BufPtr, (Int32)paramSize);
+                param = (HHSDK.VIDEO_IN_SENSOR_S)Marshal.PtrToStructure(BufPtr, typeof(HHSDK.VIDEO_IN_SENSOR_S));
+            }
+            finally {
+                Marshal.FreeHGlobal(BufPtr);
+            }
             BufPtr = IntPtr.Zero;
             obj = null;
             // The flags tell the camera which fields to apply. Exposure time and manual white
