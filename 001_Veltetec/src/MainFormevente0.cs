@@ -635,7 +635,7 @@ namespace Veltetec
 					var pusher0 = this.UsbCamera_Pusher_[0];
 					// The stream size follows the preview aspect: 16:9 streams at 1920x1080, and
 					// anything else at 1280x960.
-					bool is16Ratio9 = Is16Ratio9(this.cbPreRes.SelectedItem.ToString());
+					bool is16Ratio9 = this.cbPreRes.SelectedItem != null && Is16Ratio9(this.cbPreRes.SelectedItem.ToString());
 					if (is16Ratio9)
 					{
 						destWidth = 1920;
