@@ -277,25 +277,28 @@ namespace Veltetec.Motor
 
             try
             {
+                Action<byte[]> previousCallback = null;
                 lock (_lockCallback)
                 {
-                    _currentCallback = callback;
-
                     // 如果存在回调函数，启动超时处理
                     if (callback != null)
                     {
+                        previousCallback = _currentCallback;
+                        _currentCallback = callback;
+
                         // The handler is attached only for commands that expect a reply; write
                         // commands send and return without listening.
+                        _serialPort.DataReceived -= OnDataReceived;
                         _serialPort.DataReceived += OnDataReceived;
 
-                        Action timeoutAction = () =>
-                        {
-                            callback?.Invoke(null);
-                        };
+                        _timeoutTimer?.Dispose();
                         // 创建超时定时器，1秒后触发超时处理
-                        _timeoutTimer = new Timer(OnTimeout, timeoutAction, 1000, Timeout.Infinite);
+                        _timeoutTimer = new Timer(OnTimeout, callback, 1000, Timeout.Infinite);
                     }
                 }
+
+                // A query still waiting when a newer one starts is completed with no data.
+                previousCallback?.Invoke(null);
 
                 // 清空串口接收缓冲区，确保读取命令时不受残留数据影响
                 if (_serialPort.BytesToRead > 0)
@@ -366,17 +369,20 @@ namespace Veltetec.Motor
             }
             catch (Exception)
             {
-                // On a read error the pending callback is dropped without being invoked; the
-                // awaiting task is then completed only by the timeout action, which holds its own
-                // reference to the callback.
+                // On a read error the pending callback is taken and called with null, so the
+                // awaiting task completes with default(T).
+                Action<byte[]> failedCallback = null;
                 lock (_lockCallback)
                 {
                     // 清除回调，表示接收失败
+                    failedCallback = _currentCallback;
                     _currentCallback = null;
                     _serialPort.DataReceived -= OnDataReceived;
                     _timeoutTimer?.Dispose();
                     _timeoutTimer = null;
                 }
+
+                failedCallback?.Invoke(null);
             }
         }
 
@@ -385,25 +391,24 @@ namespace Veltetec.Motor
         /// </summary>
         private void OnTimeout(object state)
         {
-            // The timeout action calls the callback with null before the shared state is cleared,
-            // which completes the waiting task with default(T).
-            if (state is Action action)
-            {
-                action?.Invoke();
-            }
+            // The timer's callback is taken under the lock and then called with null, which
+            // completes the waiting task with default(T).
+            Action<byte[]> callback = state as Action<byte[]>;
 
             lock (_lockCallback)
             {
-                // The check skips cleanup when a reply already cleared the callback and disposed
-                // the timer.
-                if (_currentCallback != null)
-                {
-                    _currentCallback = null;
-                    _serialPort.DataReceived -= OnDataReceived;
-                    _timeoutTimer?.Dispose();
-                    _timeoutTimer = null;
-                }
+                // The check skips cleanup when a reply, an error or a newer query already took
+                // the callback.
+                if (callback == null || _currentCallback != callback)
+                    return;
+
+                _currentCallback = null;
+                _serialPort.DataReceived -= OnDataReceived;
+                _timeoutTimer?.Dispose();
+                _timeoutTimer = null;
             }
+
+            callback(null);
         }
 
         /// <summary>
@@ -437,18 +442,18 @@ namespace Veltetec.Motor
                     // A null payload comes from the timeout action, so a reply that never arrives
                     // yields default(T), which is null for the light and config classes.
                     if (data == null || data.Length == 0)
-                        tcs.SetResult(default(T));
+                        tcs.TrySetResult(default(T));
                     else
                     {
                         var result = deserializeFunc(data);
-                        tcs.SetResult(result);
+                        tcs.TrySetResult(result);
                     }
                 }
                 catch (Exception)
                 {
                     // Parser exceptions are swallowed and reported as default(T), so callers
                     // cannot tell a malformed reply from a timeout.
-                    tcs.SetResult(default(T));
+                    tcs.TrySetResult(default(T));
                 }
             }
         }
