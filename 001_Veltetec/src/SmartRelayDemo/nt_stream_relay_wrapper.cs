@@ -120,7 +120,7 @@ namespace SmartRelayDemo
                 return false;
             }
             event_call_back_ = new NT.SP_SDKEventCallBack(EventCallBack);
-            NT.NTSmartPlayerSDK.NT_SP_SetEventCallBack(pull_handle_, (IntPtr)0, event_call_back_);
+            NT.NTSmartPlayerSDK.NT_SP_SetEventCallBack(player_handle, (IntPtr)0, event_call_back_);
             NT.NTSmartPlayerSDK.NT_SP_SetBuffer(player_handle, 200);//caching 200ms
             NT.NTSmartPlayerSDK.NT_SP_SetFastStartup(player_handle, 1);//quick start
             NT.NTSmartPlayerSDK.NT_SP_SetRTSPTcpMode(player_handle, is_rtsp_tcp_mode ? 1 : 0);
@@ -837,23 +837,28 @@ namespace SmartRelayDemo
             {
                 Bitmap myimage = (Bitmap)Image.FromFile(@"C:\Users\Public\Documents\a1.bmp");
                 Rectangle rectangle = new Rectangle(0, 0, myimage.Width, myimage.Height);
-                System.Drawing.Imaging.BitmapData bitmapData = myimage.LockBits(rectangle, System.Drawing.Imaging.ImageLockMode.ReadWrite, myimage.PixelFormat);
+                System.Drawing.Imaging.BitmapData bitmapData = myimage.LockBits(rectangle, System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 IntPtr ptr = bitmapData.Scan0;
-                int bytes = myimage.Width * myimage.Height * 4;
+                int bytes = bitmapData.Stride * myimage.Height;
                 byte[] rgb32Bytes = new byte[bytes];
                 Marshal.Copy(ptr, rgb32Bytes, 0, bytes);
+                int image_width = myimage.Width;
+                int image_height = myimage.Height;
+                int image_stride = bitmapData.Stride;
+                myimage.UnlockBits(bitmapData);
+                myimage.Dispose();
 
                 NT.NT_PB_Image cImage = new NT.NT_PB_Image();
                 cImage.cb_size_ = (uint)Marshal.SizeOf(cImage);
                 cImage.format_ = (int)NT.NT_PB_Video_PlusFormat.NT_PB_VIDEO_PLUS_FORMAT_RGBA;
-                cImage.width_ = 1920;
-                cImage.height_ = 1080;
+                cImage.width_ = image_width;
+                cImage.height_ = image_height;
                 cImage.stride_ = new int[16];
-                cImage.stride_[0] = 7680;
+                cImage.stride_[0] = image_stride;
                 cImage.plane_ = new IntPtr[16];
                 cImage.plane_[0] = BytesToIntPtr(rgb32Bytes);
                 cImage.plane_size_ = new int[16];
-                cImage.plane_size_[0] = 8294400;
+                cImage.plane_size_[0] = bytes;
 
                 try
                 {
