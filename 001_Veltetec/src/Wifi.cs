@@ -235,8 +235,8 @@ namespace Veltetec
 
         #region 私有的方法
         /// <summary>
-        /// A failed manager creation is shown in a message box and not rethrown, so the config is
-        /// still built after it with whatever manager there is.
+        /// A failed manager creation or path lookup is shown in a message box and then rethrown,
+        /// so the config is never built with a missing or misdirected manager.
         /// </summary>
         private void InitConfig()
         {
@@ -250,6 +250,7 @@ namespace Veltetec
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.ToString());
+                throw;
             }
             mConfig = new ConfigWifi(mConfigManager);
             ReadSectionWifi();
