@@ -142,7 +142,7 @@ namespace Veltetec
                 {
                     return true;
                 }
-                return true;
+                return false;
             }
             set
             {
