@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
@@ -23,7 +24,8 @@ namespace 格式转换
             // The pixel format is forced here, so any source format comes back as 24-bit data.
             BitmapData bmpData = bmp.LockBits(rc24, ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
             byte[] data = new byte[3 * w * h];
-            Marshal.Copy(bmpData.Scan0, data, 0, 3 * w * h);
+            for (int row = 0; row < h; row++)
+                Marshal.Copy(IntPtr.Add(bmpData.Scan0, row * bmpData.Stride), data, row * 3 * w, 3 * w);
             // The bits must be unlocked before returning, or later LockBits calls on the same
             // bitmap will throw.
             bmp.UnlockBits(bmpData);
@@ -35,7 +37,8 @@ namespace 格式转换
             if (data == null || !(data.Length==(3 * w * h))) return null;
             Bitmap bmp = new Bitmap(w, h);
             BitmapData bmpData = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
-            Marshal.Copy(data, 0, bmpData.Scan0, 3 * w * h);
+            for (int row = 0; row < h; row++)
+                Marshal.Copy(data, row * 3 * w, IntPtr.Add(bmpData.Scan0, row * bmpData.Stride), 3 * w);
             bmp.UnlockBits(bmpData);
             return bmp;
         }
