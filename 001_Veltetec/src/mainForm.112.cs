@@ -539,8 +539,8 @@ namespace Veltetec {
         }
 
         private void videoSourcePlayer_NewFrame(object sender, ref System.Drawing.Bitmap image) {
-            // Only the reference to the latest frame is kept; the bitmap is not copied.
-            WifiCamera_Shanshotimage = image;
+            // A copy of the latest frame is kept, since the player disposes its own bitmap.
+            WifiCamera_Shanshotimage = (System.Drawing.Bitmap)image.Clone();
         }
 
         private void CloseWiFiCameraVideoSource() {
