@@ -221,18 +221,18 @@ namespace Veltetec
                         {
                             #region 取消
                             // Unchecked items are removed from the stored mute list. The file is
-                            // read and rewritten with code page 936.
+                            // read and rewritten as UTF-8.
                             string txtpath = AppSetZentatoId.Variables.NoMsgLsitFilePath + @"\NoMsgList.txt";
 
                             if (File.Exists(txtpath.Trim()))
                             {
-                                List<String> UnList_str = new List<string>(File.ReadAllLines(txtpath.Trim(), Encoding.GetEncoding(936)));
+                                List<String> UnList_str = new List<string>(File.ReadAllLines(txtpath.Trim(), Encoding.UTF8));
                                 for (int i2 = 0; i2 < UnList_str.Count; i2++)
                                 {
                                     if (UnList_str[i2].ToString() == sdut_HuDongform.listBoxCompute.Items[i3].ToString())
                                         UnList_str.RemoveAt(i2);
                                 }
-                                File.WriteAllLines(txtpath.Trim(), UnList_str.ToArray(), Encoding.GetEncoding(936));
+                                File.WriteAllLines(txtpath.Trim(), UnList_str.ToArray(), Encoding.UTF8);
                                  Delay(MAX_PULL_ADDR_NUM);
                             }
                            
@@ -319,7 +319,7 @@ namespace Veltetec
             w.Dispose();
 
             Boolean is_add = false;
-            foreach (String s in File.ReadAllLines(txtpath.ToString(), Encoding.Default))
+            foreach (String s in File.ReadAllLines(txtpath.ToString(), Encoding.UTF8))
             {
                 // A name already in the file is not appended again, so the list holds at most one
                 // line per item text.
@@ -387,6 +387,8 @@ namespace Veltetec
                     DelaySeconds(1);
                     // Locks are taken in this order: PhoneList, then listBoxCompute. The click
                     // handlers lock only PhoneList.
+                    sdut_HuDongform.Invoke((MethodInvoker)delegate
+                    {
                     lock (PhoneList)
                     {
                         lock (sdut_HuDongform.listBoxCompute)
@@ -430,6 +432,7 @@ namespace Veltetec
                             }
                         }
                     }
+                    });
                 }
             }
             catch (Exception ex3)
@@ -776,6 +779,13 @@ namespace Veltetec
                         {
                             // A match in mIPCamApc trades places with the current
                             // mTeacherIPCam[0], so the previous first camera moves into mIPCamApc.
+                            if (mTeacherIPCam.Count == 0)
+                            {
+                                mTeacherIPCam.Add(mIPCamApc[i]);
+                                mIPCamApc.RemoveAt(i);
+                                isok = true;
+                                break;
+                            }
                             IPCam sirMyDear = mTeacherIPCam[0];
                             mTeacherIPCam[0] = mIPCamApc[i];
                             mIPCamApc[i] = sirMyDear;
