@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows;
 using System.Threading;
+using System.Runtime.InteropServices;
 
 namespace oPhotoAlbum2
 {
@@ -14,6 +15,9 @@ namespace oPhotoAlbum2
     {
         private int rcWidth;
         private int rcHeight;
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Constructor
@@ -51,6 +55,9 @@ namespace oPhotoAlbum2
                         stmFile = new FileStream(strFilePath, FileMode.Open, FileAccess.Read);
                         if (stmFile.Length != 0)
                             break;
+                        stmFile.Dispose();
+                        stmFile = null;
+                        Thread.Sleep(500);
                     }
                     catch
                     {
@@ -126,12 +133,13 @@ namespace oPhotoAlbum2
             }
 
             // The result goes through an HBITMAP with white as background, and that handle is
-            // never freed here.
+            // freed once the image has been copied from it.
             IntPtr nativeBitmap = objBitmap.GetHbitmap(color);
             objBitmap.Dispose();
 
             // Picture Box에 표시될 rcWidth*rcHeight 이미지
             Image image_self = System.Drawing.Image.FromHbitmap(nativeBitmap);
+            DeleteObject(nativeBitmap);
             return image_self;
         }
     }
