@@ -131,7 +131,7 @@ public class FocusMarker : UserControl
     private static Rectangle GetMarkerArea(Point point, Size area)
     {
         // Cell size is a float and the indices are truncated. Width 200 gives 12.5, so X = 30
-        // falls in cell 2. The rectangle uses the truncated size: left 2×12 = 24, width 12.
+        // falls in cell 2. The rectangle spans the cell's real edges, truncated: left 25, width 12.
         float cellWidth = area.Width / 16.0f;
         float cellHeight = area.Height / 16.0f;
 
@@ -140,7 +140,7 @@ public class FocusMarker : UserControl
 
         // マーカー表示位置のRECtを求める
         Rectangle rectangle
-        = new System.Drawing.Rectangle(markerX * (int)cellWidth, markerY * (int)cellHeight, (int)(cellWidth), (int)(cellHeight));
+        = System.Drawing.Rectangle.FromLTRB((int)(markerX * cellWidth), (int)(markerY * cellHeight), (int)((markerX + 1) * cellWidth), (int)((markerY + 1) * cellHeight));
         return rectangle;
     }
 
