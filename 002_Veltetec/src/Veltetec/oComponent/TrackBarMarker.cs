@@ -37,7 +37,6 @@ namespace Veltetec.oComponent
         private void TrackBarMarker_EnabledChanged(object sender, EventArgs e)
         {
             // При переключении Enabled/Disabled меняем цвет маркера автоматически
-            _markerColor = this.Enabled ? Color.Red : Color.FromArgb(255, 188, 188, 188);
             Invalidate(); // Перерисовываем контрол
         }
 
@@ -68,7 +67,7 @@ namespace Veltetec.oComponent
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
 
-            using (SolidBrush brush = new SolidBrush(_markerColor))
+            using (SolidBrush brush = new SolidBrush(this.Enabled ? _markerColor : Color.FromArgb(255, 188, 188, 188)))
             {
                 // Стрелка указывающая на TrackBar
                 // Форма: прямоугольный хвост + треугольное острие
