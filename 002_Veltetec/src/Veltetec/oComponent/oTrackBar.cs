@@ -185,6 +185,7 @@ namespace Veltetec.oComponent
             }
             set
             {
+                base.BackColor = value;
                 this.Invalidate();
             }
         }
