@@ -16,8 +16,9 @@ namespace oEdof.Helper
     /// unmanaged buffers owned by this instance. A result stays valid only until a later Convert
     /// call reuses that buffer.
     /// </summary>
-    public sealed unsafe class FFCHelper
+    public sealed unsafe class FFCHelper : IDisposable
     {
+        private bool _disposed;
         private nint _convertedFrameBufferPtr;
         private readonly Size _destinationSize;
         private readonly SwsContext* _pConvertContext;
@@ -218,7 +219,7 @@ namespace oEdof.Helper
         }
         private class Win32
         {
-            [System.Runtime.InteropServices.DllImport("kernel32.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+            [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", CallingConvention = System.Runtime.InteropServices.CallingConvention.Winapi)]
             public static extern void CopyMemory(IntPtr destination, IntPtr source, UIntPtr length);
 
             /// <summary>
@@ -246,6 +247,37 @@ namespace oEdof.Helper
         public AVFrame Convert2(AVFrame sourceFrame)
         {
             return mBgr24Frame;
+        }
+
+        public void Dispose()
+        {
+            ReleaseUnmanaged();
+            GC.SuppressFinalize(this);
+        }
+
+        ~FFCHelper()
+        {
+            ReleaseUnmanaged();
+        }
+
+        private void ReleaseUnmanaged()
+        {
+            if (_disposed) return;
+            _disposed = true;
+            if (_pConvertContext != null) ffmpeg.sws_freeContext(_pConvertContext);
+            if (_convertedFrameBufferPtr != IntPtr.Zero)
+            {
+                Marshal.FreeHGlobal(_convertedFrameBufferPtr);
+                _convertedFrameBufferPtr = IntPtr.Zero;
+            }
+            for (int i = 0; i < mYUVPtr.Length; i++)
+            {
+                if (mYUVPtr[i] != IntPtr.Zero) { Marshal.FreeHGlobal(mYUVPtr[i]); mYUVPtr[i] = IntPtr.Zero; }
+            }
+            for (int i = 0; i < mBGRPtr.Length; i++)
+            {
+                if (mBGRPtr[i] != IntPtr.Zero) { Marshal.FreeHGlobal(mBGRPtr[i]); mBGRPtr[i] = IntPtr.Zero; }
+            }
         }
     }
 }
