@@ -23,8 +23,8 @@ namespace oEdof.Helper
         private readonly AVFrame* _receivedFrame;
         private readonly int _streamIndex;
         /// <summary>
-        /// Static and shared with FFCHelper. The value "mjpeg" selects the path whose errors
-        /// propagate.
+        /// Static and shared with FFCHelper. The value "mjpeg" selects the decode path; on both
+        /// paths read, send and receive errors propagate to the caller.
         /// </summary>
         public static string decode_format;
         public static AVCodecContext* temCodecContext;
@@ -180,8 +180,8 @@ namespace oEdof.Helper
 
                     return true;
                 }
-                // Outside the mjpeg path, read, send and receive exceptions are caught, and the
-                // method still returns true.
+                // Outside the mjpeg path, read, send and receive exceptions propagate to the
+                // caller as well.
                 ffmpeg.av_frame_unref(_pFrame);
                 ffmpeg.av_frame_unref(_receivedFrame);
 
@@ -205,6 +205,7 @@ namespace oEdof.Helper
                     }
                     catch(Exception ex)
                     {
+                        throw;
                     }
                     finally
                     {
@@ -219,6 +220,7 @@ namespace oEdof.Helper
             catch (Exception ex)
             {
                 Console.WriteLine();
+                throw;
             }
 
             if (_pCodecContext->hw_device_ctx != null)
