@@ -91,6 +91,7 @@ namespace oEdof.Helper
             {
                 string log = "发送MCU指令异常：" + ex.Message + ex.StackTrace;
                 Console.WriteLine("{0} {1}", DateTime.Now.ToString("HH:mm:ss.fff"), log);
+                isConnected = false;
             }
         }
 
