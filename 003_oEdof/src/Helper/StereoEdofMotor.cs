@@ -341,13 +341,13 @@ namespace oEdof.Helper
         public void MoveToOriginFromCurrentPos(SelectedMotorEnum selectedMotorEnum)
         {
             byte[] datas = null;
-            PackCommand(ref datas, SelectedMotorEnum.SelectedLeft, CommandType.MoveToTargetPos, (UInt16)motorStatusInfos.motorOriginPos);
+            PackCommand(ref datas, selectedMotorEnum, CommandType.MoveToTargetPos, (UInt16)motorStatusInfos.motorOriginPos);
             sendDatasQueue.Enqueue(datas);
         }
         public void MoveToTargetPos(bool beforeReset, UInt16 targetPos)
         {
             byte[] datas = null;
-            var commandType = beforeReset ? CommandType.MoveToOriginPosBeforeReset : CommandType.MoveToTargetPos;
+            var commandType = beforeReset ? CommandType.MoveToTargetPosBeforeReset : CommandType.MoveToTargetPos;
 
             PackCommand(ref datas, SelectedMotorEnum.SelectedLeft, commandType, targetPos);
             sendDatasQueue.Enqueue(datas);
@@ -355,7 +355,7 @@ namespace oEdof.Helper
         public void MoveToTargetPos(bool isLeft, bool beforeReset, UInt16 targetPos)
         {
             byte[] datas = null;
-            var commandType = beforeReset ? CommandType.MoveToOriginPosBeforeReset : CommandType.MoveToTargetPos;
+            var commandType = beforeReset ? CommandType.MoveToTargetPosBeforeReset : CommandType.MoveToTargetPos;
             var selectedMotorEnum = isLeft ? SelectedMotorEnum.SelectedLeft : SelectedMotorEnum.SelectedRight;
 
             PackCommand(ref datas, selectedMotorEnum, commandType, targetPos);
