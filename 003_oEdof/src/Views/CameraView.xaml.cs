@@ -310,6 +310,13 @@ namespace oEdof.Views
                 return;
             }
 
+            if (string.IsNullOrEmpty(FilePath))
+            {
+                await MahApps.Metro.Controls.Dialogs.DialogManager.ShowMessageAsync((MahApps.Metro.Controls.MetroWindow)Application.Current.MainWindow, "", "没有找到录屏路径");
+                TgBtn_Record.IsChecked = false;
+                return;
+            }
+
             string str2 = Path.Combine(FilePath, FileName);
             // The output folder is created on demand. This matters most for the per-day subfolder.
             if (!Directory.Exists(FilePath))
