@@ -1177,10 +1177,10 @@ namespace velvivio.Views
             {
                 var imgStartX = 0.5 * (this.Stitch_Grid.ActualWidth - this.Image_Stitch.ActualWidth);
                 var imgStartY = 0.5 * (this.Stitch_Grid.ActualHeight - this.Image_Stitch.ActualHeight);
-                cropRect.X = (this.CropAera.Margin.Left - imgStartX) / this.Image_Stitch.ActualWidth;
-                cropRect.Y = (this.CropAera.Margin.Top - imgStartY) / this.Image_Stitch.ActualHeight;
-                cropRect.Width = this.CropAera.Width / this.Image_Stitch.ActualWidth;
-                cropRect.Height = this.CropAera.Height / this.Image_Stitch.ActualHeight;
+                cropRect.X = (this.CropAera.Margin.Left - imgStartX - this.StitchImageTransform.X) / (this.Image_Stitch.ActualWidth * this.StitchImageScaleform.ScaleX);
+                cropRect.Y = (this.CropAera.Margin.Top - imgStartY - this.StitchImageTransform.Y) / (this.Image_Stitch.ActualHeight * this.StitchImageScaleform.ScaleY);
+                cropRect.Width = this.CropAera.Width / (this.Image_Stitch.ActualWidth * this.StitchImageScaleform.ScaleX);
+                cropRect.Height = this.CropAera.Height / (this.Image_Stitch.ActualHeight * this.StitchImageScaleform.ScaleY);
             }
 
             this.VM.SavePhoto(cropRect);
