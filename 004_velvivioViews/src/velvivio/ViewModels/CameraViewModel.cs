@@ -266,6 +266,7 @@ namespace velvivio.ViewModels
                 SelCamera.IsStartup = true;
                 // Cleared so a loop started after Play does not exit at once.
                 IsCloseStitch = false;
+                IsSwitchResolutionClicked = false;
                 SelCamera.Decoding();
             }
         }
@@ -758,7 +759,15 @@ namespace velvivio.ViewModels
                             IntPtr resultMatPtr = IntPtr.Zero;
 
                             stitch_mrak = false;
-                            stitch_mrak = DoImageStitch(stitch_tool, bitmapMat.CvPtr, ref resultMatPtr, Marshal.UnsafeAddrOfPinnedArrayElement(err_str_buf, 0), err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
+                            GCHandle errHandle = GCHandle.Alloc(err_str_buf, GCHandleType.Pinned);
+                            try
+                            {
+                                stitch_mrak = DoImageStitch(stitch_tool, bitmapMat.CvPtr, ref resultMatPtr, errHandle.AddrOfPinnedObject(), err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
+                            }
+                            finally
+                            {
+                                errHandle.Free();
+                            }
                             int draw_rect_x = 0, draw_rect_y=0, draw_rect_width = 0, draw_rect_height=0;
                             // The draw rect is read after every call, whether or not the stitch
                             // succeeded.
@@ -821,6 +830,10 @@ namespace velvivio.ViewModels
                                 UpdateRealTimeRectForDisplay(currentBitmap.Width, currentBitmap.Height, ref _stitchImage, ref display_stitch_img, ref realtime_draw_rect);
                             }
                             UpdateStitchImgToUI(ref display_stitch_img);
+                            if (!ReferenceEquals(display_stitch_img, bitmapMat))
+                            {
+                                display_stitch_img.Dispose();
+                            }
                             display_stitch_img = null;
                         }
 
@@ -1039,6 +1052,7 @@ namespace velvivio.ViewModels
                 StitchImageSource = new WriteableBitmap(bitmap.Width, bitmap.Height, 0, 0, System.Windows.Media.PixelFormats.Bgr24, null);
                 WriteableBitmapHelper.BitmapCopyToWriteableBitmap(bitmap, StitchImageSource, new Rectangle(0,0,bitmap.Width,bitmap.Height),0,0,System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             });
+            bitmap.Dispose();
         }
 
         #region 其他方法
