@@ -23,10 +23,10 @@ namespace Veltetec
             Delay(30);
             var ee = sender as TrackEditBarEx;
             EDrawArgument argument = KodarwParam;
-            EDrawArgument haha = EDrawArgument.argSetCalcLineWidth;
-            // In back-colour mode the slider drives alpha, so the alpha argument is sent with
-            // argSetBackColor as its second value; otherwise KodarwParam is sent with the
-            // line-width argument.
+            EDrawArgument haha = EDrawArgument.argSetCalcAlphe;
+            // The slider drives alpha. In back-colour mode the alpha argument is sent with
+            // argSetBackColor as its second value; otherwise KodarwParam is sent with the alpha
+            // argument.
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
@@ -47,7 +47,7 @@ namespace Veltetec
 
 
             argument = KodarwParam;
-            haha = EDrawArgument.argSetCalcLineWidth;
+            haha = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
@@ -60,10 +60,10 @@ namespace Veltetec
             MultipleScreen.KoSetSelectedEntityParam(53, (int)value, 0);
 
 
-            // This pass uses argSetLineWidth and argSetAlpha rather than the Calc variants, so
-            // both parameter sets receive the slider value.
+            // This pass uses argSetAlpha rather than the Calc variant, so both parameter sets
+            // receive the slider value.
             argument = KodarwParam;
-            haha = EDrawArgument.argSetLineWidth;
+            haha = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetAlpha;
@@ -86,7 +86,7 @@ namespace Veltetec
             }
 
             argument = KodarwParam;
-            haha = EDrawArgument.argSetLineWidth;
+            haha = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetAlpha;
@@ -108,7 +108,7 @@ namespace Veltetec
         private void DocmeasuresetTeLineParent_ValueChaned(object sender, EventArgs e)
         {
             EDrawArgument argument = KodarwParam;
-            EDrawArgument haha = EDrawArgument.argSetCalcLineWidth;
+            EDrawArgument haha = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
