@@ -193,6 +193,8 @@ namespace Veltetec
                 // stays at 5 through the second, one rebuild follows the second wait.
                 if(i == pnDoc8_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     // The box is rebuilt from scratch, so afterwards it shows only panel 8's rows.
                     tbResult.Text = "";
                     for (i = 0; i < Measured_output8.Count; i++)
@@ -222,6 +224,7 @@ namespace Veltetec
                     // Clearing the field lets a later event start a new wait thread. While it
                     // stays set, the handlers of panels 7 to 9 start none.
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
@@ -300,6 +303,8 @@ namespace Veltetec
                 DelaySeconds(1);
                 if (i == pnDoc9_count)
                 {
+                    tbResult.Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     tbResult.Text = "";
                     for (i = 0; i < Measured_output9.Count; i++)
                     {
@@ -319,6 +324,7 @@ namespace Veltetec
                         }
                     }
                     OnCalcEntityChanged_count_oThread = null;
+                    });
                     break;
                 }
             }
