@@ -51,9 +51,9 @@ namespace Veltetec
                         if (s.Length >= 2)
                         {
                             // The buffer is cleared before appending, so the caller sees only the
-                            // newly read value and not old text.
+                            // newly read value and not old text; a CRLF reply's '\r' is dropped.
                             ColorToBlack.Length = 0;
-                            ColorToBlack.Append(s[1].ToString());
+                            ColorToBlack.Append(s[1].ToString().TrimEnd('\r'));
                         }
                         else
                         {
