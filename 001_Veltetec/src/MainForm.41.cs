@@ -719,7 +719,8 @@ namespace Veltetec
 
                 mOnvifLib.GetServerConfig(mServerHandle, (uint)HHSDK.HH_SDK_RX_TX_CMD_IDX_E.RCO_VIDEO_IN_REGISTERR_PARAM, ref dataLen, ref receiveLen, out receiveData);
 
-                byte[] structBytes = (byte[])receiveData;
+                byte[] structBytes = receiveData as byte[];
+                if (structBytes == null || (int)dataLen < Marshal.SizeOf(typeof(HHSDK.VIDEO_IN_SENSOR_S)) || structBytes.Length < (int)dataLen) { return; }
                 IntPtr serverConfig = Marshal.AllocHGlobal((int)dataLen);
 
                 Marshal.Copy(structBytes, 0, serverConfig, (int)dataLen);
