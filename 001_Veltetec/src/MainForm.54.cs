@@ -442,7 +442,7 @@ namespace Veltetec
                                 using (BinaryReader br = new BinaryReader(source))
                                 {
                                     buffer = br.ReadBytes(Convert.ToInt32(source.Length));//读取文件
-                                    Write(buffer, request);
+                                    request.Response.OutputStream.Write(buffer, 0, buffer.Length);
                                 }
                             }
                         }
@@ -486,7 +486,7 @@ namespace Veltetec
                                 using (BinaryReader br = new BinaryReader(source))
                                 {
                                     buffer = br.ReadBytes(Convert.ToInt32(source.Length));//读取文件
-                                    Write(buffer, request);
+                                    request.Response.OutputStream.Write(buffer, 0, buffer.Length);
                                 }
                             }
                             Console.WriteLine("---------------------------------------------------------------");
@@ -531,7 +531,7 @@ namespace Veltetec
                                 using (BinaryReader br = new BinaryReader(source))
                                 {
                                     buffer = br.ReadBytes(Convert.ToInt32(source.Length));//读取文件
-                                    Write(buffer, request);
+                                    request.Response.OutputStream.Write(buffer, 0, buffer.Length);
                                 }
                             }
                         }
