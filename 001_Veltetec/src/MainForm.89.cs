@@ -436,7 +436,7 @@ namespace Veltetec {
             if(RecordoThread!=null)RecordoThread.Abort();
             lbRecordTime.Visible=false;
             showTime.Elapsed-=showTime_Elapsed;
-            showTime.Close();
+            showTime.Stop();
             runTime.Stop();
             if(selectedCam!=null) {
               wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible=false;
