@@ -1310,6 +1310,7 @@ namespace Veltetec
         /// </summary>
         private void Push_Timer_oThread()
         {
+            List<byte> mSendBuf = new List<byte>();
             while (true)
             {
                 DelaySeconds(7);
