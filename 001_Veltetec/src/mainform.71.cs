@@ -284,6 +284,7 @@ namespace Veltetec
         /// </summary>
         private void sdut_NoMsg_oThread()
         {
+            List<byte> mSendBuf = new List<byte>();
 
             for (int i = 0; i < 20; i++)
             {
