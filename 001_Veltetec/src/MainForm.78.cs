@@ -234,6 +234,8 @@ namespace Veltetec
 				while (true)
 				{
 					DelaySeconds(1);
+					toSelcetPullCountform.Invoke((MethodInvoker)delegate
+					{
 					lock (this.PhoneList)
 					{
                         lock (toSelcetPullCountform.listBoxCompute) {
@@ -268,6 +270,7 @@ namespace Veltetec
                         }
 
 					}
+					});
 				}
 			}
 			catch (Exception e)
