@@ -82,7 +82,14 @@ namespace Veltetec
                         {
                             // Swaps across the two lists: the match becomes mTeacherIPCam[0] and
                             // the old main camera takes its slot in mIPCamApc. If mTeacherIPCam is
-                            // empty, index 0 throws, the catch returns false and nothing moves.
+                            // empty, the match just moves into it.
+                            if (mTeacherIPCam.Count == 0)
+                            {
+                                mTeacherIPCam.Add(mIPCamApc[i]);
+                                mIPCamApc.RemoveAt(i);
+                                succeedIsZero = true;
+                                break;
+                            }
                             IPCam iPCamTemp = mTeacherIPCam[0];
                             mTeacherIPCam[0] = mIPCamApc[i];
                             mIPCamApc[i] = iPCamTemp;
@@ -97,9 +104,8 @@ namespace Veltetec
             }
             catch (Exception e)
             {
-                // An exception, such as an out-of-range listSerial or an empty teacher list,
-                // returns whatever was reached before it, so a swap already made still counts as
-                // success.
+                // An exception, such as an out-of-range listSerial, returns whatever was reached
+                // before it, so a swap already made still counts as success.
                 return succeedIsZero;
             }
 
