@@ -136,7 +136,7 @@ namespace edof.ModelType
         {
             using (var bitmap = GetCurrentBitmap())
             {
-                if (bitmap == null)
+                if (bitmap == null || string.IsNullOrEmpty(folder))
                 {
                     return;
                 }
