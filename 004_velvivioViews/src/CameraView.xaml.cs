@@ -168,7 +168,7 @@ namespace velvivio.Views
                     path = ReadIniFile("AdsetForm", "PictureSavePath", $@"C:\Users\Public\Documents\setting\app\{ModelType.Camera.projectName}.ini");
                 }
 
-                if (!Directory.Exists(path))
+                if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
                 }
@@ -1004,6 +1004,13 @@ namespace velvivio.Views
                 DialogManager.ShowMessageAsync(Application.Current.MainWindow as MetroWindow, "", "没有找到录屏路径");
                 // Clearing IsChecked raises Unchecked, which does nothing here because IsRecording
                 // is still false.
+                Btn_ScreenRecord.IsChecked = false;
+                return;
+            }
+
+            if (string.IsNullOrEmpty(FilePath))
+            {
+                DialogManager.ShowMessageAsync(Application.Current.MainWindow as MetroWindow, "", "没有找到录屏路径");
                 Btn_ScreenRecord.IsChecked = false;
                 return;
             }
