@@ -137,7 +137,7 @@ namespace velvivio.ModelType
         {
             using (var bitmap = GetCurrentBitmap())
             {
-                if (bitmap == null)
+                if (bitmap == null || string.IsNullOrEmpty(folder))
                 {
                     return;
                 }
