@@ -43,7 +43,7 @@ namespace Veltetec
         private static extern bool DeleteObject(IntPtr hObject);
         [DllImport("gdi32.dll")]
         private static extern int GetClipBox(IntPtr hdc, ref System.Drawing.Rectangle lpRect);
-        [DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
         public static extern void CopyMemory(IntPtr destination, IntPtr source, uint length);
         [DllImport("kernel32.dll")]
         private static extern bool SetProcessWorkingSetSize(IntPtr process, int minimumWorkingSetSize, int maximumWorkingSetSize);
