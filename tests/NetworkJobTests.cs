@@ -278,6 +278,33 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The Wi-Fi camera's snapshot of the network camera's last frame saves the picture and leaves the frame the
+        /// first window shows whole (the snapshot's own is a copy, which it disposes).
+        /// </summary>
+        [Fact]
+        public void WifiCameraSnapshot_SavesThePicture_AndLeavesTheWindowsFrame()
+        {
+            using (new NetworkCamera())
+            {
+                string saved = null;
+                Color shown = Color.Empty;
+                Run("Snapshot", form =>
+                {
+                    AForge.Controls.VideoSourcePlayer player = form.wnds.VideoSourPlayerlist[0];
+                    ChooseNetworkCamera(form);
+                    Assert.True(WaitFor(() => Member(form, "WifiCamera_Shanshotimage") != null), "no frame");
+                    player.SignalToStop();
+                    player.WaitForStop();
+                    // Only a 5184-wide camera's snapshot button reaches it (SnapShotExth): called as that button's job calls it.
+                    saved = (string)Call(form, "WiFiCameraMJPG_SanpShot", "");
+                    shown = ((Bitmap)Member(player, "currentFrame")).GetPixel(200, 200);
+                });
+                Assert.True(File.Exists(saved), saved);
+                Assert.True(shown.R < 60 && shown.G > 200 && shown.B > 200, shown.ToString());
+            }
+        }
+
+        /// <summary>
         /// After the camera list's search finds the network camera, the search's rounds (as its callback counts them) end
         /// and the teacher camera, push and pull buttons show; the teacher camera button plays the camera in the first window.
         /// </summary>

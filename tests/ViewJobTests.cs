@@ -420,5 +420,40 @@ namespace Veltetec.Tests
             Assert.True(locked);
             Assert.True(reopened);
         }
+
+        /// <summary>
+        /// With no edof\oEdof.exe beside the program, the focus-stacking button takes the tool's exit
+        /// path: the window opens the camera again and unlocks its controls.
+        /// </summary>
+        [Fact]
+        public void EdofButton_WithTheToolMissing_OpensTheCameraAgainAndUnlocksTheWindow()
+        {
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "edof", "oEdof.exe")));
+            string app = @"C:\Users\Public\Documents\setting\app\";
+            string made = new[] { @"C:\", @"C:\Users", @"C:\Users\Public", @"C:\Users\Public\Documents", @"C:\Users\Public\Documents\setting", app }.FirstOrDefault(d => !Directory.Exists(d));
+            Directory.CreateDirectory(app);
+            bool reopened = false;
+            try
+            {
+                Start("ViewEdofMissing", true, (form, root) =>
+                {
+                    Click(form.btautoqiaozhinsheng);
+                    for (int i = 0; i < 200 && !reopened; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var again = Member(form, "selectedCam") as Veltetec.oDShow.oUvc;
+                        reopened = again != null && again.OpenStatus == OpenStatus.Open && form.btDrag.Enabled && form.btSpit9Screen.Enabled;
+                    }
+                });
+            }
+            finally
+            {
+                if (made != null) Directory.Delete(made, true);
+                else foreach (string f in new[] { "device.txt", "deviceNane.txt" }) File.Delete(app + f);
+            }
+
+            Assert.True(reopened);
+        }
     }
 }
