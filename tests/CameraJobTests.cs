@@ -9,6 +9,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Veltetec.Motor;
 using Veltetec.oDShow;
@@ -627,12 +628,42 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// The clip button (with no camera attached, so Shown runs to its end) over a picture of the
-        /// album opened in the canvas: the picker lies over the picture shown, and OK after a drag
-        /// saves the dragged part (of the picture's red half) as a new picture of the dragged size.
+        /// A read of the MCU's diffuse light is answered with its zones and brightness even when a brightness
+        /// write goes out while the read waits (a write expects no answer), and the write is taken.
         /// </summary>
         [Fact]
-        public void ClipButton_SavesTheDraggedPartOfTheOpenedPicture()
+        public void McuLightRead_IsAnsweredWhileABrightnessWriteGoesOut()
+        {
+            BehindTheCheckWithMcu("CameraMcuReadTest", (form, mcu) =>
+            {
+                var controller = new MCUController((oUvc)Member(form, "selectedCam"));
+                Task<DiffuseLight> read;
+                // The MCU answers the read once the write has gone out too (it logs a frame before it answers it).
+                lock (mcu.Frames)
+                {
+                    read = controller.GetDiffuseLightStatus();
+                    controller.SetDiffuseLightBrightness(130);
+                }
+                // The read's await goes on on this thread: waited for with its messages run.
+                for (int i = 0; i < 60 && !read.IsCompleted; i++)
+                    Wait(50);
+                Assert.True(read.IsCompleted, "the read is not answered");
+                DiffuseLight light = Assert.IsType<DiffuseLight>(read.Result);
+                Assert.Equal(new[] { true, false, true, false }, new[] { light.LeftSwitch, light.TopSwitch, light.RightSwitch, light.BottomSwitch });
+                Assert.Equal(130, mcu.Diffuse);
+            });
+        }
+
+        /// <summary>
+        /// The clip button (with no camera attached, so Shown runs to its end) over a picture of the
+        /// album opened in the canvas: the picker lies over the picture shown, and OK after a drag
+        /// (down and right, or up and left) saves the dragged part (of the picture's red left strip)
+        /// as a new picture of the dragged size.
+        /// </summary>
+        [Theory]
+        [InlineData(2, 2, 12, 10)]
+        [InlineData(12, 10, 2, 2)]
+        public void ClipButton_SavesTheDraggedPartOfTheOpenedPicture(int fromX, int fromY, int toX, int toY)
         {
             Start("CameraClipTest", "0", form =>
             {
@@ -642,7 +673,7 @@ namespace Veltetec.Tests
                     using (Graphics g = Graphics.FromImage(bmp))
                     {
                         g.Clear(Color.Blue);
-                        g.FillRectangle(Brushes.Red, 0, 0, 160, 240);
+                        g.FillRectangle(Brushes.Red, 0, 0, 16, 240);
                     }
                     bmp.Save(picture, System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
@@ -658,8 +689,8 @@ namespace Veltetec.Tests
                 Clip picker = Application.OpenForms.OfType<Clip>().Single();
                 Assert.Equal(new Size(320 * zoom / 100, 240 * zoom / 100), picker.Size);
                 Reach.Able(picker);
-                Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
-                Call(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 12, 10, 0));
+                Call(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, fromX, fromY, 0));
+                Call(picker, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, toX, toY, 0));
                 picker.tbtnOK.PerformClick();
                 string clip = Directory.GetFiles(form.frame.PictureSavePath, "*.jpg").Single(f => !f.EndsWith("sample.jpg"));
                 using (Bitmap bmp = new Bitmap(clip))
