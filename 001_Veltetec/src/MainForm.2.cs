@@ -1002,6 +1002,7 @@ namespace Veltetec
                 UdpClient udpClient = new UdpClient();
                 // Timeouts of 2 seconds keep the broadcast probe from blocking. A timeout throws
                 // an exception, and the catch reports that the software was not found.
+                udpClient.EnableBroadcast = true;
                 udpClient.Client.SendTimeout = 2000;
                 udpClient.Client.ReceiveTimeout = 2000;
 
