@@ -175,7 +175,7 @@ namespace Veltetec
                         int value_value_len1 = Convert.ToInt32(temp_len1.ToString());
                         tempBuffer = new byte[value_value_len1];
                         int k1 = 0;
-                        var fileStream11_ = File.Open(fileSavePath1.ToString(), FileMode.OpenOrCreate, FileAccess.Write);
+                        var fileStream11_ = File.Open(fileSavePath1.ToString(), FileMode.Create, FileAccess.Write);
                         while (k1 < value_value_len1)
                         {
                             result = mySocket.Receive(tempBuffer);
