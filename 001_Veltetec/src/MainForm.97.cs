@@ -114,6 +114,7 @@ namespace Veltetec
                 {
                     //定义一个Socket用于发送数据，采用UDP协议，数据报类型
                     UdpClient uc = new UdpClient();
+                    uc.EnableBroadcast = true;
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
@@ -135,6 +136,7 @@ namespace Veltetec
                 {
                     //定义一个Socket用于发送数据，采用UDP协议，数据报类型
                     UdpClient uc = new UdpClient();
+                    uc.EnableBroadcast = true;
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
