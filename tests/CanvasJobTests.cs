@@ -262,13 +262,15 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// The scale bar on a calibrated picture: the measure panel's scale button (Bt25) opens the scale
-        /// dialog, whose OK (the list's first length) switches the bar on at a finite length, measured
-        /// against the picture's zoom; saving through the edit panel draws it at the picture's lower right.
+        /// dialog, whose width box takes digits only and whose OK (the list's first length) switches the
+        /// bar on at a finite length, measured against the picture's zoom; saving through the edit panel
+        /// draws it at the picture's lower right.
         /// </summary>
         [Fact]
         public void ScaleBar_IsSavedWithThePicture()
         {
             Exception unreachable = null;
+            bool typed = false;
             string picture = FromAlbum("ScaleBarTest", (form, canvas) =>
             {
                 Calibrate(form, canvas);
@@ -280,6 +282,12 @@ namespace Veltetec.Tests
                     if (dialog == null) return;
                     ok.Stop();
                     try { Reach.Able(dialog.btOK); } catch (Exception ex) { unreachable = ex; }
+                    // The width box takes a typed digit and refuses a letter.
+                    var digit = new KeyPressEventArgs('5');
+                    var letter = new KeyPressEventArgs('a');
+                    Call(dialog.txtWidth, "OnKeyPress", digit);
+                    Call(dialog.txtWidth, "OnKeyPress", letter);
+                    typed = !digit.Handled && letter.Handled;
                     dialog.btOK.PerformClick();
                 };
                 ok.Start();
@@ -289,6 +297,7 @@ namespace Veltetec.Tests
                 Click(form.DoctoolEdit.Controls[2]);
             });
             if (unreachable != null) throw unreachable;
+            Assert.True(typed, "the width box refuses a digit or takes a letter");
             using (var saved = new Bitmap(picture))
             {
                 Color bar = saved.GetPixel(saved.Width - 25, saved.Height - 20);
