@@ -51,9 +51,9 @@ namespace Veltetec
                         if (s.Length >= 2)
                         {
                             // The buffer is cleared before appending, so the caller sees only the
-                            // newly read value and not old text.
+                            // newly read value and not old text; a CRLF reply's '\r' is dropped.
                             ColorToBlack.Length = 0;
-                            ColorToBlack.Append(s[1].ToString());
+                            ColorToBlack.Append(s[1].ToString().TrimEnd('\r'));
                         }
                         else
                         {
@@ -719,7 +719,8 @@ namespace Veltetec
 
                 mOnvifLib.GetServerConfig(mServerHandle, (uint)HHSDK.HH_SDK_RX_TX_CMD_IDX_E.RCO_VIDEO_IN_REGISTERR_PARAM, ref dataLen, ref receiveLen, out receiveData);
 
-                byte[] structBytes = (byte[])receiveData;
+                byte[] structBytes = receiveData as byte[];
+                if (structBytes == null || (int)dataLen < Marshal.SizeOf(typeof(HHSDK.VIDEO_IN_SENSOR_S)) || structBytes.Length < (int)dataLen) { return; }
                 IntPtr serverConfig = Marshal.AllocHGlobal((int)dataLen);
 
                 Marshal.Copy(structBytes, 0, serverConfig, (int)dataLen);

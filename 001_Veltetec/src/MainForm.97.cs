@@ -114,6 +114,7 @@ namespace Veltetec
                 {
                     //定义一个Socket用于发送数据，采用UDP协议，数据报类型
                     UdpClient uc = new UdpClient();
+                    uc.EnableBroadcast = true;
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
@@ -135,6 +136,7 @@ namespace Veltetec
                 {
                     //定义一个Socket用于发送数据，采用UDP协议，数据报类型
                     UdpClient uc = new UdpClient();
+                    uc.EnableBroadcast = true;
                     uc.Client.SendTimeout = 1000;
                     uc.Client.ReceiveTimeout = 1000;
                     //定义广播地址
@@ -252,7 +254,9 @@ namespace Veltetec
         public void BlackScreen_Timer_oThread()
         {
             // No exit condition. The loop ends only through Thread.Abort or process exit, since
-            // IsBackground is set.
+            // IsBackground is set. Packets are built in a list of the loop's own, apart from the
+            // one the UI thread fills.
+            List<byte> mSendBuf = new List<byte>();
             while (true)
             {
                 mSendBuf.Clear();

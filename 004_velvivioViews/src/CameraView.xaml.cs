@@ -168,7 +168,7 @@ namespace velvivio.Views
                     path = ReadIniFile("AdsetForm", "PictureSavePath", $@"C:\Users\Public\Documents\setting\app\{ModelType.Camera.projectName}.ini");
                 }
 
-                if (!Directory.Exists(path))
+                if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
                 }
@@ -1008,6 +1008,13 @@ namespace velvivio.Views
                 return;
             }
 
+            if (string.IsNullOrEmpty(FilePath))
+            {
+                DialogManager.ShowMessageAsync(Application.Current.MainWindow as MetroWindow, "", "没有找到录屏路径");
+                Btn_ScreenRecord.IsChecked = false;
+                return;
+            }
+
             // Reading FilePath also creates the target folder if it does not exist.
             var video_output_path = System.IO.Path.Combine(FilePath, time);
 
@@ -1177,10 +1184,10 @@ namespace velvivio.Views
             {
                 var imgStartX = 0.5 * (this.Stitch_Grid.ActualWidth - this.Image_Stitch.ActualWidth);
                 var imgStartY = 0.5 * (this.Stitch_Grid.ActualHeight - this.Image_Stitch.ActualHeight);
-                cropRect.X = (this.CropAera.Margin.Left - imgStartX) / this.Image_Stitch.ActualWidth;
-                cropRect.Y = (this.CropAera.Margin.Top - imgStartY) / this.Image_Stitch.ActualHeight;
-                cropRect.Width = this.CropAera.Width / this.Image_Stitch.ActualWidth;
-                cropRect.Height = this.CropAera.Height / this.Image_Stitch.ActualHeight;
+                cropRect.X = (this.CropAera.Margin.Left - imgStartX - this.StitchImageTransform.X) / (this.Image_Stitch.ActualWidth * this.StitchImageScaleform.ScaleX);
+                cropRect.Y = (this.CropAera.Margin.Top - imgStartY - this.StitchImageTransform.Y) / (this.Image_Stitch.ActualHeight * this.StitchImageScaleform.ScaleY);
+                cropRect.Width = this.CropAera.Width / (this.Image_Stitch.ActualWidth * this.StitchImageScaleform.ScaleX);
+                cropRect.Height = this.CropAera.Height / (this.Image_Stitch.ActualHeight * this.StitchImageScaleform.ScaleY);
             }
 
             this.VM.SavePhoto(cropRect);
