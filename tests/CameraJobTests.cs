@@ -105,7 +105,7 @@ namespace Veltetec.Tests
         /// (RefreshCamInfoList), opens it (OpenCam) and returns at the closed serial check. Behind
         /// it the test does what the code's next lines do: the camera's mode that Shown ends in (as
         /// a click on the camera button sets it), the preview into the first video window as the
-        /// camera list's choice starts it behind its check (MainFormevente0.cs: the window hidden
+        /// camera list's choice starts it behind its check (MainForm.CameraSelectMenu.cs: the window hidden
         /// while the preview starts and shown again, which enables the camera's toolbar), the
         /// camera's settings and picture page, the image tools enabled as its next lines enable them;
         /// then it runs the job.
@@ -405,7 +405,7 @@ namespace Veltetec.Tests
                 using (Form marker = Marker(Color.Red))
                 {
                     // Disabled by the designer; only the album's loading past the closed serial check enables it
-                    // (MainForm.92.cs, message 24576): its OnClick as is.
+                    // (MainForm.WndProc.cs, message 24576): its OnClick as is.
                     Call(Member(form, "btRecordScreen"), "OnClick", EventArgs.Empty);
                     Wait(1000);
                     marker.BackColor = Color.Blue;
@@ -431,7 +431,7 @@ namespace Veltetec.Tests
             BehindTheCheck("CameraPrintScreenTest", (form, cam) =>
             {
                 // Disabled by the designer; only the album's loading past the closed serial check enables it
-                // (MainForm.92.cs, message 24576): its OnClick as is.
+                // (MainForm.WndProc.cs, message 24576): its OnClick as is.
                 using (Marker(Color.Lime))
                     Call(Member(form, "btPrintScreen"), "OnClick", EventArgs.Empty);
                 string[] pictures = Directory.GetFiles(form.frame.PictureSavePath, "*" + AppSetZentatoId.Variables.ScreenShotFormat);

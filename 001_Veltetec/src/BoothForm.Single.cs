@@ -357,7 +357,7 @@ namespace Veltetec
                     string strSnapFileName = Variables.SettingIniFilePath + "\\" + strCurrentDateTime + Variables.SanpShotFormat;
 
 
-                    // As with the recorder's directory (MainForm.88.cs), the file name goes to
+                    // As with the recorder's directory (MainForm.DesktopRecordAndScreenshot.cs), the file name goes to
                     // NT_SP_CaptureImage as UTF-8 bytes carried in an Encoding.Default string.
                     byte[] bBuffer = Encoding.Default.GetBytes(strSnapFileName);
                     byte[] bBuff8 = Encoding.Convert(Encoding.Default, Encoding.UTF8, bBuffer, 0, bBuffer.Length);

@@ -263,7 +263,7 @@ namespace Veltetec
 
 
         /// <summary>
-        /// Selection kinds named by MainForm.28.cs.
+        /// Selection kinds named by MainForm.DocRotateFlipZoom.cs.
         /// </summary>
         public class SlctP
         {

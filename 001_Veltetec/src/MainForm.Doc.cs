@@ -439,7 +439,7 @@ namespace Veltetec
 
         private void pnDoc1_OnLButtonDblClk(object sender, _DKoDrawEvents_OnLButtonDblClkEvent e)
         {
-            // A double click on the opened picture brings up its image size dialog (MainForm.111.cs).
+            // A double click on the opened picture brings up its image size dialog (MainForm.IdCardAboutResizeDialogs.cs).
             if (string.IsNullOrEmpty(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)])) return;
             iss = new ImageSizeSetForm();
             ImageSizesetting();

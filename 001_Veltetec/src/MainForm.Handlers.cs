@@ -437,7 +437,7 @@ namespace Veltetec
 
         /// <summary>
         /// The teacher camera's button; out of teacher mode the chosen network camera
-        /// (mTeacherIPCam[0]) plays in the first video window, as MainForm.89.cs opens a Wi-Fi camera.
+        /// (mTeacherIPCam[0]) plays in the first video window, as MainForm.CameraVideoRecordButton.cs opens a Wi-Fi camera.
         /// </summary>
         private void btTeacherCamera_Void()
         {
@@ -994,7 +994,7 @@ namespace Veltetec
         }
 
         /// <summary>
-        /// Captions of the calibration form, and its buttons, list and fields joined to their handlers in MainForm.106.cs; the
+        /// Captions of the calibration form, and its buttons, list and fields joined to their handlers in MainForm.CalibrationList.cs; the
         /// list holds the calibrations the canvas keeps, one row each as BtDoccfAdd_Click adds them.
         /// </summary>
         private void CalibrationSetting()
@@ -1501,7 +1501,7 @@ namespace Veltetec
             IsToStuditAsking = !IsToStuditAsking;
         }
 
-        /// <summary>The homework file, then the students to send it to (ToWorkHomeform, MainForm.78.cs).</summary>
+        /// <summary>The homework file, then the students to send it to (ToWorkHomeform, MainForm.PullTargetsAndHomework.cs).</summary>
         private void btToWorkHome_Click(object sender, MouseEventArgs e)
         {
             if (toWorkHomeOpenFileDialog.ShowDialog(this) != DialogResult.OK) return;
@@ -1526,7 +1526,7 @@ namespace Veltetec
         private void Str_StudentAskform_btSnapShot_MouseDown(object sender, MouseEventArgs e) { btTraf_Click(sender, e); }
         private void Str_StudentAskform_btWorkHomeImage_MouseDown(object sender, MouseEventArgs e) { btToWorkHome_Click(sender, e); }
         /// <summary>
-        /// A text message over the chat link, as the receivers (Recv, Receive in MainForm.77.cs)
+        /// A text message over the chat link, as the receivers (Recv, Receive in MainForm.ChatSocketsAndHandUp.cs)
         /// read it: head byte 0, then "sender:text". A student sends it to the teacher
         /// (ClientSendMsg); the teacher, named as SendFile names it, to every student connected.
         /// </summary>

@@ -141,7 +141,7 @@ namespace Veltetec
 
     /// <summary>
     /// Iris register commands of the 1200 cameras: sent as Iris= over the network, and ten times
-    /// that through the USB camera's Aperture (453140 selects the work mode, as MainForm.10.cs writes it).
+    /// that through the USB camera's Aperture (453140 selects the work mode, as MainForm.UsbCameraParamPersistence.cs writes it).
     /// </summary>
     public enum CAMERA_IRIS_CMD
     {

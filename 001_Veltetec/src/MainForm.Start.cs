@@ -32,7 +32,7 @@ namespace Veltetec
             otv = new oPhotoAlbum2.oTreeView(new TreeView());
             mEnumCallback = EnumCallbackX64;
             // The start bar and its menu, which is the tray icon's too: buttons and items joined to
-            // their FormMenubt*/FormMenumn* handlers (MainForm4.cs, 85.cs, 87.cs, 88.cs, 3.cs).
+            // their FormMenubt*/FormMenumn* handlers (MainForm.LessonScreenRecording.cs, 85.cs, 87.cs, 88.cs, 3.cs).
             FormMenu = new KoPaVideoFormMenu();
             FormMenu.btBooth.Click += FormMenubtBooth_Click;
             FormMenu.btWeiKe.Click += FormMenubtWeiKe_Click;

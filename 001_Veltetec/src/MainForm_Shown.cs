@@ -81,7 +81,7 @@ namespace Veltetec
             
             btInPutToStudet.MouseDown -= btInPutToStudet_Click;
             btInPutToStudet.MouseDown += btInPutToStudet_Click;
-            // The other terminal controls of the same panel (MainForm.97.cs).
+            // The other terminal controls of the same panel (MainForm.StudentTerminalRemoteControl.cs).
             btTo_Sdut_DiaoDin.Click += btTo_Sdut_DiaoDin_Click;
             btIsHandUpEnabled.Click += btIsHandUpEnabled_Click;
             btCloseAPPPowerOff.Click += btCloseAPPPowerOff_Click;

@@ -22,9 +22,9 @@ namespace AxKoDrawLib
         class CalcEntity { public int Type; public PointF From, To; public List<PointF> Path; public string Text; }
         class Tag { public int X, Y, Rgb; }
         static readonly string[] unitNames = { "μm", "mm", "cm", "inch", "mil", "thou" };
-        // The draw panel's shapes by the numbers it sets (MainForm.24.cs): rectangle, ellipse, arrow, circle.
+        // The draw panel's shapes by the numbers it sets (MainForm.DocDrawToolSelect.cs): rectangle, ellipse, arrow, circle.
         const int ShapeRectangle = 16, ShapeEllipse = 12, ShapeArrow = 4, ShapeCircle = 37;
-        // The draw tools page's rectangle, ellipse and text (MainForm.110.cs, MainForm.109.cs).
+        // The draw tools page's rectangle, ellipse and text (MainForm.ShapeDrawButtons.cs, MainForm.ShapeFormAndTextInsert.cs).
         const int PageRectangle = 7, PageEllipse = 26, PageText = 9;
 
         readonly Dictionary<long, int> intParams = new Dictionary<long, int>();

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The About dialog; MainForm.111.cs fills its texts.</summary>
+    /// <summary>The About dialog; MainForm.IdCardAboutResizeDialogs.cs fills its texts.</summary>
     public class AboutForm : Form
     {
         public Label lbProduct, lbVersion, lbCopyRight, lbCompany, lbWebSiteMore;

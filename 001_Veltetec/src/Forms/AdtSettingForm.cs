@@ -7,7 +7,7 @@ namespace Veltetec
 {
     /// <summary>
     /// The system settings dialog with its Settings and About pages (MainForm_AdtSettingform.cs,
-    /// MainForm.57.cs and MainForm.Function.cs fill, wire and read it).
+    /// MainForm.SingleSettingDialogs.cs and MainForm.Function.cs fill, wire and read it).
     /// </summary>
     public class AdtSettingForm : BaseForm
     {

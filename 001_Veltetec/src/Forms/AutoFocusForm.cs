@@ -8,7 +8,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The autofocus panel beside the video (MainForm.14.cs opens it for the selected network
+    /// The autofocus panel beside the video (MainForm.FileWatcherAndVideoMouse.cs opens it for the selected network
     /// camera's IP or USB camera): picks the AF mode, moves the focus by a step (buttons and the
     /// mouse wheel) and takes the AF window from a click on the video.
     /// </summary>

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Picks the preview resolution with a slider over videoParam.CbPreviewRes's items (MainForm.103.cs).</summary>
+    /// <summary>Picks the preview resolution with a slider over videoParam.CbPreviewRes's items (MainForm.CrosshairAndEmptyHandlers.cs).</summary>
     public class BootPreviewResForm : Form
     {
         public TrackBar BootPreviewRes;

@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The calibration list and editor (MainForm.106.cs): dataGV lists ID, name, length, pixels,
+    /// The calibration list and editor (MainForm.CalibrationList.cs): dataGV lists ID, name, length, pixels,
     /// unit, remark and decimals; the fields below edit one entry.
     /// </summary>
     public class CalibrationForm : BaseForm

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The Wi-Fi camera network settings; CameraSetformInit (MainForm.51.cs) fills and wires it.</summary>
+    /// <summary>The Wi-Fi camera network settings; CameraSetformInit (MainForm.WifiCameraSetForm.cs) fills and wires it.</summary>
     public class CameraSetForm : BaseForm
     {
         public Label lbtiltleName, lbCameraName, lbRouterSSID, lbRouterPassWord, lbPhoneToSSID, lbPhoneToSSIDPassWord, lbsGateWay;

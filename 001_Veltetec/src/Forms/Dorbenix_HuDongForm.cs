@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Veltetec
 {
-    /// <summary>The interaction dialog that MainForm.98.cs shows modally.</summary>
+    /// <summary>The interaction dialog that MainForm.StudentVideoParamImport.cs shows modally.</summary>
     public class Dorbenix_HuDongForm : Form
     {
     }

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Lists the files being downloaded (MainForm.92.cs keeps its items current).</summary>
+    /// <summary>Lists the files being downloaded (MainForm.WndProc.cs keeps its items current).</summary>
     public class DownLoadListForm : Form
     {
         public ListBox DownLoadList;

@@ -2,7 +2,7 @@ using Veltetec.oComponent.FormEx;
 
 namespace Veltetec
 {
-    /// <summary>The floating drawing-settings window; MainForm.56.cs moves its font button and draw settings panel into it.</summary>
+    /// <summary>The floating drawing-settings window; MainForm.etTagSettings.cs moves its font button and draw settings panel into it.</summary>
     public class DrawToolSetForm : BaseForm
     {
         public DrawToolSetForm()

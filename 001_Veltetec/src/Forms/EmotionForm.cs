@@ -6,7 +6,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The emoticon picker (MainForm.76.cs fills emotionContainer1 and takes its ItemClick).</summary>
+    /// <summary>The emoticon picker (MainForm.ChatFtpAndEmoji.cs fills emotionContainer1 and takes its ItemClick).</summary>
     public class EmotionForm : Form
     {
         public EmotionContainer emotionContainer1;

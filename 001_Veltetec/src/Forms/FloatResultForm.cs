@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The floating measurement results window; MainForm.82.cs adds the result list and wires the report buttons.</summary>
+    /// <summary>The floating measurement results window; MainForm.FullScreenVideoOpen.cs adds the result list and wires the report buttons.</summary>
     public class FloatResultForm : BaseForm
     {
         public Button btReportExecl, btReportWord;

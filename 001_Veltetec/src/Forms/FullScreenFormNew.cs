@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The full-screen video window: FullScreenFormInit (MainForm.82.cs) sizes it and plays into FullScreenPanel.</summary>
+    /// <summary>The full-screen video window: FullScreenFormInit (MainForm.FullScreenVideoOpen.cs) sizes it and plays into FullScreenPanel.</summary>
     public class FullScreenFormNew : Form
     {
         public Panel FullScreenMainPanel;

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The password prompt before the camera Wi-Fi and firmware settings; the check is MainForm's (MainForm.58.cs).</summary>
+    /// <summary>The password prompt before the camera Wi-Fi and firmware settings; the check is MainForm's (MainForm.CameraGroupingAndEmojiPicker.cs).</summary>
     public class GlassQmPassWordForm : Form
     {
         public TextBox txtPassWord;

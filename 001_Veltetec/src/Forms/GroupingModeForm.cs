@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The device grouping dialog; MainForm.58.cs fills the trees and groups.</summary>
+    /// <summary>The device grouping dialog; MainForm.CameraGroupingAndEmojiPicker.cs fills the trees and groups.</summary>
     public class GroupingModeForm : Form
     {
         public TreeView treeDevices, Grouptree;

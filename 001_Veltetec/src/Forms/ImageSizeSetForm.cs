@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Resizes an image by pixels or percent, optionally keeping the aspect ratio (MainForm.111.cs).</summary>
+    /// <summary>Resizes an image by pixels or percent, optionally keeping the aspect ratio (MainForm.IdCardAboutResizeDialogs.cs).</summary>
     public class ImageSizeSetForm : Form
     {
         public GroupBox GroupBoxEx1;

@@ -6,7 +6,7 @@ namespace Veltetec
 {
     /// <summary>
     /// The start bar of the booth, scan, micro-lesson and desktop modes, with its drop-down menu
-    /// (MainForm4.cs, 85.cs, 87.cs and 88.cs handle its buttons and items).
+    /// (MainForm.LessonScreenRecording.cs, 85.cs, 87.cs and 88.cs handle its buttons and items).
     /// </summary>
     public class KoPaVideoFormMenu : Form
     {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace Veltetec
 {
     /// <summary>
-    /// The small window of the scan mode; MainForm.88.cs places it above the start bar in the
+    /// The small window of the scan mode; MainForm.DesktopRecordAndScreenshot.cs places it above the start bar in the
     /// bottom right corner and hides it when another mode starts.
     /// </summary>
     public class KoPavideoQScan : Form

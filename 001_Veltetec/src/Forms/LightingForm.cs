@@ -8,7 +8,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The lighting panel beside the video (MainForm.14.cs opens it for the selected USB camera
+    /// The lighting panel beside the video (MainForm.FileWatcherAndVideoMouse.cs opens it for the selected USB camera
     /// whose MCU drives the lights): the four diffuse-light zones and their brightness, the
     /// near-coaxial light and its brightness, and the lighting setup, all through MCUController.
     /// </summary>

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Asks for a new camera Wi-Fi SSID; MainForm.64.cs wires it.</summary>
+    /// <summary>Asks for a new camera Wi-Fi SSID; MainForm.CameraFirmwareUpdate.cs wires it.</summary>
     public class MJ_ModifyWifiSSIDForm : Form
     {
         public Label lbMsg;

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The full-screen measuring tools pop-up; MainForm.107.cs gives its buttons texts, images and handlers.</summary>
+    /// <summary>The full-screen measuring tools pop-up; MainForm.MicroscopeMeasureForm.cs gives its buttons texts, images and handlers.</summary>
     public class MeasureForm : Form
     {
         public FlowLayoutPanel flowLayoutPanel1;

@@ -8,7 +8,7 @@ namespace Veltetec
 {
     /// <summary>
     /// The multi-channel (fluorescence) merge window: image list (lvDoc) and the two channel views
-    /// in spEx3, channel list and controls in panel1; MainForm.66.cs to 70.cs fill and wire it.
+    /// in spEx3, channel list and controls in panel1; MainForm.MultiChannelDialogInit.cs to 70.cs fill and wire it.
     /// </summary>
     public class MultiChannelForm : BaseForm
     {

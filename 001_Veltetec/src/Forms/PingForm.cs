@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The network test dialog; pingformInit (MainForm.70.cs) binds the grid and wires the button.</summary>
+    /// <summary>The network test dialog; pingformInit (MainForm.MultiChannelBrightnessAndPing.cs) binds the grid and wires the button.</summary>
     public class PingForm : Form
     {
         public TextBox tePing;

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The student-screen monitor: MainForm.74.cs splits MainPanel over the sixteen screen panels
+    /// The student-screen monitor: MainForm.StreamPullPush.cs splits MainPanel over the sixteen screen panels
     /// and keeps the students' names and stream addresses in the two lists.
     /// </summary>
     public class PullForm : Form

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The full-screen window a pushed stream plays in (MainForm.51.cs sizes it, MainForm.92.cs shows it).</summary>
+    /// <summary>The full-screen window a pushed stream plays in (MainForm.WifiCameraSetForm.cs sizes it, MainForm.WndProc.cs shows it).</summary>
     public class PushForm1 : Form
     {
         public Panel FullScreenMainPanel, FullScreenPanel;

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Veltetec
 {
-    /// <summary>The frame that marks a fixed-size screen-recording area (MainForm4.cs sizes and shows it).</summary>
+    /// <summary>The frame that marks a fixed-size screen-recording area (MainForm.LessonScreenRecording.cs sizes and shows it).</summary>
     public class RecordScreenForm : Form
     {
         public RecordScreenForm()

@@ -6,7 +6,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Chooses the students to send to, with a progress bar (mainform.71.cs fills, wires and reads it).</summary>
+    /// <summary>Chooses the students to send to, with a progress bar (MainForm.StudentInteractionDialog.cs fills, wires and reads it).</summary>
     public class Sdut_HuDongForm : BaseForm
     {
         public CoolCheckedListBox listBoxCompute;

@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Chooses a network camera from the list (MainForm.72.cs and mainform.71.cs fill and draw it).</summary>
+    /// <summary>Chooses a network camera from the list (MainForm.MainCameraAndScreenPicker.cs and MainForm.StudentInteractionDialog.cs fill and draw it).</summary>
     public class SelectIPCamForm : BaseForm
     {
         public ListBox listBox1;

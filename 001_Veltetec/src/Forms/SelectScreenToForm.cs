@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Chooses the screens a stream is sent to; MainForm.72.cs fills and wires it.</summary>
+    /// <summary>Chooses the screens a stream is sent to; MainForm.MainCameraAndScreenPicker.cs fills and wires it.</summary>
     public class SelectScreenToForm : Form
     {
         public ListBox SelectScreenToList;

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The short "sending / logging in" notice (sendfileMsgformInit and LoginMsgformInit in MainForm.72.cs).</summary>
+    /// <summary>The short "sending / logging in" notice (sendfileMsgformInit and LoginMsgformInit in MainForm.MainCameraAndScreenPicker.cs).</summary>
     public class SendFileMsgForm : BaseForm
     {
         public Label lbtext_2;

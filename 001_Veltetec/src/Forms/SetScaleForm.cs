@@ -6,7 +6,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The scale bar dialog (MainForm.108.cs/109.cs): type, length (a multiple of 100 units in
+    /// The scale bar dialog (MainForm.ScaleBarForm.cs/109.cs): type, length (a multiple of 100 units in
     /// cblenght), unit, size, colour and backdrop.
     /// </summary>
     public class SetScaleForm : BaseForm

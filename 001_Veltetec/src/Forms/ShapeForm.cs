@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The shape tools pop-up; MainForm.109.cs gives its buttons images and handlers.</summary>
+    /// <summary>The shape tools pop-up; MainForm.ShapeFormAndTextInsert.cs gives its buttons images and handlers.</summary>
     public class ShapeForm : Form
     {
         public TipButton btinsterFont, btetRectangle, btetIsosceles_tri, btetEllipse, btetConcentriCircles;

@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The classroom seat layout: MainForm.73.cs and 95.cs fill layouPanel with one button per
+    /// The classroom seat layout: MainForm.LayoutPlanEditor.cs and 95.cs fill layouPanel with one button per
     /// seat and use the small panels for new layout, rename, delete and camera choice.
     /// </summary>
     public class ShowLayoutForm : Form

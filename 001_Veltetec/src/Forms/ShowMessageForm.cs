@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The snapshot-region message with its two choices (MainForm.111.cs).</summary>
+    /// <summary>The snapshot-region message with its two choices (MainForm.IdCardAboutResizeDialogs.cs).</summary>
     public class ShowMessageForm : Form
     {
         public Label Label1;

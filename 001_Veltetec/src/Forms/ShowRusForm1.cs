@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The cross-ruler options (MainForm.73.cs/74.cs read the two check boxes).</summary>
+    /// <summary>The cross-ruler options (MainForm.LayoutPlanEditor.cs/74.cs read the two check boxes).</summary>
     public class ShowRusForm1 : BaseForm
     {
         public CheckBox Ck_SnapSave, CK_ShowRusIsShow;

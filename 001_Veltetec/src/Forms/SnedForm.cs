@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The file-send notice; snedformInit (MainForm.54.cs) fills and wires it.</summary>
+    /// <summary>The file-send notice; snedformInit (MainForm.PhoneCgiRequests.cs) fills and wires it.</summary>
     public class SnedForm : Form
     {
         public Label label1;

@@ -8,7 +8,7 @@ namespace Veltetec
 {
     /// <summary>
     /// The student's question and chat window: history (textBox3), tool bar (flowLayoutPanel3),
-    /// input (textBox2) and send bar (flowLayoutPanel4) inside flInpulayout; MainForm.75.cs to
+    /// input (textBox2) and send bar (flowLayoutPanel4) inside flInpulayout; MainForm.TeacherChatWindowInit.cs to
     /// 77.cs lay it out, fill it and wire it.
     /// </summary>
     public class Str_StudentAskForm : BaseForm

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The list of student questions; MainForm.77.cs fills it.</summary>
+    /// <summary>The list of student questions; MainForm.ChatSocketsAndHandUp.cs fills it.</summary>
     public class StudentAskForm : Form
     {
         public ListView dataGV;

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The list of students with a raised hand; StudentHandUPListInit (MainForm.77.cs) fills and wires it.</summary>
+    /// <summary>The list of students with a raised hand; StudentHandUPListInit (MainForm.ChatSocketsAndHandUp.cs) fills and wires it.</summary>
     public class StudentHandUPList : BaseForm
     {
         public ListView dataGV;

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Sends homework to the students checked in flowLayoutPanel1 (MainForm.78.cs adds a check box per student).</summary>
+    /// <summary>Sends homework to the students checked in flowLayoutPanel1 (MainForm.PullTargetsAndHomework.cs adds a check box per student).</summary>
     public class ToWorkHomeForm : Form
     {
         public Label lb_text1, lb_text2;

@@ -8,7 +8,7 @@ namespace Veltetec
     /// <summary>
     /// The desktop drawing tool box: the tool strip, print screen, record, mouse pass-through and
     /// exit, and the canvas (FullScreenDraw1 in fullScpanel) drawn over the desktop
-    /// (MainForm.88.cs, MainForm_Tools.cs, MainFormHandleEvents.cs).
+    /// (MainForm.DesktopRecordAndScreenshot.cs, MainForm_Tools.cs, MainFormHandleEvents.cs).
     /// </summary>
     public class ToolBoxForm : Form
     {

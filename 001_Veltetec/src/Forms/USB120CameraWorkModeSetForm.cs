@@ -6,7 +6,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// Picks the work mode of a 1200 camera. MainForm.79.cs builds one radio button per mode into
+    /// Picks the work mode of a 1200 camera. MainForm.UsbCameraWorkModeDialog.cs builds one radio button per mode into
     /// flowLayoutPanel1 and keeps them in AllButtonArray (TabIndex = mode number, Tag = mode type).
     /// </summary>
     public class USB120CameraWorkModeSetForm : BaseForm

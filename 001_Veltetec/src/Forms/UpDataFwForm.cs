@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The camera firmware update dialog (UpDataFwformInit in MainForm.UpData_Fw.cs, MainForm.64.cs).</summary>
+    /// <summary>The camera firmware update dialog (UpDataFwformInit in MainForm.UpData_Fw.cs, MainForm.CameraFirmwareUpdate.cs).</summary>
     public class UpDataFwForm : BaseForm
     {
         public EXListView exListView1;

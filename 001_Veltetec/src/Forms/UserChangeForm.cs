@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The user list; UserChangeFormInit (MainForm.54.cs) fills, draws and wires it.</summary>
+    /// <summary>The user list; UserChangeFormInit (MainForm.PhoneCgiRequests.cs) fills, draws and wires it.</summary>
     public class UserChangeForm : Form
     {
         public ListView dataGV;

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The user login dialog; UserLoginFormInit (MainForm.55.cs) fills and wires it.</summary>
+    /// <summary>The user login dialog; UserLoginFormInit (MainForm.StudentProfileLogin.cs) fills and wires it.</summary>
     public class UserForm : Form
     {
         public Label lbloginMsg;

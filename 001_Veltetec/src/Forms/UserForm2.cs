@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Creates or edits a user; User2formInit (MainForm.55.cs) fills and wires it.</summary>
+    /// <summary>Creates or edits a user; User2formInit (MainForm.StudentProfileLogin.cs) fills and wires it.</summary>
     public class UserForm2 : Form
     {
         public Label lbMsg, lbUserName, lbUserID, lbSchool, lbDepartment, lbClass, lbCountry;

@@ -6,8 +6,8 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The floating video-parameter window: its own sliders (MainForm_3.cs) and the host for the
-    /// videoParam panel (MainForm.80.cs); MainForm wires every control.
+    /// The floating video-parameter window: its own sliders (MainForm.VideoParmFormDialog.cs) and the host for the
+    /// videoParam panel (MainForm.WorkModeApplyAndSerialWrite.cs); MainForm wires every control.
     /// </summary>
     public class VideoParmForm1 : BaseForm
     {

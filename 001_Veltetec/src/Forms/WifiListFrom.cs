@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The list of Wi-Fi cameras to connect to; MainForm.81.cs adds a radio button (panel1) and a
+    /// The list of Wi-Fi cameras to connect to; MainForm.VideoParamSliders.cs adds a radio button (panel1) and a
     /// check box (panel2) per camera, and ChoseScreenNoPl picks the screen number.
     /// </summary>
     public class WifiListFrom : Form

@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The tag (counting) tool panel: count, colour and font size, clear and export (MainForm.56.cs).</summary>
+    /// <summary>The tag (counting) tool panel: count, colour and font size, clear and export (MainForm.etTagSettings.cs).</summary>
     public class etTagForm : BaseForm
     {
         public Label label1, lbColor, lbFontSize;

@@ -3,7 +3,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Holds the text box for typing a text entity in full screen (MainForm.109.cs/110.cs).</summary>
+    /// <summary>Holds the text box for typing a text entity in full screen (MainForm.ShapeFormAndTextInsert.cs/110.cs).</summary>
     public class fullScreenInstrFontForm : Form
     {
         public TextBox txtInsertText;

@@ -4,7 +4,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>The scan (grabber) preview window: the camera previews into pb_Main inside pb_ (MainForm.48.cs, 58.cs).</summary>
+    /// <summary>The scan (grabber) preview window: the camera previews into pb_Main inside pb_ (MainForm.EdofStackingTools.cs, 58.cs).</summary>
     public class grabberForm : BaseForm
     {
         public Panel panel1;

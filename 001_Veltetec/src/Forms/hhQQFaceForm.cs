@@ -5,7 +5,7 @@ using static Veltetec.PlainLayout;
 namespace Veltetec
 {
     /// <summary>
-    /// The emoji and sticker picker: MainForm.58.cs fills panel1 with emoji labels and gives the
+    /// The emoji and sticker picker: MainForm.CameraGroupingAndEmojiPicker.cs fills panel1 with emoji labels and gives the
     /// ten picture boxes of panel2 their stickers; bt1/bt2 switch between the two panels.
     /// </summary>
     public class hhQQFaceForm : Form

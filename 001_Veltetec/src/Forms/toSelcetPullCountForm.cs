@@ -6,7 +6,7 @@ using static Veltetec.PlainLayout;
 
 namespace Veltetec
 {
-    /// <summary>Chooses the student screens to pull (MainForm.78.cs fills the list and reads the checked items and mode).</summary>
+    /// <summary>Chooses the student screens to pull (MainForm.PullTargetsAndHomework.cs fills the list and reads the checked items and mode).</summary>
     public class toSelcetPullCountForm : BaseForm
     {
         public CoolCheckedListBox listBoxCompute;
