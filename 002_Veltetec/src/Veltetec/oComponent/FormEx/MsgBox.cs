@@ -17,19 +17,19 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static void Show(SynchroForm syncForm, string msgText)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.TopMost = true;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.TopMost = true;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
             // Text is white on all five buttons, bt4 and bt5 included, even though this overload
             // shows only a message. Whatever instance Show is called can make any of them visible.
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            internal2.Show(msgText);
+            dialog.Show(msgText);
         }
 
         /// <summary>
@@ -38,17 +38,17 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static void Show(string msgText)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal();
-            internal2.TopMost = true;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            MsgBoxInternal dialog = new MsgBoxInternal();
+            dialog.TopMost = true;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            internal2.Show(msgText);
+            dialog.Show(msgText);
         }
 
         /// <summary>
@@ -57,26 +57,26 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttontText, Font ft, int IsImageMode, BaseForm ssform)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
             // Mode 2 switches the title bar to a 50-pixel height with IsMaxMinBoxMode 2. Any other
             // value keeps the designer defaults. Unlike the two-button overloads, this one does
             // not enlarge the dialog or its buttons.
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
             }
-            internal2.TopMost = true;
-            internal2.Font = ft;
-            foreach (Control control in internal2.Controls)
+            dialog.TopMost = true;
+            dialog.Font = ft;
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
@@ -84,60 +84,60 @@ namespace Veltetec.oComponent.FormEx
             // an owner instead of clearing an existing one.
             if (ssform != null)
             {
-                internal2.Owner = ssform;
+                dialog.Owner = ssform;
             }
-            return internal2.Show(captionText, msgText, buttontText);
+            return dialog.Show(captionText, msgText, buttontText);
         }
 
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttontText, Font ft, int IsImageMode)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
             }
-            internal2.TopMost = true;
-            internal2.Font = ft;
-            foreach (Control control in internal2.Controls)
+            dialog.TopMost = true;
+            dialog.Font = ft;
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttontText);
+            return dialog.Show(captionText, msgText, buttontText);
         }
 
         public static int Show(string captionText, string msgText, string buttontText, Font ft, int IsImageMode)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal();
+            MsgBoxInternal dialog = new MsgBoxInternal();
             // Focus is requested before the dialog is shown, so it depends on how focus is handled
             // while the form has no window handle yet.
-            internal2.bt1.Focus();
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
             }
-            internal2.TopMost = true;
+            dialog.TopMost = true;
             // Only the form's font is set here, with no loop over the controls, so buttons and
             // labels that set their own font keep it.
-            internal2.Font = ft;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            dialog.Font = ft;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttontText);
+            return dialog.Show(captionText, msgText, buttontText);
         }
 
         /// <summary>
@@ -146,26 +146,26 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttontText1, string buttontText2, Font ft, int IsImageMode, BaseForm ssform)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.bt1.Focus();
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
                 // Enlarged layout: each dimension grows by half of itself, truncated before
                 // adding. A 300 x 200 dialog becomes 450 x 300; a width of 301 becomes 150 + 301 =
                 // 451.
-                internal2.Width = ((int)(internal2.Width * 0.5)) + internal2.Width;
-                internal2.Height = ((int)(internal2.Height * 0.5)) + internal2.Height;
-                ButtonEx bt = internal2.bt1;
-                ButtonEx ex2 = internal2.bt2;
-                ButtonEx ex3 = internal2.bt3;
-                ButtonEx ex4 = internal2.bt4;
-                ButtonEx ex5 = internal2.bt5;
+                dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
+                dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
+                ButtonEx bt = dialog.bt1;
+                ButtonEx ex2 = dialog.bt2;
+                ButtonEx ex3 = dialog.bt3;
+                ButtonEx ex4 = dialog.bt4;
+                ButtonEx ex5 = dialog.bt5;
                 // Every button gets the enlarged size of bt1, so all five end up equal even if the
                 // designer gave them different sizes. With bt1 at 75 x 23 the result is 37 + 75 =
                 // 112 wide and 11 + 23 = 34 high.
-                Size size = new Size(((int)(internal2.bt1.Size.Width * 0.5)) + internal2.bt1.Size.Width, ((int)(internal2.bt1.Size.Height * 0.5)) + internal2.bt1.Size.Height);
+                Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
                 ex5.Size = size;
                 ex4.Size = size;
                 ex3.Size = size;
@@ -174,69 +174,69 @@ namespace Veltetec.oComponent.FormEx
             }
             // Font is applied after the resize, so the enlarged layout does not change font size;
             // only the dialog and button bounds grow.
-            internal2.Font = ft;
-            internal2.TopMost = true;
+            dialog.Font = ft;
+            dialog.TopMost = true;
             // Assigning Form.Font alone only reaches children whose Font is not set explicitly;
             // setting each top-level control directly makes sure they all show ft. Controls nested
             // inside containers only get it through inheritance.
-            foreach (Control control in internal2.Controls)
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx ex6 = internal2.bt1;
-            ButtonEx ex7 = internal2.bt2;
-            ButtonEx ex8 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx ex6 = dialog.bt1;
+            ButtonEx ex7 = dialog.bt2;
+            ButtonEx ex8 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex8.ForeColor = Color.White;
             ex7.ForeColor = Color.White;
             ex6.ForeColor = Color.White;
             if (ssform != null)
             {
-                internal2.Owner = ssform;
+                dialog.Owner = ssform;
             }
             // The layout mode is passed on as well, so the two-button instance Show can react to
             // it on top of the resizing done here.
-            return internal2.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
+            return dialog.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
         }
 
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttontText1, string buttontText2, Font ft, int IsImageMode)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.bt1.Focus();
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
-                internal2.Width = ((int)(internal2.Width * 0.5)) + internal2.Width;
-                internal2.Height = ((int)(internal2.Height * 0.5)) + internal2.Height;
-                ButtonEx bt = internal2.bt1;
-                ButtonEx ex2 = internal2.bt2;
-                ButtonEx ex3 = internal2.bt3;
-                ButtonEx ex4 = internal2.bt4;
-                ButtonEx ex5 = internal2.bt5;
-                Size size = new Size(((int)(internal2.bt1.Size.Width * 0.5)) + internal2.bt1.Size.Width, ((int)(internal2.bt1.Size.Height * 0.5)) + internal2.bt1.Size.Height);
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
+                dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
+                dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
+                ButtonEx bt = dialog.bt1;
+                ButtonEx ex2 = dialog.bt2;
+                ButtonEx ex3 = dialog.bt3;
+                ButtonEx ex4 = dialog.bt4;
+                ButtonEx ex5 = dialog.bt5;
+                Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
                 ex5.Size = size;
                 ex4.Size = size;
                 ex3.Size = size;
                 ex2.Size = size;
                 bt.Size = size;
             }
-            internal2.Font = ft;
-            internal2.TopMost = true;
-            foreach (Control control in internal2.Controls)
+            dialog.Font = ft;
+            dialog.TopMost = true;
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx ex6 = internal2.bt1;
-            ButtonEx ex7 = internal2.bt2;
-            ButtonEx ex8 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx ex6 = dialog.bt1;
+            ButtonEx ex7 = dialog.bt2;
+            ButtonEx ex8 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex8.ForeColor = Color.White;
             ex7.ForeColor = Color.White;
             ex6.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
+            return dialog.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
         }
 
         /// <summary>
@@ -244,36 +244,36 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(string captionText, string msgText, string buttontText1, string buttontText2, int IsImageMode)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal();
-            internal2.bt1.Focus();
+            MsgBoxInternal dialog = new MsgBoxInternal();
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
-                internal2.Width = ((int)(internal2.Width * 0.5)) + internal2.Width;
-                internal2.Height = ((int)(internal2.Height * 0.5)) + internal2.Height;
-                ButtonEx bt = internal2.bt1;
-                ButtonEx ex2 = internal2.bt2;
-                ButtonEx ex3 = internal2.bt3;
-                ButtonEx ex4 = internal2.bt4;
-                ButtonEx ex5 = internal2.bt5;
-                Size size = new Size(((int)(internal2.bt1.Size.Width * 0.5)) + internal2.bt1.Size.Width, ((int)(internal2.bt1.Size.Height * 0.5)) + internal2.bt1.Size.Height);
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
+                dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
+                dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
+                ButtonEx bt = dialog.bt1;
+                ButtonEx ex2 = dialog.bt2;
+                ButtonEx ex3 = dialog.bt3;
+                ButtonEx ex4 = dialog.bt4;
+                ButtonEx ex5 = dialog.bt5;
+                Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
                 ex5.Size = size;
                 ex4.Size = size;
                 ex3.Size = size;
                 ex2.Size = size;
                 bt.Size = size;
             }
-            internal2.TopMost = true;
-            ButtonEx ex6 = internal2.bt1;
-            ButtonEx ex7 = internal2.bt2;
-            ButtonEx ex8 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            dialog.TopMost = true;
+            ButtonEx ex6 = dialog.bt1;
+            ButtonEx ex7 = dialog.bt2;
+            ButtonEx ex8 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex8.ForeColor = Color.White;
             ex7.ForeColor = Color.White;
             ex6.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
+            return dialog.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
         }
 
         /// <summary>
@@ -282,58 +282,58 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttonText1, string buttontText2, string buttonText3, Font ft, int IsImageMode, BaseForm ssform)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.bt1.Focus();
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
             }
-            internal2.TopMost = true;
-            internal2.Font = ft;
-            foreach (Control control in internal2.Controls)
+            dialog.TopMost = true;
+            dialog.Font = ft;
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
             if (ssform != null)
             {
-                internal2.Owner = ssform;
+                dialog.Owner = ssform;
             }
-            return internal2.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
+            return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
         }
 
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttonText1, string buttontText2, string buttonText3, Font ft, int IsImageMode)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.bt1.Focus();
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.bt1.Focus();
             if (IsImageMode == 2)
             {
-                internal2.IsMaxMinBoxMode = 2;
-                internal2.TitleBarHeight = 50;
+                dialog.IsMaxMinBoxMode = 2;
+                dialog.TitleBarHeight = 50;
             }
-            internal2.TopMost = true;
-            internal2.Font = ft;
-            foreach (Control control in internal2.Controls)
+            dialog.TopMost = true;
+            dialog.Font = ft;
+            foreach (Control control in dialog.Controls)
             {
                 control.Font = ft;
             }
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
+            return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
         }
 
         /// <summary>
@@ -341,17 +341,17 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(string captionText, string msgText, string buttonText1, string buttontText2, string buttonText3)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal();
-            internal2.TopMost = true;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            MsgBoxInternal dialog = new MsgBoxInternal();
+            dialog.TopMost = true;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
+            return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
         }
 
         /// <summary>
@@ -360,17 +360,17 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(SynchroForm syncForm, string captionText, string msgText, string buttonText1, string buttontText2, string buttonText3, string checkBoxText)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal(syncForm);
-            internal2.TopMost = true;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
+            dialog.TopMost = true;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
+            return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
         }
 
         /// <summary>
@@ -378,17 +378,17 @@ namespace Veltetec.oComponent.FormEx
         /// </summary>
         public static int Show(string captionText, string msgText, string buttonText1, string buttontText2, string buttonText3, string checkBoxText)
         {
-            MsgBoxInternal internal2 = new MsgBoxInternal();
-            internal2.TopMost = true;
-            ButtonEx bt = internal2.bt1;
-            ButtonEx ex2 = internal2.bt2;
-            ButtonEx ex3 = internal2.bt3;
-            internal2.bt5.ForeColor = Color.White;
-            internal2.bt4.ForeColor = Color.White;
+            MsgBoxInternal dialog = new MsgBoxInternal();
+            dialog.TopMost = true;
+            ButtonEx bt = dialog.bt1;
+            ButtonEx ex2 = dialog.bt2;
+            ButtonEx ex3 = dialog.bt3;
+            dialog.bt5.ForeColor = Color.White;
+            dialog.bt4.ForeColor = Color.White;
             ex3.ForeColor = Color.White;
             ex2.ForeColor = Color.White;
             bt.ForeColor = Color.White;
-            return internal2.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
+            return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
         }
     }
 }
