@@ -627,7 +627,7 @@ namespace Veltetec.oComponent
         {
             // The raw text of textBox1 in the unit shown by the label, with no conversion either
             // way.
-            get { return textBox1.Text.ToString(); }
+            get { return textBox1.Text; }
             set
             {
                 textBox1.Text = value;
@@ -1064,7 +1064,7 @@ namespace Veltetec.oComponent
                 exp[i] = TeExposureToExposureValue(i);
             }
 
-            int TargetNumber = Convert.ToInt32(inputnub);
+            int TargetNumber = inputnub;
 
 
             // As in GetStringToExpValue, this picks the nearest value, the earliest one on ties,
@@ -1118,7 +1118,7 @@ namespace Veltetec.oComponent
                 exp[i] = TeExposureToExposureValue(i);
             }
 
-            int TargetNumber = Convert.ToInt32(inputnub);
+            int TargetNumber = inputnub;
 
             // Distances are taken in long, so no subtraction here can overflow. OrderBy is stable,
             // so on a tie the value earlier in step order wins. Example with the default exposure

@@ -674,7 +674,7 @@ namespace Veltetec.oComponent
                     x = Math.Max(0, Math.Min(BarRectF.Width, x));
                     rectf.Offset(x, rectf.Top + gap);
                     rectf.Height -= gap * 5;
-                    rectf.Height = (float)rectf.Height * 0.9f;
+                    rectf.Height = rectf.Height * 0.9f;
                     rectf.Width = rectf.Height;
                     
                     // Example: MinusRectF height 20 and a circle of 8.1 give Y 5.95.
@@ -686,7 +686,7 @@ namespace Veltetec.oComponent
                     // Top + gap = 3, giving 5. Height goes 20 - 5 = 15, then 13.5. Width is
                     // SliderWidth, 6.67, and X starts half a width left of BarRectF.X, so the
                     // thumb centre sits on the value position.
-                    rectf.Y = (float)rectf.Height * 0.1f;
+                    rectf.Y = rectf.Height * 0.1f;
                     rectf.Width = SliderWidth;
                     rectf.X = BarRectF.X - rectf.Width / 2;
 
@@ -696,7 +696,7 @@ namespace Veltetec.oComponent
                     // above. Changing that Y moves the thumb twice as far.
                     rectf.Offset(x, rectf.Top + gap);
                     rectf.Height -= gap * 5;
-                    rectf.Height = (float)rectf.Height * 0.9f;
+                    rectf.Height = rectf.Height * 0.9f;
 
                 }
 
@@ -893,7 +893,7 @@ namespace Veltetec.oComponent
                 LinearGradientBrush brush = new LinearGradientBrush(rectf,
                   Color.FromArgb(255, 188, 188, 188), Color.FromArgb(255, 188, 188, 188), -90);
                 brush.SetBlendTriangularShape(1, 0.1f);
-                Util.FillRectangle(g, BarRectF, (float)rectf.Height, brush);
+                Util.FillRectangle(g, BarRectF, rectf.Height, brush);
                 // Each paint creates and disposes its own brush; nothing is kept between paints.
                 brush.Dispose();
                 brush = null;
@@ -908,7 +908,7 @@ namespace Veltetec.oComponent
                    Color.FromArgb(255, 181, 181, 181), Color.FromArgb(255, 122, 122, 122), -90);
                 brush.SetBlendTriangularShape(1, 1);
 
-                Util.FillRectangle(g, BarRectF, (float)rectf.Height, brush);
+                Util.FillRectangle(g, BarRectF, rectf.Height, brush);
                 brush.Dispose();
                 brush = null;
             }
@@ -3383,12 +3383,12 @@ namespace Veltetec.oComponent
 
 
 
-            float value = (float)0;
+            float value = 0;
 
             // In mode 1 the table value is divided by 100. Example: IMX482_1 step 12 gives 125,
             // shown as "1.25ms". In mode 2 the number is used as is: 12800 shows as "12800".
             if (DisplayMode == 1)
-                value = (float)(val_ / 100f);
+                value = val_ / 100f;
             else if (DisplayMode == 2)
                 value = val_;
 
