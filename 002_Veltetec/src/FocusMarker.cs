@@ -139,9 +139,7 @@ public class FocusMarker : UserControl
         int markerY = (int)(point.Y / cellHeight);
 
         // マーカー表示位置のRECtを求める
-        Rectangle rectangle
-        = System.Drawing.Rectangle.FromLTRB((int)(markerX * cellWidth), (int)(markerY * cellHeight), (int)((markerX + 1) * cellWidth), (int)((markerY + 1) * cellHeight));
-        return rectangle;
+        return System.Drawing.Rectangle.FromLTRB((int)(markerX * cellWidth), (int)(markerY * cellHeight), (int)((markerX + 1) * cellWidth), (int)((markerY + 1) * cellHeight));
     }
 
     protected override void OnPaint(PaintEventArgs e)

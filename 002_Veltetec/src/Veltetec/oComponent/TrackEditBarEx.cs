@@ -187,8 +187,7 @@ namespace Veltetec.oComponent
                 ).OrderBy(p => p.Difference).First().Value;
             // Table values are unique, so this finds exactly one key. nearestValue always comes
             // from the table, so the default pair is never returned.
-            int trackValue = IMX678Exp_Dic.FirstOrDefault(item => item.Value == nearestValue).Key;
-            targetKey = trackValue;
+            targetKey = IMX678Exp_Dic.FirstOrDefault(item => item.Value == nearestValue).Key;
             if (track.Value != targetKey)
             {
                 track.Value = targetKey;
@@ -324,10 +323,9 @@ namespace Veltetec.oComponent
             if (tb == null || !int.TryParse(tb.Text, out int intval) && !float.TryParse(tb.Text, out float floatval) && e.KeyChar != '\r' && e.KeyChar != 'l')
                 return;
 
-            int expTypeToOne = ExpType;
             // For IMX678, Enter or 'l' commits only while the table display is on, and no key is
             // filtered; other keys go through unhandled.
-            if (expTypeToOne == (int)DVS_MACHINE_TYPE.IMX678)
+            if (ExpType == (int)DVS_MACHINE_TYPE.IMX678)
             {
                 if ((e.KeyChar == '\r' || e.KeyChar == 'l') && Is_numBox_DislayTableValue == true)
                 {
@@ -341,7 +339,6 @@ namespace Veltetec.oComponent
                 {
                     if (Is_numBox_DislayTableValue == true)
                     {
-                        string textboxval = tb.Text;
                         int expvalue = 0;
                         // In table display, the typed text is a shown value, not a step.
                         // GetStringToExpValue maps it back to the index of the nearest table
@@ -826,7 +823,6 @@ namespace Veltetec.oComponent
         /// </summary>
         private void track_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys key = e.KeyCode;
             if (KeyDown != null)
             {
                 KeyDown(this, null);
@@ -839,7 +835,6 @@ namespace Veltetec.oComponent
         [Category("Custom"), Description("键盘按下事件")]
         private void numBox_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys key = e.KeyCode;
             if (KeyDown != null)
             {
                 KeyDown(this, null);

@@ -367,8 +367,7 @@ namespace Veltetec.oComponent
                     int val = 0;
                     // int.TryParse uses the current culture. Input such as "abc", an empty string
                     // or null fails and leaves Value unchanged without any error.
-                    bool result = int.TryParse(value, out val);
-                    if (result)
+                    if (int.TryParse(value, out val))
                     {
                         // Assigning through Value keeps the clamping and the change event.
                         // Example: "25" with max 10 gives Value 10.
