@@ -19,7 +19,7 @@ namespace RalreRio {
 
             // With correction, the right and bottom edges move in by 1 px. With X 0, width 20 and
             // radius 6, the right arcs start at 13 and end at 19.
-            int num = correction ? 1 : 0;
+            int inset = correction ? 1 : 0;
             switch (style) {
                 case RoundStyle.None:
                     gp.AddRectangle(rect);
@@ -30,9 +30,9 @@ namespace RalreRio {
                 // and CloseFigure adds the last edge.
                 case RoundStyle.All:
                     gp.AddArc(rect.X, rect.Y, radius, radius, 180F, 90F);
-                    gp.AddArc(rect.Right - radius - num, rect.Y, radius, radius, 270F, 90F);
-                    gp.AddArc(rect.Right - radius - num, rect.Bottom - radius - num, radius, radius, 0F, 90F);
-                    gp.AddArc(rect.X, rect.Bottom - radius - num, radius, radius, 90F, 90F);
+                    gp.AddArc(rect.Right - radius - inset, rect.Y, radius, radius, 270F, 90F);
+                    gp.AddArc(rect.Right - radius - inset, rect.Bottom - radius - inset, radius, radius, 0F, 90F);
+                    gp.AddArc(rect.X, rect.Bottom - radius - inset, radius, radius, 90F, 90F);
                     break;
 
               
@@ -40,42 +40,42 @@ namespace RalreRio {
                 // lines and the implied joins.
                 case RoundStyle.Left:
                     gp.AddArc(rect.X, rect.Y, radius, radius, 180F, 90F);
-                    gp.AddLine(rect.Right - num, rect.Y, rect.Right - num, rect.Bottom - num);
-                    gp.AddArc(rect.X, rect.Bottom - radius - num, radius, radius, 90F, 90F);
+                    gp.AddLine(rect.Right - inset, rect.Y, rect.Right - inset, rect.Bottom - inset);
+                    gp.AddArc(rect.X, rect.Bottom - radius - inset, radius, radius, 90F, 90F);
                     break;
 
             
                 case RoundStyle.Right:
-                    gp.AddArc(rect.Right - radius - num, rect.Y, radius, radius, 270F, 90F);
-                    gp.AddArc(rect.Right - radius - num, rect.Bottom - radius - num, radius, radius, 0F, 90F);
-                    gp.AddLine(rect.X, rect.Bottom - num, rect.X, rect.Y);
+                    gp.AddArc(rect.Right - radius - inset, rect.Y, radius, radius, 270F, 90F);
+                    gp.AddArc(rect.Right - radius - inset, rect.Bottom - radius - inset, radius, radius, 0F, 90F);
+                    gp.AddLine(rect.X, rect.Bottom - inset, rect.X, rect.Y);
                     break;
 
 
                
                 case RoundStyle.Top:
                     gp.AddArc(rect.X, rect.Y, radius, radius, 180F, 90F);
-                    gp.AddArc(rect.Right - radius - num, rect.Y, radius, radius, 270F, 90F);
-                    gp.AddLine(rect.Right - num, rect.Bottom - num, rect.X, rect.Bottom - num);
+                    gp.AddArc(rect.Right - radius - inset, rect.Y, radius, radius, 270F, 90F);
+                    gp.AddLine(rect.Right - inset, rect.Bottom - inset, rect.X, rect.Bottom - inset);
                     break;
 
                
                 case RoundStyle.Bottom:
-                    gp.AddArc(rect.Right - radius - num, rect.Bottom - radius - num, radius, radius, 0F, 90F);
-                    gp.AddArc(rect.X, rect.Bottom - radius - num, radius, radius, 90F, 90F);
-                    gp.AddLine(rect.X, rect.Y, rect.Right - num, rect.Y);
+                    gp.AddArc(rect.Right - radius - inset, rect.Bottom - radius - inset, radius, radius, 0F, 90F);
+                    gp.AddArc(rect.X, rect.Bottom - radius - inset, radius, radius, 90F, 90F);
+                    gp.AddLine(rect.X, rect.Y, rect.Right - inset, rect.Y);
                     break;
 
                 case RoundStyle.BottomLeft:
-                    gp.AddArc(rect.X, rect.Bottom - radius - num, radius, radius, 90F, 90F);
-                    gp.AddLine(rect.X, rect.Y, rect.Right - num, rect.Y);
-                    gp.AddLine(rect.Right - num, rect.Y, rect.Right - num, rect.Bottom - num);
+                    gp.AddArc(rect.X, rect.Bottom - radius - inset, radius, radius, 90F, 90F);
+                    gp.AddLine(rect.X, rect.Y, rect.Right - inset, rect.Y);
+                    gp.AddLine(rect.Right - inset, rect.Y, rect.Right - inset, rect.Bottom - inset);
                     break;
 
                 case RoundStyle.BottomRight:
-                    gp.AddArc(rect.Right - radius - num, rect.Bottom - radius - num, radius, radius, 0F, 90F);
-                    gp.AddLine(rect.X, rect.Bottom - num, rect.X, rect.Y);
-                    gp.AddLine(rect.X, rect.Y, rect.Right - num, rect.Y);
+                    gp.AddArc(rect.Right - radius - inset, rect.Bottom - radius - inset, radius, radius, 0F, 90F);
+                    gp.AddLine(rect.X, rect.Bottom - inset, rect.X, rect.Y);
+                    gp.AddLine(rect.X, rect.Y, rect.Right - inset, rect.Y);
                     break;
 
                     
