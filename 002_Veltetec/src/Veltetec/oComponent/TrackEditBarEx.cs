@@ -410,16 +410,16 @@ namespace Veltetec.oComponent
             this.SizeChanged -= track_SizeChanged;
             track.Height = this.Height;
             //设置单独显示曝光时间的外框
-            int TeacherwidthNum = 85;
+            int reserveWidth = 85;
             if (IsImageMode == 2)
-                TeacherwidthNum = 100;
+                reserveWidth = 100;
             else if (IsImageMode == 0)
             {
-                TeacherwidthNum = 85;
+                reserveWidth = 85;
             }
             else
             {
-                TeacherwidthNum = 85;
+                reserveWidth = 85;
             }
 
             // In table display, numBox takes the whole reserve. Otherwise it is as wide as "99999"
@@ -427,7 +427,7 @@ namespace Veltetec.oComponent
             // position is the same in both cases.
             if (Is_numBox_DislayTableValue == true)
             {
-                numBox.Width = TeacherwidthNum;
+                numBox.Width = reserveWidth;
             }
             else
             {
@@ -439,7 +439,7 @@ namespace Veltetec.oComponent
                 numBox.Width = (int)sizeF.Width;
             }
             //修改track大小和位置
-            track.Width = this.Width - TeacherwidthNum - 10;
+            track.Width = this.Width - reserveWidth - 10;
             // track.Height was just set to this.Height, so this normally gives Y = 0. It differs
             // only if the slider kept another height, for instance because of its 20-pixel
             // minimum.
@@ -449,7 +449,7 @@ namespace Veltetec.oComponent
             // numBox starts where the slider ends, at x = Width - reserve - 10, and is centred
             // vertically. For height 21, numBox is 17 high, and integer division gives y = 21/2 -
             // 17/2 = 10 - 8 = 2.
-            numBox.Location = new Point(this.Width - TeacherwidthNum - 10, this.Height / 2 - numBox.Height / 2);
+            numBox.Location = new Point(this.Width - reserveWidth - 10, this.Height / 2 - numBox.Height / 2);
 
             this.SizeChanged += track_SizeChanged;
         }
@@ -5448,16 +5448,16 @@ namespace Veltetec.oComponent
                 // {0:1.0, 1:2.0, 2:4.0}: "3.5" snaps to 4.0, the box shows "4", and the step
                 // becomes 2.
                 double doubleMin = mValueTextDic.First().Value, doubleMax = mValueTextDic.Last().Value;
-                double gainIris = val;
-                if (gainIris < doubleMin)
-                    gainIris = doubleMin;
-                if (gainIris > doubleMax)
-                    gainIris = doubleMax;
+                double clamped = val;
+                if (clamped < doubleMin)
+                    clamped = doubleMin;
+                if (clamped > doubleMax)
+                    clamped = doubleMax;
                 //在表格中找到距离最近的另一个值
                 var values = mValueTextDic.Values.ToArray();
                 var nearestValue = (
                     from p in values
-                    select new d<double, double>(p, Math.Abs(p - gainIris))
+                    select new d<double, double>(p, Math.Abs(p - clamped))
                     ).OrderBy(p => p.Difference).First().Value;
                 if (nearestValue >= doubleMin && nearestValue <= doubleMax)
                 {

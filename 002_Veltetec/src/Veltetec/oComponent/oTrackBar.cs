@@ -3351,19 +3351,19 @@ namespace Veltetec.oComponent
             // or negative, the value is rounded to 8 places instead, and the cut below shortens
             // it. Examples: 333.33 has integer text "333", so dotPos is 1 and the result is
             // "333.3". 9500 gives dotPos 0 and stays "9500".
-            double _val = dotPos > 0 ? Math.Round(val, dotPos) : Math.Round(val, 8);
+            double rounded = dotPos > 0 ? Math.Round(val, dotPos) : Math.Round(val, 8);
             // ToString follows the current culture, so the decimal separator may be a comma.
-            string rSt = _val.ToString();
+            string text = rounded.ToString();
 
             //如果长度还太长，截取子字符串
-            if (rSt.Length > length)
+            if (text.Length > length)
             {
                 // Keeps the first length characters. This cut truncates rather than rounds.
-                rSt = rSt.Substring(0, length);
+                text = text.Substring(0, length);
             }
 
             //获取结果(添加单位，如果是毫秒)
-            return (DisplayMode == 1) ? rSt + "ms" : rSt;
+            return (DisplayMode == 1) ? text + "ms" : text;
         }
 
         /// <summary>
@@ -3377,7 +3377,7 @@ namespace Veltetec.oComponent
 
             // Can be -1 for an unmatched step. For IMX678 the lookup throws for steps outside 1 to
             // 448.
-            int val_ = TeExposureToExposureValue(val);
+            int tableValue = TeExposureToExposureValue(val);
 
 
 
@@ -3387,9 +3387,9 @@ namespace Veltetec.oComponent
             // In mode 1 the table value is divided by 100. Example: IMX482_1 step 12 gives 125,
             // shown as "1.25ms". In mode 2 the number is used as is: 12800 shows as "12800".
             if (DisplayMode == 1)
-                value = val_ / 100f;
+                value = tableValue / 100f;
             else if (DisplayMode == 2)
-                value = val_;
+                value = tableValue;
 
 
             string strResult = "";
@@ -3401,20 +3401,20 @@ namespace Veltetec.oComponent
             { 
                         string unit = "ms";
                         float t = 0f;
-                        if (val_ < 1000)
+                        if (tableValue < 1000)
                         {
                             unit = "us";
-                            t = val_ / 1f;
+                            t = tableValue / 1f;
                         }
-                        else if (val_ < 1000000)
+                        else if (tableValue < 1000000)
                         {
                             unit = "ms";
-                            t = val_ / 1000f;
+                            t = tableValue / 1000f;
                         }
                         else
                         {
                             unit = "s";
-                            t = val_ / 1000000f;
+                            t = tableValue / 1000000f;
                         }
                         // Two decimals, then a result ending in "00" loses the separator and both
                         // zeros. Examples: 100 gives "100us", 10000 gives "10ms", 10500 gives
