@@ -187,8 +187,7 @@ namespace Veltetec.oComponent
                 ).OrderBy(p => p.Difference).First().Value;
             // Table values are unique, so this finds exactly one key. nearestValue always comes
             // from the table, so the default pair is never returned.
-            int trackValue = IMX678Exp_Dic.FirstOrDefault(item => item.Value == nearestValue).Key;
-            targetKey = trackValue;
+            targetKey = IMX678Exp_Dic.FirstOrDefault(item => item.Value == nearestValue).Key;
             if (track.Value != targetKey)
             {
                 track.Value = targetKey;
@@ -324,10 +323,9 @@ namespace Veltetec.oComponent
             if (tb == null || !int.TryParse(tb.Text, out int intval) && !float.TryParse(tb.Text, out float floatval) && e.KeyChar != '\r' && e.KeyChar != 'l')
                 return;
 
-            int expTypeToOne = ExpType;
             // For IMX678, Enter or 'l' commits only while the table display is on, and no key is
             // filtered; other keys go through unhandled.
-            if (expTypeToOne == (int)DVS_MACHINE_TYPE.IMX678)
+            if (ExpType == (int)DVS_MACHINE_TYPE.IMX678)
             {
                 if ((e.KeyChar == '\r' || e.KeyChar == 'l') && Is_numBox_DislayTableValue == true)
                 {
@@ -341,7 +339,6 @@ namespace Veltetec.oComponent
                 {
                     if (Is_numBox_DislayTableValue == true)
                     {
-                        string textboxval = tb.Text;
                         int expvalue = 0;
                         // In table display, the typed text is a shown value, not a step.
                         // GetStringToExpValue maps it back to the index of the nearest table
@@ -413,16 +410,16 @@ namespace Veltetec.oComponent
             this.SizeChanged -= track_SizeChanged;
             track.Height = this.Height;
             //设置单独显示曝光时间的外框
-            int TeacherwidthNum = 85;
+            int reserveWidth = 85;
             if (IsImageMode == 2)
-                TeacherwidthNum = 100;
+                reserveWidth = 100;
             else if (IsImageMode == 0)
             {
-                TeacherwidthNum = 85;
+                reserveWidth = 85;
             }
             else
             {
-                TeacherwidthNum = 85;
+                reserveWidth = 85;
             }
 
             // In table display, numBox takes the whole reserve. Otherwise it is as wide as "99999"
@@ -430,7 +427,7 @@ namespace Veltetec.oComponent
             // position is the same in both cases.
             if (Is_numBox_DislayTableValue == true)
             {
-                numBox.Width = TeacherwidthNum;
+                numBox.Width = reserveWidth;
             }
             else
             {
@@ -442,7 +439,7 @@ namespace Veltetec.oComponent
                 numBox.Width = (int)sizeF.Width;
             }
             //修改track大小和位置
-            track.Width = this.Width - TeacherwidthNum - 10;
+            track.Width = this.Width - reserveWidth - 10;
             // track.Height was just set to this.Height, so this normally gives Y = 0. It differs
             // only if the slider kept another height, for instance because of its 20-pixel
             // minimum.
@@ -452,7 +449,7 @@ namespace Veltetec.oComponent
             // numBox starts where the slider ends, at x = Width - reserve - 10, and is centred
             // vertically. For height 21, numBox is 17 high, and integer division gives y = 21/2 -
             // 17/2 = 10 - 8 = 2.
-            numBox.Location = new Point(this.Width - TeacherwidthNum - 10, this.Height / 2 - numBox.Height / 2);
+            numBox.Location = new Point(this.Width - reserveWidth - 10, this.Height / 2 - numBox.Height / 2);
 
             this.SizeChanged += track_SizeChanged;
         }
@@ -627,7 +624,7 @@ namespace Veltetec.oComponent
         {
             // The raw text of textBox1 in the unit shown by the label, with no conversion either
             // way.
-            get { return textBox1.Text.ToString(); }
+            get { return textBox1.Text; }
             set
             {
                 textBox1.Text = value;
@@ -826,7 +823,6 @@ namespace Veltetec.oComponent
         /// </summary>
         private void track_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys key = e.KeyCode;
             if (KeyDown != null)
             {
                 KeyDown(this, null);
@@ -839,7 +835,6 @@ namespace Veltetec.oComponent
         [Category("Custom"), Description("键盘按下事件")]
         private void numBox_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys key = e.KeyCode;
             if (KeyDown != null)
             {
                 KeyDown(this, null);
@@ -1064,7 +1059,7 @@ namespace Veltetec.oComponent
                 exp[i] = TeExposureToExposureValue(i);
             }
 
-            int TargetNumber = Convert.ToInt32(inputnub);
+            int TargetNumber = inputnub;
 
 
             // As in GetStringToExpValue, this picks the nearest value, the earliest one on ties,
@@ -1118,7 +1113,7 @@ namespace Veltetec.oComponent
                 exp[i] = TeExposureToExposureValue(i);
             }
 
-            int TargetNumber = Convert.ToInt32(inputnub);
+            int TargetNumber = inputnub;
 
             // Distances are taken in long, so no subtraction here can overflow. OrderBy is stable,
             // so on a tie the value earlier in step order wins. Example with the default exposure
@@ -5453,16 +5448,16 @@ namespace Veltetec.oComponent
                 // {0:1.0, 1:2.0, 2:4.0}: "3.5" snaps to 4.0, the box shows "4", and the step
                 // becomes 2.
                 double doubleMin = mValueTextDic.First().Value, doubleMax = mValueTextDic.Last().Value;
-                double gainIris = val;
-                if (gainIris < doubleMin)
-                    gainIris = doubleMin;
-                if (gainIris > doubleMax)
-                    gainIris = doubleMax;
+                double clamped = val;
+                if (clamped < doubleMin)
+                    clamped = doubleMin;
+                if (clamped > doubleMax)
+                    clamped = doubleMax;
                 //在表格中找到距离最近的另一个值
                 var values = mValueTextDic.Values.ToArray();
                 var nearestValue = (
                     from p in values
-                    select new d<double, double>(p, Math.Abs(p - gainIris))
+                    select new d<double, double>(p, Math.Abs(p - clamped))
                     ).OrderBy(p => p.Difference).First().Value;
                 if (nearestValue >= doubleMin && nearestValue <= doubleMax)
                 {

@@ -367,8 +367,7 @@ namespace Veltetec.oComponent
                     int val = 0;
                     // int.TryParse uses the current culture. Input such as "abc", an empty string
                     // or null fails and leaves Value unchanged without any error.
-                    bool result = int.TryParse(value, out val);
-                    if (result)
+                    if (int.TryParse(value, out val))
                     {
                         // Assigning through Value keeps the clamping and the change event.
                         // Example: "25" with max 10 gives Value 10.
@@ -674,7 +673,7 @@ namespace Veltetec.oComponent
                     x = Math.Max(0, Math.Min(BarRectF.Width, x));
                     rectf.Offset(x, rectf.Top + gap);
                     rectf.Height -= gap * 5;
-                    rectf.Height = (float)rectf.Height * 0.9f;
+                    rectf.Height = rectf.Height * 0.9f;
                     rectf.Width = rectf.Height;
                     
                     // Example: MinusRectF height 20 and a circle of 8.1 give Y 5.95.
@@ -686,7 +685,7 @@ namespace Veltetec.oComponent
                     // Top + gap = 3, giving 5. Height goes 20 - 5 = 15, then 13.5. Width is
                     // SliderWidth, 6.67, and X starts half a width left of BarRectF.X, so the
                     // thumb centre sits on the value position.
-                    rectf.Y = (float)rectf.Height * 0.1f;
+                    rectf.Y = rectf.Height * 0.1f;
                     rectf.Width = SliderWidth;
                     rectf.X = BarRectF.X - rectf.Width / 2;
 
@@ -696,7 +695,7 @@ namespace Veltetec.oComponent
                     // above. Changing that Y moves the thumb twice as far.
                     rectf.Offset(x, rectf.Top + gap);
                     rectf.Height -= gap * 5;
-                    rectf.Height = (float)rectf.Height * 0.9f;
+                    rectf.Height = rectf.Height * 0.9f;
 
                 }
 
@@ -893,7 +892,7 @@ namespace Veltetec.oComponent
                 LinearGradientBrush brush = new LinearGradientBrush(rectf,
                   Color.FromArgb(255, 188, 188, 188), Color.FromArgb(255, 188, 188, 188), -90);
                 brush.SetBlendTriangularShape(1, 0.1f);
-                Util.FillRectangle(g, BarRectF, (float)rectf.Height, brush);
+                Util.FillRectangle(g, BarRectF, rectf.Height, brush);
                 // Each paint creates and disposes its own brush; nothing is kept between paints.
                 brush.Dispose();
                 brush = null;
@@ -908,7 +907,7 @@ namespace Veltetec.oComponent
                    Color.FromArgb(255, 181, 181, 181), Color.FromArgb(255, 122, 122, 122), -90);
                 brush.SetBlendTriangularShape(1, 1);
 
-                Util.FillRectangle(g, BarRectF, (float)rectf.Height, brush);
+                Util.FillRectangle(g, BarRectF, rectf.Height, brush);
                 brush.Dispose();
                 brush = null;
             }
@@ -3352,19 +3351,19 @@ namespace Veltetec.oComponent
             // or negative, the value is rounded to 8 places instead, and the cut below shortens
             // it. Examples: 333.33 has integer text "333", so dotPos is 1 and the result is
             // "333.3". 9500 gives dotPos 0 and stays "9500".
-            double _val = dotPos > 0 ? Math.Round(val, dotPos) : Math.Round(val, 8);
+            double rounded = dotPos > 0 ? Math.Round(val, dotPos) : Math.Round(val, 8);
             // ToString follows the current culture, so the decimal separator may be a comma.
-            string rSt = _val.ToString();
+            string text = rounded.ToString();
 
             //如果长度还太长，截取子字符串
-            if (rSt.Length > length)
+            if (text.Length > length)
             {
                 // Keeps the first length characters. This cut truncates rather than rounds.
-                rSt = rSt.Substring(0, length);
+                text = text.Substring(0, length);
             }
 
             //获取结果(添加单位，如果是毫秒)
-            return (DisplayMode == 1) ? rSt + "ms" : rSt;
+            return (DisplayMode == 1) ? text + "ms" : text;
         }
 
         /// <summary>
@@ -3378,19 +3377,19 @@ namespace Veltetec.oComponent
 
             // Can be -1 for an unmatched step. For IMX678 the lookup throws for steps outside 1 to
             // 448.
-            int val_ = TeExposureToExposureValue(val);
+            int tableValue = TeExposureToExposureValue(val);
 
 
 
 
-            float value = (float)0;
+            float value = 0;
 
             // In mode 1 the table value is divided by 100. Example: IMX482_1 step 12 gives 125,
             // shown as "1.25ms". In mode 2 the number is used as is: 12800 shows as "12800".
             if (DisplayMode == 1)
-                value = (float)(val_ / 100f);
+                value = tableValue / 100f;
             else if (DisplayMode == 2)
-                value = val_;
+                value = tableValue;
 
 
             string strResult = "";
@@ -3402,20 +3401,20 @@ namespace Veltetec.oComponent
             { 
                         string unit = "ms";
                         float t = 0f;
-                        if (val_ < 1000)
+                        if (tableValue < 1000)
                         {
                             unit = "us";
-                            t = val_ / 1f;
+                            t = tableValue / 1f;
                         }
-                        else if (val_ < 1000000)
+                        else if (tableValue < 1000000)
                         {
                             unit = "ms";
-                            t = val_ / 1000f;
+                            t = tableValue / 1000f;
                         }
                         else
                         {
                             unit = "s";
-                            t = val_ / 1000000f;
+                            t = tableValue / 1000000f;
                         }
                         // Two decimals, then a result ending in "00" loses the separator and both
                         // zeros. Examples: 100 gives "100us", 10000 gives "10ms", 10500 gives
