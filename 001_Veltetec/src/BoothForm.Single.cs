@@ -43,10 +43,10 @@ namespace Veltetec
                 if (!wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
                     return "";
 
-                bool SEEntog = IsUSBCamera_Previewing();
+                bool bUsbPreviewing = IsUSBCamera_Previewing();
                 // The USB path is taken only while a USB camera is previewing and one is selected.
                 // USB_SanpShot's result is returned as is.
-                if (SEEntog && selectedCam != null && wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)  /*是否是老师的截屏*/
+                if (bUsbPreviewing && selectedCam != null && wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)  /*是否是老师的截屏*/
                 {
                     StringBuilder stBuilderDateYMD = new StringBuilder();
                     stBuilderDateYMD.Length = 0;
@@ -361,14 +361,14 @@ namespace Veltetec
                     // NT_SP_CaptureImage as UTF-8 bytes carried in an Encoding.Default string.
                     byte[] bBuffer = Encoding.Default.GetBytes(strSnapFileName);
                     byte[] bBuff8 = Encoding.Convert(Encoding.Default, Encoding.UTF8, bBuffer, 0, bBuffer.Length);
-                    string js8 = Encoding.Default.GetString(bBuff8, 0, bBuff8.Length);
+                    string strFileNameUtf8 = Encoding.Default.GetString(bBuff8, 0, bBuff8.Length);
                     // The capture callback is stored in a field before the native call so the
                     // delegate stays reachable while the SDK may still invoke it after this method
                     // returns.
                     capture_image_call_back_ = SDKCaptureImageCallBack;// NT_SP_CaptureImage()截图，回调返回抓图结果
 
 
-                    uint NT_SP_CaptureImageResult = NTSmartPlayerSDK.NT_SP_CaptureImage(Pull_handle, js8, System.IntPtr.Zero, capture_image_call_back_);
+                    uint NT_SP_CaptureImageResult = NTSmartPlayerSDK.NT_SP_CaptureImage(Pull_handle, strFileNameUtf8, System.IntPtr.Zero, capture_image_call_back_);
 
                     if ((uint)NTSmartPlayerSDK.ErrorCode.kSuccess == NT_SP_CaptureImageResult)
                     {
@@ -462,19 +462,19 @@ namespace Veltetec
             btpinjinAuto.Click -= new System.EventHandler(btpinjie_Click);
             // The enabled states are saved first so each button returns to its previous state, not
             // simply to enabled.
-            bool bRet1 = btSnapshot.Enabled;
-            bool bRet2 = btPrintScreen.Enabled;
-            bool bRet3 = btRecord.Enabled;
-            bool bRet4 = btRecordScreen.Enabled;
-            bool bRet5 = btMuliChannel.Enabled;
-            bool bRet6 = btColorMuliChannel.Enabled;
-            bool bRet7 = btpinjin.Enabled;
-            bool bRet8 = btpinjinAuto.Enabled;
-            bool bRet9 = btqiaozhinsheng.Enabled;
-            bool bRet10 = btautoqiaozhinsheng.Enabled;
-            bool bRet11 = btAutoFocus.Enabled;
-            bool bRet12 = btLighting.Enabled;
-            bool bRet13 = btContinueSnap.Enabled;
+            bool bSnapshotEnabled = btSnapshot.Enabled;
+            bool bPrintScreenEnabled = btPrintScreen.Enabled;
+            bool bRecordEnabled = btRecord.Enabled;
+            bool bRecordScreenEnabled = btRecordScreen.Enabled;
+            bool bMuliChannelEnabled = btMuliChannel.Enabled;
+            bool bColorMuliChannelEnabled = btColorMuliChannel.Enabled;
+            bool bPinjinEnabled = btpinjin.Enabled;
+            bool bPinjinAutoEnabled = btpinjinAuto.Enabled;
+            bool bQiaozhinshengEnabled = btqiaozhinsheng.Enabled;
+            bool bAutoQiaozhinshengEnabled = btautoqiaozhinsheng.Enabled;
+            bool bAutoFocusEnabled = btAutoFocus.Enabled;
+            bool bLightingEnabled = btLighting.Enabled;
+            bool bContinueSnapEnabled = btContinueSnap.Enabled;
 
             //微助手绑定角度    逆光  自动对焦启用禁用
             //选中'自动对焦、逆光'选项后，点击“截图” 或者 键盘“空格键”，会截图会保存截图两次
@@ -483,21 +483,21 @@ namespace Veltetec
             //微助手绑定角度    逆光  自动对焦启用禁用
             //选中'自动对焦、逆光'选项后，点击“截图” 或者 键盘“空格键”，会截图会保存截图两次
             string str = SnapShotExth();
-            btSnapshot.Enabled = bRet1;
-            btPrintScreen.Enabled = bRet2;
-            btRecord.Enabled = bRet3;
-            btRecordScreen.Enabled = bRet4;
-            btMuliChannel.Enabled = bRet5;
-            btColorMuliChannel.Enabled = bRet6;
-            // btpinjinAuto is first set from bRet7 and then overwritten by bRet8 on the next line,
+            btSnapshot.Enabled = bSnapshotEnabled;
+            btPrintScreen.Enabled = bPrintScreenEnabled;
+            btRecord.Enabled = bRecordEnabled;
+            btRecordScreen.Enabled = bRecordScreenEnabled;
+            btMuliChannel.Enabled = bMuliChannelEnabled;
+            btColorMuliChannel.Enabled = bColorMuliChannelEnabled;
+            // btpinjinAuto is first set from bPinjinEnabled and then overwritten by bPinjinAutoEnabled on the next line,
             // so it ends with its own saved state.
-            btpinjin.Enabled = btpinjinAuto.Enabled = bRet7;
-            btpinjinAuto.Enabled = bRet8;
-            btqiaozhinsheng.Enabled = bRet9;
-            btautoqiaozhinsheng.Enabled = bRet10;
-            btAutoFocus.Enabled = bRet11;
-            btLighting.Enabled = bRet12;
-            btContinueSnap.Enabled = bRet13;
+            btpinjin.Enabled = btpinjinAuto.Enabled = bPinjinEnabled;
+            btpinjinAuto.Enabled = bPinjinAutoEnabled;
+            btqiaozhinsheng.Enabled = bQiaozhinshengEnabled;
+            btautoqiaozhinsheng.Enabled = bAutoQiaozhinshengEnabled;
+            btAutoFocus.Enabled = bAutoFocusEnabled;
+            btLighting.Enabled = bLightingEnabled;
+            btContinueSnap.Enabled = bContinueSnapEnabled;
 
             // Only one re-attach thread is kept. A pending one is aborted before a new one starts,
             // so its one-second delay restarts.

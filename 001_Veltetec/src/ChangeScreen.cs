@@ -95,17 +95,17 @@ namespace Veltetec
             IntPtr hwnd = FindWindow(null, windowName);
             if (hwnd != IntPtr.Zero)
             {
-                IntPtr hclids = FindWindowEx(hwnd, "ComboBox", String.Empty, true);
-                if (hclids != IntPtr.Zero)
+                IntPtr hComboBox = FindWindowEx(hwnd, "ComboBox", String.Empty, true);
+                if (hComboBox != IntPtr.Zero)
                 {
                     int i = 0;
                     do
                     {
-                        int textLen = SendMessage(hclids, CB_GETLBTEXTLEN, (IntPtr)i, IntPtr.Zero).ToInt32();
+                        int textLen = SendMessage(hComboBox, CB_GETLBTEXTLEN, (IntPtr)i, IntPtr.Zero).ToInt32();
                         StringBuilder str_select = new StringBuilder(Math.Max(textLen, 0) + 1);
                         // An index past the last item leaves the buffer empty, which ends the
                         // loop, so an empty entry also stops the list there.
-                        SendMessage(hclids, CB_GETLBTEXT, i, str_select);
+                        SendMessage(hComboBox, CB_GETLBTEXT, i, str_select);
                         if (string.IsNullOrEmpty(str_select.ToString()))
                         {
                             break;

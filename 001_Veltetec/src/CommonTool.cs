@@ -162,18 +162,18 @@ namespace Veltetec
             if (sourceImage == null)
                 return null;
 
-            // Here w holds the height and h the width; col walks x and row walks y.
-            int w = sourceImage.Height;
-            int h = sourceImage.Width;
-            Bitmap resultImage = new Bitmap(h, w);
+            // col walks x and row walks y.
+            int height = sourceImage.Height;
+            int width = sourceImage.Width;
+            Bitmap resultImage = new Bitmap(width, height);
             // The cast requires the argument to really be a Bitmap; another Image subclass throws.
             Bitmap orginImage = (Bitmap)sourceImage;
 
             // Both loops stop one short because each pixel reads its down-right neighbour at col +
             // 1, row + 1.
-            for (int col = 0; col < h - 1; col++)
+            for (int col = 0; col < width - 1; col++)
             {
-                for (int row = 0; row < w - 1; row++)
+                for (int row = 0; row < height - 1; row++)
                 {
                     int r = 0, g = 0, b = 0;
                     Color color = orginImage.GetPixel(col, row);

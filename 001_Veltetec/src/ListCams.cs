@@ -71,12 +71,12 @@ namespace Veltetec
 
                 // When WifiMode is "2", every device goes on to the driver check. Otherwise only
                 // devices matching both "wireless" and "cam" do, and any other device is dropped.
-                string localizationWifiMode = oLang.oReadStringFromIni(
+                string wifiMode = oLang.oReadStringFromIni(
                     "AdsetForm",
                     "WifiMode",
                     AppSetZentatoId.Variables.SettingIniFilePath + @"\setting\app\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                 // WifiMode 모드가 아니면서 wireless와 cam이 포함하지 않는 usb물리 포트 카메라 일경우 건너뜀
-                if ((("2" != localizationWifiMode) && (!cam.IsDevice("wireless", "cam"))))
+                if ((("2" != wifiMode) && (!cam.IsDevice("wireless", "cam"))))
                 {
                 }
                 else if (cam.IsDriverSupported)

@@ -54,11 +54,11 @@ namespace Veltetec
                 }
             }
 
-            using (Font arialFont = new Font("Consoles", 10))
+            using (Font font = new Font("Consoles", 10))
             {
                 using (Graphics g = Graphics.FromImage(bitmap))
                 {
-                    g.DrawString(@"", arialFont, Brushes.White, 130, 100);
+                    g.DrawString(@"", font, Brushes.White, 130, 100);
                 }
             }
             this.BackgroundImage = this.bitmap;
