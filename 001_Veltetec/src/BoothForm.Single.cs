@@ -171,7 +171,7 @@ namespace Veltetec
                             // never plays the sound.
                             if (wnds.ScreenNumber == 1 && IPCam_rotate_degrees_ != 0)
                             {
-                                if (!File.Exists(strSnapFileName.ToString()))
+                                if (!File.Exists(strSnapFileName))
                                 {
                                     return "";
                                 }
@@ -191,7 +191,7 @@ namespace Veltetec
                                 {
                                     bm.RotateFlip(RotateFlipType.Rotate270FlipNone);  //逆时针旋转90度
                                 }
-                                bm.SaveFormatAsFileExt(strSnapFileName.ToString());
+                                bm.SaveFormatAsFileExt(strSnapFileName);
                                 bm.Dispose();
                                 bm = null;
                             }
@@ -205,9 +205,9 @@ namespace Veltetec
                             }
                             // The file is added to the list view only if it really exists, because
                             // the download paths can fail silently.
-                            if (File.Exists(strSnapFileName.ToString()))
-                                olv.LoadDoc2ListView(strSnapFileName.ToString(), IntPtr.Zero);
-                            return strSnapFileName.ToString();
+                            if (File.Exists(strSnapFileName))
+                                olv.LoadDoc2ListView(strSnapFileName, IntPtr.Zero);
+                            return strSnapFileName;
                         }
                     }
 
@@ -267,10 +267,10 @@ namespace Veltetec
                     if ((wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible && wnds.ScreenNumber == 1)
                         || Variables.SanpShotFormat == ".tiff")
                     {
-                        IPCam_SanpShot(hw_Players[wnds.SelectedWindowIndex].IP.ToString(), strSnapFileName.ToString(),
+                        IPCam_SanpShot(hw_Players[wnds.SelectedWindowIndex].IP.ToString(), strSnapFileName,
                             hw_Players[wnds.SelectedWindowIndex].DirectConnect, hw_Players[wnds.SelectedWindowIndex].Wan_CameraIP);
 
-                        return strSnapFileName.ToString();
+                        return strSnapFileName;
                     }
 
 
@@ -289,7 +289,7 @@ namespace Veltetec
 
                     if (wnds.ScreenNumber == 1 && IPCam_rotate_degrees_ != 0)
                     {
-                        if (!File.Exists(strSnapFileName.ToString()))
+                        if (!File.Exists(strSnapFileName))
                         {
                             return "";
                         }
@@ -306,7 +306,7 @@ namespace Veltetec
                         {
                             bm.RotateFlip(RotateFlipType.Rotate270FlipNone);  //逆时针旋转90度
                         }
-                        bm.SaveFormatAsFileExt(strSnapFileName.ToString());
+                        bm.SaveFormatAsFileExt(strSnapFileName);
                         bm.Dispose();
                         bm = null;
                     }
@@ -316,9 +316,9 @@ namespace Veltetec
                         SoundPlayer simpleSound = new SoundPlayer(Application.StartupPath + "\\Res\\SnapVoice.wav");
                         simpleSound.PlaySync();
                     }
-                    if (File.Exists(strSnapFileName.ToString()))
-                        olv.LoadDoc2ListView(strSnapFileName.ToString(), IntPtr.Zero);
-                    return strSnapFileName.ToString();
+                    if (File.Exists(strSnapFileName))
+                        olv.LoadDoc2ListView(strSnapFileName, IntPtr.Zero);
+                    return strSnapFileName;
                 }
                 else if (mTeacherStatus == MainForm.TeacherStatus.Moniting)
                 {
@@ -670,22 +670,22 @@ namespace Veltetec
             System.Windows.Forms.ComboBox fileFilter = cbFileTypeFilter;
             // Double-clicking the picture folder returns before the filter changes, so the later
             // PictureSavePath branch is never reached.
-            if (path.ToString() == curPath) return;
-            if (path.ToString() == frame.PictureSavePath)
+            if (path == curPath) return;
+            if (path == frame.PictureSavePath)
             {
                 // The filter indexes are 1 for pictures, 2 for PDF, 3 for video and 4 for OCR.
                 // Other folders leave the filter unchanged.
                 fileFilter.SelectedIndex = 1;
             }
-            else if (path.ToString() == frame.PDFSavePath)
+            else if (path == frame.PDFSavePath)
             {
                 fileFilter.SelectedIndex = 2;
             }
-            else if (path.ToString() == frame.VideoSavePath)
+            else if (path == frame.VideoSavePath)
             {
                 fileFilter.SelectedIndex = 3;
             }
-            else if (path.ToString() == frame.OCRSavePath)
+            else if (path == frame.OCRSavePath)
             {
                 fileFilter.SelectedIndex = 4;
             }
