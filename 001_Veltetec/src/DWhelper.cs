@@ -423,7 +423,7 @@ namespace Veltetec
 
                 // 去除 WS_DISABLED
 
-                DWhelper.SetWindowLong(c.Handle, GWL_STYLE, ~0x8000000 & DWhelper.GetWindowLong(c.Handle, GWL_STYLE));
+                DWhelper.SetWindowLong(c.Handle, GWL_STYLE, ~WS_DISABLED & DWhelper.GetWindowLong(c.Handle, GWL_STYLE));
 
             }
 
