@@ -127,8 +127,7 @@ namespace Veltetec
                 Image img = new Bitmap(PictureFile);
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                byte[] photo = ms.GetBuffer();
-                return photo;
+                return ms.GetBuffer();
             }
             return null;
         }
@@ -147,8 +146,7 @@ namespace Veltetec
             {
                 MemoryStream ms = new MemoryStream((byte[])imagedata);
                 Bitmap bmpt = new Bitmap(ms);
-                Image img = Image.FromStream(ms);
-                return img;
+                return Image.FromStream(ms);
             }
             return null;
         }
@@ -192,8 +190,7 @@ namespace Veltetec
                     resultImage.SetPixel(col, row, Color.FromArgb(r, g, b));
                 }
             }
-            sourceImage = resultImage;
-            return sourceImage;
+            return resultImage;
         }
     }
 }

@@ -106,8 +106,7 @@ namespace Veltetec
         /// </summary>
         public void Write(string key, string value)
         {
-            string section = "sectionWifi";
-            mConfigManager.WriteKeyToSection(section, key, value);
+            mConfigManager.WriteKeyToSection("sectionWifi", key, value);
         }
         public void Save()
         {

@@ -440,7 +440,6 @@ namespace Veltetec
 
         public static void SetWindowRegion(Form form) {
             GraphicsPath FormPath = new GraphicsPath();
-            Rectangle hh = new Rectangle(0, 0, form.Width,form.Height);
             // Corner diameter 50 in form pixels; the region clips both painting and mouse input to
             // the rounded shape.
             FormPath = CommonTool.GetRoundedRectPath(new Rectangle(0, 0, form.Width, form.Height), 50);

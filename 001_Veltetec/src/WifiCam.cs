@@ -127,8 +127,7 @@ namespace Veltetec
         {
             get
             {
-                string ip = "";
-                return ip;
+                return "";
             }
             set
             {
