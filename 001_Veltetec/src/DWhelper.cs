@@ -423,7 +423,7 @@ namespace Veltetec
 
                 // 去除 WS_DISABLED
 
-                DWhelper.SetWindowLong(c.Handle, GWL_STYLE, ~0x8000000 & DWhelper.GetWindowLong(c.Handle, GWL_STYLE));
+                DWhelper.SetWindowLong(c.Handle, GWL_STYLE, ~WS_DISABLED & DWhelper.GetWindowLong(c.Handle, GWL_STYLE));
 
             }
 
@@ -440,7 +440,6 @@ namespace Veltetec
 
         public static void SetWindowRegion(Form form) {
             GraphicsPath FormPath = new GraphicsPath();
-            Rectangle hh = new Rectangle(0, 0, form.Width,form.Height);
             // Corner diameter 50 in form pixels; the region clips both painting and mouse input to
             // the rounded shape.
             FormPath = CommonTool.GetRoundedRectPath(new Rectangle(0, 0, form.Width, form.Height), 50);
