@@ -336,24 +336,24 @@ namespace oEdof.ViewModels
             string selectedDevice = GlobalState.Global.SelectedDevice;
             // Resolution parsing splits on 'x' only, so the multiplication sign is normalised
             // first.
-            var aa = GlobalState.Global.SelectedResolution.Replace("×", "x");
+            var resolution = GlobalState.Global.SelectedResolution.Replace("×", "x");
             // A trailing "|" plus one character marks a source without a DirectShow device. The
             // character goes to rtspType and both are stripped, e.g. "1280x720|2" gives resolution
             // "1280x720" and type "2".
-            if (aa.Contains("|"))
+            if (resolution.Contains("|"))
             {
-                var bb = aa.Substring(aa.Length - 1, 1);
-                aa = aa.Substring(0, aa.Length - 2);
-                SelResolution = new oEdof.ModelType.Resolution(returnCode(aa,bb));
+                var channel = resolution.Substring(resolution.Length - 1, 1);
+                resolution = resolution.Substring(0, resolution.Length - 2);
+                SelResolution = new oEdof.ModelType.Resolution(returnCode(resolution,channel));
                 // Such a source has no DirectShow device, so an empty DsDevice is passed.
-                DsDevice cc = new DsDevice(null);
-                SelCamera = new Camera(cc, -1, selectedDevice);
+                DsDevice noDevice = new DsDevice(null);
+                SelCamera = new Camera(noDevice, -1, selectedDevice);
                 StereoEdofMotor = StereoEdofMotorFactory.CreateStereoEdofMotor(selectedDevice, GlobalState.Global.SelectedResolution);
 
             }
             else
             {
-                SelResolution = new oEdof.ModelType.Resolution(aa);
+                SelResolution = new oEdof.ModelType.Resolution(resolution);
                 DsDevice dsDevice = (Helper.DshowHelper.DsDevices.ToList().Where(p => p.DevicePath.Equals(selectedDevice))).FirstOrDefault();
                 Log.Debug(String.Format("查找对应的相机！DevicePath={0}，DeviceName={1}", dsDevice.DevicePath, dsDevice.Name));
                 SelCamera = new Camera(dsDevice, -1, selectedDevice);
@@ -716,8 +716,8 @@ namespace oEdof.ViewModels
                 // If the configured folder is the default public-documents folder, a subfolder
                 // named by today's date as yyyyMMdd is appended. Any other configured folder is
                 // used as is.
-                var saveType = ReadIniFile("AdsetForm", "PictureSavePath", @"C:\Users\Public\Documents\setting\app\" + Camera.projectName + ".ini");
-                if (saveType == @"C:\Users\Public\Documents\" + Camera.pathName)
+                var savePath = ReadIniFile("AdsetForm", "PictureSavePath", @"C:\Users\Public\Documents\setting\app\" + Camera.projectName + ".ini");
+                if (savePath == @"C:\Users\Public\Documents\" + Camera.pathName)
                 {
                     return Path.Combine(@"C:\Users\Public\Documents\" + Camera.pathName, DateTime.Now.ToString("yyyyMMdd"));
                 }
@@ -857,7 +857,7 @@ namespace oEdof.ViewModels
                 int countForRead = 0;
                 // Expected step count, e.g. targetPos 3000 and moveStep 100 give 31. moveStep must
                 // be non-zero.
-                int dreamStepCount = (int)(1 + targetPos / moveStep);
+                int expectedStepCount = (int)(1 + targetPos / moveStep);
                 Stopwatch stopWatch = new Stopwatch();
                 stopWatch.Start();
                 do
@@ -874,7 +874,7 @@ namespace oEdof.ViewModels
                     {
                         StereoEdofMotor.SetCanHeartBeatRead(false);
                     }
-                    if ((++countForRead) >= (dreamStepCount - 3))
+                    if ((++countForRead) >= (expectedStepCount - 3))
                     {
                         StereoEdofMotor.SetCanHeartBeatRead(true);
                     }

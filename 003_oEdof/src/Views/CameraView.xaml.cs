@@ -271,15 +271,15 @@ namespace oEdof.Views
         {
             get
             {
-                string path1 = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
-                string str = ReadIniFile("AdsetForm", "PictureSavePath", path1);
-                if (str == "C:\\Users\\Public\\Documents\\" + Camera.pathName)
+                string iniPath = "C:\\Users\\Public\\Documents\\setting\\app\\" + Camera.projectName + ".ini";
+                string savePath = ReadIniFile("AdsetForm", "PictureSavePath", iniPath);
+                if (savePath == "C:\\Users\\Public\\Documents\\" + Camera.pathName)
                 {
                     return Path.Combine("C:\\Users\\Public\\Documents\\" + Camera.pathName,
                         DateTime.Now.ToString("yyyyMMdd"));
                 }
 
-                return ReadIniFile("AdsetForm", "PictureSavePath", path1);
+                return ReadIniFile("AdsetForm", "PictureSavePath", iniPath);
             }
         }
 
@@ -296,12 +296,12 @@ namespace oEdof.Views
             string strSize = width + "x" + height;
             // The name is exact to the second, so there is one file name per second.
             string FileName = DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
-            string path1 = Environment.CurrentDirectory;
-            string str1 = "edof";
+            string currentDirectory = Environment.CurrentDirectory;
+            string edofFolder = "edof";
             // The encoder is looked for under the edof folder of the current working directory,
             // which depends on where the program was started from.
-            string path2 = Path.Combine(path1, str1, "ffmpeg.exe");
-            if (!System.IO.File.Exists(path2))
+            string ffmpegPath = Path.Combine(currentDirectory, edofFolder, "ffmpeg.exe");
+            if (!System.IO.File.Exists(ffmpegPath))
             {
                 await MahApps.Metro.Controls.Dialogs.DialogManager.ShowMessageAsync((MahApps.Metro.Controls.MetroWindow)Application.Current.MainWindow, "", "没有找到录屏路径");
                 // Unchecking the button raises TgBtn_Record_Unchecked, but IsRecording is still
@@ -317,7 +317,7 @@ namespace oEdof.Views
                 return;
             }
 
-            string str2 = Path.Combine(FilePath, FileName);
+            string outputPath = Path.Combine(FilePath, FileName);
             // The output folder is created on demand. This matters most for the per-day subfolder.
             if (!Directory.Exists(FilePath))
             {
@@ -329,7 +329,7 @@ namespace oEdof.Views
             // This is set just before the encoder starts, so only a started recording is ever
             // stopped.
             IsRecording = true;
-            RecordHelper.Instance.Start(FileName, 15, path2, FilePath, strSize);
+            RecordHelper.Instance.Start(FileName, 15, ffmpegPath, FilePath, strSize);
         }
 
         private void DispatcherTimer_Tick(object sender, EventArgs e)
