@@ -42,9 +42,9 @@ namespace oEdof.Helper
             AVDictionary* options = null;
             if (size.Width > 0 && size.Height > 0)
             {
-                aq(&options, "video_size", size.Width + "x" + size.Height);
+                SetOption(&options, "video_size", size.Width + "x" + size.Height);
             }
-            aq(&options, "rtsp_transport", "tcp");
+            SetOption(&options, "rtsp_transport", "tcp");
             var pFormatContext = ffmpeg.avformat_alloc_context();
             ffmpeg.avformat_open_input(&pFormatContext, url, format == null ? null : ffmpeg.av_find_input_format(format), &options).ThrowExceptionIfError();
             ffmpeg.av_dict_free(&options);
@@ -296,7 +296,7 @@ namespace oEdof.Helper
         /// <summary>
         /// Failure is only logged, and the caller continues without the option.
         /// </summary>
-        internal static unsafe void aq(AVDictionary** cfg, string key, string value)
+        internal static unsafe void SetOption(AVDictionary** cfg, string key, string value)
         {
             var rt = ffmpeg.av_dict_set(cfg, key, value, 0);
             if (rt < 0)
