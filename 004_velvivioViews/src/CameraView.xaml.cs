@@ -991,7 +991,7 @@ namespace velvivio.Views
             var screenWidth = WF.Screen.PrimaryScreen.Bounds.Width;
             var screenHeight = WF.Screen.PrimaryScreen.Bounds.Height;
             var screenInfo = $"{screenWidth}x{screenHeight}";
-            string time = DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
+            string fileName = DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
             string curPath = Environment.CurrentDirectory;
             string edofPath = "edof";
             // ffmpeg.exe is looked up under an edof folder in the process's current directory, not
@@ -1016,7 +1016,7 @@ namespace velvivio.Views
             }
 
             // Reading FilePath also creates the target folder if it does not exist.
-            var video_output_path = System.IO.Path.Combine(FilePath, time);
+            var video_output_path = System.IO.Path.Combine(FilePath, fileName);
 
             //开始计数
             this.dispatcherTimer.Start();
@@ -1192,13 +1192,13 @@ namespace velvivio.Views
 
             this.VM.SavePhoto(cropRect);
             // 开始监测裁剪图像信息
-            var cur = this.Cursor;
+            var previousCursor = this.Cursor;
             this.Cursor = Cursors.Wait;
             while (!this.VM.IsImgCanBeSave)
             {
                 System.Threading.Thread.Sleep(100);
             }
-            this.Cursor = cur;
+            this.Cursor = previousCursor;
 
             // 设置界面
             System.Threading.Thread.Sleep(200);

@@ -15,11 +15,11 @@ namespace velvivio.Views
     public partial class VideoParamView : UserControl, INotifyPropertyChanged
     {
         private CPUHelper cpuhelper = new CPUHelper();
-        private ObservableCollection<CpuState> cpuKenels = new ObservableCollection<CpuState>();
+        private ObservableCollection<CpuState> cpuKernels = new ObservableCollection<CpuState>();
         public ObservableCollection<CpuState> CpuKernels
         {
-            get { return cpuKenels; }
-            set { cpuKenels = value; Notify("CpuKernels"); }
+            get { return cpuKernels; }
+            set { cpuKernels = value; Notify("CpuKernels"); }
         }
         private float gpuUsage = 0f;
         public float GpuUsage
@@ -54,9 +54,9 @@ namespace velvivio.Views
                 // readings give Cpu核心_1 to Cpu核心_3.
                 CpuKernels.Clear();
                 double[] cpuUsages = cpuhelper.GetCPUUsage();
-                foreach (var cpuState in cpuUsages)
+                foreach (var usage in cpuUsages)
                 {
-                    CpuState cs = new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), cpuState);
+                    CpuState cs = new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), usage);
                     CpuKernels.Add(cs);
                     kernelsID += 1;
                 }

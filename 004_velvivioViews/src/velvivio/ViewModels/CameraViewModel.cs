@@ -121,7 +121,7 @@ namespace velvivio.ViewModels
         /// </summary>
         private int _stitchSensitivity = 1;
 
-        private bool stitch_mrak = false;
+        private bool stitch_mark = false;
 
         private WriteableBitmap _stitchImageSource;
 
@@ -167,21 +167,21 @@ namespace velvivio.ViewModels
                 Environment.Exit(0);
             }
             // 分辨率标准化
-            string str = Global.SelectedResolution.Replace("×", "x").ToLower();
+            string resolution = Global.SelectedResolution.Replace("×", "x").ToLower();
 
             // Independent runs with a "|" channel, and child runs of RTSP type, take the stream
             // path. No DirectShow device is searched; the configured string is passed to Camera as
             // the source.
-            if ((Global.StarType == Global.StartTypeEnum.INDEPENDENT_EXE && str.Contains("|")) || (Global.StarType == Global.StartTypeEnum.CHILD_EXE && Global.DeviceType == Global.DeviceTypeEnum.RTSP_TYPE))
+            if ((Global.StarType == Global.StartTypeEnum.INDEPENDENT_EXE && resolution.Contains("|")) || (Global.StarType == Global.StartTypeEnum.CHILD_EXE && Global.DeviceType == Global.DeviceTypeEnum.RTSP_TYPE))
             {
-                if (str.Contains("|"))
+                if (resolution.Contains("|"))
                 {
                     // A resolution string with "|" carries the channel in its last character, and
                     // the last two characters are the separator and that digit. For example,
                     // "1920x1080|3" gives channel "3" and resolution "1920x1080". Only a
                     // one-character channel is read.
-                    string nvr_channelNo = str.Substring(str.Length - 1, 1);
-                    str = str.Substring(0, str.Length - 2);
+                    string nvr_channelNo = resolution.Substring(resolution.Length - 1, 1);
+                    resolution = resolution.Substring(0, resolution.Length - 2);
                     if (Global.StarType == Global.StartTypeEnum.INDEPENDENT_EXE)
                     {
                         // Only the independent run builds the RTSP URL; a child run passes the
@@ -189,7 +189,7 @@ namespace velvivio.ViewModels
                         commonDevice = "rtsp://" + commonDevice + "/av0_" + nvr_channelNo;
                     }
                 }
-                _selResolution = new Resolution(str);
+                _selResolution = new Resolution(resolution);
 
                 DsDevice device = new DsDevice(null);
                 _selCamera = new Camera(device, -1, commonDevice);
@@ -200,7 +200,7 @@ namespace velvivio.ViewModels
             else
             {
                 // 从本地文件中读取数据。
-                _selResolution = new Resolution(str);
+                _selResolution = new Resolution(resolution);
                 DsDevice selDevice = null;
                 List<DsDevice> listSource = DshowHelper.DsDevices.ToList();
                 string targetDeviceStr = commonDevice.ToLower();
@@ -506,7 +506,7 @@ namespace velvivio.ViewModels
         /// <returns></returns>
         public bool GetStitchRestultMark()
         {
-            return stitch_mrak;
+            return stitch_mark;
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace velvivio.ViewModels
                     if (first_build || last_stitch_mode != stitch_mode || lastCylindricalStitch!=IsCylindricalStitch)
                     {
                         first_build = false;
-                        stitch_mrak = false;
+                        stitch_mark = false;
                         realtime_draw_rect = new OpenCvSharp.Rect2d(0, 0, 0, 0);
                         // Rebuilding discards the pre-save backup so it cannot be restored into
                         // the new stitcher's output.
@@ -714,7 +714,7 @@ namespace velvivio.ViewModels
                     // checks, so those flags are handled on the next iteration.
                     if ((this.stitch_mode == StitchMode.AutoStitch || this.stitch_mode == StitchMode.ManualStitch) && IsResetClicked)
                     {
-                        stitch_mrak = false;
+                        stitch_mark = false;
                         realtime_draw_rect = new OpenCvSharp.Rect2d(0, 0, 0, 0);
                         stitchImageBeforeSaved = null;
                         UpdateStitchAeraInfo?.Invoke(0, 0, 0, 0);
@@ -758,11 +758,11 @@ namespace velvivio.ViewModels
                         {
                             IntPtr resultMatPtr = IntPtr.Zero;
 
-                            stitch_mrak = false;
+                            stitch_mark = false;
                             GCHandle errHandle = GCHandle.Alloc(err_str_buf, GCHandleType.Pinned);
                             try
                             {
-                                stitch_mrak = DoImageStitch(stitch_tool, bitmapMat.CvPtr, ref resultMatPtr, errHandle.AddrOfPinnedObject(), err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
+                                stitch_mark = DoImageStitch(stitch_tool, bitmapMat.CvPtr, ref resultMatPtr, errHandle.AddrOfPinnedObject(), err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
                             }
                             finally
                             {
@@ -781,7 +781,7 @@ namespace velvivio.ViewModels
                             // NULs are trimmed.
                             string run_info = Encoding.Default.GetString(err_str_buf).TrimEnd('\0');
 
-                            if (stitch_mrak) // 拼接成功，则刷新主体拼接图片。
+                            if (stitch_mark) // 拼接成功，则刷新主体拼接图片。
                             {
                                 stitchImageBeforeSaved = null;
                                 // The native result pointer is wrapped as a Mat without copying
@@ -807,7 +807,7 @@ namespace velvivio.ViewModels
                             // In manual mode one capture request ends on success or once count
                             // passes 5. Starting from count 0, that is at most seven DoImageStitch
                             // calls per request. count is incremented after this check.
-                            if (stitch_mode == StitchMode.ManualStitch && (stitch_mrak || count > 5))
+                            if (stitch_mode == StitchMode.ManualStitch && (stitch_mark || count > 5))
                             {
                                 Reset_CaptureToStitch = true;
                                 count = 0;
@@ -850,15 +850,15 @@ namespace velvivio.ViewModels
                             // CaptureToStitch is raised in static mode.
                             IntPtr[] matArray = static_img_list.Select(mat=>mat.CvPtr).ToArray();
 
-                            stitch_mrak = false;
-                            stitch_mrak = GetStaticStitchResult(stitch_tool, ref matArray, static_img_list.Count(), ref resultMatPtr,buffAddress, err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
+                            stitch_mark = false;
+                            stitch_mark = GetStaticStitchResult(stitch_tool, ref matArray, static_img_list.Count(), ref resultMatPtr,buffAddress, err_str_buf.Length); // 执行图像拼接任务，并获取拼接结果。
                             
                             string run_info = Encoding.Default.GetString(err_str_buf).TrimEnd('\0');
                             UpdateStitchErrInfo?.Invoke(run_info);
                             Console.WriteLine(run_info);
                             Log.Debug(run_info);
 
-                            if (stitch_mrak) // 拼接成功，则刷新主体拼接图片。
+                            if (stitch_mark) // 拼接成功，则刷新主体拼接图片。
                             {
                                 stitchImageBeforeSaved = null;
                                 _stitchImage = OpenCvSharp.Mat.FromNativePointer(resultMatPtr);
