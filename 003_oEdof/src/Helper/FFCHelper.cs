@@ -172,7 +172,7 @@ namespace oEdof.Helper
                 // buffers.
                 Win32.CopyMemory(mYUVPtr[yuvindex], (IntPtr)sourceFrame.data[0], (UIntPtr)(w * h));
 
-                Win32.CopyMemory((IntPtr)mYUVPtr[yuvindex] + (w * h), (IntPtr)sourceFrame.data[1], (UIntPtr)(w * uvheight));
+                Win32.CopyMemory(mYUVPtr[yuvindex] + (w * h), (IntPtr)sourceFrame.data[1], (UIntPtr)(w * uvheight));
 
                 // Wraps the buffer without copying it as one single-channel image of h * 3 / 2
                 // rows. This is the layout YUV2BGR_NV12 expects. For example, 1080 luma rows plus

@@ -635,17 +635,17 @@ namespace oEdof.Helper
                             ActionVersionvUpdate?.Invoke(verString);
                             return;
                         case CommandType.ReadMotorOriginPos:
-                            motorStatusInfos.motorOriginPos = (int)((datas[3] << 8) + datas[4]);
+                            motorStatusInfos.motorOriginPos = (datas[3] << 8) + datas[4];
                             ActionMotorOriginPosUpdate?.Invoke((UInt16)motorStatusInfos.motorOriginPos);
                             return;
                         case CommandType.ReadMotorCurrentPos:
-                            motorStatusInfos.motorCurrentPos = (int)((datas[4] << 8) + datas[5]);
+                            motorStatusInfos.motorCurrentPos = (datas[4] << 8) + datas[5];
                             ActionMotorCurrentPosUpdate?.Invoke((UInt16)motorStatusInfos.motorCurrentPos);
                             return;
                         case CommandType.ReadMotorStatus:
                             {
                                 motorStatusInfos.motorRunStatus = MotorStatusInfos.ByteToRunStatus(datas[2]);
-                                motorStatusInfos.motorCurrentPos = (int)((datas[3] << 8) + datas[4]);
+                                motorStatusInfos.motorCurrentPos = (datas[3] << 8) + datas[4];
                                 motorStatusInfos.motorOriginPos = (datas[9] << 8) + datas[10];
                                 motorStatusInfos.motorErrCode = MotorStatusInfos.ByteToMotorErrCode(datas[8]);
 
@@ -741,7 +741,7 @@ namespace oEdof.Helper
             if (datas.Length == 9 || datas.Length >= 13)
             {
                 motorStatusInfos.motorRunStatus = MotorStatusInfos.ByteToRunStatus(datas[2]);
-                motorStatusInfos.motorCurrentPos = (int)((datas[3] << 8) + datas[4]);
+                motorStatusInfos.motorCurrentPos = (datas[3] << 8) + datas[4];
                 motorStatusInfos.motorErrCode = MotorStatusInfos.ByteToMotorErrCode(datas[8]);
 
                 ActionMotorCurrentPosUpdate?.Invoke((ushort)motorStatusInfos.motorCurrentPos);

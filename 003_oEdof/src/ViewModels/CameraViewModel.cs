@@ -857,7 +857,7 @@ namespace oEdof.ViewModels
                 int countForRead = 0;
                 // Expected step count, e.g. targetPos 3000 and moveStep 100 give 31. moveStep must
                 // be non-zero.
-                int expectedStepCount = (int)(1 + targetPos / moveStep);
+                int expectedStepCount = 1 + targetPos / moveStep;
                 Stopwatch stopWatch = new Stopwatch();
                 stopWatch.Start();
                 do
