@@ -1608,14 +1608,13 @@ namespace velvivio.Views
                 default:
                     return null;
             }
-            Area area = new Area()
+            return new Area()
             {
                 X = newMouseButtonLocate.X,
                 Y = newMouseButtonLocate.Y,
                 Width = newWidth,
                 Height = newHeight
             };
-            return area;
         }
 
         /// <summary>
@@ -1722,14 +1721,13 @@ namespace velvivio.Views
                 default:
                     return null;
             }
-            Area area = new Area()
+            return new Area()
             {
                 X = newMouseButtonLocate.X,
                 Y = newMouseButtonLocate.Y,
                 Width = newWidth,
                 Height = newHeight
             };
-            return area;
         }
 
         /// <summary>
@@ -1885,8 +1883,7 @@ namespace velvivio.Views
             // One click starts a pan from this point; a double-click goes back to unzoomed.
             if (e.ClickCount == 1)
             {
-                WPoint mousePosition = e.GetPosition(this.Image_Stitch);
-                this.lastStitchImageMousePosition = mousePosition;
+                this.lastStitchImageMousePosition = e.GetPosition(this.Image_Stitch);
                 isStitchImageLeftButtonPressed = true;
             }
             else if (e.ClickCount == 2)

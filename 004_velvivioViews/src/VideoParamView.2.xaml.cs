@@ -56,8 +56,7 @@ namespace velvivio.Views
                 double[] cpuUsages = cpuhelper.GetCPUUsage();
                 foreach (var usage in cpuUsages)
                 {
-                    CpuState cs = new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), usage);
-                    CpuKernels.Add(cs);
+                    CpuKernels.Add(new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), usage));
                     kernelsID += 1;
                 }
             });
@@ -70,8 +69,7 @@ namespace velvivio.Views
             try
             {
                 List<PerformanceCounter> gpuCounters = this.GetGPUCounters();
-                float gpuUsage = this.GetGPUUsage(gpuCounters);
-                GpuUsage = gpuUsage;
+                GpuUsage = this.GetGPUUsage(gpuCounters);
             }
             catch
             {
@@ -104,9 +102,7 @@ namespace velvivio.Views
             System.Threading.Thread.Sleep(1000);  // 获取gpu使用要等待一段时间
             // The value is summed, not averaged, over all matching instances: readings of 20 and
             // 35 give 55.
-            float result = gpuCounters.Sum(x => x.NextValue());
-
-            return result;
+            return gpuCounters.Sum(x => x.NextValue());
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

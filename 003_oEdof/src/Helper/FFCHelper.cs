@@ -207,14 +207,13 @@ namespace oEdof.Helper
                 data[0] = (byte*)dst.Data.ToPointer();
                 var linesize = new int_array8();
                 linesize.UpdateFrom(_dstLinesize);
-                var ret = new AVFrame
+                return new AVFrame
                 {
                     data = data,
                     linesize = linesize,
                     width = _destinationSize.Width,
                     height = _destinationSize.Height//每帧的高度  
                 };
-                return ret;
             }
         }
         private class Win32

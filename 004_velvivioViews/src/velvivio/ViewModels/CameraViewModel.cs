@@ -579,8 +579,7 @@ namespace velvivio.ViewModels
         {
             // The WriteableBitmap is created on the UI thread. When Application.Current is null,
             // nothing is initialised.
-            var app_current=Application.Current;
-            app_current?.Dispatcher.Invoke(() =>
+            Application.Current?.Dispatcher.Invoke(() =>
             {
                 this._resolution = new OpenCvSharp.Size(w, h);
                 ResetStitchImageSource(w,h);
@@ -701,8 +700,7 @@ namespace velvivio.ViewModels
                         UpdateStitchErrInfo?.Invoke("");
 
                         // 重置界面上显示的拼接图像
-                        var app_current = Application.Current;
-                        app_current?.Dispatcher.Invoke(() =>
+                        Application.Current?.Dispatcher.Invoke(() =>
                         {
                             // 设置背景色为灰色
                             ResetStitchImageSource(currentBitmap.Width, currentBitmap.Height);
@@ -729,8 +727,7 @@ namespace velvivio.ViewModels
                         UpdateStitchErrInfo?.Invoke("");
 
                         // 重置界面上显示的拼接图像
-                        var app_current = Application.Current;
-                        app_current?.Dispatcher.Invoke(() =>
+                        Application.Current?.Dispatcher.Invoke(() =>
                         {
                             // 设置背景色为灰色
                             ResetStitchImageSource(currentBitmap.Width, currentBitmap.Height);
@@ -1045,9 +1042,7 @@ namespace velvivio.ViewModels
             //更新WriteableBitmap------------cost time=9ms
             var bitmap=display_stitch_img.ToBitmap();
 
-            var app_current = Application.Current;
-
-            app_current?.Dispatcher.Invoke(() =>
+            Application.Current?.Dispatcher.Invoke(() =>
             {
                 StitchImageSource = new WriteableBitmap(bitmap.Width, bitmap.Height, 0, 0, System.Windows.Media.PixelFormats.Bgr24, null);
                 WriteableBitmapHelper.BitmapCopyToWriteableBitmap(bitmap, StitchImageSource, new Rectangle(0,0,bitmap.Width,bitmap.Height),0,0,System.Drawing.Imaging.PixelFormat.Format24bppRgb);
