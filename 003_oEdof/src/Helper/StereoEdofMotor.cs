@@ -795,8 +795,7 @@ namespace oEdof.Helper
         /// </summary>
         public void LoadLocalConfig()
         {
-            int speedLevel = 2;
-            SetSpeedLevel(GetSpeedLevel((ShowSpeedLevel)speedLevel));
+            SetSpeedLevel(GetSpeedLevel(ShowSpeedLevel.ShowSpeedLevel_2));
         }
 
 
