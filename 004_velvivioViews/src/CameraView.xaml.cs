@@ -991,7 +991,7 @@ namespace velvivio.Views
             var screenWidth = WF.Screen.PrimaryScreen.Bounds.Width;
             var screenHeight = WF.Screen.PrimaryScreen.Bounds.Height;
             var screenInfo = $"{screenWidth}x{screenHeight}";
-            string time = DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
+            string fileName = DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
             string curPath = Environment.CurrentDirectory;
             string edofPath = "edof";
             // ffmpeg.exe is looked up under an edof folder in the process's current directory, not
@@ -1016,7 +1016,7 @@ namespace velvivio.Views
             }
 
             // Reading FilePath also creates the target folder if it does not exist.
-            var video_output_path = System.IO.Path.Combine(FilePath, time);
+            var video_output_path = System.IO.Path.Combine(FilePath, fileName);
 
             //开始计数
             this.dispatcherTimer.Start();
@@ -1192,13 +1192,13 @@ namespace velvivio.Views
 
             this.VM.SavePhoto(cropRect);
             // 开始监测裁剪图像信息
-            var cur = this.Cursor;
+            var previousCursor = this.Cursor;
             this.Cursor = Cursors.Wait;
             while (!this.VM.IsImgCanBeSave)
             {
                 System.Threading.Thread.Sleep(100);
             }
-            this.Cursor = cur;
+            this.Cursor = previousCursor;
 
             // 设置界面
             System.Threading.Thread.Sleep(200);
@@ -1608,14 +1608,13 @@ namespace velvivio.Views
                 default:
                     return null;
             }
-            Area area = new Area()
+            return new Area()
             {
                 X = newMouseButtonLocate.X,
                 Y = newMouseButtonLocate.Y,
                 Width = newWidth,
                 Height = newHeight
             };
-            return area;
         }
 
         /// <summary>
@@ -1722,14 +1721,13 @@ namespace velvivio.Views
                 default:
                     return null;
             }
-            Area area = new Area()
+            return new Area()
             {
                 X = newMouseButtonLocate.X,
                 Y = newMouseButtonLocate.Y,
                 Width = newWidth,
                 Height = newHeight
             };
-            return area;
         }
 
         /// <summary>
@@ -1885,8 +1883,7 @@ namespace velvivio.Views
             // One click starts a pan from this point; a double-click goes back to unzoomed.
             if (e.ClickCount == 1)
             {
-                WPoint mousePosition = e.GetPosition(this.Image_Stitch);
-                this.lastStitchImageMousePosition = mousePosition;
+                this.lastStitchImageMousePosition = e.GetPosition(this.Image_Stitch);
                 isStitchImageLeftButtonPressed = true;
             }
             else if (e.ClickCount == 2)

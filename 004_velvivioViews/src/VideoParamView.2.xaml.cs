@@ -15,11 +15,11 @@ namespace velvivio.Views
     public partial class VideoParamView : UserControl, INotifyPropertyChanged
     {
         private CPUHelper cpuhelper = new CPUHelper();
-        private ObservableCollection<CpuState> cpuKenels = new ObservableCollection<CpuState>();
+        private ObservableCollection<CpuState> cpuKernels = new ObservableCollection<CpuState>();
         public ObservableCollection<CpuState> CpuKernels
         {
-            get { return cpuKenels; }
-            set { cpuKenels = value; Notify("CpuKernels"); }
+            get { return cpuKernels; }
+            set { cpuKernels = value; Notify("CpuKernels"); }
         }
         private float gpuUsage = 0f;
         public float GpuUsage
@@ -54,10 +54,9 @@ namespace velvivio.Views
                 // readings give Cpu核心_1 to Cpu核心_3.
                 CpuKernels.Clear();
                 double[] cpuUsages = cpuhelper.GetCPUUsage();
-                foreach (var cpuState in cpuUsages)
+                foreach (var usage in cpuUsages)
                 {
-                    CpuState cs = new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), cpuState);
-                    CpuKernels.Add(cs);
+                    CpuKernels.Add(new CpuState(string.Format("Cpu核心_{0}:  ", kernelsID), usage));
                     kernelsID += 1;
                 }
             });
@@ -70,8 +69,7 @@ namespace velvivio.Views
             try
             {
                 List<PerformanceCounter> gpuCounters = this.GetGPUCounters();
-                float gpuUsage = this.GetGPUUsage(gpuCounters);
-                GpuUsage = gpuUsage;
+                GpuUsage = this.GetGPUUsage(gpuCounters);
             }
             catch
             {
@@ -104,9 +102,7 @@ namespace velvivio.Views
             System.Threading.Thread.Sleep(1000);  // 获取gpu使用要等待一段时间
             // The value is summed, not averaged, over all matching instances: readings of 20 and
             // 35 give 55.
-            float result = gpuCounters.Sum(x => x.NextValue());
-
-            return result;
+            return gpuCounters.Sum(x => x.NextValue());
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

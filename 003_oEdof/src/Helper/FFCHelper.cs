@@ -172,7 +172,7 @@ namespace oEdof.Helper
                 // buffers.
                 Win32.CopyMemory(mYUVPtr[yuvindex], (IntPtr)sourceFrame.data[0], (UIntPtr)(w * h));
 
-                Win32.CopyMemory((IntPtr)mYUVPtr[yuvindex] + (w * h), (IntPtr)sourceFrame.data[1], (UIntPtr)(w * uvheight));
+                Win32.CopyMemory(mYUVPtr[yuvindex] + (w * h), (IntPtr)sourceFrame.data[1], (UIntPtr)(w * uvheight));
 
                 // Wraps the buffer without copying it as one single-channel image of h * 3 / 2
                 // rows. This is the layout YUV2BGR_NV12 expects. For example, 1080 luma rows plus
@@ -207,14 +207,13 @@ namespace oEdof.Helper
                 data[0] = (byte*)dst.Data.ToPointer();
                 var linesize = new int_array8();
                 linesize.UpdateFrom(_dstLinesize);
-                var ret = new AVFrame
+                return new AVFrame
                 {
                     data = data,
                     linesize = linesize,
                     width = _destinationSize.Width,
                     height = _destinationSize.Height//每帧的高度  
                 };
-                return ret;
             }
         }
         private class Win32
