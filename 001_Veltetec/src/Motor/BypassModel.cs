@@ -47,7 +47,7 @@ namespace Veltetec.Motor
             {
                 return ret; //data lenght too small
             }
-            var dataLen = (int)(data[PackHeadBytes.Length] + (data[PackHeadBytes.Length + 1] << 8));
+            var dataLen = data[PackHeadBytes.Length] + (data[PackHeadBytes.Length + 1] << 8);
             if (((data.Length - PackHeadBytes.Length - 4) - dataLen) < 0)
             {
                 // When the frame is incomplete, it tries again from after the next newline, which

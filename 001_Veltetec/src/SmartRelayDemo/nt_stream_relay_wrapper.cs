@@ -1041,16 +1041,16 @@ namespace SmartRelayDemo
             AppSetZentatoId.Variables.edit_bit_rate_ = 2048;
             AppSetZentatoId.Variables.edit_video_max_bitrate_ = 2048;//重要参数2048
 
-            if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle_, int.Parse(AppSetZentatoId.Variables.edit_bit_rate_.ToString())); }//固定码率 2048
-            else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle_, int.Parse(0.ToString()));
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle_, int.Parse("10".ToString()));
+            if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle_, AppSetZentatoId.Variables.edit_bit_rate_); }//固定码率 2048
+            else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle_, 0);
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle_, 10);
 
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle_, int.Parse(AppSetZentatoId.Variables.edit_video_max_bitrate_.ToString()));
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle_, int.Parse(AppSetZentatoId.Variables.edit_key_frame_.ToString()));
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle_, AppSetZentatoId.Variables.edit_video_max_bitrate_);
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle_, AppSetZentatoId.Variables.edit_key_frame_);
             int profile_sel = AppSetZentatoId.Variables.profile_sel;
             if (profile_sel != -1) { NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderProfile(publisher_handle_, profile_sel + 1); }
             AppSetZentatoId.Variables.edit_video_encode_speed_ = 6;
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle_, int.Parse(AppSetZentatoId.Variables.edit_video_encode_speed_.ToString()));
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle_, AppSetZentatoId.Variables.edit_video_encode_speed_);
 
             if (AppSetZentatoId.Variables.IsPush_audio)//声音相关的最后开始设置
             {
@@ -1174,14 +1174,14 @@ namespace SmartRelayDemo
             }
 
             NT.NTSmartPublisherSDK.NT_PB_SetFrameRate(publisher_handle, uint.Parse(AppSetZentatoId.Variables.edit_frame_rate_.ToString()));
-            if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_bit_rate_.ToString())); }
-            else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, int.Parse(0.ToString()));
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_video_quality_.ToString()));
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_video_max_bitrate_.ToString()));
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_key_frame_.ToString()));
+            if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, AppSetZentatoId.Variables.edit_bit_rate_); }
+            else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, 0);
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle, AppSetZentatoId.Variables.edit_video_quality_);
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle, AppSetZentatoId.Variables.edit_video_max_bitrate_);
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle, AppSetZentatoId.Variables.edit_key_frame_);
             int profile_sel = AppSetZentatoId.Variables.profile_sel;
             if (profile_sel != -1) { NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderProfile(publisher_handle, profile_sel + 1); }
-            NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_video_encode_speed_.ToString()));
+            NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle, AppSetZentatoId.Variables.edit_video_encode_speed_);
 
             NT.NTSmartPublisherSDK.NT_PB_SetAuidoInputDeviceId(publisher_handle, (uint)AppSetZentatoId.Variables.combox_auido_input_devices_SelectedIndex);
             if (AppSetZentatoId.Variables.btn_check_speex_encoder_)
@@ -1291,7 +1291,7 @@ namespace SmartRelayDemo
                 uint result = 0;
 
                 //抓屏
-                result = NT.NTSmartPublisherSDK.NT_PB_Open(out publisher_handle, (uint)mode, audio_option, (uint)0, IntPtr.Zero);
+                result = NT.NTSmartPublisherSDK.NT_PB_Open(out publisher_handle, mode, audio_option, 0, IntPtr.Zero);
 
                 if (result != 0)
                 {
@@ -1310,14 +1310,14 @@ namespace SmartRelayDemo
 
                 AppSetZentatoId.Variables.edit_bit_rate_ = 4096;
                 AppSetZentatoId.Variables.edit_video_max_bitrate_ = 4096;
-                if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_bit_rate_.ToString())); }//固定码率
-                else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, int.Parse(0.ToString()));
-                NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle, int.Parse("10".ToString()));
-                NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_video_max_bitrate_.ToString()));
-                NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_key_frame_.ToString()));
+                if (AppSetZentatoId.Variables.IsAve_bit_rate_) { NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, AppSetZentatoId.Variables.edit_bit_rate_); }//固定码率
+                else NT.NTSmartPublisherSDK.NT_PB_SetVideoBitRate(publisher_handle, 0);
+                NT.NTSmartPublisherSDK.NT_PB_SetVideoQuality(publisher_handle, 10);
+                NT.NTSmartPublisherSDK.NT_PB_SetVideoMaxBitRate(publisher_handle, AppSetZentatoId.Variables.edit_video_max_bitrate_);
+                NT.NTSmartPublisherSDK.NT_PB_SetVideoKeyFrameInterval(publisher_handle, AppSetZentatoId.Variables.edit_key_frame_);
                 int profile_sel = AppSetZentatoId.Variables.profile_sel; if (profile_sel != -1) { NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderProfile(publisher_handle, profile_sel + 1); }
                 AppSetZentatoId.Variables.edit_video_encode_speed_ = 6;
-                NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle, int.Parse(AppSetZentatoId.Variables.edit_video_encode_speed_.ToString()));
+                NT.NTSmartPublisherSDK.NT_PB_SetVideoEncoderSpeed(publisher_handle, AppSetZentatoId.Variables.edit_video_encode_speed_);
 
                 if (AppSetZentatoId.Variables.IsPush_audio)//声音相关的最后开始设置
                 {

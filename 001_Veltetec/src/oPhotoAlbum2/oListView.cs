@@ -649,7 +649,7 @@ namespace oPhotoAlbum2
                     // The check compares item text using Contains, so the file counts as already
                     // present if its name is part of another item's text. In that case nothing is
                     // added.
-                    if (lv.Items[j].ToString().Contains(Path.GetFileName(strFilePath.Replace('\\', '/')).ToString()))
+                    if (lv.Items[j].ToString().Contains(Path.GetFileName(strFilePath.Replace('\\', '/'))))
                     {
                         return;
                     }
@@ -1142,8 +1142,8 @@ namespace oPhotoAlbum2
                     //考虑拖拽的情况下，先判断删除的文件是否在List中
                     for (int j = 0; j < listFileInfo.Count; j++)
                     {
-                        string f = Path.GetFileName(listFileInfo[j].ToString()).ToString();
-                        if (f.ToString() == lviItem.Text.ToString()) index = j;
+                        string f = Path.GetFileName(listFileInfo[j].ToString());
+                        if (f == lviItem.Text.ToString()) index = j;
                     }
                     try
                     {

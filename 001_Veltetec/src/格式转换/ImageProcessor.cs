@@ -181,12 +181,12 @@ namespace 格式转换
             for (i = 0; i < yuvsize&&rgbp < pRGB.Length; i++)
             {
                 int r0, g0, b0, r1, g1, b1;
-                b0 = (int)(pRGB[rgbp++]);
-                g0 = (int)(pRGB[rgbp++]);
-                r0 = (int)(pRGB[rgbp++]) ;
-                b1 =(int)(pRGB[rgbp++]) ;
-                g1 = (int)(pRGB[rgbp++]) ;
-                r1 = (int)(pRGB[rgbp++]);
+                b0 = pRGB[rgbp++];
+                g0 = pRGB[rgbp++];
+                r0 = pRGB[rgbp++];
+                b1 =pRGB[rgbp++];
+                g1 = pRGB[rgbp++];
+                r1 = pRGB[rgbp++];
 
                 double y0, u0, v0, y1, u1, v1;
                 // Full-range coefficients with no +16 offset, so black maps to Y=0.
