@@ -139,8 +139,7 @@ namespace Veltetec.HttpClinet
         /// </summary>
         public static string GetResult(string url, int timeout)
         {
-            string url2 = url;
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url2);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "text/html;charset=UTF-8";
             // Uses HTTP 1.0 without keep-alive, so every call opens a new connection.

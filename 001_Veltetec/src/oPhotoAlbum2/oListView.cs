@@ -1022,8 +1022,7 @@ namespace oPhotoAlbum2
             for (int i = 0; i < cnt; i++)
             {
                 index = lv.SelectedItems[i].Index;
-                string fiepath = listFileInfo[index].FullName;
-                scFilePath.Add(fiepath);
+                scFilePath.Add(listFileInfo[index].FullName);
             }
             fs.CopyCutFiles2Clipboard(scFilePath, IsCut);
         }
