@@ -61,7 +61,7 @@ namespace Veltetec.Motor
             {
                 throw new InvalidOperationException("No physical COM port found for device: " + device);
             }
-            return new SerialPort(comPort, BaudRate, Parity.None, 8, StopBits.One);
+            return new SerialPort(comPort, BaudRate, Parity.None, DataBits, StopBits.One);
         }
     }
 }
