@@ -81,21 +81,19 @@ namespace oPhotoAlbum2
             float scale_factor_y = (float)rcHeight / (float)nImageHeight;
 
             int offsetX = 0;
-            int offsetLeft = 0;
+            int offsetY = 0;
 
             // The smaller ratio wins so the whole image fits. For example, 200x100 into a 100x100
             // box gives scale 0.5, a 100x50 image and a top offset of 25.
             if (scale_factor_y < scale_factor_x)
             {
                 scale_factor = scale_factor_y; //원본 이미지의 비율유지를 위해 재조정된 비율값
-                // Despite the variable names, offsetX centres horizontally and offsetLeft centres
-                // vertically.
                 offsetX = (int)((rcWidth - nImageWidht * scale_factor) / 2);
             }
             else
             {
                 scale_factor = scale_factor_x; //원본 이미지의 비율유지를 위해 재조정된 비율값
-                offsetLeft = (int)((rcHeight - nImageHeight * scale_factor) / 2);
+                offsetY = (int)((rcHeight - nImageHeight * scale_factor) / 2);
             }
 
             int nWidth = (int)(nImageWidht * scale_factor);     // 실제로 보여지게될 이미지의 가로
@@ -116,7 +114,7 @@ namespace oPhotoAlbum2
             // White Background
             objGraphics.Clear(color);
             objGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            objGraphics.DrawImage(objImage, offsetX, offsetLeft, nWidth, nHeight);
+            objGraphics.DrawImage(objImage, offsetX, offsetY, nWidth, nHeight);
             objGraphics.Dispose();
 
             if (objImage != null)

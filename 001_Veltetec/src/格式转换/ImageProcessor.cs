@@ -213,15 +213,14 @@ namespace 格式转换
         {
             pRGB = new byte[size * 3];
             int yuvsize = size >> 1;
-            int y, u, v, _v;
+            int y, u, v, y1;
             int yuvp = 0;
             int rgbp = 0;
             while (yuvsize-->0)
             {
                 y = pYUV[yuvp++];
                 u = pYUV[yuvp++];
-                // Despite its name, _v holds the second pixel's Y; it is used that way below.
-                _v = pYUV[yuvp++];
+                y1 = pYUV[yuvp++];
                 v = pYUV[yuvp++];
                 
                 // Inverse studio-range conversion: Y=16 with U=V=128 gives 0,0,0, and Y=235 gives
@@ -235,9 +234,9 @@ namespace 格式转换
                 pRGB[rgbp++] = (byte)Comp(ref b);
 
                 // The second pixel reuses the same U and V as the first, with only Y changing.
-                r = (1.164 * (_v - 16) + 1.596 * (v - 128));
-                g = (1.164 * (_v - 16) - 0.813 * (v - 128) - 0.392 * (u - 128));
-                b = (1.164 * (_v - 16) + 2.017 * (u - 128));
+                r = (1.164 * (y1 - 16) + 1.596 * (v - 128));
+                g = (1.164 * (y1 - 16) - 0.813 * (v - 128) - 0.392 * (u - 128));
+                b = (1.164 * (y1 - 16) + 2.017 * (u - 128));
 
                 pRGB[rgbp++] = (byte)Comp(ref r);
                 pRGB[rgbp++] = (byte)Comp(ref g);
