@@ -1223,10 +1223,10 @@ namespace oPhotoAlbum2
             
             int index=item.Index;
 
-            string StrExt = listFileInfo[index].FullName;
+            string strFullName = listFileInfo[index].FullName;
             //删除文件列表FileInfo
             listFileInfo.RemoveAt(index);
-            File.Delete(StrExt);
+            File.Delete(strFullName);
             //更新所选文件索引，之后的文件往前移
             for (int i = item.Index + 1; i < lv.Items.Count; i++)
             {
@@ -1333,11 +1333,11 @@ namespace oPhotoAlbum2
             ListViewItem item = lv.FindItemWithText(strFileName);
             if (item == null) return;
             int index = item.Index;
-            string StrFilePath = listFileInfo[index].FullName;
+            string strFullName = listFileInfo[index].FullName;
             //莉丝特中将对应的文件删除
             string strDir = listFileInfo[index].DirectoryName;
             listFileInfo.RemoveAt(index);
-            File.Delete(StrFilePath);
+            File.Delete(strFullName);
             //更新所选文件索引，之后的文件往前移
             for (int i = item.Index + 1; i < lv.Items.Count; i++)
             {
@@ -1355,16 +1355,16 @@ namespace oPhotoAlbum2
         /// </summary>
         private void lv_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-             bool isExtensionNumeric = false;
+             bool notifyReceiver = false;
              if (e.Label == null) return;
-             int ii = e.Item;   
-             string strFullName = listFileInfo[ii].FullName;
+             int itemIndex = e.Item;   
+             string strFullName = listFileInfo[itemIndex].FullName;
              string strExt = Path.GetExtension(strFullName);
 
              // A leading space sets the notify flag before Trim removes it, so the receiver still
              // refreshes.
              if (e.Label.StartsWith(" "))
-                isExtensionNumeric = true;
+                notifyReceiver = true;
              string strNewfileName = e.Label.Trim();
              bool IsBeModify = false;
             if (string.IsNullOrEmpty(strNewfileName)) return;
@@ -1443,10 +1443,10 @@ namespace oPhotoAlbum2
             if (!Path.HasExtension(strNewfileName))
             {
                 strNewfileName += strExt;
-                isExtensionNumeric = true;
+                notifyReceiver = true;
             }
 
-            string dir = listFileInfo[ii].DirectoryName;
+            string dir = listFileInfo[itemIndex].DirectoryName;
             string NewName = Path.Combine(dir, strNewfileName);
             if (!IsBeModify)
             {
@@ -1456,7 +1456,7 @@ namespace oPhotoAlbum2
                 while (File.Exists(NewName))
                 {
                     NewName = Path.Combine(dir, Path.GetFileNameWithoutExtension(NewName) + "_1" + Path.GetExtension(NewName));
-                    isExtensionNumeric = true;
+                    notifyReceiver = true;
                 }
             }
             //如果文件存在则将原来的文件名重命名
@@ -1478,18 +1478,18 @@ namespace oPhotoAlbum2
                 // If the move fails, the old name is kept and the receiver is told to refresh so
                 // the label can be reset.
                 NewName = strFullName;
-                isExtensionNumeric = true;
+                notifyReceiver = true;
             }
 
 
             // The entry is replaced at the same index so listFileInfo stays in step with the rows.
-            listFileInfo.RemoveAt(ii);
+            listFileInfo.RemoveAt(itemIndex);
             FileInfo fileInfo = new FileInfo(NewName);
-            listFileInfo.Insert(ii, fileInfo);
+            listFileInfo.Insert(itemIndex, fileInfo);
             DirectoryInfo dirInfo = new DirectoryInfo(dir);
                 // Notifies the window set in SetReceiveMsgWnd only when the final name is not
                 // exactly what the user typed.
-                if (isExtensionNumeric)
+                if (notifyReceiver)
             {
                 SendMessage(hwndMsg, WM_ADDITEMSUB_FINISHED, 0, 0);
             }
