@@ -56,9 +56,9 @@ namespace Veltetec.Connect
                 bool responseencoding = true;
 
                 string strReceivedata;
-                using (HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse())
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 // true here means detect the encoding from a byte order mark.
-                using (StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding))
+                using (StreamReader streamReceive = new StreamReader(response.GetResponseStream(), responseencoding))
                 {
                     strReceivedata = streamReceive.ReadToEnd();
                 }
@@ -137,8 +137,8 @@ namespace Veltetec.Connect
                 bool responseencoding = true;
 
                 string strReceivedata;
-                using (HttpWebResponse responseheader = (HttpWebResponse)request.GetResponse())
-                using (StreamReader streamReceive = new StreamReader(responseheader.GetResponseStream(), responseencoding))
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader streamReceive = new StreamReader(response.GetResponseStream(), responseencoding))
                 {
                     strReceivedata = streamReceive.ReadToEnd();
                 }

@@ -46,7 +46,7 @@ namespace ExcelReport
             m_objExcel.DisplayAlerts = true;
         }
 
-        private void m_objExcel_WorkbookBeforeClose(Microsoft.Office.Interop.Excel.Workbook m_objBooks, ref bool _Cancel)
+        private void m_objExcel_WorkbookBeforeClose(Microsoft.Office.Interop.Excel.Workbook workbook, ref bool _Cancel)
         {
         }
 
@@ -76,8 +76,8 @@ namespace ExcelReport
             m_objRange.Select();
             // The picture goes in at the current selection, which is why the range is selected
             // first.
-            Excel.Pictures pTure = m_objSheet.Pictures(m_objOpt);
-            pTure.Insert(PicturePath, m_objOpt);
+            Excel.Pictures pictures = m_objSheet.Pictures(m_objOpt);
+            pictures.Insert(PicturePath, m_objOpt);
         }
 
         public void InsertPicture(string RangeName, string PicturePath, float PicWidth, float PicHeight)

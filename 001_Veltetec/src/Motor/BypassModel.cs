@@ -52,10 +52,10 @@ namespace Veltetec.Motor
             {
                 // When the frame is incomplete, it tries again from after the next newline, which
                 // skips a leading text line such as " OK!\r\n".
-                var tmp = Array.IndexOf(data, (byte)10); //\n
-                if (tmp >= 0)
+                var newlineIndex = Array.IndexOf(data, (byte)10); //\n
+                if (newlineIndex >= 0)
                 {
-                    return GetReceivePack(data.Skip(tmp + 1).ToArray());
+                    return GetReceivePack(data.Skip(newlineIndex + 1).ToArray());
                 }
                 else
                 {

@@ -61,12 +61,12 @@ namespace Veltetec.videoParam
             // The state flag goes in at INDEX_FOR_WORK_MODE_STATE first, and the type is then
             // written on top of that result. Both writes therefore land in the same returned
             // value.
-            int temp = Veltetec.tools.DataTools.setNumStationForOne(pan, INDEX_FOR_WORK_MODE_STATE);
+            int packed = Veltetec.tools.DataTools.setNumStationForOne(pan, INDEX_FOR_WORK_MODE_STATE);
             // The type bit sits at INDEX_FOR_WORK_MODE_TYPE, which is one position above the state
             // index. getWorkModeTypeFromPresave reads from the same index, so the two constants
             // must not be changed in only one place.
-            temp = Veltetec.tools.DataTools.SetBit(temp, INDEX_FOR_WORK_MODE_TYPE, workmodeType);
-            return temp;
+            packed = Veltetec.tools.DataTools.SetBit(packed, INDEX_FOR_WORK_MODE_TYPE, workmodeType);
+            return packed;
         }
 
         /// <summary>
