@@ -47,15 +47,15 @@ namespace Veltetec.Motor
             {
                 return ret; //data lenght too small
             }
-            var dataLen = (int)(data[PackHeadBytes.Length] + (data[PackHeadBytes.Length + 1] << 8));
+            var dataLen = data[PackHeadBytes.Length] + (data[PackHeadBytes.Length + 1] << 8);
             if (((data.Length - PackHeadBytes.Length - 4) - dataLen) < 0)
             {
                 // When the frame is incomplete, it tries again from after the next newline, which
                 // skips a leading text line such as " OK!\r\n".
-                var tmp = Array.IndexOf(data, (byte)10); //\n
-                if (tmp >= 0)
+                var newlineIndex = Array.IndexOf(data, (byte)10); //\n
+                if (newlineIndex >= 0)
                 {
-                    return GetReceivePack(data.Skip(tmp + 1).ToArray());
+                    return GetReceivePack(data.Skip(newlineIndex + 1).ToArray());
                 }
                 else
                 {
