@@ -232,81 +232,81 @@ namespace Veltetec
             {
                 for (int k = 0; k < _row; k++)
                 {
-                    oTool.Bouttoe_E ss = new oTool.Bouttoe_E();
-                    ShowLayoutform.layouPanel.Controls.Add(ss);
-                    ss.BackColor = ShowLayoutform.layouPanel.BackColor;
+                    oTool.Bouttoe_E tile = new oTool.Bouttoe_E();
+                    ShowLayoutform.layouPanel.Controls.Add(tile);
+                    tile.BackColor = ShowLayoutform.layouPanel.BackColor;
                     // Tiles are numbered down from _count - 1 to 0. With 2 rows of 3, the first
                     // row holds Dx5 Dx4 Dx3 and the second Dx2 Dx1 Dx0, so Dx0 ends up last and
                     // nearest the teacher tile below.
                     d_i--;
-                    ss.Name = "Dx" + d_i.ToString();
-                    ss.bt0.Click -= dx_Click;
-                    ss.bt0.Click += dx_Click;
+                    tile.Name = "Dx" + d_i.ToString();
+                    tile.bt0.Click -= dx_Click;
+                    tile.bt0.Click += dx_Click;
                     // Each stored value has the form "<Visible>#<Text>", as written by btSave.
                     // Only the exact text "true", in any case, makes the tile visible. A value
                     // with no "#" keeps the default text.
-                    string name = oLang.oReadStringFromIni("Name", ss.Name.ToString(), ShowLayoutform_path_Name);
-                    var ssss = name.Split('#');
-                    if (ssss.Length >= 2)
+                    string name = oLang.oReadStringFromIni("Name", tile.Name.ToString(), ShowLayoutform_path_Name);
+                    var parts = name.Split('#');
+                    if (parts.Length >= 2)
                     {
-                        string ssss_two = ssss[1].ToString();
-                        ss.bt0.Text = ss.Text = ssss_two;
+                        string ssss_two = parts[1].ToString();
+                        tile.bt0.Text = tile.Text = ssss_two;
                     }
-                    if (ssss[0].ToString().ToLower() == "true") ss.Visible = true; else ss.Visible = false;
-                    ss.bt0.Name = ss.Name + "#" + ss.Text;
-                    ss.Width = dx_width;
-                    ss.Height = dx_height;
+                    if (parts[0].ToString().ToLower() == "true") tile.Visible = true; else tile.Visible = false;
+                    tile.bt0.Name = tile.Name + "#" + tile.Text;
+                    tile.Width = dx_width;
+                    tile.Height = dx_height;
                     // The left edge of column k is k tile widths plus k gaps of dd_setp. Rows are
                     // stacked with no vertical gap.
-                    d_left = ss.Width * k + (dd_setp) * k;
-                    d_height = ss.Height * i;
-                    ss.Location = new Point(d_left, d_height);
+                    d_left = tile.Width * k + (dd_setp) * k;
+                    d_height = tile.Height * i;
+                    tile.Location = new Point(d_left, d_height);
 
                     string dx_image = @"oTool.Resources.ZoomControl.";
-                    ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
+                    tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
                     // The thumbnail icon is swapped only when some camera has exactly this display
                     // name, which marks tiles that are bound to a live camera.
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == ss.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text.ToString())
                         {
-                            ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
+                            tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
                         }
                     }
                 }
             }
 
-            oTool.Bouttoe_E sss = new oTool.Bouttoe_E();
-            ShowLayoutform.layouPanel.Controls.Add(sss);
-            sss.BackColor = ShowLayoutform.layouPanel.BackColor;
-            sss.Name = "dx_teacher";
-            string name0 = oLang.oReadStringFromIni("Name", sss.Name.ToString(), ShowLayoutform_path_Name);
-            var ssss0 = name0.Split('#');
-            if (ssss0.Length >= 2)
+            oTool.Bouttoe_E teacherTile = new oTool.Bouttoe_E();
+            ShowLayoutform.layouPanel.Controls.Add(teacherTile);
+            teacherTile.BackColor = ShowLayoutform.layouPanel.BackColor;
+            teacherTile.Name = "dx_teacher";
+            string name0 = oLang.oReadStringFromIni("Name", teacherTile.Name.ToString(), ShowLayoutform_path_Name);
+            var teacherParts = name0.Split('#');
+            if (teacherParts.Length >= 2)
             {
-                string ssss0_two = ssss0[1].ToString();
-                sss.bt0.Text = sss.Text = ssss0_two;
+                string ssss0_two = teacherParts[1].ToString();
+                teacherTile.bt0.Text = teacherTile.Text = ssss0_two;
             }
-            if (ssss0[0].ToString().ToLower() == "true") sss.Visible = true; else sss.Visible = false;
+            if (teacherParts[0].ToString().ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
             string dx_image0 = @"oTool.Resources.ZoomControl.";
-            sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
+            teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == sss.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text.ToString())
                 {
-                    sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
+                    teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;
                 }
             }
-            sss.Width = dx_width;
-            sss.Height = dx_height;
+            teacherTile.Width = dx_width;
+            teacherTile.Height = dx_height;
             // The teacher tile is centred across the panel and placed half a tile height below the
             // last row. Worked example with dx_height 60 and last row top 120: 120 + 60 + 30 =
             // 210.
-            d_left = ShowLayoutform.layouPanel.Width / 2 - (sss.Width) / 2;
+            d_left = ShowLayoutform.layouPanel.Width / 2 - (teacherTile.Width) / 2;
             d_height = d_height + dx_height + (dx_height) / 2;
-            sss.Location = new Point(d_left, d_height);
+            teacherTile.Location = new Point(d_left, d_height);
             // The loop refreshes and scrolls several times so the panel's autoscroll range can
             // catch up with the new controls, which leaves the view at the bottom where the
             // teacher tile is.
@@ -359,63 +359,63 @@ namespace Veltetec
             {
                 for (int k = 0; k < _row; k++)
                 {
-                    oTool.Bouttoe_E ss = new oTool.Bouttoe_E();
-                    ShowLayoutform.layouPanel.Controls.Add(ss);
-                    ss.BackColor = ShowLayoutform.layouPanel.BackColor;
+                    oTool.Bouttoe_E tile = new oTool.Bouttoe_E();
+                    ShowLayoutform.layouPanel.Controls.Add(tile);
+                    tile.BackColor = ShowLayoutform.layouPanel.BackColor;
                     d_i--;
-                    ss.Name = "Dx" + d_i.ToString();
+                    tile.Name = "Dx" + d_i.ToString();
                     // Tile Dx<n> takes camera n when that camera exists, otherwise a "C0<n+1>"
                     // placeholder. Tile Dx9, for example, is labelled "C010".
                     if (d_i <= mIPCamApc.Count - 1)
-                        ss.bt0.Text = ss.Text = mIPCamApc[d_i].DisplayUserName.ToString();
+                        tile.bt0.Text = tile.Text = mIPCamApc[d_i].DisplayUserName.ToString();
                     else
-                        ss.bt0.Text = ss.Text = "C0" + (d_i + 1).ToString();
+                        tile.bt0.Text = tile.Text = "C0" + (d_i + 1).ToString();
 
-                    ss.bt0.Click -= dx_Click;
-                    ss.bt0.Click += dx_Click;
-                    ss.Width = dx_width;
-                    ss.Height = dx_height;
-                    ss.bt0.Name = ss.Name + "#" + ss.Text;
-                    d_left = ss.Width * k + (dd_setp) * k;
-                    d_height = ss.Height * i;
-                    ss.Location = new Point(d_left, d_height);
+                    tile.bt0.Click -= dx_Click;
+                    tile.bt0.Click += dx_Click;
+                    tile.Width = dx_width;
+                    tile.Height = dx_height;
+                    tile.bt0.Name = tile.Name + "#" + tile.Text;
+                    d_left = tile.Width * k + (dd_setp) * k;
+                    d_height = tile.Height * i;
+                    tile.Location = new Point(d_left, d_height);
 
                     string dx_image = @"oTool.Resources.ZoomControl.";
-                    ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
+                    tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == ss.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text.ToString())
                         {
-                            ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
+                            tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
                         }
                     }
                 }
             }
 
-            oTool.Bouttoe_E sss = new oTool.Bouttoe_E();
-            ShowLayoutform.layouPanel.Controls.Add(sss);
-            sss.BackColor = ShowLayoutform.layouPanel.BackColor;
-            sss.Name = "dx_teacher";
+            oTool.Bouttoe_E teacherTile = new oTool.Bouttoe_E();
+            ShowLayoutform.layouPanel.Controls.Add(teacherTile);
+            teacherTile.BackColor = ShowLayoutform.layouPanel.BackColor;
+            teacherTile.Name = "dx_teacher";
             // The presenter tile takes the first teacher camera, or "C0" when there is none.
             if (mTeacherIPCam.Count > 0)
-                sss.Text = mTeacherIPCam[0].DisplayUserName.ToString();
+                teacherTile.Text = mTeacherIPCam[0].DisplayUserName.ToString();
             else
-                sss.Text = "C0";
-            sss.bt0.Name = sss.Name + "#" + sss.Text;
-            sss.Width = dx_width;
-            sss.Height = dx_height;
-            d_left = ShowLayoutform.layouPanel.Width / 2 - (sss.Width) / 2;
+                teacherTile.Text = "C0";
+            teacherTile.bt0.Name = teacherTile.Name + "#" + teacherTile.Text;
+            teacherTile.Width = dx_width;
+            teacherTile.Height = dx_height;
+            d_left = ShowLayoutform.layouPanel.Width / 2 - (teacherTile.Width) / 2;
             d_height = d_height + dx_height + (dx_height) / 2;
-            sss.Location = new Point(d_left, d_height);
+            teacherTile.Location = new Point(d_left, d_height);
 
             string dx_image0 = @"oTool.Resources.ZoomControl.";
-            sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
+            teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == sss.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text.ToString())
                 {
-                    sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
+                    teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;
                 }
             }
