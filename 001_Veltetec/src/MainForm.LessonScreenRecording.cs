@@ -566,41 +566,41 @@ namespace Veltetec
                 string1.Append("\\");
 
                 DirectoryInfo info = new DirectoryInfo(string1.ToString());
-                string the_str;
-                int int3=0;
+                string numberText;
+                int fileNumber=0;
                 foreach (FileInfo file in info.GetFiles())
                 {
                     
-                    string temp_the_str = Path.GetFileNameWithoutExtension(file.Name);
+                    string baseName = Path.GetFileNameWithoutExtension(file.Name);
                     // Only file names whose length equals VERTRES and that start with "Img_" take
                     // part in numbering. Any other file in the save folder is ignored.
-                    if (temp_the_str.Length == VERTRES)
+                    if (baseName.Length == VERTRES)
                     {
-                        string temp_str11 = temp_the_str.Substring(0, 4).ToString();
-                        if (temp_str11 == "Img_")
+                        string prefix = baseName.Substring(0, 4).ToString();
+                        if (prefix == "Img_")
                         {
-                            int int11 = 0;
-                            if (temp_the_str.Length > 6)
+                            int numberStart = 0;
+                            if (baseName.Length > 6)
                             {
-                                int11 = temp_the_str.Length - 6;
+                                numberStart = baseName.Length - 6;
                                 // Only the last six characters are parsed. If a name's number is
                                 // above the running value, the value becomes that number plus one;
                                 // otherwise it just goes up by one. So the result is always above
                                 // the largest number seen, and it can run further ahead. For
                                 // example, Img_000003 then Img_000001 gives 4, then 5.
-                                the_str = temp_the_str.Substring(int11, 6);
-                                string str123 = the_str;
-                                int int333 = 0;
-                                if (int.TryParse(str123, out int333))
+                                numberText = baseName.Substring(numberStart, 6);
+                                string str123 = numberText;
+                                int parsedNumber = 0;
+                                if (int.TryParse(str123, out parsedNumber))
                                 {
-                                    if (int3 < int333)
+                                    if (fileNumber < parsedNumber)
                                     {
-                                        int3 = int333;
-                                        int3++;
+                                        fileNumber = parsedNumber;
+                                        fileNumber++;
                                     }
                                     else
                                     {
-                                        int3++;
+                                        fileNumber++;
                                     }
                                 }
 
@@ -613,32 +613,32 @@ namespace Veltetec
                 // Pads the counter to six digits: 42 becomes "000042", giving Img_000042.mp4. A
                 // counter of seven or more digits matches no branch and leaves "0", so the file
                 // would be Img_0.mp4.
-                string the_int = "0";
-                if (int3.ToString().Length == 1)
+                string paddedNumber = "0";
+                if (fileNumber.ToString().Length == 1)
                 {
-                    the_int = "00000" + int3.ToString();
+                    paddedNumber = "00000" + fileNumber.ToString();
                 }
-                else if (int3.ToString().Length == 2)
+                else if (fileNumber.ToString().Length == 2)
                 {
-                    the_int = "0000" + int3.ToString();
+                    paddedNumber = "0000" + fileNumber.ToString();
                 }
-                else if (int3.ToString().Length == 3)
+                else if (fileNumber.ToString().Length == 3)
                 {
-                    the_int = "000" + int3.ToString();
+                    paddedNumber = "000" + fileNumber.ToString();
                 }
-                else if (int3.ToString().Length == 4)
+                else if (fileNumber.ToString().Length == 4)
                 {
-                    the_int = "00" + int3.ToString();
+                    paddedNumber = "00" + fileNumber.ToString();
                 }
-                else if (int3.ToString().Length == 5)
+                else if (fileNumber.ToString().Length == 5)
                 {
-                    the_int = "0" + int3.ToString();
+                    paddedNumber = "0" + fileNumber.ToString();
                 }
-                else if (int3.ToString().Length == 6)
+                else if (fileNumber.ToString().Length == 6)
                 {
-                    the_int = int3.ToString();
+                    paddedNumber = fileNumber.ToString();
                 }
-                string aa = "Img_" + the_int;
+                string aa = "Img_" + paddedNumber;
                 string1.Append(aa);
                 string1.Append(".mp4");
                 // CheckMp4IsExists polls for exactly this path, so it must be set before recording
