@@ -610,13 +610,13 @@ namespace Veltetec
                     for (int i = 1; i < str1.Length - 1; i++)
                     {
                         string[] str2 = str1[i].Split(',');
-                        string sss = str2[0].ToString();
-                        int ssd;
+                        string idText = str2[0].ToString();
+                        int id;
                         // A line whose ID does not parse counts as 0.
-                        int.TryParse(sss, out ssd);
-                        if (ssd > rt)
+                        int.TryParse(idText, out id);
+                        if (id > rt)
                         {
-                            rt = ssd;
+                            rt = id;
                         }
                     }
                 }
@@ -732,9 +732,9 @@ namespace Veltetec
             {
                 if (cf.dataGV.SelectedItems[0].Text != null)
                 {
-                    int objectId, pxcargeg;
-                    float anewitemlength;
-                    string pisceAname;
+                    int objectId, pixelLength;
+                    float actualLength;
+                    string calibrationName;
                     bool SaveScaleFlag = false;
 
                     // In single-screen mode the scale display is turned off before switching
@@ -761,11 +761,11 @@ namespace Veltetec
                         }
                     }
 
-                    if (float.TryParse(cf.dataGV.SelectedItems[0].SubItems[2].Text, out anewitemlength))
+                    if (float.TryParse(cf.dataGV.SelectedItems[0].SubItems[2].Text, out actualLength))
                     {
                         DocIdflag = objectId = Int32.Parse(cf.dataGV.SelectedItems[0].Text);
-                        pxcargeg = Int32.Parse(cf.dataGV.SelectedItems[0].SubItems[3].Text);
-                        pisceAname = cf.dataGV.SelectedItems[0].SubItems[1].Text;
+                        pixelLength = Int32.Parse(cf.dataGV.SelectedItems[0].SubItems[3].Text);
+                        calibrationName = cf.dataGV.SelectedItems[0].SubItems[1].Text;
                         // The unit is matched by its text in lower case; any unit other than these
                         // four stops here with a message and no calibration change.
                         switch (cf.dataGV.SelectedItems[0].SubItems[4].Text.ToLower())
@@ -843,8 +843,8 @@ namespace Veltetec
                                 }
 
                                 string scale = str3[3];
-                                string  pecible = str3[8];
-                                string[] stractTop = { strID, strName, anewStep, strPixel, unit, scale, str3[6], str3[7], pecible };
+                                string  remark = str3[8];
+                                string[] stractTop = { strID, strName, anewStep, strPixel, unit, scale, str3[6], str3[7], remark };
 
                                 // Only calibrations stored for the current width and height appear
                                 // in the selector, numbered 1_, 2_, ... in list order.
@@ -913,9 +913,9 @@ namespace Veltetec
 
                         string scale = str3[3];
 
-                        string picsc_A = str3[8];
+                        string remark = str3[8];
 
-                        string[] stractTop = { strID, strName, anewStep, strPixel, unit, scale, str3[6], str3[7], picsc_A };
+                        string[] stractTop = { strID, strName, anewStep, strPixel, unit, scale, str3[6], str3[7], remark };
 
                         if (Int32.Parse(str3[6]) == curWidth && Int32.Parse(str3[7]) == curHeight)
                         {
