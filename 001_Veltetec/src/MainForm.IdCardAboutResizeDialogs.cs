@@ -320,17 +320,17 @@ namespace Veltetec
 					if (iss.TxHH.Text == "")
 						return;
 					float xscl;
-					int newheitht;
-					int temphh = Convert.ToInt32(iss.TxHH.Text);
+					int newHeight;
+					int typedWidth = Convert.ToInt32(iss.TxHH.Text);
 					// This scales the typed width by the original width and applies the same
 					// factor to the height. For example, 800 typed on a 1600 by 1200 image gives
 					// xscl 0.5 and a height of 600.
-					xscl = (float)temphh / InitialSizeV;
-					newheitht = Convert.ToInt32(InitialSizeH * xscl);
+					xscl = (float)typedWidth / InitialSizeV;
+					newHeight = Convert.ToInt32(InitialSizeH * xscl);
 					// txVV_TextChanged is detached while TxVV is written. Otherwise it would run,
 					// write TxHH back, and the two handlers would keep triggering each other.
 					iss.TxVV.TextChanged -= new EventHandler(txVV_TextChanged);
-					iss.TxVV.Text = newheitht.ToString();
+					iss.TxVV.Text = newHeight.ToString();
 					iss.TxVV.TextChanged += new EventHandler(txVV_TextChanged);
 				}
 			}
@@ -361,15 +361,15 @@ namespace Veltetec
 					if (iss.TxVV.Text == "")
 						return;
 					float xscl;
-					int newweight;
-					int tempvv = Convert.ToInt32(iss.TxVV.Text);
+					int newWidth;
+					int typedHeight = Convert.ToInt32(iss.TxVV.Text);
 					// This is the mirror of the width case. For example, 600 typed on a 1200-high
 					// image gives a factor of 0.5, and 0.5 times the original width becomes the
 					// new width.
-					xscl = (float)tempvv / InitialSizeH;
-					newweight = Convert.ToInt32(InitialSizeV * xscl);
+					xscl = (float)typedHeight / InitialSizeH;
+					newWidth = Convert.ToInt32(InitialSizeV * xscl);
 					iss.TxHH.TextChanged -= new EventHandler(txHH_TextChanged);
-					iss.TxHH.Text = newweight.ToString();
+					iss.TxHH.Text = newWidth.ToString();
 					iss.TxHH.TextChanged += new EventHandler(txHH_TextChanged);
 				}
 			}

@@ -150,11 +150,11 @@ namespace Veltetec
                                 // counted and swallowed. The accumulated count then sets how big
                                 // the next applied step is, which gives faster spinning a larger
                                 // jump.
-                                int zzff = (int)ZoomRunTime.ElapsedMilliseconds;
+                                int elapsedMs = (int)ZoomRunTime.ElapsedMilliseconds;
                                 // The window is measured from the last Reset. Reset also stops the
                                 // stopwatch, so the next notch after a pause goes to the Start
                                 // branch and clears the count.
-                                if (zzff < 300)
+                                if (elapsedMs < 300)
                                 {
                                     // The notch is absorbed here and not applied. Only the first
                                     // notch of a burst, or one after the window expires, changes
@@ -302,8 +302,8 @@ namespace Veltetec
                                 // The same burst timing applies as for zooming up. It shares
                                 // ZoomRunTime and saveIt_count with that direction, so mixing
                                 // directions inside one burst adds to the same count.
-                                int zzff = (int)ZoomRunTime.ElapsedMilliseconds;
-                                if (zzff < 300)
+                                int elapsedMs = (int)ZoomRunTime.ElapsedMilliseconds;
+                                if (elapsedMs < 300)
                                 {
                                     saveIt_count = saveIt_count + 1;
                                     return true;
@@ -724,8 +724,8 @@ namespace Veltetec
                             {
                                 // The same 300 ms burst accumulation as in full screen. The
                                 // stopwatch and count are shared between both layouts.
-                                int zzff = (int)ZoomRunTime.ElapsedMilliseconds;
-                                if (zzff < 300)
+                                int elapsedMs = (int)ZoomRunTime.ElapsedMilliseconds;
+                                if (elapsedMs < 300)
                                 {
                                     saveIt_count = saveIt_count + 1;
                                     return true;
@@ -859,8 +859,8 @@ namespace Veltetec
                             // 方案1：增加双重判定，1次触发1次缩小
                             if (ZoomRunTime.IsRunning)
                             {
-                                int zzff = (int)ZoomRunTime.ElapsedMilliseconds;
-                                if (zzff < 300)
+                                int elapsedMs = (int)ZoomRunTime.ElapsedMilliseconds;
+                                if (elapsedMs < 300)
                                 {
                                     saveIt_count = saveIt_count + 1;
                                     return true;

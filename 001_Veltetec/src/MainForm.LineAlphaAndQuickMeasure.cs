@@ -21,24 +21,24 @@ namespace Veltetec
             // Delay runs before any parameter is set, so every pass below starts only after it
             // returns.
             Delay(30);
-            var ee = sender as TrackEditBarEx;
+            var slider = sender as TrackEditBarEx;
             EDrawArgument argument = KodarwParam;
-            EDrawArgument haha = EDrawArgument.argSetCalcAlphe;
+            EDrawArgument subArgument = EDrawArgument.argSetCalcAlphe;
             // The slider drives alpha. In back-colour mode the alpha argument is sent with
             // argSetBackColor as its second value; otherwise KodarwParam is sent with the alpha
             // argument.
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
-                haha = EDrawArgument.argSetBackColor;
+                subArgument = EDrawArgument.argSetBackColor;
             }
-            double value = ee.Value;
+            double value = slider.Value;
             // Maps slider percent to an inverted 0–255 level: 0 gives 255, 50 gives 127.5 (sent as
             // 127 by the int cast), 100 gives 0.
             value = ((1 - (value / 100)) * 255);
             foreach (AxKoDraw i in wnds.KoWindows)
             {
-                i.KoSetParam((int)argument, (int)haha, (int)value);
+                i.KoSetParam((int)argument, (int)subArgument, (int)value);
                 // The same level is also written to selected entities under ids 2 and 53, so
                 // existing selections change along with new drawing.
                 i.KoSetSelectedEntityParam(2, (int)value, 0);
@@ -47,15 +47,15 @@ namespace Veltetec
 
 
             argument = KodarwParam;
-            haha = EDrawArgument.argSetCalcAlphe;
+            subArgument = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
-                haha = EDrawArgument.argSetBackColor;
+                subArgument = EDrawArgument.argSetBackColor;
             }
-            value = ee.Value;
+            value = slider.Value;
             value = ((1 - (value / 100)) * 255);
-            MultipleScreen.KoSetParam((int)argument, (int)haha, (int)value);
+            MultipleScreen.KoSetParam((int)argument, (int)subArgument, (int)value);
             MultipleScreen.KoSetSelectedEntityParam(2, (int)value, 0);
             MultipleScreen.KoSetSelectedEntityParam(53, (int)value, 0);
 
@@ -63,17 +63,17 @@ namespace Veltetec
             // This pass uses argSetAlpha rather than the Calc variant, so both parameter sets
             // receive the slider value.
             argument = KodarwParam;
-            haha = EDrawArgument.argSetAlpha;
+            subArgument = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetAlpha;
-                haha = EDrawArgument.argSetBackColor;
+                subArgument = EDrawArgument.argSetBackColor;
             }
-            value = ee.Value;
+            value = slider.Value;
             value = ((1 - (value / 100)) * 255);
             foreach (AxKoDraw i in wnds.KoWindows)
             {
-                i.KoSetParam((int)argument, (int)haha, (int)value);
+                i.KoSetParam((int)argument, (int)subArgument, (int)value);
             }
             foreach (AxKoDraw i in wnds.KoWindows)
             {
@@ -86,15 +86,15 @@ namespace Veltetec
             }
 
             argument = KodarwParam;
-            haha = EDrawArgument.argSetAlpha;
+            subArgument = EDrawArgument.argSetAlpha;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetAlpha;
-                haha = EDrawArgument.argSetBackColor;
+                subArgument = EDrawArgument.argSetBackColor;
             }
-            value = ee.Value;
+            value = slider.Value;
             value = ((1 - (value / 100)) * 255);
-            MultipleScreen.KoSetParam((int)argument, (int)haha, (int)value);
+            MultipleScreen.KoSetParam((int)argument, (int)subArgument, (int)value);
             MultipleScreen.KoSetParam(CSIDL_COMMON_DESKTOPDIRECTORY, 2, (int)value);
             MultipleScreen.KoSetParam(24, 2, (int)value);
             MultipleScreen.KoSetParam(VK_ESCAPE, 2, (int)value);
@@ -108,17 +108,17 @@ namespace Veltetec
         private void DocmeasuresetTeLineParent_ValueChaned(object sender, EventArgs e)
         {
             EDrawArgument argument = KodarwParam;
-            EDrawArgument haha = EDrawArgument.argSetCalcAlphe;
+            EDrawArgument subArgument = EDrawArgument.argSetCalcAlphe;
             if (KodarwParam == EDrawArgument.argSetBackColor)
             {
                 argument = EDrawArgument.argSetCalcAlphe;
-                haha = EDrawArgument.argSetBackColor;
+                subArgument = EDrawArgument.argSetBackColor;
             }
             double value = (sender as TrackEditBarEx).Value;
             value = ((1 - (value / 100)) * 255);
             foreach (AxKoDraw i in wnds.KoWindows)
             {
-                i.KoSetParam((int)argument, (int)haha, (int)value);
+                i.KoSetParam((int)argument, (int)subArgument, (int)value);
             }
             this.AllTeLineParent_SetValue(sender);
             // Copies the measuring slider's value to the drawing slider so the two stay in step.
