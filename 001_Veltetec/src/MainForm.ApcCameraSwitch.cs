@@ -279,15 +279,15 @@ namespace Veltetec
                         }
                     }
                     IntPtr hOpenChannel = System.IntPtr.Zero;
-                    int mserverhalle = 0;
+                    int loginServerHandle = 0;
                     // The first login opens sub channel 1.
                     mIPCamApc[IPCamApc_selectdIndex].nSubChannel = 1;
                     OnLoginIn(mIPCamApc[IPCamApc_selectdIndex].DeviceType, mIPCamApc[IPCamApc_selectdIndex].szIp, mIPCamApc[IPCamApc_selectdIndex].port.ToString(), mIPCamApc[IPCamApc_selectdIndex].szDeviceName, mIPCamApc[IPCamApc_selectdIndex].szUserName,
-                    mIPCamApc[IPCamApc_selectdIndex].szUserPsw, mIPCamApc[IPCamApc_selectdIndex].nSubChannel, wnds.SelectedWindowIndex + 1, ref hOpenChannel, ref mserverhalle, mIPCamApc[IPCamApc_selectdIndex].Camera_Push_rul, mIPCamApc[IPCamApc_selectdIndex].FWVer, mIPCamApc[IPCamApc_selectdIndex].FWSN, mIPCamApc[IPCamApc_selectdIndex].ExpType, mIPCamApc[IPCamApc_selectdIndex].DirectConnect, mIPCamApc[IPCamApc_selectdIndex].Wan_CameraIP);
+                    mIPCamApc[IPCamApc_selectdIndex].szUserPsw, mIPCamApc[IPCamApc_selectdIndex].nSubChannel, wnds.SelectedWindowIndex + 1, ref hOpenChannel, ref loginServerHandle, mIPCamApc[IPCamApc_selectdIndex].Camera_Push_rul, mIPCamApc[IPCamApc_selectdIndex].FWVer, mIPCamApc[IPCamApc_selectdIndex].FWSN, mIPCamApc[IPCamApc_selectdIndex].ExpType, mIPCamApc[IPCamApc_selectdIndex].DirectConnect, mIPCamApc[IPCamApc_selectdIndex].Wan_CameraIP);
                     // The handles returned by the login are stored on the camera entry so later
                     // calls reuse them.
                     mIPCamApc[IPCamApc_selectdIndex].hOpenChannel = hOpenChannel;
-                    mIPCamApc[IPCamApc_selectdIndex].mServerHandle = mserverhalle;
+                    mIPCamApc[IPCamApc_selectdIndex].mServerHandle = loginServerHandle;
                     wnds.lbDisplayUserNameList[wnds.SelectedWindowIndex].Text = mIPCamApc[IPCamApc_selectdIndex].DisplayUserName;      // 名称
                 }
                 mIPCamApc[IPCamApc_selectdIndex].mVisbleDisplay = true;

@@ -76,10 +76,10 @@ namespace Veltetec
                     LogHelper.Info("No matching serial port found for device path: " + cam1.DisplayName);
                     return false;
                 }
-                string[] comdddname = System.IO.Ports.SerialPort.GetPortNames();    //获取所有的COM端口
+                string[] portNames = System.IO.Ports.SerialPort.GetPortNames();    //获取所有的COM端口
                 // The negative lookahead stops "COM1" from matching a path that holds "COM10". If
                 // no port name matches, this is null and assigning it below throws into the catch.
-                var serialPortNum = comdddname.FirstOrDefault(x => Regex.IsMatch(uvcDevicePath, x + "(?!\\d)"));
+                var serialPortNum = portNames.FirstOrDefault(x => Regex.IsMatch(uvcDevicePath, x + "(?!\\d)"));
                 cam1.comport.BaudRate = 115000;    //设置波特率
                 cam1.comport.DataBits = 8;
                 cam1.comport.StopBits = System.IO.Ports.StopBits.One;

@@ -203,16 +203,16 @@ namespace Veltetec
                     UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedBinFeilPath");
                     return;
                 }
-                bool blbool = false;
+                bool anyChecked = false;
                 for (int i = 0; i < UpDataFwform.exListView1.Items.Count; i++)
                 { //获取改变state状态的项 
                     if (UpDataFwform.exListView1.Items[i].Checked)
                     {
-                        blbool = true;
+                        anyChecked = true;
                         break;
                     }
                 }
-                if (!blbool)
+                if (!anyChecked)
                 {
                     UpDataFwform.lbWarning.Visible = true;
                     UpDataFwform.lbWarning.Text = oLang.oReadLangFromIni("UpDataFwform", "Text_isSelectedCamera");

@@ -98,24 +98,24 @@ namespace Veltetec {
                 string previewRes="1920×1080";
                 // This picks the first supported resolution from 1280×960, 1600×1200 and
                 // 2592×1944, in that order. If none is supported it falls back to 1920×1080.
-                string iii=selectedCam.IsSupportRes("1280×960")==true?"1280×960":selectedCam.IsSupportRes("1600×1200")==true?"1600×1200":selectedCam.IsSupportRes("2592×1944")==true?"2592×1944":previewRes;
+                string recordRes=selectedCam.IsSupportRes("1280×960")==true?"1280×960":selectedCam.IsSupportRes("1600×1200")==true?"1600×1200":selectedCam.IsSupportRes("2592×1944")==true?"2592×1944":previewRes;
                 
                 // A 16:9 camera always records at 1920×1080, whatever the candidate above is.
                 if(Is16Ratio9(selectedCam.PreviewRes)==true)
                 {
                   selectedCam.PreviewRes=previewRes;
                 }
-                else if(iii=="2592×1944")
+                else if(recordRes=="2592×1944")
                 {
                   // On a camera that supports 2592×1944, the resolution is first set to 1920×1080
                   // and then to 2592×1944. The stop branch follows the same order when it restores
                   // 2592×1944.
                   selectedCam.PreviewRes=previewRes;
-                  selectedCam.PreviewRes=iii;
+                  selectedCam.PreviewRes=recordRes;
                 }
                 else
                 {
-                  selectedCam.PreviewRes=iii;
+                  selectedCam.PreviewRes=recordRes;
                 }
 
                 int indx_=-1;
@@ -340,8 +340,8 @@ namespace Veltetec {
                     Decode_SetRecordFps(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl,60);
                 }
                 else {
-                    int hhhff=HttpGetFrameRate();
-                    Decode_SetRecordFps(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl,hhhff);
+                    int frameRate=HttpGetFrameRate();
+                    Decode_SetRecordFps(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl,frameRate);
                 }
               }
               Decode_StartRecorder(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl,Recordfilepath.ToString());

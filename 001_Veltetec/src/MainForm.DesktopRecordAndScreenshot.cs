@@ -851,9 +851,9 @@ namespace Veltetec
             {
             }
         }
-        private string addQuotes(string in22)
+        private string addQuotes(string text)
         {
-            return "\"" + in22 + "\"";
+            return "\"" + text + "\"";
         }
         private void CTelnet_oThread_void()
         {

@@ -787,13 +787,13 @@ namespace Veltetec
                             // entity type, so the stamp tool already has its settings once it is
                             // switched on.
                             p.KoSetParam(VK_SPACE, 0, 2);
-                            var sqcstampdui = new System.Text.StringBuilder();
+                            var tickStampPath = new System.Text.StringBuilder();
                             // The stamp image path is built from the folder that holds the
                             // program, so it becomes <StartupPath>\data\Stamp\dui.png.
-                            sqcstampdui.AppendFormat("{0}\\data\\Stamp\\dui.png", System.Windows.Forms.Application.StartupPath);
+                            tickStampPath.AppendFormat("{0}\\data\\Stamp\\dui.png", System.Windows.Forms.Application.StartupPath);
                             // String parameter 33 carries the stamp image file, as the trailing
                             // note says.
-                            p.KoSetStringParam( 33, 0, sqcstampdui.ToString()); //STAMP_FILE
+                            p.KoSetStringParam( 33, 0, tickStampPath.ToString()); //STAMP_FILE
                             // Parameters 21 and 22 are both set to 1 for stamping. Case 37 sets
                             // them the same way.
                             p.KoSetParam( 21, 0, 1 ); //legal_stamp
@@ -820,11 +820,11 @@ namespace Veltetec
                         foreach (AxKoDrawLib.AxKoDraw p in wnds.KoWindows)
                         {
                             p.KoSetParam(VK_SPACE, 0, 2);
-                            var sqcstampcuo = new System.Text.StringBuilder();
+                            var crossStampPath = new System.Text.StringBuilder();
                             // This builds the same path as case 36 with cuo.png in place of
                             // dui.png, for example <StartupPath>\data\Stamp\cuo.png.
-                            sqcstampcuo.AppendFormat("{0}\\data\\Stamp\\cuo.png", System.Windows.Forms.Application.StartupPath);
-                            p.KoSetStringParam(33, 0, sqcstampcuo.ToString());  //STAMP_FILE
+                            crossStampPath.AppendFormat("{0}\\data\\Stamp\\cuo.png", System.Windows.Forms.Application.StartupPath);
+                            p.KoSetStringParam(33, 0, crossStampPath.ToString());  //STAMP_FILE
                             p.KoSetParam(21, 0, 1); //legal_stamp
                             p.KoSetParam(22, 0, 1);
                             p.KoSetFunctionMode(0);

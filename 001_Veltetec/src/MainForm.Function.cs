@@ -66,16 +66,16 @@ namespace Veltetec
                     // Width and height go back to zero so the size callback fills in the new frame
                     // size, not the old one.
                     hw_Players[wnds.SelectedWindowIndex].nwidth = hw_Players[wnds.SelectedWindowIndex].nheight = 0;
-                    int iiii;
+                    int startResult;
                     // A value containing "1920" plays the fixed "/av0_0" RTSP path on the camera's
                     // IP. Any other value, such as "16:9", plays the window's stored Play_url.
                     if (s_prs.ToString().Contains("1920") && s_prs.Contains("1920"))
                     {
-                        iiii = Decode_StartVideo(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl, zheima_mode, ((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Handle, "rtsp://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/av0_0");
+                        startResult = Decode_StartVideo(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl, zheima_mode, ((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Handle, "rtsp://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/av0_0");
                     }
                     else
                     {
-                        iiii = Decode_StartVideo(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl, zheima_mode, ((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Handle, hw_Players[wnds.SelectedWindowIndex].Play_url.ToString());
+                        startResult = Decode_StartVideo(hw_Players[wnds.SelectedWindowIndex].m_pH264DecCtxl, zheima_mode, ((Control)wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex]).Handle, hw_Players[wnds.SelectedWindowIndex].Play_url.ToString());
                     }
                     // IsPlaying is set to true even when Decode_StartVideo returns a failure code,
                     // because the result is not checked.
