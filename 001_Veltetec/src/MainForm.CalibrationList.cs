@@ -628,8 +628,7 @@ namespace Veltetec
                 Random random = new Random();
                 // If reading the list fails, an ID is drawn at random between
                 // MAX_SIZE_DEVICE_DESCRIPTION and 99998.
-                int ceshi = random.Next(MAX_SIZE_DEVICE_DESCRIPTION, 99999);
-                return ceshi;
+                return random.Next(MAX_SIZE_DEVICE_DESCRIPTION, 99999);
             }
         }
 

@@ -249,8 +249,7 @@ namespace Veltetec
                     var parts = name.Split('#');
                     if (parts.Length >= 2)
                     {
-                        string ssss_two = parts[1].ToString();
-                        tile.bt0.Text = tile.Text = ssss_two;
+                        tile.bt0.Text = tile.Text = parts[1].ToString();
                     }
                     if (parts[0].ToString().ToLower() == "true") tile.Visible = true; else tile.Visible = false;
                     tile.bt0.Name = tile.Name + "#" + tile.Text;
@@ -285,8 +284,7 @@ namespace Veltetec
             var teacherParts = name0.Split('#');
             if (teacherParts.Length >= 2)
             {
-                string ssss0_two = teacherParts[1].ToString();
-                teacherTile.bt0.Text = teacherTile.Text = ssss0_two;
+                teacherTile.bt0.Text = teacherTile.Text = teacherParts[1].ToString();
             }
             if (teacherParts[0].ToString().ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
             string dx_image0 = @"oTool.Resources.ZoomControl.";
@@ -313,8 +311,7 @@ namespace Veltetec
             for (int i = 0; i < 5; i++)
             {
                 ShowLayoutform.layouPanel.Refresh();
-                Point ppp = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
-                ShowLayoutform.layouPanel.AutoScrollPosition = ppp;
+                ShowLayoutform.layouPanel.AutoScrollPosition = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
             }
 
 
@@ -422,8 +419,7 @@ namespace Veltetec
             for (int i = 0; i < 5; i++)
             {
                 ShowLayoutform.layouPanel.Refresh();
-                Point ppp = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
-                ShowLayoutform.layouPanel.AutoScrollPosition = ppp;
+                ShowLayoutform.layouPanel.AutoScrollPosition = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
             }
         }
 

@@ -589,9 +589,8 @@ namespace Veltetec
                                 // the largest number seen, and it can run further ahead. For
                                 // example, Img_000003 then Img_000001 gives 4, then 5.
                                 numberText = baseName.Substring(numberStart, 6);
-                                string str123 = numberText;
                                 int parsedNumber = 0;
-                                if (int.TryParse(str123, out parsedNumber))
+                                if (int.TryParse(numberText, out parsedNumber))
                                 {
                                     if (fileNumber < parsedNumber)
                                     {
@@ -638,8 +637,7 @@ namespace Veltetec
                 {
                     paddedNumber = fileNumber.ToString();
                 }
-                string aa = "Img_" + paddedNumber;
-                string1.Append(aa);
+                string1.Append("Img_" + paddedNumber);
                 string1.Append(".mp4");
                 // CheckMp4IsExists polls for exactly this path, so it must be set before recording
                 // starts.
