@@ -68,7 +68,7 @@ namespace Veltetec
                 }
             }
             // scene number
-            int SNum = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int SNum = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             // 如果当前nds.KoWindows需要保存
             if (wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() != 0)
             {

@@ -391,7 +391,7 @@ namespace Veltetec
                         }
                         // The window's label text is the index into CurFilePath and rotateDegree;
                         // text that is not a number throws and is swallowed by the catch.
-                        curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                        curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                         // The picture replaces the live video in the selected window, whichever page
                         // it is opened from.
                         if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
@@ -427,13 +427,13 @@ namespace Veltetec
                                             wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0, defaultScalePosition);
                                             tbResult.Text = null;
                                             PictureRefreshValueReset(fileName);
-                                            curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                            curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                             // With the same file, CurFilePath already holds
                                             // fileName, so this reloads it.
                                             wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(frame.CurFilePath[curWndIndex], -1);
                                             wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasZoom(-1, 300);
                                             wnds.KoWindows[wnds.SelectedWindowIndex].KoCenterCanvas(0);
-                                            curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                            curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                             frame.CurFilePath[curWndIndex] = fileName;
                                             break;
                                         case 0:
@@ -455,7 +455,7 @@ namespace Veltetec
                             }
                             else
                             {
-                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                 // A different file with a document already open: unsaved edits
                                 // bring up a prompt first.
                                 if (!string.IsNullOrEmpty(frame.CurFilePath[curWndIndex]))
@@ -480,14 +480,14 @@ namespace Veltetec
                                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(fileName, -1);
                                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasZoom(-1, 300);
                                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoCenterCanvas(0);
-                                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                                 frame.CurFilePath[curWndIndex] = fileName;
                                                 break;
                                             case 1:
                                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0, defaultScalePosition);
                                                 tbResult.Text = null;
                                                 PictureRefreshValueReset(fileName);
-                                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                                curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                                 // The save uses the old path, so it must run before
                                                 // CurFilePath is set to the new file.
                                                 KoSaveExistingFile(frame.CurFilePath[curWndIndex]);
@@ -508,7 +508,7 @@ namespace Veltetec
                                         wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(fileName, -1);
                                         wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasZoom(-1, 300);
                                         wnds.KoWindows[wnds.SelectedWindowIndex].KoCenterCanvas(0);
-                                        curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                        curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                         frame.CurFilePath[curWndIndex] = fileName;
                                     }
                                 }
@@ -521,7 +521,7 @@ namespace Veltetec
                                     wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(fileName, -1);
                                     wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasZoom(-1, 300);
                                     wnds.KoWindows[wnds.SelectedWindowIndex].KoCenterCanvas(0);
-                                    curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                    curWndIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                     frame.CurFilePath[curWndIndex] = fileName;
                                 }
                             }

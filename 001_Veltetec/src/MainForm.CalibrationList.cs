@@ -528,11 +528,11 @@ namespace Veltetec
                 // A new calibration always gets one past the largest existing ID.
                 int ID = GetMaxId();
                 objects[0] = ID.ToString();
-                objects[1] = cf.cfname.Text.ToString();
-                objects[2] = cf.cfleangth.Text.ToString();
-                objects[3] = cf.cfPix.Text.ToString();
+                objects[1] = cf.cfname.Text;
+                objects[2] = cf.cfleangth.Text;
+                objects[3] = cf.cfPix.Text;
                 objects[4] = cf.cfunit.SelectedItem.ToString();
-                objects[5] = cf.cftxt.Text.ToString();
+                objects[5] = cf.cftxt.Text;
                 objects[6] = cf.cbXiaoShuDian.SelectedItem.ToString();
                 ListViewItem data = new ListViewItem();
                 data.SubItems[0].Text = objects[0].ToString();
@@ -549,9 +549,9 @@ namespace Veltetec
                 GetCurrentScreenResolution(ref igeWidth, ref igeHeigh);
                 foreach (AxKoDrawLib.AxKoDraw kd in wnds.KoWindows)
                 {
-                    kd.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
+                    kd.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), cf.cfunit.SelectedIndex, objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
                 }
-                MultipleScreen.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
+                MultipleScreen.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), cf.cfunit.SelectedIndex, objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
                 // The new calibration is made the active one.
                 MultipleScreen.KoSetDemarcate(ID);
                 refleshDemarcate();
@@ -563,7 +563,7 @@ namespace Veltetec
         {
             // The window's label text holds the index into frame.CurFilePath, which may differ
             // from SelectedWindowIndex.
-            int SelectedIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int SelectedIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 
             if (frame.CurFilePath[SelectedIndex] != null)
             {
@@ -610,7 +610,7 @@ namespace Veltetec
                     for (int i = 1; i < str1.Length - 1; i++)
                     {
                         string[] str2 = str1[i].Split(',');
-                        string idText = str2[0].ToString();
+                        string idText = str2[0];
                         int id;
                         // A line whose ID does not parse counts as 0.
                         int.TryParse(idText, out id);
@@ -669,11 +669,11 @@ namespace Veltetec
                 int ID = 1;
                 ID = Int32.Parse(cf.dataGV.SelectedItems[0].SubItems[0].Text);
                 objects[0] = ID.ToString();
-                objects[1] = cf.cfname.Text.ToString();
-                objects[2] = cf.cfleangth.Text.ToString();
-                objects[3] = cf.cfPix.Text.ToString();
+                objects[1] = cf.cfname.Text;
+                objects[2] = cf.cfleangth.Text;
+                objects[3] = cf.cfPix.Text;
                 objects[4] = cf.cfunit.SelectedItem.ToString();
-                objects[5] = cf.cftxt.Text.ToString();
+                objects[5] = cf.cftxt.Text;
                 objects[6] = cf.cbXiaoShuDian.SelectedItem.ToString();
                 cf.dataGV.SelectedItems[0].SubItems[0].Text = ID.ToString();
                 cf.dataGV.SelectedItems[0].SubItems[1].Text = objects[1].ToString();
@@ -683,7 +683,7 @@ namespace Veltetec
                 cf.dataGV.SelectedItems[0].SubItems[5].Text = objects[5].ToString();
                 cf.dataGV.SelectedItems[0].SubItems[6].Text = objects[6].ToString();
 
-                int SelectedIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                int SelectedIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 
                 if (frame.CurFilePath[SelectedIndex] != null)
                 {
@@ -712,11 +712,11 @@ namespace Veltetec
                         igeWidth = WM_USER;
                         igeHeigh = 768;
                     }
-                    kd.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
+                    kd.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), cf.cfunit.SelectedIndex, objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
 
                 }
 
-                MultipleScreen.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), Convert.ToInt32(cf.cfunit.SelectedIndex), objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
+                MultipleScreen.KoAddDemarcate(Convert.ToInt32(objects[0]), Convert.ToInt32(objects[3]), StringToFloat(objects[2].ToString()), Convert.ToInt32(cf.cbXiaoShuDian.SelectedItem.ToString()), cf.cfunit.SelectedIndex, objects[1].ToString(), igeWidth, igeHeigh, objects[5].ToString());
 
                 strDemarcate = MultipleScreen.KoGetDemarcate();
             }
@@ -849,7 +849,7 @@ namespace Veltetec
                                 // in the selector, numbered 1_, 2_, ... in list order.
                                 if (Int32.Parse(str3[6]) == curWidth && Int32.Parse(str3[7]) == curHeight)
                                 {
-                                    Docmeasure.cbSelsetDiaoDin.Items.Add((Docmeasure.cbSelsetDiaoDin.Items.Count + 1).ToString() + "_" + str3[5].ToString());
+                                    Docmeasure.cbSelsetDiaoDin.Items.Add((Docmeasure.cbSelsetDiaoDin.Items.Count + 1).ToString() + "_" + str3[5]);
                                     if (str2[0] == str3[0])
                                     {
                                         Docmeasure.cbSelsetDiaoDin.SelectedIndex = Docmeasure.cbSelsetDiaoDin.Items.Count - 1;
@@ -918,7 +918,7 @@ namespace Veltetec
 
                         if (Int32.Parse(str3[6]) == curWidth && Int32.Parse(str3[7]) == curHeight)
                         {
-                            Docmeasure.cbSelsetDiaoDin.Items.Add((Docmeasure.cbSelsetDiaoDin.Items.Count + 1).ToString() + "_" + str3[5].ToString());
+                            Docmeasure.cbSelsetDiaoDin.Items.Add((Docmeasure.cbSelsetDiaoDin.Items.Count + 1).ToString() + "_" + str3[5]);
                             if (str2[0] == str3[0])
                             {
                                 Docmeasure.cbSelsetDiaoDin.SelectedIndex = Docmeasure.cbSelsetDiaoDin.Items.Count - 1;

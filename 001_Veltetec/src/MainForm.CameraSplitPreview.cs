@@ -324,7 +324,7 @@ namespace Veltetec
                 int tempnum;
                 // The selected window's label text must parse as an integer and be a valid index
                 // into CurFilePath. Otherwise Parse or the indexer throws.
-                tempnum = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                tempnum = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 this.frame.DocSaveMeasuringDataPic = this.frame.CurFilePath[tempnum];
             }
             // Saves the document measurement text, then shows the video measurement text, scrolled

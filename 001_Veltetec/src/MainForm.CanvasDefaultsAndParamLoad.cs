@@ -81,7 +81,7 @@ namespace Veltetec {
                     // The label text of the selected window must be a plain integer, because it is
                     // used as the index into frame.CurFilePath. Any other text makes int.Parse
                     // throw a FormatException.
-                    int selectidx = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int selectidx = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 
                     wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0, defaultScalePosition);
                     wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(frame.CurFilePath[selectidx], -1);

@@ -131,7 +131,7 @@ namespace Veltetec
                 // The window label text holds the frame index, so the per-window zoom is stored
                 // under that index and not under SelectedWindowIndex; a non-numeric label throws
                 // here.
-                int i = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                int i = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 frame.DocZoomValue[i] = DoctheLowerToolbar.Tezoom.Value;
 
                 foreach (AxKoDrawLib.AxKoDraw axKoDraw in wnds.KoWindows)
@@ -468,7 +468,7 @@ namespace Veltetec
                     DoctheLowerToolbar.Flip.Visible = true;
                 }
 
-                int fx = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                int fx = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 DoctheLowerToolbar.TeRotate.Value = frame.rotateDegree[fx];
                 DoctheLowerToolbar.Tezoom.Value = frame.DocZoomValue[fx];
                 if (UI_mode == CE_UIMode.UI_Fine)
@@ -542,7 +542,7 @@ namespace Veltetec
 
         private void BtClip_Click_void()
         {
-            int i = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int i = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             // PDFs and empty paths are refused before cropping; an empty path has no extension, so
             // it reaches the second test.
             if (Path.GetExtension(frame.CurFilePath[i]) == ".pdf")
@@ -623,7 +623,7 @@ namespace Veltetec
             olv.LoadDoc2ListView(filePath, IntPtr.Zero);
             // This indexes through the label index, as BtClip_Click_void does when it looks up
             // the path.
-            frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())] = filePath;
+            frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)] = filePath;
             // The handler is removed after one use; BtClip_Click_void adds it again each time it
             // opens a form.
             capForm.OKClick -= new EventHandler(capForm_OKClick);
@@ -669,11 +669,11 @@ namespace Veltetec
             string fileName = null;
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
             string filter1 = "*.jpg|*.jpg|*.bmp|*.bmp|*.png|*.png";
-            saveFileDialog1.InitialDirectory = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]) == ".pdf" ? frame.PDFSavePath : frame.PictureSavePath;
+            saveFileDialog1.InitialDirectory = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)]) == ".pdf" ? frame.PDFSavePath : frame.PictureSavePath;
             saveFileDialog1.Filter = filter1;
             // The filter list has three entries, so index 4 for PDFs is outside it.
-            saveFileDialog1.FilterIndex = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]) == ".pdf" ? 4 : 1;
-            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString())]);
+            saveFileDialog1.FilterIndex = Path.GetExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)]) == ".pdf" ? 4 : 1;
+            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(frame.CurFilePath[int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)]);
 
             DialogResult result = saveFileDialog1.ShowDialog();
             if (result == DialogResult.OK)

@@ -852,7 +852,7 @@ namespace Veltetec
             // CurFilePath and rotateDegree are indexed by the number shown on the pane's label,
             // not by SelectedWindowIndex. int.Parse throws a FormatException if the label text is
             // not an integer.
-            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             // A nonzero result from KoCheckModify means the document has unsaved changes. Only
             // then is the save prompt shown; an unmodified page goes straight to being cleared.
             if ((wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() == 0 ? 0 : 1) != 0)
@@ -927,7 +927,7 @@ namespace Veltetec
             // so the blank document becomes visible. The index is read again from the same label.
             if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
             {
-                index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = false;
                 SetmIPcamAPcScreenNO(index, false);
             }

@@ -41,7 +41,7 @@ namespace Veltetec
                     switch (MsgFromIni2(20))
                     {
                         case 1:
-                            int lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                            int lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                             // A document with no file path yet has to be saved under a new name
                             // chosen by the user.
                             if (string.IsNullOrEmpty(frame.CurFilePath[lIndex]))
@@ -73,14 +73,14 @@ namespace Veltetec
                                         olv.LoadDoc2ListView(saveFileDialog.FileName, IntPtr.Zero);
                                         // The index is read again here after the list view
                                         // reloads.
-                                        lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                        lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                         frame.CurFilePath[lIndex] = saveFileDialog.FileName;
                                     }
                                 }
                             }
                             else
                             {
-                                lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(frame.CurFilePath[lIndex], 0);
                                 olv.WhenFileBeChangedInFolder(frame.CurFilePath[lIndex]);
                             }
@@ -107,7 +107,7 @@ namespace Veltetec
                     // becomes visible.
                     if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible == true)
                     {
-                        lindex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                        lindex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                         wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = false;
                         SetmIPcamAPcScreenNO(lindex, false);
                     }
@@ -133,7 +133,7 @@ namespace Veltetec
                         wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam((int)KoProCtlLib.KD_OPTION.KD_OPT_NEWDOCTYPE, 0, this.defaultScalePosition);
                         wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(openFileDialog1.FileName, -1);
 
-                        lindex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                        lindex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                         frame.CurFilePath[lindex] = openFileDialog1.FileName;
                         frame.rotateDegree[lindex] = 0;
                         if (File.Exists(openFileDialog1.FileName.ToString()))
@@ -192,7 +192,7 @@ namespace Veltetec
                         PictureRefreshValueReset(openFileDialog1.FileName);
                         wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam((int)KoProCtlLib.KD_OPTION.KD_OPT_NEWDOCTYPE, 0, this.defaultScalePosition);
                         wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(openFileDialog1.FileName, -1);
-                        var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                        var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                         frame.CurFilePath[index] = copyedFilePath;
                         frame.rotateDegree[index] = 0;
                         olv.LoadDoc2ListView(copyedFilePath, IntPtr.Zero);
@@ -241,7 +241,7 @@ namespace Veltetec
                     return;
 
                 string drive = Path.GetDirectoryName(frame.PictureSavePath);
-                var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 if (!string.IsNullOrEmpty(frame.CurFilePath[index]))
                 {
                     switch (MsgFromIni2(19))
@@ -308,7 +308,7 @@ namespace Veltetec
 
         private void DocSaveAs()
         {
-            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             if (string.IsNullOrEmpty(frame.CurFilePath[index]))
             {
                 MsgFromIni2(30);
@@ -410,7 +410,7 @@ namespace Veltetec
             }
             else
             {
-                int lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                int lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 if (string.IsNullOrEmpty(frame.CurFilePath[lIndex]))
                 {
                     MsgFromIni2(30);
@@ -549,7 +549,7 @@ namespace Veltetec
             System.Drawing.Rectangle rectDest = new System.Drawing.Rectangle((int)marginLeft + 1, (int)marginTop + 1, (int)printAreaWidth, (int)printAreaHeight);
             Graphics pDC = e.Graphics;
 
-            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 
             string fileName = frame.CurFilePath[index];
 
@@ -698,7 +698,7 @@ namespace Veltetec
                 }
                 else
                 {
-                    int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     string FilePath = frame.CurFilePath[index];
                     if (string.IsNullOrEmpty(FilePath))
                     {
@@ -766,7 +766,7 @@ namespace Veltetec
 
         public void DocOCR()
         {
-            var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             if (string.IsNullOrEmpty(frame.CurFilePath[index]))
             {
                 string filter1 = "*.jpg|*.jpg|*.bmp|*.bmp|*.png|*.png|*.pdf|*.pdf";
@@ -902,7 +902,7 @@ namespace Veltetec
                 }
                 else
                 {
-                    var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    var index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     if (!string.IsNullOrEmpty(frame.CurFilePath[index]))
                     {
                         if (wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() != 0)
@@ -975,7 +975,7 @@ namespace Veltetec
             switch (dialogresult)
             {
                 case 1://ok
-                    var lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    var lIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     var fileToDel = frame.CurFilePath[lIndex];
                     // The next file is looked up before deletion, while the current path is still
                     // in the list.

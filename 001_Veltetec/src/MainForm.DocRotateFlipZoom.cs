@@ -123,7 +123,7 @@ namespace Veltetec
         private void DocTeRotate_ValueChaned(object sender, EventArgs e)
         {
             wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasRotate(DoctheLowerToolbar.TeRotate.Value);
-            int matchIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int matchIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             frame.rotateDegree[matchIndex] = DoctheLowerToolbar.TeRotate.Value;
             DoctheLowerToolbar.VideoTeRotate1.TrackEditBarEx1.TrackValueChaned -= new EventHandler(VideoTeRotate1_ValueChaned);
             DoctheLowerToolbar.VideoTeRotate1.TrackEditBarEx1.Value = DoctheLowerToolbar.TeRotate.Value;
@@ -243,7 +243,7 @@ namespace Veltetec
                                 wnds.KoWindows[i].KoCanvasZoom(-1, 100);
                                 wnds.KoWindows[i].KoCenterCanvas(0);
                             }
-                            int matchIndex1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                            int matchIndex1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                             if (frame.rotateDegree[matchIndex1] == 180)
                             {
                                 DoctheLowerToolbar.TeRotate.Value = -180;
@@ -341,7 +341,7 @@ namespace Veltetec
                                 wnds.KoWindows[i].KoCanvasZoom(-1, 100);
                                 wnds.KoWindows[i].KoCenterCanvas(0);
                             }
-                            int matchIndex1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                            int matchIndex1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                             if (frame.rotateDegree[matchIndex1] == 180)
                             {
                                 DoctheLowerToolbar.TeRotate.Value = -180;

@@ -435,7 +435,7 @@ namespace Veltetec
                 // The label text of the selected window is parsed as its slot number in
                 // frame.CurFilePath, so Int32.Parse throws if that label does not hold a plain
                 // integer.
-                var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 // The current canvas is written back to its own file before the slideshow replaces
                 // the window content, so the restore at the end of the show can reload it.
                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(frame.CurFilePath[index], 0);
@@ -467,7 +467,7 @@ namespace Veltetec
             else
             {
                 this.wnds.KoWindows[wnds.SelectedWindowIndex].KoSetFullScreen(0);
-                var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 this.wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0,
                         defaultScalePosition);
                 this.wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(
@@ -533,7 +533,7 @@ namespace Veltetec
             // reload the window's own file.
             this.wnds.KoWindows[wnds.SelectedWindowIndex].KoSetFullScreen(0);
 
-            var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            var index = Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             this.wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0,
                         defaultScalePosition);
             this.wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(
@@ -649,7 +649,7 @@ namespace Veltetec
                 {
                     // A window without live video is emptied, and its file slot is cleared too, so
                     // no stale path is saved back or reloaded for that slot.
-                    var index = Int32.Parse(wnds.listLabel[i].Text.ToString());
+                    var index = Int32.Parse(wnds.listLabel[i].Text);
                     wnds.KoWindows[i].KoNewDocument(string.Empty, -1);
                     frame.CurFilePath[index] = string.Empty;
                     wnds.KoWindows[i].KoCanvasZoom(-1, MAX_PULL_ADDR_NUM);
@@ -726,7 +726,7 @@ namespace Veltetec
                 }
                 else
                 {
-                    var index = Int32.Parse(wnds.listLabel[i].Text.ToString());
+                    var index = Int32.Parse(wnds.listLabel[i].Text);
                     wnds.KoWindows[i].KoNewDocument(string.Empty, -1);
                     frame.CurFilePath[index] = string.Empty;
                     wnds.KoWindows[i].KoCanvasZoom(-1, MAX_PULL_ADDR_NUM);

@@ -581,7 +581,7 @@ namespace Veltetec
 
             // This writes a fixed value to the Aperture control before Pan is read. Pan's reply is
             // treated as the option the camera now has selected.
-            this.selectedCam.Aperture.Val = (int)0x0006EA32;
+            this.selectedCam.Aperture.Val = 0x0006EA32;
             int BF_RD_GDValue = this.selectedCam.Pan.Val;
             // The Pan value picks which option is checked, in groups that match the mapping
             // methods: 1–12 except 7 and 8, then 7 and 13, then 8. With DF selected on the network

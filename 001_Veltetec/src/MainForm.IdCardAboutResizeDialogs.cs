@@ -197,7 +197,7 @@ namespace Veltetec
 			iss.LbB.Text = oLang.oReadLangFromIni("ImageSizeSet", "Text_lbB");
 			iss.BtCencel.ForeColor = iss.BtOk.ForeColor = Color.White;
 
-			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 			// Image.FromFile keeps the file locked until disposed, so only the size is read and
 			// the image is released right away.
 			Image image = Image.FromFile(frame.CurFilePath[index]);
@@ -228,7 +228,7 @@ namespace Veltetec
 		//按像素
 		void RbPix_Click(object sender, EventArgs e)
 		{
-			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 			Image image = Image.FromFile(frame.CurFilePath[index]);
 			iss.TxVV.Text = image.Height.ToString();
 			iss.TxHH.Text = image.Width.ToString();
@@ -256,7 +256,7 @@ namespace Veltetec
 			int v = Convert.ToInt32(iss.TxVV.Text);
 			int h = Convert.ToInt32(iss.TxHH.Text);
 
-			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+			int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 			filename = frame.CurFilePath[index];
 			string name = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + "_1";
 			string fileextension = Path.GetExtension(filename);
@@ -303,7 +303,7 @@ namespace Veltetec
 			wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument(filename, -1);
 			wnds.KoWindows[wnds.SelectedWindowIndex].KoCanvasZoom(-1, 300);
 			wnds.KoWindows[wnds.SelectedWindowIndex].KoCenterCanvas(0);
-			index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+			index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
 			frame.CurFilePath[index] = filename;
 			tbResult.Text = null;
 			PictureRefreshValueReset(filename);

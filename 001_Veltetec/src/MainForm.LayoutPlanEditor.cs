@@ -54,12 +54,12 @@ namespace Veltetec
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
                     // Names are compared without regard to case, and every tile with that name
                     // takes the camera's display name, not just the first one.
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
                         selected.Text = selected.bt0.Text = ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
                         // The button name is rebuilt so that it keeps the "<tile>#<text>" shape
                         // that dx_Click splits.
-                        selected.bt0.Name = select_dx_name_[0].ToString() + "#" + ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
+                        selected.bt0.Name = select_dx_name_[0] + "#" + ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
                     }
                 }
             }
@@ -76,8 +76,8 @@ namespace Veltetec
             // The tile button's name is "<tile name>#<text>", so element 0 is the tile's own name
             // ("Dx<n>" or "dx_teacher"). The OK handlers use element 0 to find the tile again in
             // the layout panel.
-            select_dx_name_ = _dx.Name.ToString().Split('#');
-            select_dx_txt = _dx.Text.ToString();
+            select_dx_name_ = _dx.Name.Split('#');
+            select_dx_txt = _dx.Text;
             ShowLayoutform.mnDxRight.Show(MousePosition.X, MousePosition.Y);
         }
         private void ShowLayoutform_mnOpenIPcam_Click(object sender, EventArgs e)    //菜单：打开IPcam
@@ -167,7 +167,7 @@ namespace Veltetec
                 if (conter is oTool.Bouttoe_E)
                 {
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
                         selected.Visible = false;
                     }
@@ -203,16 +203,16 @@ namespace Veltetec
         }
         private void ShowLayoutform_btReName_OK_Click(object sender, System.EventArgs e)
         {
-            if (ShowLayoutform.txt_New_Name.Text.ToString() == "") return;
+            if (ShowLayoutform.txt_New_Name.Text == "") return;
             foreach (System.Windows.Forms.Control conter in ShowLayoutform.layouPanel.Controls)
             {
                 if (conter is oTool.Bouttoe_E)
                 {
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
-                        selected.Text = selected.bt0.Text = ShowLayoutform.txt_New_Name.Text.ToString();
-                        selected.bt0.Name = select_dx_name_[0].ToString() + "#" + ShowLayoutform.txt_New_Name.Text.ToString();
+                        selected.Text = selected.bt0.Text = ShowLayoutform.txt_New_Name.Text;
+                        selected.bt0.Name = select_dx_name_[0] + "#" + ShowLayoutform.txt_New_Name.Text;
                     }
                 }
             }
@@ -245,13 +245,13 @@ namespace Veltetec
                     // Each stored value has the form "<Visible>#<Text>", as written by btSave.
                     // Only the exact text "true", in any case, makes the tile visible. A value
                     // with no "#" keeps the default text.
-                    string name = oLang.oReadStringFromIni("Name", tile.Name.ToString(), ShowLayoutform_path_Name);
+                    string name = oLang.oReadStringFromIni("Name", tile.Name, ShowLayoutform_path_Name);
                     var parts = name.Split('#');
                     if (parts.Length >= 2)
                     {
-                        tile.bt0.Text = tile.Text = parts[1].ToString();
+                        tile.bt0.Text = tile.Text = parts[1];
                     }
-                    if (parts[0].ToString().ToLower() == "true") tile.Visible = true; else tile.Visible = false;
+                    if (parts[0].ToLower() == "true") tile.Visible = true; else tile.Visible = false;
                     tile.bt0.Name = tile.Name + "#" + tile.Text;
                     tile.Width = dx_width;
                     tile.Height = dx_height;
@@ -267,7 +267,7 @@ namespace Veltetec
                     // name, which marks tiles that are bound to a live camera.
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text)
                         {
                             tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
@@ -280,18 +280,18 @@ namespace Veltetec
             ShowLayoutform.layouPanel.Controls.Add(teacherTile);
             teacherTile.BackColor = ShowLayoutform.layouPanel.BackColor;
             teacherTile.Name = "dx_teacher";
-            string name0 = oLang.oReadStringFromIni("Name", teacherTile.Name.ToString(), ShowLayoutform_path_Name);
+            string name0 = oLang.oReadStringFromIni("Name", teacherTile.Name, ShowLayoutform_path_Name);
             var teacherParts = name0.Split('#');
             if (teacherParts.Length >= 2)
             {
-                teacherTile.bt0.Text = teacherTile.Text = teacherParts[1].ToString();
+                teacherTile.bt0.Text = teacherTile.Text = teacherParts[1];
             }
-            if (teacherParts[0].ToString().ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
+            if (teacherParts[0].ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
             string dx_image0 = @"oTool.Resources.ZoomControl.";
             teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text)
                 {
                     teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;
@@ -339,13 +339,13 @@ namespace Veltetec
             // Empty or "0" entries are turned away here. Together with the digit-only key filter
             // this keeps int.Parse from failing and _row from dividing by zero. Text such as "00"
             // still gets through.
-            if (ShowLayoutform.txt_row.Text.ToString() == "" || ShowLayoutform.txt_row.Text.ToString() == "0") return;
-            if (ShowLayoutform.txt_h.Text.ToString() == "" || ShowLayoutform.txt_h.Text.ToString() == "0") return;
+            if (ShowLayoutform.txt_row.Text == "" || ShowLayoutform.txt_row.Text == "0") return;
+            if (ShowLayoutform.txt_h.Text == "" || ShowLayoutform.txt_h.Text == "0") return;
 
             ShowLayoutform.layouPanel.Controls.Clear();
             ShowLayoutform.PL_new_row_h.Visible = false;
-            _row = int.Parse(ShowLayoutform.txt_row.Text.ToString());
-            _how = int.Parse(ShowLayoutform.txt_h.Text.ToString());
+            _row = int.Parse(ShowLayoutform.txt_row.Text);
+            _how = int.Parse(ShowLayoutform.txt_h.Text);
             _count = _row * _how;
             // The spare width is split into one gap per column. Worked example with a 600 wide
             // panel, 100 wide tiles and 4 columns: (600 - 400) / 4 = 50. The value goes negative
@@ -381,7 +381,7 @@ namespace Veltetec
                     tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text)
                         {
                             tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
@@ -410,7 +410,7 @@ namespace Veltetec
             teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text)
                 {
                     teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;

@@ -576,7 +576,7 @@ namespace Veltetec
                     // part in numbering. Any other file in the save folder is ignored.
                     if (baseName.Length == VERTRES)
                     {
-                        string prefix = baseName.Substring(0, 4).ToString();
+                        string prefix = baseName.Substring(0, 4);
                         if (prefix == "Img_")
                         {
                             int numberStart = 0;
