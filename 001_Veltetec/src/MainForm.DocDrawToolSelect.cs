@@ -787,13 +787,13 @@ namespace Veltetec
                             // entity type, so the stamp tool already has its settings once it is
                             // switched on.
                             p.KoSetParam(VK_SPACE, 0, 2);
-                            var sqcstampdui = new System.Text.StringBuilder();
+                            var tickStampPath = new System.Text.StringBuilder();
                             // The stamp image path is built from the folder that holds the
                             // program, so it becomes <StartupPath>\data\Stamp\dui.png.
-                            sqcstampdui.AppendFormat("{0}\\data\\Stamp\\dui.png", System.Windows.Forms.Application.StartupPath);
+                            tickStampPath.AppendFormat("{0}\\data\\Stamp\\dui.png", System.Windows.Forms.Application.StartupPath);
                             // String parameter 33 carries the stamp image file, as the trailing
                             // note says.
-                            p.KoSetStringParam( 33, 0, sqcstampdui.ToString()); //STAMP_FILE
+                            p.KoSetStringParam( 33, 0, tickStampPath.ToString()); //STAMP_FILE
                             // Parameters 21 and 22 are both set to 1 for stamping. Case 37 sets
                             // them the same way.
                             p.KoSetParam( 21, 0, 1 ); //legal_stamp
@@ -820,11 +820,11 @@ namespace Veltetec
                         foreach (AxKoDrawLib.AxKoDraw p in wnds.KoWindows)
                         {
                             p.KoSetParam(VK_SPACE, 0, 2);
-                            var sqcstampcuo = new System.Text.StringBuilder();
+                            var crossStampPath = new System.Text.StringBuilder();
                             // This builds the same path as case 36 with cuo.png in place of
                             // dui.png, for example <StartupPath>\data\Stamp\cuo.png.
-                            sqcstampcuo.AppendFormat("{0}\\data\\Stamp\\cuo.png", System.Windows.Forms.Application.StartupPath);
-                            p.KoSetStringParam(33, 0, sqcstampcuo.ToString());  //STAMP_FILE
+                            crossStampPath.AppendFormat("{0}\\data\\Stamp\\cuo.png", System.Windows.Forms.Application.StartupPath);
+                            p.KoSetStringParam(33, 0, crossStampPath.ToString());  //STAMP_FILE
                             p.KoSetParam(21, 0, 1); //legal_stamp
                             p.KoSetParam(22, 0, 1);
                             p.KoSetFunctionMode(0);
@@ -852,7 +852,7 @@ namespace Veltetec
             // CurFilePath and rotateDegree are indexed by the number shown on the pane's label,
             // not by SelectedWindowIndex. int.Parse throws a FormatException if the label text is
             // not an integer.
-            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+            int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
             // A nonzero result from KoCheckModify means the document has unsaved changes. Only
             // then is the save prompt shown; an unmodified page goes straight to being cleared.
             if ((wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() == 0 ? 0 : 1) != 0)
@@ -927,7 +927,7 @@ namespace Veltetec
             // so the blank document becomes visible. The index is read again from the same label.
             if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible)
             {
-                index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                 wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = false;
                 SetmIPcamAPcScreenNO(index, false);
             }

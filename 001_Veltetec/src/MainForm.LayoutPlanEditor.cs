@@ -54,12 +54,12 @@ namespace Veltetec
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
                     // Names are compared without regard to case, and every tile with that name
                     // takes the camera's display name, not just the first one.
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
                         selected.Text = selected.bt0.Text = ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
                         // The button name is rebuilt so that it keeps the "<tile>#<text>" shape
                         // that dx_Click splits.
-                        selected.bt0.Name = select_dx_name_[0].ToString() + "#" + ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
+                        selected.bt0.Name = select_dx_name_[0] + "#" + ShowLayoutform.cb_IPcam_list.SelectedItem.ToString();
                     }
                 }
             }
@@ -76,8 +76,8 @@ namespace Veltetec
             // The tile button's name is "<tile name>#<text>", so element 0 is the tile's own name
             // ("Dx<n>" or "dx_teacher"). The OK handlers use element 0 to find the tile again in
             // the layout panel.
-            select_dx_name_ = _dx.Name.ToString().Split('#');
-            select_dx_txt = _dx.Text.ToString();
+            select_dx_name_ = _dx.Name.Split('#');
+            select_dx_txt = _dx.Text;
             ShowLayoutform.mnDxRight.Show(MousePosition.X, MousePosition.Y);
         }
         private void ShowLayoutform_mnOpenIPcam_Click(object sender, EventArgs e)    //菜单：打开IPcam
@@ -167,7 +167,7 @@ namespace Veltetec
                 if (conter is oTool.Bouttoe_E)
                 {
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
                         selected.Visible = false;
                     }
@@ -203,16 +203,16 @@ namespace Veltetec
         }
         private void ShowLayoutform_btReName_OK_Click(object sender, System.EventArgs e)
         {
-            if (ShowLayoutform.txt_New_Name.Text.ToString() == "") return;
+            if (ShowLayoutform.txt_New_Name.Text == "") return;
             foreach (System.Windows.Forms.Control conter in ShowLayoutform.layouPanel.Controls)
             {
                 if (conter is oTool.Bouttoe_E)
                 {
                     oTool.Bouttoe_E selected = (oTool.Bouttoe_E)conter;
-                    if (selected.Name.ToString().ToLower() == select_dx_name_[0].ToString().ToLower())
+                    if (selected.Name.ToLower() == select_dx_name_[0].ToLower())
                     {
-                        selected.Text = selected.bt0.Text = ShowLayoutform.txt_New_Name.Text.ToString();
-                        selected.bt0.Name = select_dx_name_[0].ToString() + "#" + ShowLayoutform.txt_New_Name.Text.ToString();
+                        selected.Text = selected.bt0.Text = ShowLayoutform.txt_New_Name.Text;
+                        selected.bt0.Name = select_dx_name_[0] + "#" + ShowLayoutform.txt_New_Name.Text;
                     }
                 }
             }
@@ -232,89 +232,86 @@ namespace Veltetec
             {
                 for (int k = 0; k < _row; k++)
                 {
-                    oTool.Bouttoe_E ss = new oTool.Bouttoe_E();
-                    ShowLayoutform.layouPanel.Controls.Add(ss);
-                    ss.BackColor = ShowLayoutform.layouPanel.BackColor;
+                    oTool.Bouttoe_E tile = new oTool.Bouttoe_E();
+                    ShowLayoutform.layouPanel.Controls.Add(tile);
+                    tile.BackColor = ShowLayoutform.layouPanel.BackColor;
                     // Tiles are numbered down from _count - 1 to 0. With 2 rows of 3, the first
                     // row holds Dx5 Dx4 Dx3 and the second Dx2 Dx1 Dx0, so Dx0 ends up last and
                     // nearest the teacher tile below.
                     d_i--;
-                    ss.Name = "Dx" + d_i.ToString();
-                    ss.bt0.Click -= dx_Click;
-                    ss.bt0.Click += dx_Click;
+                    tile.Name = "Dx" + d_i.ToString();
+                    tile.bt0.Click -= dx_Click;
+                    tile.bt0.Click += dx_Click;
                     // Each stored value has the form "<Visible>#<Text>", as written by btSave.
                     // Only the exact text "true", in any case, makes the tile visible. A value
                     // with no "#" keeps the default text.
-                    string name = oLang.oReadStringFromIni("Name", ss.Name.ToString(), ShowLayoutform_path_Name);
-                    var ssss = name.Split('#');
-                    if (ssss.Length >= 2)
+                    string name = oLang.oReadStringFromIni("Name", tile.Name, ShowLayoutform_path_Name);
+                    var parts = name.Split('#');
+                    if (parts.Length >= 2)
                     {
-                        string ssss_two = ssss[1].ToString();
-                        ss.bt0.Text = ss.Text = ssss_two;
+                        tile.bt0.Text = tile.Text = parts[1];
                     }
-                    if (ssss[0].ToString().ToLower() == "true") ss.Visible = true; else ss.Visible = false;
-                    ss.bt0.Name = ss.Name + "#" + ss.Text;
-                    ss.Width = dx_width;
-                    ss.Height = dx_height;
+                    if (parts[0].ToLower() == "true") tile.Visible = true; else tile.Visible = false;
+                    tile.bt0.Name = tile.Name + "#" + tile.Text;
+                    tile.Width = dx_width;
+                    tile.Height = dx_height;
                     // The left edge of column k is k tile widths plus k gaps of dd_setp. Rows are
                     // stacked with no vertical gap.
-                    d_left = ss.Width * k + (dd_setp) * k;
-                    d_height = ss.Height * i;
-                    ss.Location = new Point(d_left, d_height);
+                    d_left = tile.Width * k + (dd_setp) * k;
+                    d_height = tile.Height * i;
+                    tile.Location = new Point(d_left, d_height);
 
                     string dx_image = @"oTool.Resources.ZoomControl.";
-                    ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
+                    tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
                     // The thumbnail icon is swapped only when some camera has exactly this display
                     // name, which marks tiles that are bound to a live camera.
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == ss.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text)
                         {
-                            ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
+                            tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
                         }
                     }
                 }
             }
 
-            oTool.Bouttoe_E sss = new oTool.Bouttoe_E();
-            ShowLayoutform.layouPanel.Controls.Add(sss);
-            sss.BackColor = ShowLayoutform.layouPanel.BackColor;
-            sss.Name = "dx_teacher";
-            string name0 = oLang.oReadStringFromIni("Name", sss.Name.ToString(), ShowLayoutform_path_Name);
-            var ssss0 = name0.Split('#');
-            if (ssss0.Length >= 2)
+            oTool.Bouttoe_E teacherTile = new oTool.Bouttoe_E();
+            ShowLayoutform.layouPanel.Controls.Add(teacherTile);
+            teacherTile.BackColor = ShowLayoutform.layouPanel.BackColor;
+            teacherTile.Name = "dx_teacher";
+            string name0 = oLang.oReadStringFromIni("Name", teacherTile.Name, ShowLayoutform_path_Name);
+            var teacherParts = name0.Split('#');
+            if (teacherParts.Length >= 2)
             {
-                string ssss0_two = ssss0[1].ToString();
-                sss.bt0.Text = sss.Text = ssss0_two;
+                teacherTile.bt0.Text = teacherTile.Text = teacherParts[1];
             }
-            if (ssss0[0].ToString().ToLower() == "true") sss.Visible = true; else sss.Visible = false;
+            if (teacherParts[0].ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
             string dx_image0 = @"oTool.Resources.ZoomControl.";
-            sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
+            teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == sss.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text)
                 {
-                    sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
+                    teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;
                 }
             }
-            sss.Width = dx_width;
-            sss.Height = dx_height;
+            teacherTile.Width = dx_width;
+            teacherTile.Height = dx_height;
             // The teacher tile is centred across the panel and placed half a tile height below the
             // last row. Worked example with dx_height 60 and last row top 120: 120 + 60 + 30 =
             // 210.
-            d_left = ShowLayoutform.layouPanel.Width / 2 - (sss.Width) / 2;
+            d_left = ShowLayoutform.layouPanel.Width / 2 - (teacherTile.Width) / 2;
             d_height = d_height + dx_height + (dx_height) / 2;
-            sss.Location = new Point(d_left, d_height);
+            teacherTile.Location = new Point(d_left, d_height);
             // The loop refreshes and scrolls several times so the panel's autoscroll range can
             // catch up with the new controls, which leaves the view at the bottom where the
             // teacher tile is.
             for (int i = 0; i < 5; i++)
             {
                 ShowLayoutform.layouPanel.Refresh();
-                Point ppp = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
-                ShowLayoutform.layouPanel.AutoScrollPosition = ppp;
+                ShowLayoutform.layouPanel.AutoScrollPosition = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
             }
 
 
@@ -342,13 +339,13 @@ namespace Veltetec
             // Empty or "0" entries are turned away here. Together with the digit-only key filter
             // this keeps int.Parse from failing and _row from dividing by zero. Text such as "00"
             // still gets through.
-            if (ShowLayoutform.txt_row.Text.ToString() == "" || ShowLayoutform.txt_row.Text.ToString() == "0") return;
-            if (ShowLayoutform.txt_h.Text.ToString() == "" || ShowLayoutform.txt_h.Text.ToString() == "0") return;
+            if (ShowLayoutform.txt_row.Text == "" || ShowLayoutform.txt_row.Text == "0") return;
+            if (ShowLayoutform.txt_h.Text == "" || ShowLayoutform.txt_h.Text == "0") return;
 
             ShowLayoutform.layouPanel.Controls.Clear();
             ShowLayoutform.PL_new_row_h.Visible = false;
-            _row = int.Parse(ShowLayoutform.txt_row.Text.ToString());
-            _how = int.Parse(ShowLayoutform.txt_h.Text.ToString());
+            _row = int.Parse(ShowLayoutform.txt_row.Text);
+            _how = int.Parse(ShowLayoutform.txt_h.Text);
             _count = _row * _how;
             // The spare width is split into one gap per column. Worked example with a 600 wide
             // panel, 100 wide tiles and 4 columns: (600 - 400) / 4 = 50. The value goes negative
@@ -359,71 +356,70 @@ namespace Veltetec
             {
                 for (int k = 0; k < _row; k++)
                 {
-                    oTool.Bouttoe_E ss = new oTool.Bouttoe_E();
-                    ShowLayoutform.layouPanel.Controls.Add(ss);
-                    ss.BackColor = ShowLayoutform.layouPanel.BackColor;
+                    oTool.Bouttoe_E tile = new oTool.Bouttoe_E();
+                    ShowLayoutform.layouPanel.Controls.Add(tile);
+                    tile.BackColor = ShowLayoutform.layouPanel.BackColor;
                     d_i--;
-                    ss.Name = "Dx" + d_i.ToString();
+                    tile.Name = "Dx" + d_i.ToString();
                     // Tile Dx<n> takes camera n when that camera exists, otherwise a "C0<n+1>"
                     // placeholder. Tile Dx9, for example, is labelled "C010".
                     if (d_i <= mIPCamApc.Count - 1)
-                        ss.bt0.Text = ss.Text = mIPCamApc[d_i].DisplayUserName.ToString();
+                        tile.bt0.Text = tile.Text = mIPCamApc[d_i].DisplayUserName.ToString();
                     else
-                        ss.bt0.Text = ss.Text = "C0" + (d_i + 1).ToString();
+                        tile.bt0.Text = tile.Text = "C0" + (d_i + 1).ToString();
 
-                    ss.bt0.Click -= dx_Click;
-                    ss.bt0.Click += dx_Click;
-                    ss.Width = dx_width;
-                    ss.Height = dx_height;
-                    ss.bt0.Name = ss.Name + "#" + ss.Text;
-                    d_left = ss.Width * k + (dd_setp) * k;
-                    d_height = ss.Height * i;
-                    ss.Location = new Point(d_left, d_height);
+                    tile.bt0.Click -= dx_Click;
+                    tile.bt0.Click += dx_Click;
+                    tile.Width = dx_width;
+                    tile.Height = dx_height;
+                    tile.bt0.Name = tile.Name + "#" + tile.Text;
+                    d_left = tile.Width * k + (dd_setp) * k;
+                    d_height = tile.Height * i;
+                    tile.Location = new Point(d_left, d_height);
 
                     string dx_image = @"oTool.Resources.ZoomControl.";
-                    ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
+                    tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标2.png");
                     for (int kx = 0; kx < mIPCamApc.Count; kx++)
                     {
-                        if (mIPCamApc[kx].DisplayUserName.ToString() == ss.Text.ToString())
+                        if (mIPCamApc[kx].DisplayUserName.ToString() == tile.Text)
                         {
-                            ss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
+                            tile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image + "缩略图图标.png");
                             break;
                         }
                     }
                 }
             }
 
-            oTool.Bouttoe_E sss = new oTool.Bouttoe_E();
-            ShowLayoutform.layouPanel.Controls.Add(sss);
-            sss.BackColor = ShowLayoutform.layouPanel.BackColor;
-            sss.Name = "dx_teacher";
+            oTool.Bouttoe_E teacherTile = new oTool.Bouttoe_E();
+            ShowLayoutform.layouPanel.Controls.Add(teacherTile);
+            teacherTile.BackColor = ShowLayoutform.layouPanel.BackColor;
+            teacherTile.Name = "dx_teacher";
             // The presenter tile takes the first teacher camera, or "C0" when there is none.
             if (mTeacherIPCam.Count > 0)
-                sss.Text = mTeacherIPCam[0].DisplayUserName.ToString();
+                teacherTile.Text = mTeacherIPCam[0].DisplayUserName.ToString();
             else
-                sss.Text = "C0";
-            sss.bt0.Name = sss.Name + "#" + sss.Text;
-            sss.Width = dx_width;
-            sss.Height = dx_height;
-            d_left = ShowLayoutform.layouPanel.Width / 2 - (sss.Width) / 2;
+                teacherTile.Text = "C0";
+            teacherTile.bt0.Name = teacherTile.Name + "#" + teacherTile.Text;
+            teacherTile.Width = dx_width;
+            teacherTile.Height = dx_height;
+            d_left = ShowLayoutform.layouPanel.Width / 2 - (teacherTile.Width) / 2;
             d_height = d_height + dx_height + (dx_height) / 2;
-            sss.Location = new Point(d_left, d_height);
+            teacherTile.Location = new Point(d_left, d_height);
 
             string dx_image0 = @"oTool.Resources.ZoomControl.";
-            sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
+            teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
             {
-                if (mTeacherIPCam[kx].DisplayUserName.ToString() == sss.Text.ToString())
+                if (mTeacherIPCam[kx].DisplayUserName.ToString() == teacherTile.Text)
                 {
-                    sss.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
+                    teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标.png");
                     break;
                 }
             }
             for (int i = 0; i < 5; i++)
             {
                 ShowLayoutform.layouPanel.Refresh();
-                Point ppp = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
-                ShowLayoutform.layouPanel.AutoScrollPosition = ppp;
+                ShowLayoutform.layouPanel.AutoScrollPosition = new Point(0, ShowLayoutform.layouPanel.Height - ShowLayoutform.layouPanel.AutoScrollPosition.Y);
             }
         }
 
