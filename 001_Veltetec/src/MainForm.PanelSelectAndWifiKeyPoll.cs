@@ -458,7 +458,7 @@ using ThoughtWorks.QRCode.Codec;
 					// the requested one.
 					if (File.Exists(img_path.Trim())==true)
 					{
-						oLang.WritePrivateProfileString("pinje", "snapshot", "3".ToString(), pinje_Configefile);
+						oLang.WritePrivateProfileString("pinje", "snapshot", "3", pinje_Configefile);
 						oLang.WritePrivateProfileString("pinje", "snapshot_filename", img_path.ToString(), pinje_Configefile);
 					}
 
@@ -478,7 +478,7 @@ using ThoughtWorks.QRCode.Codec;
 				// handled only once even if the steps after it throw.
 				if (pinjeStat == "1")
 				{
-					oLang.WritePrivateProfileString("pinje", "pinjeStat", "0".ToString(), pinje_Configefile);
+					oLang.WritePrivateProfileString("pinje", "pinjeStat", "0", pinje_Configefile);
 
 					string pinjeStatFilePathName = oLang.oReadStringFromIni("pinje", "pinjeStatFilePathName", pinje_Configefile);
 
@@ -489,7 +489,7 @@ using ThoughtWorks.QRCode.Codec;
 					{
 						if (File.Exists(pinjeStatFilePathName.Trim())==true)
 						{
-							oLang.WritePrivateProfileString("pinje", "pinjeStatFilePathName", "".ToString(), pinje_Configefile);
+							oLang.WritePrivateProfileString("pinje", "pinjeStatFilePathName", "", pinje_Configefile);
 						} 
 						
 					} 
@@ -513,7 +513,7 @@ using ThoughtWorks.QRCode.Codec;
 							Delay(200);
 							Delay(200);
 							Delay(200);
-							oLang.WritePrivateProfileString("pinje", "OutPutAllImage", "0".ToString(), pinje_Configefile);
+							oLang.WritePrivateProfileString("pinje", "OutPutAllImage", "0", pinje_Configefile);
 
 							DirectoryInfo TheFolder = new DirectoryInfo(pinze_wfile);
 							int imgCount = 0;

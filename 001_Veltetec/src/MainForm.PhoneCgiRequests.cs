@@ -142,7 +142,7 @@ namespace Veltetec
                             Console.WriteLine("test11550=");
                             writer.Write("Chroma=" + videoParam.teHUE.Value.ToString()+ "\n"
                                               + "Brightness=" + videoParam.TeBrightness.Value.ToString() + "\n"
-                                              + "TRCutLevel=" + "low".ToString() + "\n"
+                                              + "TRCutLevel=" + "low" + "\n"
                                               + "Gamma=" + videoParam.TeGamma.Value.ToString() + "\n"
                                               + "Saturation=" + videoParam.TeSaturation.Value.ToString() + "\n"
                                               + "Contrast=" + videoParam.TeContrast.Value.ToString() + "\n"

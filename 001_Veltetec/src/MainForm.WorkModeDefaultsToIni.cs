@@ -268,11 +268,11 @@ namespace Veltetec
 
                     // The fixed automatic and zero values are written as plain text to match the
                     // constants assigned when the patterns were read.
-                    oLang.WritePrivateProfileString("G3", "G3_GongYe_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_GongYe_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_GongYe_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_GongYe_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_GongYe_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_GongYe_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_GongYe_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_GongYe_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_GongYe_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_GongYe_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_Hue_Val", G3_ShenWu_Hue_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_Brightness_Val", G3_ShenWu_Brightness_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
@@ -282,11 +282,11 @@ namespace Veltetec
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_Gamma_Val", G3_ShenWu_Gamma_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_Gain_Val", G3_ShenWu_Gain_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Hue_Val", G3_ShenWu_2_Hue_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Brightness_Val", G3_ShenWu_2_Brightness_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
@@ -296,11 +296,11 @@ namespace Veltetec
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Gamma_Val", G3_ShenWu_2_Gamma_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Gain_Val", G3_ShenWu_2_Gain_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("G3", "G3_ShenWu_2_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
 
                     // The VideoParam keys written here are the same keys read back above for the
@@ -406,11 +406,11 @@ namespace Veltetec
                     oLang.WritePrivateProfileString("xw32", "xw32_GongYe_Gamma_Val", xw32_GongYe_Gamma_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("xw32", "xw32_GongYe_Gain_Val", xw32_GongYe_Gain_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
-                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_GongYe_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Hue_Val", xw32_ShenWu_Hue_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Brightness_Val", xw32_ShenWu_Brightness_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
@@ -420,11 +420,11 @@ namespace Veltetec
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Gamma_Val", xw32_ShenWu_Gamma_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Gain_Val", xw32_ShenWu_Gain_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Hue_Val", xw32_ShenWu_2_Hue_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Brightness_Val", xw32_ShenWu_2_Brightness_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
@@ -434,11 +434,11 @@ namespace Veltetec
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Gamma_Val", xw32_ShenWu_2_Gamma_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
                     oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Gain_Val", xw32_ShenWu_2_Gain_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_autoWhiteBalance_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_B_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_R_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_autoExposure_Val", "true".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
-                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Exposure_Val", "0".ToString(), AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_autoWhiteBalance_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_B_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_R_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_autoExposure_Val", "true", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
+                    oLang.WritePrivateProfileString("xw32", "xw32_ShenWu_2_Exposure_Val", "0", AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + this.frame.AppProductName + ".ini");
 
 
                     oLang.WritePrivateProfileString("VideoParam", "xw32_GongYe_Hue_DefalutVal", xw32_GongYe_Hue_DefalutVal.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + this.frame.AppProductName + ".ini");
