@@ -427,7 +427,7 @@ namespace Veltetec
                              System.Windows.Forms.Label bt = sender as System.Windows.Forms.Label;
                              if (bt != null)
                              {
-                                       int index = (int)bt.TabIndex;
+                                       int index = bt.TabIndex;
                                        MultiChannelform.exListView1.Items[index].Selected = true;
                                        MultiChannelform.exListView1.Items[index].Focused = true;
                                        MultiChannelform.exListView1.Select();
@@ -552,7 +552,7 @@ namespace Veltetec
                                                  // SelectedIndexChanged can ignore re-selecting the
                                                  // same file on the same row.
                                                  old_SelectedItem = cb.SelectedItem.ToString();
-                                                 old_TabIndex = ((int)cb.TabIndex).ToString();
+                                                 old_TabIndex = cb.TabIndex.ToString();
                                        }
 
                                        cb.Items.Clear();
@@ -596,7 +596,7 @@ namespace Veltetec
 
                              // The same file picked again on the same row is a no-op, which avoids
                              // reloading it and using up another default colour.
-                             if (old_SelectedItem == cb.SelectedItem.ToString() && old_TabIndex == ((int)cb.TabIndex).ToString())
+                             if (old_SelectedItem == cb.SelectedItem.ToString() && old_TabIndex == cb.TabIndex.ToString())
                              {
                                        return;
                              }

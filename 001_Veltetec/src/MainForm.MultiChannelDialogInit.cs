@@ -28,7 +28,7 @@ namespace Veltetec
                 // of the font. At 144 DPI, 15 / 1.5 = 10 pt; at 120 DPI, 15 / 1.25 = 12 pt. The
                 // int cast truncates, so 15 / 1.3 = 11.5 becomes 11 pt.
                 float delta = dd_DPI / 96f;
-                float dfbb = ((float)ft.Size) / delta;
+                float dfbb = ft.Size / delta;
                 int fbb=(int)dfbb;
                 ft=new Font(frame.CurFont.Name, fbb);
             }

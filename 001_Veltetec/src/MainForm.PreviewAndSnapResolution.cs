@@ -399,7 +399,7 @@ namespace Veltetec
                     wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = true;
 
                     string sb = selectedCam.PreviewRes;
-                    int sss = (int)selectedCam.Get_pFps;
+                    int sss = selectedCam.Get_pFps;
                     Console.WriteLine("test111-1分辨率=" + sb + ",帧率=" + sss.ToString());
 
                     if (wnds.ScreenNumber == 1 )

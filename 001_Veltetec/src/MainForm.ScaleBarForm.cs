@@ -60,7 +60,7 @@ namespace Veltetec
                         // Save_Scale_lenght is one-based while the list index is zero-based. For
                         // example, a saved 3 selects index 2. A saved 0 gives -1 and clears the
                         // selection.
-                        SetScaleform.cblenght.SelectedIndex = (int)Save_Scale_lenght - 1;
+                        SetScaleform.cblenght.SelectedIndex = Save_Scale_lenght - 1;
                     }
                     else{
                         // When no scale is shown yet, the first list entry is the default.
@@ -80,7 +80,7 @@ namespace Veltetec
 
                     if (IsShowScaleDoc == (int)KO_SCALE_IN_DEVICE.SHOW_IN_DEVICE)
                     {
-                        SetScaleform.cblenght.SelectedIndex = (int)Save_Scale_lenght - 1;
+                        SetScaleform.cblenght.SelectedIndex = Save_Scale_lenght - 1;
                     }
                     else
                     {
@@ -208,8 +208,8 @@ namespace Veltetec
 
             string sw = "";
             // Only the four units listed here get a label. Any other unit value leaves the label
-            // empty, and a value that does not parse throws.
-            switch (int.Parse(this.DiaoDing_UnitName.ToString()))
+            // empty.
+            switch (this.DiaoDing_UnitName)
             {
                 case (int)KO_CM_UNIT.UM:
                     sw = "μm";
@@ -224,7 +224,7 @@ namespace Veltetec
                     sw = "inch";
                     break;
             }
-            SetScaleform.lbScaleUnit.Text = sw.ToString();
+            SetScaleform.lbScaleUnit.Text = sw;
             // The unit label sits 2 pixels right of the length box, on the same line.
             SetScaleform.lbScaleUnit.Location = new Point(SetScaleform.txtLength.Location.X + SetScaleform.txtLength.Width + 2, SetScaleform.txtLength.Location.Y);
             ////////////
@@ -421,7 +421,7 @@ namespace Veltetec
                     // The window label text is used as the index into CurFilePath and
                     // DocZoomValue. Non-numeric text throws, and the exception is logged by the
                     // catch.
-                    int num5 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int num5 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     if (frame.CurFilePath[num5] != null)
                     {
                         SetKoaxMesure(frame.CurFilePath[num5], ref this.igeWidth, ref this.igeHeigh);
@@ -602,7 +602,7 @@ namespace Veltetec
                 }
                 else
                 {
-                    int num = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int num = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     float num2 = frame.DocZoomValue[num] / 100f;
                     Scale_lenght /= num2;
 

@@ -112,14 +112,14 @@ namespace Veltetec {
 				try {
 					// An empty length shows message 63 and stops before any scale is applied; the
 					// form stays open.
-					if (SetScaleform.txtLength.Text.ToString() == "") {
+					if (SetScaleform.txtLength.Text == "") {
 						MsgFromIni2(63);
 						return;
 					}
 					float length = 0f;
 					// Unparsable text leaves length at 0, which is still passed on to
 					// Set_Mu_SetScale.
-					float.TryParse(SetScaleform.txtLength.Text.ToString(), out length);
+					float.TryParse(SetScaleform.txtLength.Text, out length);
 					Set_Mu_SetScale(length);
 				} catch (Exception ex) {
 					writeLog("error1222");

@@ -319,7 +319,7 @@ namespace Veltetec
                 Camera_User_Info.txtSchool = User2form.txtSchool.Text;
                 Camera_User_Info.txtCountry = User2form.txtCountry.Text;
                 // The new profile becomes the chosen one, so the rebuilt login form preselects it.
-                oLang.WritePrivateProfileString("UserLoginForm", "selcetUser", User2form.txtUserName.Text.ToString(), UserLoginSelect_ini_Path);
+                oLang.WritePrivateProfileString("UserLoginForm", "selcetUser", User2form.txtUserName.Text, UserLoginSelect_ini_Path);
                 User2form.Close();
 
                 // The login form is recreated, not refreshed, so its list is read again from the

@@ -594,8 +594,8 @@ namespace Veltetec
                                 {
                                     #region //学生掉线了
                                     int videoID = PhoneList[i].ScreenNo;
-                                    int yy_begin = int.Parse(wnds.listLabel[0].Text.ToString());
-                                    int yy_end = int.Parse(wnds.listLabel[MaxScreenCount - 1].Text.ToString());
+                                    int yy_begin = int.Parse(wnds.listLabel[0].Text);
+                                    int yy_end = int.Parse(wnds.listLabel[MaxScreenCount - 1].Text);
                                     if (mTeacherStatus == TeacherStatus.Moniting)
                                     {
                                         if (videoID >= yy_begin && videoID < yy_end)

@@ -754,8 +754,8 @@ namespace Veltetec
                 }
 
                 TreeNode root = new TreeNode();
-                root.Name = btTeacherCamera.Text.ToString();
-                root.Text = root.Name.ToString();
+                root.Name = btTeacherCamera.Text;
+                root.Text = root.Name;
                 tree.Nodes.Add(root);
 
                 // Tab names become root names, and cameras are matched to pages by comparing
@@ -763,8 +763,8 @@ namespace Veltetec
                 for (var i = 0; i < tabVideoScreen.TabCount; i++)
                 {
                     root = new TreeNode();
-                    root.Name = tabVideoScreen.Controls[i].Text.ToString();
-                    root.Text = root.Name.ToString();
+                    root.Name = tabVideoScreen.Controls[i].Text;
+                    root.Text = root.Name;
                     tree.Nodes.Add(root);
                 }
 
@@ -787,7 +787,7 @@ namespace Veltetec
                     prop.ScreenNo = mTeacherIPCam[i].ScreenNo;
                     foreach (TreeNode item in tree.Nodes)
                     {
-                        if (item.Name == btTeacherCamera.Text.ToString())
+                        if (item.Name == btTeacherCamera.Text)
                         {
                             // Invoke runs the node creation on the tree's UI thread. prop is a
                             // fresh object on each loop pass, so each closure keeps its own
@@ -800,11 +800,11 @@ namespace Veltetec
                                             prop.hSelf = node;
                                             if (prop.ScreenNo == 0)
                                             {
-                                                node.Text = prop.DisplayUserName + "=" + btTeacherCamera.Text.ToString();
+                                                node.Text = prop.DisplayUserName + "=" + btTeacherCamera.Text;
                                             }
                                             else
                                             {
-                                                node.Text = prop.DisplayUserName + "=" + btTeacherCamera.Text.ToString();
+                                                node.Text = prop.DisplayUserName + "=" + btTeacherCamera.Text;
                                             }
 
                                             if (prop.szIp == "")
@@ -845,7 +845,7 @@ namespace Veltetec
                         {
                             // In nine-screen mode the page names come from the tab text split on
                             // "|". Index 81 or above stays on "P1".
-                            var cvts = tabVideoScreen.Text.ToString().Split('|');
+                            var cvts = tabVideoScreen.Text.Split('|');
 
                             if (i <= MaxScreenCount - 1)
                                 screenName = cvts[0].ToString();

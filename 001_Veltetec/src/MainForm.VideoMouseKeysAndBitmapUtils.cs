@@ -894,7 +894,7 @@ namespace Veltetec
                     // screen read.
                     if (dddCount1 > dddCount3 && dddCount1 <= dddCount11)
                     {
-                        videoParam.TeWBB.Value = (int)(videoParam.TeWBB.Value + 1 );
+                        videoParam.TeWBB.Value = videoParam.TeWBB.Value + 1;
 
                         this.videoParam_TeWBB_IPCam_TrackValueChaned(this.videoParam.TeWBB.Value, null);
                         Delay(500);

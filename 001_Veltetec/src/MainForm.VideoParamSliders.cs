@@ -812,7 +812,7 @@ namespace Veltetec
             //按連線按鈕,記錄下來是要連線到的Wifi, 
             foreach (RadioButton s in wifiListform.panel1.Controls)
             {
-                if (s.Checked == true) ChoseWifiName = s.Text.ToString();
+                if (s.Checked == true) ChoseWifiName = s.Text;
             }
 
             // When the chosen name is "99999", the method returns without showing the screen

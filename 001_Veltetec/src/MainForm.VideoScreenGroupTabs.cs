@@ -159,7 +159,7 @@ namespace Veltetec
                     // The selected window's label text must parse as an int. It is the index into
                     // frame.CurFilePath and frame.rotateDegree, and a non-numeric label throws and
                     // ends up in the catch below.
-                    int CurView_id = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int CurView_id = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     // Unsaved drawing in the selected window: the answer to the prompt decides
                     // what happens. 0 and 3 leave it as is, 2 discards it and resets the path and
                     // rotation, 1 saves it.

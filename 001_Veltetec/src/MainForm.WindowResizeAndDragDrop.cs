@@ -83,7 +83,7 @@ namespace Veltetec {
                                 // The pane's label text holds the slot number used to index
                                 // CurFilePath and rotateDegree; a label that is not an integer
                                 // throws and ends up in the format error message below.
-                                int index1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                int index1 = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                 frame.CurFilePath[index1] = DocfileName;
                                 // A newly opened document starts unrotated, and its pane's
                                 // measurement lists and result text are cleared so old
@@ -127,7 +127,7 @@ namespace Veltetec {
                                 // file list and CurFilePath both point at the stored path rather
                                 // than the dropped one.
                                 wnds.KoWindows[wnds.SelectedWindowIndex].KoSaveFile(str, 0);
-                                int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                                int index = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                                 frame.CurFilePath[index] = str;
                                 frame.rotateDegree[index] = 0;
                                 olv.LoadDoc2ListView(str,IntPtr.Zero);
