@@ -865,32 +865,32 @@ using ThoughtWorks.QRCode.Codec;
 						case 20:
 						case 2:
 						case 7200:
-							SendMessage(this.Handle, 0X400 + 26, 0, 0);
+							SendMessage(this.Handle, WM_USER + 26, 0, 0);
 							break;
 						case 30:
 						case 3:
 						case 10800:
-							SendMessage(this.Handle, 0X400 + 27, 0, 0);
+							SendMessage(this.Handle, WM_USER + 27, 0, 0);
 							break;
 						case 90:
 						case 9:
 						case 32400:
-							SendMessage(this.Handle, 0X400 + 28, 0, 0);
+							SendMessage(this.Handle, WM_USER + 28, 0, 0);
 							break;
 						case 80:
 						case 8:
 						case 28800:
-							SendMessage(this.Handle, 0X400 + 29, 0, 0);
+							SendMessage(this.Handle, WM_USER + 29, 0, 0);
 							break;
 						case 70:
 						case 7:
 						case 25200:
-							SendMessage(this.Handle, 0X400 + 30, 0, 0);
+							SendMessage(this.Handle, WM_USER + 30, 0, 0);
 							break;
 						case 10:
 						case 1:
 						case 3600:
-							SendMessage(this.Handle, 0X400 + 31, 0, 0);
+							SendMessage(this.Handle, WM_USER + 31, 0, 0);
 							break;
 
 

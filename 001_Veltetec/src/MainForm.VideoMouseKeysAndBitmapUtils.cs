@@ -786,7 +786,7 @@ namespace Veltetec
             IntPtr dc2 = g2.GetHdc();
 
             // 13369376 is SRCCOPY, a straight copy from the screen DC into the bitmap.
-            BitBlt(dc2, 0, 0, width, height, dc1, point.X, point.Y, 13369376);
+            BitBlt(dc2, 0, 0, width, height, dc1, point.X, point.Y, (int)TernaryRasterOperations.SRCCOPY);
             g1.ReleaseHdc(dc1);
             g2.ReleaseHdc(dc2);
             g2.Dispose();
