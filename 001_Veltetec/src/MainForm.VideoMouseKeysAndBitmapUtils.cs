@@ -298,7 +298,7 @@ namespace Veltetec
         /// </summary>
         private bool is_MousePositionContains(Panel sends)
         {
-            bool ss = false;
+            bool contains = false;
             MainForm.POINTAPI point = new MainForm.POINTAPI();
             MainForm.ClientToScreen(sends.Handle, ref point);
             Rectangle r1 = new Rectangle(0, 0, 0, 0);
@@ -308,9 +308,9 @@ namespace Veltetec
             r1.Height = sends.Height;
             if (r1.Contains(MousePosition))
             {
-                ss = true;
+                contains = true;
             }
-            return ss;
+            return contains;
         }
         private void USBCamera_VideoSourPlayerlist_MouseBLCLK_void(VideoSourcePlayer sender)
         {
@@ -475,10 +475,10 @@ namespace Veltetec
                         {
                             break;
                         }
-                        bool ss1 = this.is_MousePositionContains(this.tabVideoPage.Panel2);
+                        bool mouseInVideoPanel = this.is_MousePositionContains(this.tabVideoPage.Panel2);
                         // The flag stops a double click from being handled again while one is
                         // already being handled.
-                        if (!this.IS_WM_LBUTTONDBLCLK_Working & ss1)
+                        if (!this.IS_WM_LBUTTONDBLCLK_Working & mouseInVideoPanel)
                         {
                             this.IS_WM_LBUTTONDBLCLK_Working = true;
                             this.USBCamera_VideoSourPlayerlist_MouseBLCLK_void(this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex]);
@@ -821,27 +821,27 @@ namespace Veltetec
 
             Cv2.Merge(bgr, dst);
 
-            Bitmap qqqqq = MatToBitmap(dst);
-            qqqqq.Save("d:\\test11000111.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            Bitmap balanced = MatToBitmap(dst);
+            balanced.Save("d:\\test11000111.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
         }
         private void SetP1_P4_oThread_void()
         {
-            int dddCount11 = -1;
-            int dddCount22 = -1;
-            int dddCount33 = -1;
+            int redMax = -1;
+            int greenMax = -1;
+            int blueMax = -1;
             while (true)
             {
                 Rectangle rectangleP1_P4 = this.GetP1_P4_LocationAndSize();
-                Bitmap ss1 = WBDrawToScreenBmp(this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex], "",
+                Bitmap areaBitmap = WBDrawToScreenBmp(this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex], "",
                     rectangleP1_P4.X,
                     rectangleP1_P4.Y,
                     rectangleP1_P4.Width,
                     rectangleP1_P4.Height);
 
-                Mat wbScr_ = BitmapToMat(ss1);
-                int dddCount1 = 0;
-                int dddCount2 = 0;
-                int dddCount3 = 0;
+                Mat wbScr_ = BitmapToMat(areaBitmap);
+                int redAverage = 0;
+                int greenAverage = 0;
+                int blueAverage = 0;
 
 
                 if (wbScr_ != null)
@@ -853,29 +853,29 @@ namespace Veltetec
                         for (int j = 0; j < wbScr_.Height; j++)
                         {
                             Vec3b vec3b = wbScr_.At<Vec3b>(j, i);
-                            dddCount1 += vec3b[2];
-                            dddCount2 += vec3b[1];
-                            dddCount3 += vec3b[0];
+                            redAverage += vec3b[2];
+                            greenAverage += vec3b[1];
+                            blueAverage += vec3b[0];
                         }
                     }
 
                     // Integer division turns each sum into an average from 0 to 255. An empty
                     // capture area would divide by zero here.
-                    dddCount1 /= (wbScr_.Width * wbScr_.Height);
-                    dddCount2 /= (wbScr_.Width * wbScr_.Height);
-                    dddCount3 /= (wbScr_.Width * wbScr_.Height);
+                    redAverage /= (wbScr_.Width * wbScr_.Height);
+                    greenAverage /= (wbScr_.Width * wbScr_.Height);
+                    blueAverage /= (wbScr_.Width * wbScr_.Height);
 
-                    if (dddCount1 > dddCount11)
+                    if (redAverage > redMax)
                     {
-                        dddCount11 = dddCount1;
+                        redMax = redAverage;
                     }
-                    if (dddCount2 > dddCount22)
+                    if (greenAverage > greenMax)
                     {
-                        dddCount22 = dddCount2;
+                        greenMax = greenAverage;
                     }
-                    if (dddCount3 > dddCount33)
+                    if (blueAverage > blueMax)
                     {
-                        dddCount33 = dddCount3;
+                        blueMax = blueAverage;
                     }
 
 
@@ -883,8 +883,8 @@ namespace Veltetec
                     // The loop stops once the green and blue averages are within 2 of each other,
                     // for example 131 and 129. If they never get that close it keeps raising the
                     // gains with no upper bound.
-                    int dd999 = Math.Abs(dddCount2 - dddCount3);
-                    if (dd999 <= 2)
+                    int greenBlueGap = Math.Abs(greenAverage - blueAverage);
+                    if (greenBlueGap <= 2)
                     {
                         return;
                     }
@@ -892,7 +892,7 @@ namespace Veltetec
                     // is raised; in every other case the red gain is raised. Each step moves by
                     // one and then waits 500 ms so the camera can apply the change before the next
                     // screen read.
-                    if (dddCount1 > dddCount3 && dddCount1 <= dddCount11)
+                    if (redAverage > blueAverage && redAverage <= redMax)
                     {
                         videoParam.TeWBB.Value = videoParam.TeWBB.Value + 1;
 
