@@ -18,9 +18,9 @@ namespace Veltetec
             if (mTeacherIPCam[0].ExpType == DVS_MACHINE_TYPE.IMX174_1)
             {
                 string hh1080p = "", hh720p = "";
-                bool bbb = IMX147_1NetworkVideoRes(mTeacherIPCam[0].szIp, cbPreRes, ref hh1080p, ref hh720p, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP, mTeacherIPCam[0].ExpType);
-                if (bbb == false)
-                    bbb = IMX147_1NetworkVideoRes(mTeacherIPCam[0].szIp, cbPreRes, ref hh1080p, ref hh720p, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP, mTeacherIPCam[0].ExpType);
+                bool ok = IMX147_1NetworkVideoRes(mTeacherIPCam[0].szIp, cbPreRes, ref hh1080p, ref hh720p, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP, mTeacherIPCam[0].ExpType);
+                if (ok == false)
+                    ok = IMX147_1NetworkVideoRes(mTeacherIPCam[0].szIp, cbPreRes, ref hh1080p, ref hh720p, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP, mTeacherIPCam[0].ExpType);
                 if (hh1080p == "1920×1080 30")
                 {
                     videoParam.TeExposure.Exptype = 8192;
@@ -217,17 +217,17 @@ namespace Veltetec
 
                 if (Pttp_DVS_MACHINE_TYPE_select == DVS_MACHINE_TYPE.USBCamer1200APP)
                 {
-                    bool bbb = HttpSetVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris);
-                    if (bbb == false)
-                        bbb = HttpSetVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris);
+                    bool ok = HttpSetVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris);
+                    if (ok == false)
+                        ok = HttpSetVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris);
                 }
                 else if (Pttp_DVS_MACHINE_TYPE_select == DVS_MACHINE_TYPE.USBCamer1200Network)
                 {
 
 
-                    bool bbb = HttpGet1200NetworkVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
-                    if (bbb == false)
-                        bbb = HttpGet1200NetworkVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
+                    bool ok = HttpGet1200NetworkVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
+                    if (ok == false)
+                        ok = HttpGet1200NetworkVideoParameter(Pttp_IP_select, Adjvideoparameter.Iris, Iris, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
                 }
 
                 NetWorkCamera1200WorkMode = NetWorkPan;// 开启暗场后查找状态变化
@@ -321,17 +321,17 @@ namespace Veltetec
                 if (mTeacherIPCam.Count > 0)
                 {
 
-                    bool bbb = false;
-                    for (int ccb = 0; ccb < 5; ccb++)
+                    bool ok = false;
+                    for (int attempt = 0; attempt < 5; attempt++)
                     {
-                        bbb = HttpGetVideoParameter(mTeacherIPCam[0].szIp, ref BRIGHTNESS, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
-                        if (bbb)
+                        ok = HttpGetVideoParameter(mTeacherIPCam[0].szIp, ref BRIGHTNESS, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
+                        if (ok)
                         {
                             break;
                         }
                         Delay(500);
                     }
-                    if (bbb)
+                    if (ok)
                     {
                         this.wnds.VideoSourPlayerlist[0].Visible = false;
                         this.wnds.VideoSourPlayerlist[1].Visible = false;
@@ -379,17 +379,17 @@ namespace Veltetec
             {
                 if (mTeacherIPCam.Count > 0)
                 {
-                    bool bbb = false;
-                    for (int ccb = 0; ccb < 5; ccb++)
+                    bool ok = false;
+                    for (int attempt = 0; attempt < 5; attempt++)
                     {
-                        bbb = HttpGetVideoParameter(mTeacherIPCam[0].szIp, ref BRIGHTNESS, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
-                        if (bbb)
+                        ok = HttpGetVideoParameter(mTeacherIPCam[0].szIp, ref BRIGHTNESS, ref HUE, ref CONTRAST, ref SHARPNESS, ref GAMMA, ref SATURATION, mTeacherIPCam[0].DirectConnect, mTeacherIPCam[0].Wan_CameraIP);
+                        if (ok)
                         {
                             break;
                         }
                         Delay(500);
                     }
-                    if (bbb)
+                    if (ok)
                     {
                         this.wnds.VideoSourPlayerlist[0].Visible = false;
                         this.wnds.VideoSourPlayerlist[1].Visible = false;

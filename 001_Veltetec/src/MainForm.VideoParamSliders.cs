@@ -99,9 +99,9 @@ namespace Veltetec
 
                 // A failed send is tried exactly once more. The cached value is updated even if
                 // both tries fail, so the same value is not sent again until it changes.
-                bool oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Acutance, (byte)sh.Value);
-                if (!oj)
-                    oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Acutance, (byte)sh.Value);
+                bool ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Acutance, (byte)sh.Value);
+                if (!ok)
+                    ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Acutance, (byte)sh.Value);
 
                 before_TeSHARPNESS_Value = sh.Value;
             }
@@ -121,9 +121,9 @@ namespace Veltetec
             {
                 if (before_TeSaturation_Value == sa.Value) return;
 
-                bool oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Saturation, (byte)sa.Value);
-                if (!oj)
-                    oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Saturation, (byte)sa.Value);
+                bool ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Saturation, (byte)sa.Value);
+                if (!ok)
+                    ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Saturation, (byte)sa.Value);
 
                 before_TeSaturation_Value = sa.Value;
             }
@@ -144,9 +144,9 @@ namespace Veltetec
             {
                 if (before_TeContrast_Value == co.Value) return;
                 //新影像
-                bool oj = HttpSetVideoParameter(Pttp_IP_select, MainForm.Adjvideoparameter.Contrast, (byte)co.Value);
-                if (!oj)
-                    oj = HttpSetVideoParameter(Pttp_IP_select, MainForm.Adjvideoparameter.Contrast, (byte)co.Value);
+                bool ok = HttpSetVideoParameter(Pttp_IP_select, MainForm.Adjvideoparameter.Contrast, (byte)co.Value);
+                if (!ok)
+                    ok = HttpSetVideoParameter(Pttp_IP_select, MainForm.Adjvideoparameter.Contrast, (byte)co.Value);
                 before_TeContrast_Value = co.Value;
             }
         }
@@ -168,9 +168,9 @@ namespace Veltetec
             {
                 if (before_TeBrightness_Value == b.Value) return;
 
-                bool oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Brightness, (byte)b.Value);
-                if (!oj)
-                    oj = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Brightness, (byte)b.Value);
+                bool ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Brightness, (byte)b.Value);
+                if (!ok)
+                    ok = HttpSetVideoParameter(this.Pttp_IP_select, MainForm.Adjvideoparameter.Brightness, (byte)b.Value);
 
                 before_TeBrightness_Value = b.Value;
             }
@@ -458,9 +458,9 @@ namespace Veltetec
                 Delay(MAX_PULL_ADDR_NUM);
                 if (before_TeWBR_value == VideoParmform.teWBR.Value) return;
 
-                bool oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_R, VideoParmform.teWBR.Value);
-                if (!oj)
-                    oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_R, VideoParmform.teWBR.Value);
+                bool ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_R, VideoParmform.teWBR.Value);
+                if (!ok)
+                    ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_R, VideoParmform.teWBR.Value);
 
                 before_TeWBR_value = VideoParmform.teWBR.Value;
             }
@@ -480,9 +480,9 @@ namespace Veltetec
                 Delay(MAX_PULL_ADDR_NUM);
                 if (before_TeWBG_Value == VideoParmform.teWBG.Value) return;
 
-                bool oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_G, VideoParmform.teWBG.Value);
-                if (!oj)
-                    oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_G, VideoParmform.teWBG.Value);
+                bool ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_G, VideoParmform.teWBG.Value);
+                if (!ok)
+                    ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_G, VideoParmform.teWBG.Value);
 
                 before_TeWBG_Value = VideoParmform.teWBG.Value;
             }
@@ -539,9 +539,9 @@ namespace Veltetec
                 Delay(MAX_PULL_ADDR_NUM);
                 if (before_TeWBB_Value == VideoParmform.teWBB.Value) return;
 
-                bool oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_B, VideoParmform.teWBB.Value);
-                if (!oj)
-                    oj = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_B, VideoParmform.teWBB.Value);
+                bool ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_B, VideoParmform.teWBB.Value);
+                if (!ok)
+                    ok = HttpSetManualWb_Adj(Pttp_IP_select, MainForm.AdjWb_Mode.WB_B, VideoParmform.teWBB.Value);
 
                 before_TeWBB_Value = VideoParmform.teWBB.Value;
             }
@@ -623,9 +623,9 @@ namespace Veltetec
                 ck.Refresh();
                 if (ck.Checked)
                 {
-                    bool oj = HttpSetAutoWb(Pttp_IP_select, 0);
-                    if (!oj)
-                        oj = HttpSetAutoWb(Pttp_IP_select, 0);
+                    bool ok = HttpSetAutoWb(Pttp_IP_select, 0);
+                    if (!ok)
+                        ok = HttpSetAutoWb(Pttp_IP_select, 0);
 
                     VideoParmform.teWBR.Enabled = 
                         VideoParmform.teWBG.Enabled = 
@@ -639,16 +639,16 @@ namespace Veltetec
                 else
                 {
                     DelaySeconds(2);
-                    bool oj = HttpSetAutoWb(Pttp_IP_select, 1);
-                    if (!oj)
-                        oj = HttpSetAutoWb(Pttp_IP_select, 1);
+                    bool ok = HttpSetAutoWb(Pttp_IP_select, 1);
+                    if (!ok)
+                        ok = HttpSetAutoWb(Pttp_IP_select, 1);
 
                     // The values are read back after leaving auto, so the tracks start from the
                     // camera's last automatic result. mAWBUshortToInt converts the device ushort
                     // into the track's int.
-                    oj = HttpGetWB(Pttp_IP_select, ref isAwb, ref wbR, ref wbG, ref wbB);
-                    if (!oj)
-                        oj = HttpGetWB(Pttp_IP_select, ref isAwb, ref wbR, ref wbG, ref wbB);
+                    ok = HttpGetWB(Pttp_IP_select, ref isAwb, ref wbR, ref wbG, ref wbB);
+                    if (!ok)
+                        ok = HttpGetWB(Pttp_IP_select, ref isAwb, ref wbR, ref wbG, ref wbB);
 
                     VideoParmform.teWBR.TrackValueChaned -= VideoParmform_TeWBR_IPCam_TrackValueChaned;
                     int V = mAWBUshortToInt(wbR);
