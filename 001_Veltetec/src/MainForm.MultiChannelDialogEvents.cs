@@ -299,17 +299,17 @@ namespace Veltetec
             MultiChannelform.exListView1.Columns[0].Width = 1;
             MultiChannelform.exListView1.Columns[1].Width = 50;
 
-            int jmv = 80;
+            int buttonGap = 80;
             // The OK, Cancel and Apply buttons, with 80-pixel gaps between them, are centred as
             // one group in the splitter's first panel.
-            int add = MultiChannelform.btOK.Width + jmv + MultiChannelform.btCancel.Width + jmv + MultiChannelform.btApply.Width;
+            int add = MultiChannelform.btOK.Width + buttonGap + MultiChannelform.btCancel.Width + buttonGap + MultiChannelform.btApply.Width;
             int sum = MultiChannelform.spEx3.Panel1.Width / 2 - add / 2;
 
             MultiChannelform.btOK.Location = new System.Drawing.Point(sum, MultiChannelform.btOK.Location.Y);
 
-            MultiChannelform.btCancel.Location = new System.Drawing.Point(MultiChannelform.btOK.Location.X + MultiChannelform.btOK.Width + jmv, MultiChannelform.btCancel.Location.Y);
+            MultiChannelform.btCancel.Location = new System.Drawing.Point(MultiChannelform.btOK.Location.X + MultiChannelform.btOK.Width + buttonGap, MultiChannelform.btCancel.Location.Y);
 
-            MultiChannelform.btApply.Location = new System.Drawing.Point(MultiChannelform.btCancel.Location.X + MultiChannelform.btCancel.Width + jmv, MultiChannelform.btApply.Location.Y);
+            MultiChannelform.btApply.Location = new System.Drawing.Point(MultiChannelform.btCancel.Location.X + MultiChannelform.btCancel.Width + buttonGap, MultiChannelform.btApply.Location.Y);
 
             int sy = 0;
             //调整宽度
@@ -716,12 +716,12 @@ namespace Veltetec
                         // Adding an offset that is negative lowers the right or bottom limit below
                         // the image size. This is how a channel shifted left or up trims the far
                         // edge of the shared area.
-                        int aax = MultiChanneList[i].x_offset + MultiChannelform.pBox2.pictureBox1.Image.Width;
-                        int aay = MultiChanneList[i].y_offset + MultiChannelform.pBox2.pictureBox1.Image.Height;
-                        if (aax < Rectangle_X)
-                            Rectangle_X = aax;
-                        if (aay < Rectangle_Y)
-                            Rectangle_Y = aay;
+                        int channelRight = MultiChanneList[i].x_offset + MultiChannelform.pBox2.pictureBox1.Image.Width;
+                        int channelBottom = MultiChanneList[i].y_offset + MultiChannelform.pBox2.pictureBox1.Image.Height;
+                        if (channelRight < Rectangle_X)
+                            Rectangle_X = channelRight;
+                        if (channelBottom < Rectangle_Y)
+                            Rectangle_Y = channelBottom;
                     }
 
                     Rectangle TargetRectangle = new Rectangle();
@@ -829,12 +829,12 @@ namespace Veltetec
                         {
                             continue;
                         }
-                        int aax = MultiChanneList[i].x_offset + MultiChannelform.pBox2.pictureBox1.Image.Width;
-                        int aay = MultiChanneList[i].y_offset + MultiChannelform.pBox2.pictureBox1.Image.Height;
-                        if (aax < Rectangle_X)
-                            Rectangle_X = aax;
-                        if (aay < Rectangle_Y)
-                            Rectangle_Y = aay;
+                        int channelRight = MultiChanneList[i].x_offset + MultiChannelform.pBox2.pictureBox1.Image.Width;
+                        int channelBottom = MultiChanneList[i].y_offset + MultiChannelform.pBox2.pictureBox1.Image.Height;
+                        if (channelRight < Rectangle_X)
+                            Rectangle_X = channelRight;
+                        if (channelBottom < Rectangle_Y)
+                            Rectangle_Y = channelBottom;
                     }
 
                     Rectangle TargetRectangle = new Rectangle();

@@ -28,9 +28,9 @@ namespace Veltetec
                 // of the font. At 144 DPI, 15 / 1.5 = 10 pt; at 120 DPI, 15 / 1.25 = 12 pt. The
                 // int cast truncates, so 15 / 1.3 = 11.5 becomes 11 pt.
                 float delta = dd_DPI / 96f;
-                float dfbb = ft.Size / delta;
-                int fbb=(int)dfbb;
-                ft=new Font(frame.CurFont.Name, fbb);
+                float scaledSize = ft.Size / delta;
+                int pointSize=(int)scaledSize;
+                ft=new Font(frame.CurFont.Name, pointSize);
             }
             MultiChannelform.Font = ft;
 
@@ -234,17 +234,17 @@ namespace Veltetec
             {
                 //未选中相机时隐藏快照按钮
                 MultiChannelform.btCameraSnapshot.Enabled = false;
-                int dfch = VERTRES;
+                int buttonGap = VERTRES;
                 MultiChannelform.btCameraSnapshot.Visible = false;
                 // Once the snapshot slot is freed, ImageFormSet takes its place and each following
                 // button is packed right behind the one before it, with a VERTRES gap. Each step
                 // reads the X of the button moved just before it, so this order must stay.
                 MultiChannelform.btImageFormSet.Location = MultiChannelform.btCameraSnapshot.Location;
-                MultiChannelform.btZoomIn.Location = new Point(MultiChannelform.btImageFormSet.Location.X + MultiChannelform.btImageFormSet.Width + dfch, MultiChannelform.btZoomIn.Location.Y);
-                MultiChannelform.btZoomOut.Location = new Point(MultiChannelform.btZoomIn.Location.X + MultiChannelform.btZoomIn.Width + dfch, MultiChannelform.btZoomOut.Location.Y);
-                MultiChannelform.btZoomAutoSize.Location = new Point(MultiChannelform.btZoomOut.Location.X + MultiChannelform.btZoomOut.Width + dfch, MultiChannelform.btZoomAutoSize.Location.Y);
-                MultiChannelform.btRedo.Location = new Point(MultiChannelform.btZoomAutoSize.Location.X + MultiChannelform.btZoomAutoSize.Width + dfch, MultiChannelform.btRedo.Location.Y);
-                MultiChannelform.btUndo.Location = new Point(MultiChannelform.btRedo.Location.X + MultiChannelform.btRedo.Width + dfch, MultiChannelform.btUndo.Location.Y);
+                MultiChannelform.btZoomIn.Location = new Point(MultiChannelform.btImageFormSet.Location.X + MultiChannelform.btImageFormSet.Width + buttonGap, MultiChannelform.btZoomIn.Location.Y);
+                MultiChannelform.btZoomOut.Location = new Point(MultiChannelform.btZoomIn.Location.X + MultiChannelform.btZoomIn.Width + buttonGap, MultiChannelform.btZoomOut.Location.Y);
+                MultiChannelform.btZoomAutoSize.Location = new Point(MultiChannelform.btZoomOut.Location.X + MultiChannelform.btZoomOut.Width + buttonGap, MultiChannelform.btZoomAutoSize.Location.Y);
+                MultiChannelform.btRedo.Location = new Point(MultiChannelform.btZoomAutoSize.Location.X + MultiChannelform.btZoomAutoSize.Width + buttonGap, MultiChannelform.btRedo.Location.Y);
+                MultiChannelform.btUndo.Location = new Point(MultiChannelform.btRedo.Location.X + MultiChannelform.btRedo.Width + buttonGap, MultiChannelform.btUndo.Location.Y);
             }
             // The palette is rebuilt in a fixed order (red, green, blue, yellow, magenta, cyan),
             // and the index is reset to the start.
@@ -297,8 +297,8 @@ namespace Veltetec
 
                      // Mode 1 grows the window and spEx3 by 60 px to make room for the quAN
                      // selector. The buttons are moved down by the same 60 px.
-                     int dfkk = 60;
-                    MultiChannelform.Height = MultiChannelform.Height + dfkk;
+                     int extraHeight = 60;
+                    MultiChannelform.Height = MultiChannelform.Height + extraHeight;
                     MultiChannelform.MinimumSize = new Size(MultiChannelform.Width, MultiChannelform.Height);
                     // The Top anchors are set while the heights change, so the controls do not
                     // move with them. They are then switched to Bottom, which sets the anchor
@@ -306,13 +306,13 @@ namespace Veltetec
                     // 60 px.
                     MultiChannelform.btApply.Anchor = MultiChannelform.btCancel.Anchor = MultiChannelform.btOK.Anchor = MultiChannelform.cbquAN.Anchor = MultiChannelform.lbquAN.Anchor = MultiChannelform.exListView1.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left));
                     MultiChannelform.label3.Anchor = MultiChannelform.panel1.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
-                    MultiChannelform.spEx3.Height = MultiChannelform.spEx3.Height + dfkk;
+                    MultiChannelform.spEx3.Height = MultiChannelform.spEx3.Height + extraHeight;
                     MultiChannelform.btApply.Anchor = MultiChannelform.btCancel.Anchor = MultiChannelform.btOK.Anchor = MultiChannelform.cbquAN.Anchor = MultiChannelform.lbquAN.Anchor = MultiChannelform.exListView1.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
                     MultiChannelform.label3.Anchor = MultiChannelform.panel1.Anchor = (System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right));
 
-                    MultiChannelform.btOK.Location = new Point(MultiChannelform.btOK.Location.X, MultiChannelform.btOK.Location.Y + dfkk);
-                    MultiChannelform.btCancel.Location = new Point(MultiChannelform.btCancel.Location.X, MultiChannelform.btCancel.Location.Y + dfkk);
-                    MultiChannelform.btApply.Location = new Point(MultiChannelform.btApply.Location.X, MultiChannelform.btApply.Location.Y + dfkk);
+                    MultiChannelform.btOK.Location = new Point(MultiChannelform.btOK.Location.X, MultiChannelform.btOK.Location.Y + extraHeight);
+                    MultiChannelform.btCancel.Location = new Point(MultiChannelform.btCancel.Location.X, MultiChannelform.btCancel.Location.Y + extraHeight);
+                    MultiChannelform.btApply.Location = new Point(MultiChannelform.btApply.Location.X, MultiChannelform.btApply.Location.Y + extraHeight);
                     MultiChannelform.lbquAN.Visible = MultiChannelform.cbquAN.Visible = true;
 
                     // The quAN label sits VERTRES below the list, and the combo sits 2 px below

@@ -61,14 +61,14 @@ namespace Veltetec
 
             //读取名字设置，用户在名字列表设置过的以设置的名字显示，否则就以摄像头发来的名字显示
             {
-                string dd = oLang.oReadStringFromIni("Name", temp.szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
-                if (dd == "")
+                string savedName = oLang.oReadStringFromIni("Name", temp.szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
+                if (savedName == "")
                 {
                     temp.DisplayUserName = temp.szDeviceName.ToString();
                 }
                 else
                 {
-                    temp.DisplayUserName = dd.ToString();
+                    temp.DisplayUserName = savedName.ToString();
                 }
                 string titleSsid = oLang.oReadStringFromIni("AdsetForm", "TeacherCameraSSID", AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                 if (IsOneIPCamMode)

@@ -573,12 +573,12 @@ using ThoughtWorks.QRCode.Codec;
 
 		private void wndslistLabel_Click(object sender, EventArgs e)
 		{
-			Label ss = sender as Label;
+			Label clickedLabel = sender as Label;
 			int SelectedIndex = -1;
 			// The clicked label is matched by window handle. If no label matches, nothing changes.
 			for (int i = 0; i < wnds.listLabel.Count; i++)
 			{
-				if (wnds.listLabel[i].Handle == ss.Handle) SelectedIndex = i;
+				if (wnds.listLabel[i].Handle == clickedLabel.Handle) SelectedIndex = i;
 			}
 
 			if (SelectedIndex == -1) return;

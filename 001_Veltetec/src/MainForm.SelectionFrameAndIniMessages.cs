@@ -211,13 +211,13 @@ namespace Veltetec
             // to form client coordinates before the offsets are added.
             GetWindowRect(this.wnds.KoWindows[wnds.SelectedWindowIndex].Handle, ref cr);
             Rectangle newRectangle = this.RectangleToClient(cr);
-            int xqq = this.P1.Location.X;
-            int yqq = this.P1.Location.Y;
+            int p1X = this.P1.Location.X;
+            int p1Y = this.P1.Location.Y;
             // The frame origin is built by adding the form position, the player position inside
             // the window, the window offset and P1's location. mouse1 must be in this same
             // coordinate space for Contains to match.
-            rec1.Location = new System.Drawing.Point(this.Location.X + this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Location.X + newRectangle.X + xqq,
-                                                   this.Location.Y + this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Location.Y + newRectangle.Y + yqq);
+            rec1.Location = new System.Drawing.Point(this.Location.X + this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Location.X + newRectangle.X + p1X,
+                                                   this.Location.Y + this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Location.Y + newRectangle.Y + p1Y);
             // The frame size is taken from the live line controls, not from DrawWbRec, so it stays
             // in zoomed window pixels like the location.
             rec1.Width = this.P2.Width;

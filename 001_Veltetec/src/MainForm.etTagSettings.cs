@@ -501,16 +501,16 @@ namespace Veltetec
                         temp = temp.Replace("\r", "");
 
                         UtilJson.enTagItem d = Newtonsoft.Json.JsonConvert.DeserializeObject<UtilJson.enTagItem>(temp);
-                        etTagData qq = new etTagData();
-                        qq.No_ = d.idx;
-                        qq.x = d.x;
-                        qq.y = d.y;
+                        etTagData tagData = new etTagData();
+                        tagData.No_ = d.idx;
+                        tagData.x = d.x;
+                        tagData.y = d.y;
                         // rgb is read as a Win32 COLORREF, with red in the low byte.
                         Color color = ColorTranslator.FromWin32(d.rgb);
                         // Weighted brightness 0.3 R + 0.6 G + 0.1 B, truncated to int. For example
                         // (100, 200, 50) gives 30 + 120 + 5 = 155, and white gives 255.
-                        qq.Brightness = (int)((float)(0.3 * color.R) + ((float)(0.6 * color.G)) + ((float)(0.1 * color.B)));
-                        etTagDataM.Add(qq);
+                        tagData.Brightness = (int)((float)(0.3 * color.R) + ((float)(0.6 * color.G)) + ((float)(0.1 * color.B)));
+                        etTagDataM.Add(tagData);
                     }
 
               
