@@ -446,8 +446,6 @@ namespace Veltetec
                 int MultiChanneIndex=-1;
                 for (int i = 0; i < cbControl.Items.Count; i++)
                 {
-                    string dddd = cbControl.Items[i].ToString();
-                    string sssss = source.ToString();
                     if (cbControl.Items[i].ToString() ==  source.ToString())
                     {
                         MultiChanneIndex = i; 

@@ -398,9 +398,7 @@ namespace Veltetec
                     wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Refresh();
                     wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].Visible = true;
 
-                    string sb = selectedCam.PreviewRes;
-                    int sss = selectedCam.Get_pFps;
-                    Console.WriteLine("test111-1分辨率=" + sb + ",帧率=" + sss.ToString());
+                    Console.WriteLine("test111-1分辨率=" + selectedCam.PreviewRes + ",帧率=" + selectedCam.Get_pFps.ToString());
 
                     if (wnds.ScreenNumber == 1 )
                     {

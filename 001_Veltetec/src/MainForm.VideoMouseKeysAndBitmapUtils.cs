@@ -675,8 +675,7 @@ namespace Veltetec
             if (this.ssss99999 == false)
             {
                 this.ssss99999 = true;
-                int p00s = PreRsW * 3;
-                Image _bmpDup = this.GetImg(pbuf, PreRsW, PreRsH, p00s);
+                Image _bmpDup = this.GetImg(pbuf, PreRsW, PreRsH, PreRsW * 3);
                 _bmpDup.Save("d:\\ss777.png");
                 _bmpDup.Dispose();
             }
