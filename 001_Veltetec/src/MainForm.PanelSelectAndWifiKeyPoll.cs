@@ -458,7 +458,7 @@ using ThoughtWorks.QRCode.Codec;
 					// the requested one.
 					if (File.Exists(img_path.Trim())==true)
 					{
-						oLang.WritePrivateProfileString("pinje", "snapshot", "3".ToString(), pinje_Configefile);
+						oLang.WritePrivateProfileString("pinje", "snapshot", "3", pinje_Configefile);
 						oLang.WritePrivateProfileString("pinje", "snapshot_filename", img_path.ToString(), pinje_Configefile);
 					}
 
@@ -478,7 +478,7 @@ using ThoughtWorks.QRCode.Codec;
 				// handled only once even if the steps after it throw.
 				if (pinjeStat == "1")
 				{
-					oLang.WritePrivateProfileString("pinje", "pinjeStat", "0".ToString(), pinje_Configefile);
+					oLang.WritePrivateProfileString("pinje", "pinjeStat", "0", pinje_Configefile);
 
 					string pinjeStatFilePathName = oLang.oReadStringFromIni("pinje", "pinjeStatFilePathName", pinje_Configefile);
 
@@ -489,7 +489,7 @@ using ThoughtWorks.QRCode.Codec;
 					{
 						if (File.Exists(pinjeStatFilePathName.Trim())==true)
 						{
-							oLang.WritePrivateProfileString("pinje", "pinjeStatFilePathName", "".ToString(), pinje_Configefile);
+							oLang.WritePrivateProfileString("pinje", "pinjeStatFilePathName", "", pinje_Configefile);
 						} 
 						
 					} 
@@ -513,7 +513,7 @@ using ThoughtWorks.QRCode.Codec;
 							Delay(200);
 							Delay(200);
 							Delay(200);
-							oLang.WritePrivateProfileString("pinje", "OutPutAllImage", "0".ToString(), pinje_Configefile);
+							oLang.WritePrivateProfileString("pinje", "OutPutAllImage", "0", pinje_Configefile);
 
 							DirectoryInfo TheFolder = new DirectoryInfo(pinze_wfile);
 							int imgCount = 0;
@@ -573,12 +573,12 @@ using ThoughtWorks.QRCode.Codec;
 
 		private void wndslistLabel_Click(object sender, EventArgs e)
 		{
-			Label ss = sender as Label;
+			Label clickedLabel = sender as Label;
 			int SelectedIndex = -1;
 			// The clicked label is matched by window handle. If no label matches, nothing changes.
 			for (int i = 0; i < wnds.listLabel.Count; i++)
 			{
-				if (wnds.listLabel[i].Handle == ss.Handle) SelectedIndex = i;
+				if (wnds.listLabel[i].Handle == clickedLabel.Handle) SelectedIndex = i;
 			}
 
 			if (SelectedIndex == -1) return;
@@ -865,32 +865,32 @@ using ThoughtWorks.QRCode.Codec;
 						case 20:
 						case 2:
 						case 7200:
-							SendMessage(this.Handle, 0X400 + 26, 0, 0);
+							SendMessage(this.Handle, WM_USER + 26, 0, 0);
 							break;
 						case 30:
 						case 3:
 						case 10800:
-							SendMessage(this.Handle, 0X400 + 27, 0, 0);
+							SendMessage(this.Handle, WM_USER + 27, 0, 0);
 							break;
 						case 90:
 						case 9:
 						case 32400:
-							SendMessage(this.Handle, 0X400 + 28, 0, 0);
+							SendMessage(this.Handle, WM_USER + 28, 0, 0);
 							break;
 						case 80:
 						case 8:
 						case 28800:
-							SendMessage(this.Handle, 0X400 + 29, 0, 0);
+							SendMessage(this.Handle, WM_USER + 29, 0, 0);
 							break;
 						case 70:
 						case 7:
 						case 25200:
-							SendMessage(this.Handle, 0X400 + 30, 0, 0);
+							SendMessage(this.Handle, WM_USER + 30, 0, 0);
 							break;
 						case 10:
 						case 1:
 						case 3600:
-							SendMessage(this.Handle, 0X400 + 31, 0, 0);
+							SendMessage(this.Handle, WM_USER + 31, 0, 0);
 							break;
 
 
