@@ -42,62 +42,62 @@ namespace Veltetec
                     }
                 }
             }
-            string aa = e.sContent;
+            string content = e.sContent;
             // The replacements run one after another on the whole string. They are case-sensitive
             // and also match inside longer words. A translation that itself contains a later key
             // word is rewritten again by that later step.
-            aa = aa.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
-            aa = aa.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
+            content = content.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
             // "calcCircumference" has to be replaced before "circumference". In the other order
             // the shorter key would match inside it and leave "calc" in front of the circumference
             // translation.
-            aa = aa.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
-            aa = aa.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
-            aa = aa.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
-            aa = aa.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
-            aa = aa.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
-            aa = aa.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
-            aa = aa.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
+            content = content.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
+            content = content.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
+            content = content.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
+            content = content.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
+            content = content.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
+            content = content.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
 
-            // Blank lines are dropped before indexing, so bb[2] and bb[3] are the third and fourth
+            // Blank lines are dropped before indexing, so lines[2] and lines[3] are the third and fourth
             // non-empty lines. Content with fewer than four non-empty lines makes the indexing
             // below throw IndexOutOfRangeException.
-            string[] bb = aa.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             // Turns the "type=NN" line into the translated tool name. Types not listed here keep
             // their raw "type=NN" text and are still recorded and shown with it.
-            switch (bb[2])
+            switch (lines[2])
             {
-                case "type=48": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
-                case "type=49": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
-                case "type=50": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
-                case "type=51": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
-                case "type=52": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
+                case "type=48": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
+                case "type=49": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
+                case "type=50": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
+                case "type=51": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
+                case "type=52": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
                 // type=57 and type=91 read the same label, so the duplicate check below treats
                 // them as the same shape when they share an index.
-                case "type=53": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
-                case "type=54": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
-                case "type=55": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
-                case "type=56": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
-                case "type=57": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
-                case "type=58": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
-                case "type=59": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
+                case "type=53": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
+                case "type=54": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
+                case "type=55": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
+                case "type=56": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
+                case "type=57": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=58": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
+                case "type=59": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
 
-                case "type=83": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
-                case "type=85": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
-                case "type=86": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
-                case "type=87": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
-                case "type=88": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
-                case "type=89": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
-                case "type=90": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
-                case "type=91": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=83": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
+                case "type=85": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
+                case "type=86": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
+                case "type=87": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
+                case "type=88": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
+                case "type=89": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
+                case "type=90": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
+                case "type=91": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
             }
             // Leaves only the index text, e.g. "index=2" becomes "2", which is printed directly in
             // front of the label.
-            bb[3] = bb[3].Replace("index=", "");
+            lines[3] = lines[3].Replace("index=", "");
 
             bool bResult = false;
             // A shape counts as already recorded when both its index and its translated label
@@ -105,7 +105,7 @@ namespace Veltetec
             // without touching the box.
             for (int i = 0; i < Measured_output4.Count; i++)
             {
-                if (Measured_output4[i][3] == bb[3] && Measured_output4[i][2] == bb[2])
+                if (Measured_output4[i][3] == lines[3] && Measured_output4[i][2] == lines[2])
                 {
                     bResult = true;
                     break;
@@ -114,13 +114,13 @@ namespace Veltetec
             if (bResult)
                 return;
 
-            Measured_output4.Add(bb);
+            Measured_output4.Add(lines);
             // The header is the index followed by the label, e.g. "2" plus the label text.
-            this.tbResult.AppendText(bb[3] + bb[2]);
+            this.tbResult.AppendText(lines[3] + lines[2]);
             this.tbResult.AppendText("\r\n");
-            for (int i = 4; i < bb.Length; i++)
+            for (int i = 4; i < lines.Length; i++)
             {
-                this.tbResult.AppendText(bb[i]);
+                this.tbResult.AppendText(lines[i]);
                 this.tbResult.AppendText("\r\n");
             }
             this.tbResult.AppendText("\r\n");
@@ -154,57 +154,57 @@ namespace Veltetec
                     }
                 }
             }
-            string aa = e.sContent;
-            aa = aa.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
-            aa = aa.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
+            string content = e.sContent;
+            content = content.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
             // Must stay ahead of the "circumference" replacement, or the shorter key matches
             // inside this one.
-            aa = aa.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
-            aa = aa.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
-            aa = aa.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
-            aa = aa.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
-            aa = aa.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
-            aa = aa.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
-            aa = aa.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
+            content = content.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
+            content = content.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
+            content = content.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
+            content = content.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
+            content = content.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
+            content = content.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
 
-            // bb[2] and bb[3] count non-empty lines only; fewer than four of them throws.
-            string[] bb = aa.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-            switch (bb[2])
+            // lines[2] and lines[3] count non-empty lines only; fewer than four of them throws.
+            string[] lines = content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            switch (lines[2])
             {
-                case "type=48": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
-                case "type=49": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
-                case "type=50": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
-                case "type=51": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
-                case "type=52": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
-                case "type=53": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
-                case "type=54": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
-                case "type=55": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
-                case "type=56": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
-                case "type=57": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
-                case "type=58": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
-                case "type=59": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
+                case "type=48": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
+                case "type=49": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
+                case "type=50": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
+                case "type=51": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
+                case "type=52": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
+                case "type=53": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
+                case "type=54": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
+                case "type=55": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
+                case "type=56": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
+                case "type=57": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=58": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
+                case "type=59": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
 
-                case "type=83": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
-                case "type=85": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
-                case "type=86": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
-                case "type=87": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
-                case "type=88": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
-                case "type=89": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
-                case "type=90": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
-                case "type=91": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=83": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
+                case "type=85": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
+                case "type=86": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
+                case "type=87": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
+                case "type=88": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
+                case "type=89": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
+                case "type=90": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
+                case "type=91": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
             }
-            bb[3] = bb[3].Replace("index=", "");
+            lines[3] = lines[3].Replace("index=", "");
 
             bool bResult = false;
             // Index and translated label together identify a shape; the first values reported for
             // it are the ones kept.
             for (int i = 0; i < Measured_output5.Count; i++)
             {
-                if (Measured_output5[i][3] == bb[3] && Measured_output5[i][2] == bb[2])
+                if (Measured_output5[i][3] == lines[3] && Measured_output5[i][2] == lines[2])
                 {
                     bResult = true;
                     break;
@@ -213,12 +213,12 @@ namespace Veltetec
             if (bResult)
                 return;
 
-            Measured_output5.Add(bb);
-            this.tbResult.AppendText(bb[3] + bb[2]);
+            Measured_output5.Add(lines);
+            this.tbResult.AppendText(lines[3] + lines[2]);
             this.tbResult.AppendText("\r\n");
-            for (int i = 4; i < bb.Length; i++)
+            for (int i = 4; i < lines.Length; i++)
             {
-                this.tbResult.AppendText(bb[i]);
+                this.tbResult.AppendText(lines[i]);
                 this.tbResult.AppendText("\r\n");
             }
             this.tbResult.AppendText("\r\n");
@@ -252,57 +252,57 @@ namespace Veltetec
                     }
                 }
             }
-            string aa = e.sContent;
-            aa = aa.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
-            aa = aa.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
+            string content = e.sContent;
+            content = content.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
             // Must stay ahead of the "circumference" replacement, or the shorter key matches
             // inside this one.
-            aa = aa.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
-            aa = aa.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
-            aa = aa.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
-            aa = aa.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
-            aa = aa.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
-            aa = aa.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
-            aa = aa.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
+            content = content.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
+            content = content.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
+            content = content.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
+            content = content.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
+            content = content.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
+            content = content.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
 
-            // bb[2] and bb[3] count non-empty lines only; fewer than four of them throws.
-            string[] bb = aa.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-            switch (bb[2])
+            // lines[2] and lines[3] count non-empty lines only; fewer than four of them throws.
+            string[] lines = content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            switch (lines[2])
             {
-                case "type=48": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
-                case "type=49": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
-                case "type=50": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
-                case "type=51": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
-                case "type=52": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
-                case "type=53": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
-                case "type=54": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
-                case "type=55": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
-                case "type=56": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
-                case "type=57": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
-                case "type=58": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
-                case "type=59": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
+                case "type=48": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
+                case "type=49": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
+                case "type=50": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
+                case "type=51": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
+                case "type=52": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
+                case "type=53": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
+                case "type=54": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
+                case "type=55": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
+                case "type=56": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
+                case "type=57": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=58": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
+                case "type=59": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
 
-                case "type=83": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
-                case "type=85": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
-                case "type=86": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
-                case "type=87": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
-                case "type=88": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
-                case "type=89": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
-                case "type=90": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
-                case "type=91": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=83": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
+                case "type=85": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
+                case "type=86": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
+                case "type=87": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
+                case "type=88": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
+                case "type=89": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
+                case "type=90": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
+                case "type=91": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
             }
-            bb[3] = bb[3].Replace("index=", "");
+            lines[3] = lines[3].Replace("index=", "");
 
             bool bResult = false;
             // Index and translated label together identify a shape; the first values reported for
             // it are the ones kept.
             for (int i = 0; i < Measured_output6.Count; i++)
             {
-                if (Measured_output6[i][3] == bb[3] && Measured_output6[i][2] == bb[2])
+                if (Measured_output6[i][3] == lines[3] && Measured_output6[i][2] == lines[2])
                 {
                     bResult = true;
                     break;
@@ -311,12 +311,12 @@ namespace Veltetec
             if (bResult)
                 return;
 
-            Measured_output6.Add(bb);
-            this.tbResult.AppendText(bb[3] + bb[2]);
+            Measured_output6.Add(lines);
+            this.tbResult.AppendText(lines[3] + lines[2]);
             this.tbResult.AppendText("\r\n");
-            for (int i = 4; i < bb.Length; i++)
+            for (int i = 4; i < lines.Length; i++)
             {
-                this.tbResult.AppendText(bb[i]);
+                this.tbResult.AppendText(lines[i]);
                 this.tbResult.AppendText("\r\n");
             }
             this.tbResult.AppendText("\r\n");
@@ -350,57 +350,57 @@ namespace Veltetec
                     }
                 }
             }
-            string aa = e.sContent;
-            aa = aa.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
-            aa = aa.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
+            string content = e.sContent;
+            content = content.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
             // Must stay ahead of the "circumference" replacement, or the shorter key matches
             // inside this one.
-            aa = aa.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
-            aa = aa.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
-            aa = aa.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
-            aa = aa.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
-            aa = aa.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
-            aa = aa.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
-            aa = aa.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
+            content = content.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
+            content = content.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
+            content = content.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
+            content = content.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
+            content = content.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
+            content = content.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
 
-            // bb[2] and bb[3] count non-empty lines only; fewer than four of them throws.
-            string[] bb = aa.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-            switch (bb[2])
+            // lines[2] and lines[3] count non-empty lines only; fewer than four of them throws.
+            string[] lines = content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            switch (lines[2])
             {
-                case "type=48": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
-                case "type=49": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
-                case "type=50": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
-                case "type=51": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
-                case "type=52": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
-                case "type=53": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
-                case "type=54": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
-                case "type=55": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
-                case "type=56": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
-                case "type=57": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
-                case "type=58": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
-                case "type=59": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
+                case "type=48": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
+                case "type=49": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
+                case "type=50": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
+                case "type=51": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
+                case "type=52": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
+                case "type=53": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
+                case "type=54": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
+                case "type=55": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
+                case "type=56": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
+                case "type=57": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=58": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
+                case "type=59": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
 
-                case "type=83": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
-                case "type=85": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
-                case "type=86": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
-                case "type=87": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
-                case "type=88": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
-                case "type=89": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
-                case "type=90": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
-                case "type=91": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=83": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
+                case "type=85": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
+                case "type=86": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
+                case "type=87": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
+                case "type=88": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
+                case "type=89": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
+                case "type=90": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
+                case "type=91": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
             }
-            bb[3] = bb[3].Replace("index=", "");
+            lines[3] = lines[3].Replace("index=", "");
 
             bool bResult = false;
             // Index and translated label together identify a shape; the first values reported for
             // it are the ones kept.
             for (int i = 0; i < Measured_output7.Count; i++)
             {
-                if (Measured_output7[i][3] == bb[3] && Measured_output7[i][2] == bb[2])
+                if (Measured_output7[i][3] == lines[3] && Measured_output7[i][2] == lines[2])
                 {
                     bResult = true;
                     break;
@@ -409,12 +409,12 @@ namespace Veltetec
             if (bResult)
                 return;
 
-            Measured_output7.Add(bb);
-            this.tbResult.AppendText(bb[3] + bb[2]);
+            Measured_output7.Add(lines);
+            this.tbResult.AppendText(lines[3] + lines[2]);
             this.tbResult.AppendText("\r\n");
-            for (int i = 4; i < bb.Length; i++)
+            for (int i = 4; i < lines.Length; i++)
             {
-                this.tbResult.AppendText(bb[i]);
+                this.tbResult.AppendText(lines[i]);
                 this.tbResult.AppendText("\r\n");
             }
             this.tbResult.AppendText("\r\n");
@@ -448,57 +448,57 @@ namespace Veltetec
                     }
                 }
             }
-            string aa = e.sContent;
-            aa = aa.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
-            aa = aa.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
+            string content = e.sContent;
+            content = content.Replace("length", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("perimeter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Perimeter"));
             // Must stay ahead of the "circumference" replacement, or the shorter key matches
             // inside this one.
-            aa = aa.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
-            aa = aa.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
-            aa = aa.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
-            aa = aa.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
-            aa = aa.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
-            aa = aa.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
-            aa = aa.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
-            aa = aa.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
-            aa = aa.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
+            content = content.Replace("calcCircumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_calcCircumference"));
+            content = content.Replace("circumference", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_circumference"));
+            content = content.Replace("radius", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Radius"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("width", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Width"));
+            content = content.Replace("height", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Height"));
+            content = content.Replace("l_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_LongDiameter"));
+            content = content.Replace("s_diameter", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_ShortDiameter"));
+            content = content.Replace("angle", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Angle"));
+            content = content.Replace("size", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Area"));
+            content = content.Replace("distance", oLang.oReadLangFromIni("CalcEntity", "Text_Calc_Length"));
 
-            // bb[2] and bb[3] count non-empty lines only; fewer than four of them throws.
-            string[] bb = aa.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-            switch (bb[2])
+            // lines[2] and lines[3] count non-empty lines only; fewer than four of them throws.
+            string[] lines = content.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            switch (lines[2])
             {
-                case "type=48": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
-                case "type=49": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
-                case "type=50": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
-                case "type=51": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
-                case "type=52": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
-                case "type=53": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
-                case "type=54": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
-                case "type=55": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
-                case "type=56": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
-                case "type=57": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
-                case "type=58": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
-                case "type=59": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
+                case "type=48": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt1"); break;
+                case "type=49": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt5"); break;
+                case "type=50": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt12"); break;
+                case "type=51": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt13"); break;
+                case "type=52": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt7"); break;
+                case "type=53": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt6"); break;
+                case "type=54": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt4"); break;
+                case "type=55": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt0"); break;
+                case "type=56": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt10"); break;
+                case "type=57": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=58": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt16"); break;
+                case "type=59": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt2"); break;
 
-                case "type=83": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
-                case "type=85": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
-                case "type=86": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
-                case "type=87": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
-                case "type=88": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
-                case "type=89": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
-                case "type=90": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
-                case "type=91": bb[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
+                case "type=83": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt8"); break;
+                case "type=85": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt15"); break;
+                case "type=86": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt14"); break;
+                case "type=87": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt19"); break;
+                case "type=88": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt18"); break;
+                case "type=89": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt17"); break;
+                case "type=90": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt3"); break;
+                case "type=91": lines[2] = oLang.oReadLangFromIni("measure", "ToolTipText_bt9"); break;
             }
-            bb[3] = bb[3].Replace("index=", "");
+            lines[3] = lines[3].Replace("index=", "");
 
             bool bResult = false;
             // Index and translated label together identify a shape; the first values reported for
             // it are the ones kept.
             for (int i = 0; i < Measured_output8.Count; i++)
             {
-                if (Measured_output8[i][3] == bb[3] && Measured_output8[i][2] == bb[2])
+                if (Measured_output8[i][3] == lines[3] && Measured_output8[i][2] == lines[2])
                 {
                     bResult = true;
                     break;
@@ -507,12 +507,12 @@ namespace Veltetec
             if (bResult)
                 return;
 
-            Measured_output8.Add(bb);
-            this.tbResult.AppendText(bb[3] + bb[2]);
+            Measured_output8.Add(lines);
+            this.tbResult.AppendText(lines[3] + lines[2]);
             this.tbResult.AppendText("\r\n");
-            for (int i = 4; i < bb.Length; i++)
+            for (int i = 4; i < lines.Length; i++)
             {
-                this.tbResult.AppendText(bb[i]);
+                this.tbResult.AppendText(lines[i]);
                 this.tbResult.AppendText("\r\n");
             }
             this.tbResult.AppendText("\r\n");
