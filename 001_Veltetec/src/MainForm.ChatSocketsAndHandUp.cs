@@ -163,8 +163,7 @@ namespace Veltetec
 					"#",
 					this.Camera_User_Info.DisplayUserName
 				}));
-				bool flag = MainForm.ThreadClient_To_Online != null;
-				if (flag)
+				if (MainForm.ThreadClient_To_Online != null)
 				{
 					MainForm.ThreadClient_To_Online.Abort();
 				}
@@ -241,11 +240,9 @@ namespace Veltetec
 								}
 								else
 								{
-									bool flag = this.Str_StudentAskform != null && !this.Str_StudentAskform.IsDisposed;
-									if (flag)
+									if (this.Str_StudentAskform != null && !this.Str_StudentAskform.IsDisposed)
 									{
-										bool flag2 = this.Str_StudentAskform.textBox3.Text != "";
-										if (flag2)
+										if (this.Str_StudentAskform.textBox3.Text != "")
 										{
 											this.Str_StudentAskform.textBox3.AppendText(" \r\n");
 											this.Str_StudentAskform.textBox3.AppendText(" \r\n");
@@ -301,8 +298,7 @@ namespace Veltetec
 							{
 								':'
 							});
-							bool flag2 = array[0].ToString().ToLower() == array2[0].ToString().ToLower();
-							if (flag2)
+							if (array[0].ToString().ToLower() == array2[0].ToString().ToLower())
 							{
 								flag = true;
 								index = i;
@@ -310,8 +306,7 @@ namespace Veltetec
 						}
 						string userName;
 						userName = "user";
-						bool flag3 = this.PhoneList != null;
-						if (flag3)
+						if (this.PhoneList != null)
 						{
 							lock (this.PhoneList)
 							{
@@ -322,14 +317,11 @@ namespace Veltetec
 								});
 								for (int j = 0; j < this.PhoneList.Count; j++)
 								{
-									bool flag4 = this.PhoneList[j] == null;
-									if (!flag4)
+									if (this.PhoneList[j] != null)
 									{
-										bool flag6 = this.PhoneList[j].ToString() == "";
-										if (!flag6)
+										if (this.PhoneList[j].ToString() != "")
 										{
-											bool flag7 = array2[0].ToString().ToLower() == this.PhoneList[j].Phone_IP.ToString().ToLower();
-											if (flag7)
+											if (array2[0].ToString().ToLower() == this.PhoneList[j].Phone_IP.ToString().ToLower())
 											{
 												flag5 = true;
 												userName = this.PhoneList[j].StudentName.ToString();
@@ -347,8 +339,7 @@ namespace Veltetec
 						item.UserName = userName;
 						item.ip = array3[0].ToString();
 						item.prot = array3[1].ToString();
-						bool flag8 = flag;
-						if (flag8)
+						if (flag)
 						{
 							this.listSock[index] = this.socConnection;
 							this.listSock_Add_User[index] = item;
@@ -385,8 +376,7 @@ namespace Veltetec
 						int index = 0;
 						string text = Encoding.UTF8.GetString(array, 1, num - 1);
 						string userName = "user";
-						bool flag2 = this.PhoneList != null;
-						if (flag2)
+						if (this.PhoneList != null)
 						{
 							lock (this.PhoneList)
 							{
@@ -394,14 +384,11 @@ namespace Veltetec
 								index = 0;
 								while (index < this.PhoneList.Count)
 								{
-									bool flag6 = this.PhoneList[index] == null;
-									if (!flag6)
+									if (this.PhoneList[index] != null)
 									{
-										bool flag7 = this.PhoneList[index].ToString() == "";
-										if (!flag7)
+										if (this.PhoneList[index].ToString() != "")
 										{
-											bool flag8 = text.ToString().ToLower() == this.PhoneList[index].Phone_IP.ToString().ToLower();
-											if (flag8)
+											if (text.ToString().ToLower() == this.PhoneList[index].Phone_IP.ToString().ToLower())
 											{
 												flag3 = true;
 												userName = this.PhoneList[index].StudentName.ToString();
@@ -442,11 +429,9 @@ namespace Veltetec
 								}
 								else
 								{
-									bool flag2 = this.Str_StudentAskform != null && !this.Str_StudentAskform.IsDisposed;
-									if (flag2)
+									if (this.Str_StudentAskform != null && !this.Str_StudentAskform.IsDisposed)
 									{
-										bool flag4 = this.Str_StudentAskform.textBox3.Text != "";
-										if (flag4)
+										if (this.Str_StudentAskform.textBox3.Text != "")
 										{
 											this.Str_StudentAskform.textBox3.AppendText(" \r\n");
 											this.Str_StudentAskform.textBox3.AppendText(" \r\n");
@@ -473,19 +458,15 @@ namespace Veltetec
 								bool flagSender = array4.Length >= 2 && array4[1].ToString().ToLower() == senderIp.ToLower();
 								for (int k = 0; flagSender && k < this.listSock_Add_User.Count; k++)
 								{
-									bool flag11 = this.listSock_Add_User[k].ip.ToString().ToLower() == array4[1].ToString().ToLower();
-									if (flag11)
+									if (this.listSock_Add_User[k].ip.ToString().ToLower() == array4[1].ToString().ToLower())
 									{
 										this.listSock_Add_User[k].UserName = array4[0].ToString();
-										bool flag12 = array4.Length > 2;
-										if (flag12)
+										if (array4.Length > 2)
 										{
 											this.listSock_Add_User[k].UserName = array4[2].ToString() + "/" + array4[0].ToString();
-											bool flag13 = this.Str_StudentAskform != null;
-											if (flag13)
+											if (this.Str_StudentAskform != null)
 											{
-												bool flag14 = !this.Str_StudentAskform.IsDisposed;
-												if (flag14)
+												if (!this.Str_StudentAskform.IsDisposed)
 												{
 													lock (this.listSock)
 													{
@@ -553,8 +534,7 @@ namespace Veltetec
 			this.StudentAskform.btClera.Click -= new EventHandler(this.StudentAskform_btClera_Click);
 			this.StudentAskform.btClera.Click += new EventHandler(this.StudentAskform_btClera_Click);
 			this.StudentAskform.dataGV.ForeColor = Color.White;
-			bool flag = File.Exists(AskList_path_Name.ToString());
-			if (flag)
+			if (File.Exists(AskList_path_Name.ToString()))
 			{
 				this.StudentAskform.dataGV.Items.Clear();
 				string[] array = File.ReadAllLines(AskList_path_Name.ToString(), Encoding.Default);
@@ -582,8 +562,7 @@ namespace Veltetec
 		public void StudentAskform_btClera_Click(object sender, EventArgs e)
 		{
 			string path = AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\AskList\\" + DateTime.Now.ToString("yyyyMMdd") + "_AskList.ini";
-			bool flag = File.Exists(path);
-			if (flag)
+			if (File.Exists(path))
 			{
 				File.Delete(path);
 			}
@@ -712,11 +691,9 @@ namespace Veltetec
 				this.AudioList.Clear();
 				this.IsToStuditAsking = false;
 				this.SendMsgToStudent(0, 1, 1, 0, this.StudentName + "#" + this.StudentUrl + "#" + this.mTeacherAudioURL);
-				bool flag2 = this.Str_StudentAskform != null;
-				if (flag2)
+				if (this.Str_StudentAskform != null)
 				{
-					bool flag3 = !this.Str_StudentAskform.IsDisposed;
-					if (flag3)
+					if (!this.Str_StudentAskform.IsDisposed)
 					{
 						this.Str_StudentAskform.btStuditAsk.Selected = false;
 						this.Str_StudentAskform.StuditAskPic.Visible = false;
@@ -752,8 +729,7 @@ namespace Veltetec
 								this.StudentAudioUrl_index = i;
 							}
 						}
-						bool flag3 = this.StudentAudioUrl_index != -1 && !(this.StudentName == "") && !(this.StudentUrl == "");
-						if (flag3)
+						if (this.StudentAudioUrl_index != -1 && !(this.StudentName == "") && !(this.StudentUrl == ""))
 						{
 							this.IsToStuditAsking = true;
 							this.studentHandUPList.btAsk.Text = oLang.oReadLangFromIni("studentHandUPList", "Text_btAsking");
@@ -763,14 +739,11 @@ namespace Veltetec
 								this.AudioRelaysPush[0] = new SmartRelayDemo.nt_stream_relay_wrapper();
 							}
 							SmartRelayDemo.nt_stream_relay_wrapper nt_stream_relay_wrapper = this.AudioRelaysPush[0];
-							bool flag4 = !nt_stream_relay_wrapper.AudioPush(this.mTeacherAudioURL);
-							if (!flag4)
+							if (nt_stream_relay_wrapper.AudioPush(this.mTeacherAudioURL))
 							{
-								bool flag5 = this.Str_StudentAskform != null;
-								if (flag5)
+								if (this.Str_StudentAskform != null)
 								{
-									bool flag6 = !this.Str_StudentAskform.IsDisposed;
-									if (flag6)
+									if (!this.Str_StudentAskform.IsDisposed)
 									{
 										this.Str_StudentAskform.StuditAskPic.Visible = true;
 										this.Str_StudentAskform.StuditAskNane.Text = text;
@@ -784,16 +757,13 @@ namespace Veltetec
 					{
 						this.IsToStuditAsking = false;
 						this.studentHandUPList.btAsk.Text = oLang.oReadLangFromIni("studentHandUPList", "Text_btAsk");
-						bool flag9 = this.StudentAudioUrl_index != -1;
-						if (flag9)
+						if (this.StudentAudioUrl_index != -1)
 						{
 							this.AudioList.RemoveAt(this.StudentAudioUrl_index);
 							this.Delay(10);
-							bool flag10 = this.studentHandUPList != null;
-							if (flag10)
+							if (this.studentHandUPList != null)
 							{
-								bool flag11 = !this.studentHandUPList.IsDisposed;
-								if (flag11)
+								if (!this.studentHandUPList.IsDisposed)
 								{
 									this.studentHandUPList.dataGV.Items.Clear();
 									for (int j = 0; j < this.AudioList.Count; j++)
@@ -817,11 +787,9 @@ namespace Veltetec
 							SmartRelayDemo.nt_stream_relay_wrapper nt_stream_relay_wrapper3 = this.AudioRelaysPush[0];
 							nt_stream_relay_wrapper3.StopPush();
 						}
-						bool flag12 = this.Str_StudentAskform != null;
-						if (flag12)
+						if (this.Str_StudentAskform != null)
 						{
-							bool flag13 = !this.Str_StudentAskform.IsDisposed;
-							if (flag13)
+							if (!this.Str_StudentAskform.IsDisposed)
 							{
 								this.Str_StudentAskform.StuditAskPic.Visible = false;
 							}
