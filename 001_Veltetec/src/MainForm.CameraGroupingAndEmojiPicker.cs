@@ -760,7 +760,7 @@ namespace Veltetec
                     int pos = Str_StudentAskform.textBox2.SelectionStart;
                     // The label text is passed through GetEmoji again before it is inserted at the
                     // caret.
-                    string inserted = GetEmoji(p1.Text.ToString());
+                    string inserted = GetEmoji(p1.Text);
                     teststr = teststr.Insert(pos, inserted);
                     Str_StudentAskform.textBox2.Text = teststr;
                     // The caret moves past every UTF-16 character of the inserted emoji.

@@ -270,7 +270,7 @@ namespace Veltetec {
                 RecordoThread= new Thread(Tread_RecordoThread);
                 RecordoThread.IsBackground=true;
                 RecordoThread.Start();
-                string Username=wnds.lbDisplayUserNameList[wnds.SelectedWindowIndex].Text.ToString();
+                string Username=wnds.lbDisplayUserNameList[wnds.SelectedWindowIndex].Text;
                 var time=DateTime.Now.ToString("yyyyMMddHHmmss");
                 string filepath="";
                 if(hudong_mode==0)filepath=frame.VideoSavePath+"\\"+Camera_User_Info.DisplayUserName+"_"+Camera_User_Info.StudentName+"_"+time+".mp4";
@@ -321,7 +321,7 @@ namespace Veltetec {
               RecordoThread= new Thread(Tread_RecordoThread);
               RecordoThread.IsBackground=true;
               RecordoThread.Start();
-              string Username=wnds.lbDisplayUserNameList[wnds.SelectedWindowIndex].Text.ToString();
+              string Username=wnds.lbDisplayUserNameList[wnds.SelectedWindowIndex].Text;
               var time=DateTime.Now.ToString("yyyyMMddHHmmss");
               string filepath="";
               if(hudong_mode==0)filepath=frame.VideoSavePath+"\\"+Camera_User_Info.DisplayUserName+"_"+Camera_User_Info.StudentName+"_"+time+".mp4";

@@ -116,7 +116,7 @@ namespace Veltetec
 			try
 			{
 				PictureBox pictureBox = (PictureBox)sender;
-				Process process = Process.Start(pictureBox.Text.ToString());
+				Process process = Process.Start(pictureBox.Text);
 			}
 			catch (Exception)
 			{

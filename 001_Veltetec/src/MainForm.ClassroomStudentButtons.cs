@@ -187,7 +187,7 @@ namespace Veltetec
                         mIPCamApc[i].DisplayUserName = mIPCamApc[i].szDeviceName.ToString();
                         foreach (int index in wnds.VisibleWindowIndex)
                         {
-                            if (wnds.lbDisplayUserNameList[index].Text.ToString() == oldUserDispName.ToString())
+                            if (wnds.lbDisplayUserNameList[index].Text == oldUserDispName.ToString())
                                 wnds.lbDisplayUserNameList[index].Text = mIPCamApc[i].szDeviceName.ToString();
                         }
                         // Stores the device name as its own display name in UserDispName.ini, so
@@ -217,7 +217,7 @@ namespace Veltetec
                             mTeacherIPCam[i].DisplayUserName = mTeacherIPCam[i].szDeviceName.ToString();
                             foreach (int index in wnds.VisibleWindowIndex)
                             {
-                                if (wnds.lbDisplayUserNameList[index].Text.ToString() == oldUserDispName.ToString())
+                                if (wnds.lbDisplayUserNameList[index].Text == oldUserDispName.ToString())
                                     wnds.lbDisplayUserNameList[index].Text = mTeacherIPCam[i].szDeviceName.ToString();
                             }
                             oLang.WritePrivateProfileString("Name", mTeacherIPCam[i].szDeviceName.ToString(), mTeacherIPCam[i].szDeviceName.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");

@@ -556,7 +556,7 @@ namespace Veltetec
                 // bare timestamp.
                 if ((this.wnds.ScreenNumber == 1) && this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Visible)
                 {
-                    var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text.ToString();
+                    var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text;
                     
                     var nowDatetime = DateTime.Now.ToString("yyyyMMddHHmmss");
                     var rec_file_name_s = "";
@@ -632,7 +632,7 @@ namespace Veltetec
                     // and the gallery load are skipped.
                     if ((this.wnds.ScreenNumber == 1) && this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Visible)
                     {
-                        var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text.ToString();
+                        var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text;
                         var nowDatetime = DateTime.Now.ToString("yyyyMMddHHmmss");
                         var rec_file_name_s = "";
                         if (this.hudong_mode == 0) rec_file_name_s = this.Camera_User_Info.DisplayUserName + "_" + this.Camera_User_Info.StudentName + "_" + nowDatetime;
@@ -775,7 +775,7 @@ namespace Veltetec
                     // the ScreenShotFormat setting.
                     if ((this.wnds.ScreenNumber == 1) && this.wnds.VideoSourPlayerlist[this.wnds.SelectedWindowIndex].Visible)
                     {
-                        var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text.ToString();
+                        var curName = wnds.lbDisplayUserNameList[this.wnds.SelectedWindowIndex].Text;
                         var nowDatetime = DateTime.Now.ToString("yyyyMMddHHmmss");
                         var pic_file_name_s = "";
                         if (this.hudong_mode == 0)

@@ -47,17 +47,17 @@ namespace Veltetec
             {
                 if (mIPCamApc[j].DisplayUserName == oldUserDispName.ToString())
                 {
-                    mIPCamApc[j].DisplayUserName = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                    mIPCamApc[j].DisplayUserName = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text;
                     // Only visible windows get a new label. Hidden windows keep the old text until
                     // they are rebuilt.
                     foreach (int ii in this.wnds.VisibleWindowIndex)
                     {
-                        if (wnds.lbDisplayUserNameList[ii].Text.ToString() == oldUserDispName.ToString())
-                            wnds.lbDisplayUserNameList[ii].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                        if (wnds.lbDisplayUserNameList[ii].Text == oldUserDispName.ToString())
+                            wnds.lbDisplayUserNameList[ii].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text;
                     }
                     // The name is keyed by device name in UserDispName.ini, so it follows the
                     // device rather than the window slot.
-                    oLang.WritePrivateProfileString("Name", mIPCamApc[j].szDeviceName.ToString(), MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
+                    oLang.WritePrivateProfileString("Name", mIPCamApc[j].szDeviceName.ToString(), MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text, AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
                     Delay(100);
                     isChanged = true;
                     // The student is told its new name as "ip#name" in message 144.
@@ -73,14 +73,14 @@ namespace Veltetec
                 {
                     if (mTeacherIPCam[idx].DisplayUserName == oldUserDispName.ToString())
                     {
-                        mTeacherIPCam[idx].DisplayUserName = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                        mTeacherIPCam[idx].DisplayUserName = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text;
                         foreach (int ii in this.wnds.VisibleWindowIndex)
                         {
-                            if (wnds.lbDisplayUserNameList[ii].Text.ToString() == oldUserDispName.ToString())
-                                wnds.lbDisplayUserNameList[ii].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString();
+                            if (wnds.lbDisplayUserNameList[ii].Text == oldUserDispName.ToString())
+                                wnds.lbDisplayUserNameList[ii].Text = MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text;
                         }
-                        oLang.WritePrivateProfileString("Name", mTeacherIPCam[idx].szDeviceName.ToString(), MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
-                        oLang.WritePrivateProfileString("AdsetForm", "TeacherCameraSSID", MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text.ToString(), AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
+                        oLang.WritePrivateProfileString("Name", mTeacherIPCam[idx].szDeviceName.ToString(), MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text, AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\UserDispName.ini");
+                        oLang.WritePrivateProfileString("AdsetForm", "TeacherCameraSSID", MJ_ModifyWifiSSIDform.txtInputWifiSSID.Text, AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + AppSetZentatoId.Variables.frame_AppProductName + ".ini");
                         Delay(100);
                         isChanged = true;
                     }

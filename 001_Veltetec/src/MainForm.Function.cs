@@ -414,13 +414,13 @@ namespace Veltetec
                 case 1:
                     blackListform.WhiteList.Items.Remove(iPadID);
                     StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
                     WirteListToPgt(pszFilePath.ToString(), iOSWhiteList);
 
                     blackListform.BlackList.Items.Add(iPadID);
 
                     StringBuilder pszFilePath1 = new StringBuilder(MAX_PATH);
-                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + "BlackList.pgt");
+                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + "BlackList.pgt");
                     WirteListToPgt(pszFilePath1.ToString(), blackListform.BlackList);
 
                     MsgFromIni2(81);
@@ -437,7 +437,7 @@ namespace Veltetec
             string iPadID = iOSBlackList.SelectedItems[0].ToString();
             blackListform.BlackList.Items.Remove(iPadID);
             StringBuilder pszFilePath1 = new StringBuilder(MAX_PATH);
-            pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + "BlackList.pgt");
+            pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + "BlackList.pgt");
             WirteListToPgt(pszFilePath1.ToString(), blackListform.BlackList);
         }
         private void blackListform_bt_del_SelectWhite_Click(object sender, EventArgs e)
@@ -447,7 +447,7 @@ namespace Veltetec
             string iPadID = iOSWhiteList.SelectedItems[0].ToString();
             blackListform.WhiteList.Items.Remove(iPadID);
             StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-            pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+            pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
             WirteListToPgt(pszFilePath.ToString(), iOSWhiteList);
         }
         /// <summary>
@@ -466,13 +466,13 @@ namespace Veltetec
                 case 1:
                     blackListform.BlackList.Items.Remove(iPadID);
                     StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + "BlackList.pgt");
+                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + "BlackList.pgt");
                     WirteListToPgt(pszFilePath.ToString(), blackListform.BlackList);
 
                     blackListform.WhiteList.Items.Add(iPadID);
 
                     StringBuilder pszFilePath1 = new StringBuilder(MAX_PATH);
-                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
                     WirteListToPgt(pszFilePath1.ToString(), blackListform.WhiteList);
 
                     MsgFromIni2(80);
@@ -493,10 +493,10 @@ namespace Veltetec
         /// </summary>
         private void blackListform_btAdd_Click(object sender, EventArgs e)
         {
-            if (blackListform.inputSSID.Text.ToString() == "") return;
-            blackListform.WhiteList.Items.Add(blackListform.inputSSID.Text.ToString());
+            if (blackListform.inputSSID.Text == "") return;
+            blackListform.WhiteList.Items.Add(blackListform.inputSSID.Text);
             StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-            pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+            pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
             WirteListToPgt(pszFilePath.ToString(), blackListform.WhiteList);
         }
 
@@ -555,13 +555,13 @@ namespace Veltetec
                 case 1:
                     blackListform.BlackList.Items.Remove(iPadID);
                     StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + "BlackList.pgt");
+                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + "BlackList.pgt");
                     WirteListToPgt(pszFilePath.ToString(), blackListform.BlackList);
 
                     blackListform.WhiteList.Items.Add(iPadID);
 
                     StringBuilder pszFilePath1 = new StringBuilder(MAX_PATH);
-                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
                     WirteListToPgt(pszFilePath1.ToString(), blackListform.WhiteList);
 
                     MsgFromIni2(80);
@@ -588,13 +588,13 @@ namespace Veltetec
                 case 1:
                     blackListform.WhiteList.Items.Remove(iPadID);
                     StringBuilder pszFilePath = new StringBuilder(MAX_PATH);
-                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + ".pgt");
+                    pszFilePath.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + ".pgt");
                     WirteListToPgt(pszFilePath.ToString(), LBox);
 
                     blackListform.BlackList.Items.Add(iPadID);
 
                     StringBuilder pszFilePath1 = new StringBuilder(MAX_PATH);
-                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text.ToString() + "BlackList.pgt");
+                    pszFilePath1.Append(AppSetZentatoId.Variables.SettingIniFilePath + ".\\setting\\app\\" + blackListform.lbWiFiSSID.Text + "BlackList.pgt");
                     WirteListToPgt(pszFilePath1.ToString(), blackListform.BlackList);
 
                     MsgFromIni2(81);

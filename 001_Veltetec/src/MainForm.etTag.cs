@@ -60,7 +60,7 @@ namespace Veltetec
                             // The stored-image index comes from the text of the selected window's
                             // label. Text that is not a number throws here, and the outer catch
                             // then shows message 43.
-                            int icurWndsIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                            int icurWndsIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                             // A window with no file behind it has nothing to export, so the user
                             // is told and the method returns.
                             if (string.IsNullOrEmpty(frame.CurFilePath[icurWndsIndex]))

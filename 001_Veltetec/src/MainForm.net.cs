@@ -516,7 +516,7 @@ namespace Veltetec
                     // cleared board uses the default scale.
                     wnds.KoWindows[wnds.SelectedWindowIndex].KoSetParam(72, 0, defaultScalePosition);
                     wnds.KoWindows[wnds.SelectedWindowIndex].KoNewDocument("", -1);
-                    int radioIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text.ToString());
+                    int radioIndex = int.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text);
                     // The stored file path for this slot is emptied, but the file on disk is kept,
                     // because the header comment says deleting it breaks presentation.
                     frame.CurFilePath[radioIndex] = "";
