@@ -19,16 +19,13 @@ namespace Veltetec.oComponent.FormEx
         {
             MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
             dialog.TopMost = true;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             // Text is white on all five buttons, bt4 and bt5 included, even though this overload
             // shows only a message. Whatever instance Show is called can make any of them visible.
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             dialog.Show(msgText);
         }
 
@@ -40,14 +37,11 @@ namespace Veltetec.oComponent.FormEx
         {
             MsgBoxInternal dialog = new MsgBoxInternal();
             dialog.TopMost = true;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             dialog.Show(msgText);
         }
 
@@ -72,14 +66,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             // The owner is set only when one is given, so a null ssform leaves the dialog without
             // an owner instead of clearing an existing one.
             if (ssform != null)
@@ -103,14 +94,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttontText);
         }
 
@@ -129,14 +117,11 @@ namespace Veltetec.oComponent.FormEx
             // Only the form's font is set here, with no loop over the controls, so buttons and
             // labels that set their own font keep it.
             dialog.Font = ft;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttontText);
         }
 
@@ -157,20 +142,15 @@ namespace Veltetec.oComponent.FormEx
                 // 451.
                 dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
                 dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
-                ButtonEx bt = dialog.bt1;
-                ButtonEx ex2 = dialog.bt2;
-                ButtonEx ex3 = dialog.bt3;
-                ButtonEx ex4 = dialog.bt4;
-                ButtonEx ex5 = dialog.bt5;
                 // Every button gets the enlarged size of bt1, so all five end up equal even if the
                 // designer gave them different sizes. With bt1 at 75 x 23 the result is 37 + 75 =
                 // 112 wide and 11 + 23 = 34 high.
                 Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
-                ex5.Size = size;
-                ex4.Size = size;
-                ex3.Size = size;
-                ex2.Size = size;
-                bt.Size = size;
+                dialog.bt5.Size = size;
+                dialog.bt4.Size = size;
+                dialog.bt3.Size = size;
+                dialog.bt2.Size = size;
+                dialog.bt1.Size = size;
             }
             // Font is applied after the resize, so the enlarged layout does not change font size;
             // only the dialog and button bounds grow.
@@ -183,14 +163,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx ex6 = dialog.bt1;
-            ButtonEx ex7 = dialog.bt2;
-            ButtonEx ex8 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex8.ForeColor = Color.White;
-            ex7.ForeColor = Color.White;
-            ex6.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             if (ssform != null)
             {
                 dialog.Owner = ssform;
@@ -210,17 +187,12 @@ namespace Veltetec.oComponent.FormEx
                 dialog.TitleBarHeight = 50;
                 dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
                 dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
-                ButtonEx bt = dialog.bt1;
-                ButtonEx ex2 = dialog.bt2;
-                ButtonEx ex3 = dialog.bt3;
-                ButtonEx ex4 = dialog.bt4;
-                ButtonEx ex5 = dialog.bt5;
                 Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
-                ex5.Size = size;
-                ex4.Size = size;
-                ex3.Size = size;
-                ex2.Size = size;
-                bt.Size = size;
+                dialog.bt5.Size = size;
+                dialog.bt4.Size = size;
+                dialog.bt3.Size = size;
+                dialog.bt2.Size = size;
+                dialog.bt1.Size = size;
             }
             dialog.Font = ft;
             dialog.TopMost = true;
@@ -228,14 +200,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx ex6 = dialog.bt1;
-            ButtonEx ex7 = dialog.bt2;
-            ButtonEx ex8 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex8.ForeColor = Color.White;
-            ex7.ForeColor = Color.White;
-            ex6.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
         }
 
@@ -252,27 +221,19 @@ namespace Veltetec.oComponent.FormEx
                 dialog.TitleBarHeight = 50;
                 dialog.Width = ((int)(dialog.Width * 0.5)) + dialog.Width;
                 dialog.Height = ((int)(dialog.Height * 0.5)) + dialog.Height;
-                ButtonEx bt = dialog.bt1;
-                ButtonEx ex2 = dialog.bt2;
-                ButtonEx ex3 = dialog.bt3;
-                ButtonEx ex4 = dialog.bt4;
-                ButtonEx ex5 = dialog.bt5;
                 Size size = new Size(((int)(dialog.bt1.Size.Width * 0.5)) + dialog.bt1.Size.Width, ((int)(dialog.bt1.Size.Height * 0.5)) + dialog.bt1.Size.Height);
-                ex5.Size = size;
-                ex4.Size = size;
-                ex3.Size = size;
-                ex2.Size = size;
-                bt.Size = size;
+                dialog.bt5.Size = size;
+                dialog.bt4.Size = size;
+                dialog.bt3.Size = size;
+                dialog.bt2.Size = size;
+                dialog.bt1.Size = size;
             }
             dialog.TopMost = true;
-            ButtonEx ex6 = dialog.bt1;
-            ButtonEx ex7 = dialog.bt2;
-            ButtonEx ex8 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex8.ForeColor = Color.White;
-            ex7.ForeColor = Color.White;
-            ex6.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttontText1, buttontText2, IsImageMode);
         }
 
@@ -295,14 +256,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             if (ssform != null)
             {
                 dialog.Owner = ssform;
@@ -325,14 +283,11 @@ namespace Veltetec.oComponent.FormEx
             {
                 control.Font = ft;
             }
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
         }
 
@@ -343,14 +298,11 @@ namespace Veltetec.oComponent.FormEx
         {
             MsgBoxInternal dialog = new MsgBoxInternal();
             dialog.TopMost = true;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3);
         }
 
@@ -362,14 +314,11 @@ namespace Veltetec.oComponent.FormEx
         {
             MsgBoxInternal dialog = new MsgBoxInternal(syncForm);
             dialog.TopMost = true;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
         }
 
@@ -380,14 +329,11 @@ namespace Veltetec.oComponent.FormEx
         {
             MsgBoxInternal dialog = new MsgBoxInternal();
             dialog.TopMost = true;
-            ButtonEx bt = dialog.bt1;
-            ButtonEx ex2 = dialog.bt2;
-            ButtonEx ex3 = dialog.bt3;
             dialog.bt5.ForeColor = Color.White;
             dialog.bt4.ForeColor = Color.White;
-            ex3.ForeColor = Color.White;
-            ex2.ForeColor = Color.White;
-            bt.ForeColor = Color.White;
+            dialog.bt3.ForeColor = Color.White;
+            dialog.bt2.ForeColor = Color.White;
+            dialog.bt1.ForeColor = Color.White;
             return dialog.Show(captionText, msgText, buttonText1, buttontText2, buttonText3, checkBoxText);
         }
     }
