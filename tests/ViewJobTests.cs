@@ -365,14 +365,9 @@ namespace Veltetec.Tests
             bool locked = false, reopened = false;
             bool hadEdof = Directory.Exists(edof);
             Directory.CreateDirectory(edof);
-            // The hand-over files go to the machine's settings folder, C:\Users\Public\Documents\setting\app
-            // (under stubs/winpath: WINDRIVE_ROOT, else the working folder); what the test makes of it goes again.
-            string app = @"C:\Users\Public\Documents\setting\app\";
-            string made = new[] { @"C:\", @"C:\Users", @"C:\Users\Public", @"C:\Users\Public\Documents", @"C:\Users\Public\Documents\setting", app }.FirstOrDefault(d => !Directory.Exists(d));
-            Directory.CreateDirectory(app);
             try
             {
-                Start("ViewEdof", true, (form, root) =>
+                WithSettingsFolder(app => Start("ViewEdof", true, (form, root) =>
                 {
                     string note = Path.Combine(root, "started.txt");
                     File.WriteAllText(probe, "#!/bin/sh\necho \"$0\" > " + note + "\n");
@@ -401,14 +396,12 @@ namespace Veltetec.Tests
                     string ini = Path.Combine(root, "setting", "app", "pinje_Configefile.ini");
                     product = oLang.oReadStringFromIni("pinje", "AppProductName", ini);
                     mode = oLang.oReadStringFromIni("pinje", "EDFOMode", ini);
-                });
+                }));
             }
             finally
             {
                 File.Delete(probe);
                 if (!hadEdof) Directory.Delete(edof);
-                if (made != null) Directory.Delete(made, true);
-                else foreach (string f in new[] { "device.txt", "deviceNane.txt" }) File.Delete(app + f);
             }
 
             Assert.NotNull(started);
@@ -429,31 +422,41 @@ namespace Veltetec.Tests
         public void EdofButton_WithTheToolMissing_OpensTheCameraAgainAndUnlocksTheWindow()
         {
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "edof", "oEdof.exe")));
+            bool reopened = false;
+            WithSettingsFolder(app => Start("ViewEdofMissing", true, (form, root) =>
+            {
+                Click(form.btautoqiaozhinsheng);
+                for (int i = 0; i < 200 && !reopened; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                    var again = Member(form, "selectedCam") as Veltetec.oDShow.oUvc;
+                    reopened = again != null && again.OpenStatus == OpenStatus.Open && form.btDrag.Enabled && form.btSpit9Screen.Enabled;
+                }
+            }));
+
+            Assert.True(reopened);
+        }
+
+        /// <summary>
+        /// Runs the job with the machine's settings folder, C:\Users\Public\Documents\setting\app (under
+        /// stubs/winpath: WINDRIVE_ROOT, else the working folder), where the EDOF button writes its hand-over
+        /// files; what the test makes of it goes again.
+        /// </summary>
+        static void WithSettingsFolder(Action<string> job)
+        {
             string app = @"C:\Users\Public\Documents\setting\app\";
             string made = new[] { @"C:\", @"C:\Users", @"C:\Users\Public", @"C:\Users\Public\Documents", @"C:\Users\Public\Documents\setting", app }.FirstOrDefault(d => !Directory.Exists(d));
             Directory.CreateDirectory(app);
-            bool reopened = false;
             try
             {
-                Start("ViewEdofMissing", true, (form, root) =>
-                {
-                    Click(form.btautoqiaozhinsheng);
-                    for (int i = 0; i < 200 && !reopened; i++)
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                        var again = Member(form, "selectedCam") as Veltetec.oDShow.oUvc;
-                        reopened = again != null && again.OpenStatus == OpenStatus.Open && form.btDrag.Enabled && form.btSpit9Screen.Enabled;
-                    }
-                });
+                job(app);
             }
             finally
             {
                 if (made != null) Directory.Delete(made, true);
                 else foreach (string f in new[] { "device.txt", "deviceNane.txt" }) File.Delete(app + f);
             }
-
-            Assert.True(reopened);
         }
     }
 }
