@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using AxKoDrawLib;
@@ -11,9 +10,6 @@ namespace Veltetec
     public partial class MainForm : KoPaLayoutForm, IMessageFilter, IMyParentForm
     {
         #region 截图方法,准备变更路径即可
-        [DllImport("gdi32.dll", EntryPoint = "DeleteDC")]
-        private static extern bool DeleteDisplayDC(IntPtr hdc);
-
         /// <summary>
         /// Copies what is currently drawn on screen over the control rather than asking the control
         /// to paint itself, so video drawn by a native decoder into the window is captured as well.
@@ -40,7 +36,7 @@ namespace Veltetec
             g.ReleaseHdc(dc3);
             g.Dispose();
             g1.Dispose();
-            DeleteDisplayDC(dc1);
+            DeleteDC(dc1);
             return bmp;
         }
         #endregion
