@@ -78,7 +78,7 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// A video beside a picture: the loader lists both and gives the video the Res\ file-type
-        /// icon shipped beside the program (a missing icon file is retried for ever).
+        /// icon shipped beside the program.
         /// </summary>
         [Fact]
         public void AlbumLoaderSurvivesAVideoInTheFolder()
@@ -94,6 +94,34 @@ namespace Veltetec.Tests
             Assert.Equal(2, album.lv.Items.Count);
             Color tile = Middle(album, album.lv.Items.Cast<ListViewItem>().Single(i => i.Text == "clip.avi").Index);
             Assert.True(tile.R > 200 && tile.G > 200 && tile.B > 200, tile.ToString());
+        }
+
+        /// <summary>
+        /// A picture that another program holds open is left out of the list and stays on disk;
+        /// a picture that is gone when it is added gives no tile and no wait.
+        /// </summary>
+        [Fact]
+        public void AlbumLeavesOutAPictureHeldOpenOrGone_AndKeepsTheFile()
+        {
+            string dir = FolderOf(Color.Red, "a.jpg", "held.jpg");
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+            var ok = new System.Windows.Forms.Timer { Interval = 100 };
+            ok.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name == "MessageBoxForm") f.Close();
+            };
+            ok.Start();
+            using (new FileStream(Path.Combine(dir, "held.jpg"), FileMode.Open, FileAccess.Read, FileShare.None))
+                album.AddItems2ListView(IntPtr.Zero, dir);
+            ok.Stop();
+            Assert.True(File.Exists(Path.Combine(dir, "held.jpg")));
+            Assert.Equal(new[] { "a.jpg" }, album.lv.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+            var adder = new System.Threading.Thread(() => album.LoadDoc2ListView(dir + "\\gone.jpg", IntPtr.Zero)) { IsBackground = true };
+            adder.Start();
+            Assert.True(adder.Join(5000), "adding a picture that is gone waits for ever");
+            Assert.Single(album.lv.Items);
         }
     }
 }

@@ -48,6 +48,7 @@ namespace oPhotoAlbum2
             if (hbit == IntPtr.Zero)
             {
                 // 파일을 여는 중 IO 예외가 발생하면 500ms 대기 후 다시 읽기를 시도한다.
+                // A file that is not there (any more) gives no thumbnail.
                 while (true)
                 {
                     try
@@ -61,6 +62,8 @@ namespace oPhotoAlbum2
                     }
                     catch
                     {
+                        if (!File.Exists(strFilePath))
+                            return null;
                         Thread.Sleep(500);
                     }
                 }

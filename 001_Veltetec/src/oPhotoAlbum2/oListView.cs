@@ -204,11 +204,13 @@ namespace oPhotoAlbum2
 
                         }
                     }
+                    catch (IOException) { continue; }
                     catch (Exception)
                     {
-                        // Any exception while reading details, including a decode failure, shows a
+                        // Any other exception while reading details, such as a decode failure, shows a
                         // message, deletes the file from disk and leaves it out of the list. The
-                        // File.Delete here is not inside a try.
+                        // File.Delete here is not inside a try. A file held open by another program
+                        // (or gone) is only left out, by the IOException catch above.
                         MessageBox.Show(fil.FullName  + "\r\nis an eorror file，this file will be delete!");
                         File.Delete(fil.FullName);
                         continue;
@@ -278,6 +280,7 @@ namespace oPhotoAlbum2
                                             continue;
                                     }
                                 }
+                                catch (IOException) { continue; }
                                 catch (Exception)
                                 {
                                     MessageBox.Show(fil.FullName + "\r\nis an eorror file，this file will be delete!");
@@ -299,6 +302,7 @@ namespace oPhotoAlbum2
                                             continue;
                                     }
                                 }
+                                catch (IOException) { continue; }
                                 catch (Exception)
                                 {
                                     MessageBox.Show(fil.FullName + "\r\nis an eorror file，this file will be delete!");
@@ -322,6 +326,7 @@ namespace oPhotoAlbum2
                                             continue;
                                     }
                                 }
+                                catch (IOException) { continue; }
                                 catch (Exception)
                                 {
                                     MessageBox.Show(fil.FullName + "\r\nis an eorror file，this file will be delete!");
@@ -343,6 +348,7 @@ namespace oPhotoAlbum2
                                             continue;
                                     }
                                 }
+                                catch (IOException) { continue; }
                                 catch (Exception)
                                 {
                                     MessageBox.Show(fil.FullName + "\r\nis an eorror file，this file will be delete!");
@@ -475,6 +481,7 @@ namespace oPhotoAlbum2
                 
                         }
                     }
+                    catch (IOException) { continue; }
                     catch (Exception)
                     {
                         MessageBox.Show(fil.FullName + "\r\nis an eorror file，this file will be delete!");
