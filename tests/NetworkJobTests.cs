@@ -392,6 +392,32 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// Broadcast to Ann alone (Bob unticked) while a third student has no address yet: the
+        /// start packet names Ann's address as the one chosen.
+        /// </summary>
+        [Fact]
+        public void Push_ToTheTickedStudent_BesideOneWithNoAddress_NamesItsAddress()
+        {
+            using (UdpClient student = Student())
+            {
+                byte[] received = null;
+                Run("PushSome", form =>
+                {
+                    AddStudents(form);
+                    ((List<MainForm.Phone>)Member(form, "PhoneList")).Add(new MainForm.Phone { StudentName = "Cy", DisplayUserName = "Cam3" });
+                    Call(form, "Open_DispEnabled", true);
+                    using (When<toSelcetPullCountForm>(d => { d.listBoxCompute.SetItemChecked(1, false); Reach.Able(d.btOk); d.btOk.PerformClick(); })) Click(form.btPush);
+                    var remote = new IPEndPoint(IPAddress.Any, 0);
+                    received = student.Receive(ref remote);
+                    ((Thread)Member(form, "Push_oThread")).Abort();
+                });
+                string stream = Encoding.UTF8.GetString(received, 4, received.Length - 4);
+                Assert.Contains("#127.0.0.4#", stream);
+                Assert.DoesNotContain("127.0.0.5", stream);
+            }
+        }
+
+        /// <summary>
         /// A terminal-control button of the interaction page (restart the terminals) opens the
         /// students' dialog, whose init reads the screen's DPI (SetProcessDPIAware first).
         /// </summary>

@@ -367,6 +367,7 @@ namespace Veltetec
                 {
                     if (PhoneList[i] == null) { continue; }
                     if (PhoneList[i].ToString() == "") { continue; }
+                    if (PhoneList[i].Phone_IP == null || PhoneList[i].Phone_IP.ToString() == "") { continue; }
                     toWorkHome_TempPhoneList.Add(PhoneList[i]);
                 }
             }
