@@ -135,7 +135,7 @@ namespace Veltetec
                 foreach (var items in listNetCards)
                 {
                      string[] sIP = items.IP.Split('.');
-                    if (sIP[0] == "192" || sIP[1] == "168" || sIP[2] == "30")
+                    if (sIP[0] == "192" && sIP[1] == "168" && sIP[2] == "30")
                      {
                         HostIP = new StringBuilder();
                         HostIP.Append(items.IP);
