@@ -117,7 +117,7 @@ namespace Veltetec
             {
                 isBlack_peanl.BringToFront();
                 int tab_next = sou_win + 1;
-                if (sou_win > tabVideoScreen.TabCount - 1)
+                if (tab_next > tabVideoScreen.TabCount - 1)
                 {
                     isBlack_peanl.BringToFront();
                     tabVideoScreen.SelectedIndex = 0;
