@@ -961,7 +961,7 @@ namespace Veltetec
             FileInfo FI = new FileInfo(filePath);
             System.Security.AccessControl.FileSecurity FS = FI.GetAccessControl();
             FS.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(@"Everyone",
-              System.Security.AccessControl.FileSystemRights.FullControl,
+              System.Security.AccessControl.FileSystemRights.Modify,
               System.Security.AccessControl.AccessControlType.Allow));
             FS.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(@"Users",
               System.Security.AccessControl.FileSystemRights.FullControl,
