@@ -71,5 +71,15 @@ namespace Veltetec
             string value = oLang.oReadStringFromIni("Network", key, ini);
             return string.IsNullOrEmpty(value) || value == "99999" ? "127.0.0.1" : value;
         }
+
+        /// <summary>
+        /// A login from [Login] in the app's settings ini: the network cameras' account (CameraUser,
+        /// CameraPassword, and CameraOldPassword that older cameras take) and the classroom FTP
+        /// server's (FtpUser, FtpPassword).
+        /// </summary>
+        internal static string Login(string key)
+        {
+            return oLang.oReadStringFromIni("Login", key, AppSetZentatoId.Variables.SettingIniFilePath + "\\setting\\app\\" + Application.ProductName + ".ini");
+        }
     }
 }
