@@ -94,7 +94,7 @@ namespace Veltetec
                        && wnds.ScreenNumber != 1)
                         {
                             strUrl = "http://" + bidu_hw_Players[wnds.SelectedWindowIndex].IP.ToString()
-                                + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin123";
+                                + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                             if (!Directory.Exists(frame.PictureSavePath))
                                 Directory.CreateDirectory(frame.PictureSavePath);
 
@@ -158,7 +158,7 @@ namespace Veltetec
                                 if (!bDownloadSucess)
                                 {
                                     strUrl = "http://" + bidu_hw_Players[wnds.SelectedWindowIndex].IP.ToString()
-                                    + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin";
+                                    + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
 
                                     DownloadPicture(strUrl, strSnapFileName, 2000, bidu_hw_Players[wnds.SelectedWindowIndex].nDeviceType, hw_Players[wnds.SelectedWindowIndex].IP,
                                         hw_Players[wnds.SelectedWindowIndex].DirectConnect, hw_Players[wnds.SelectedWindowIndex].Wan_CameraIP);
@@ -223,7 +223,7 @@ namespace Veltetec
                     if (hw_Players[wnds.SelectedWindowIndex].IP == "")
                         return "";
                     strUrl = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString()
-                     + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin123";
+                     + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
 
 
                     if (!Directory.Exists(frame.PictureSavePath))
@@ -280,7 +280,7 @@ namespace Veltetec
                         if (!bDownloadSucess)
                         {
                             strUrl = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString()
-                            + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin";
+                            + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
 
                             DownloadPicture(strUrl, strSnapFileName, 2000, hw_Players[wnds.SelectedWindowIndex].nDeviceType, hw_Players[wnds.SelectedWindowIndex].IP,
                                  hw_Players[wnds.SelectedWindowIndex].DirectConnect, hw_Players[wnds.SelectedWindowIndex].Wan_CameraIP);

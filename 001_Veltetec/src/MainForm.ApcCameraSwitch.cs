@@ -324,7 +324,7 @@ namespace Veltetec
                             // different password argument.
                             if (mServerHandle == 0)
                             {
-                                mServerHandle = mOnvifLib.LogonServer(mIPCamApc[IPCamApc_selectdIndex].szIp, uint.Parse(mIPCamApc[IPCamApc_selectdIndex].port.ToString()), mIPCamApc[IPCamApc_selectdIndex].szDeviceName, mIPCamApc[IPCamApc_selectdIndex].szUserName, "admin", 0, 0);
+                                mServerHandle = mOnvifLib.LogonServer(mIPCamApc[IPCamApc_selectdIndex].szIp, uint.Parse(mIPCamApc[IPCamApc_selectdIndex].port.ToString()), mIPCamApc[IPCamApc_selectdIndex].szDeviceName, mIPCamApc[IPCamApc_selectdIndex].szUserName, Login("CameraOldPassword"), 0, 0);
                             }
                             // This waits before the channel is opened on the new handle.
                             Delay(300);
@@ -427,7 +427,7 @@ namespace Veltetec
                         StringBuilder mSb = new StringBuilder();
                         StringBuilder color_or_black = new StringBuilder();
                         mSb.Length = 0;
-                        mSb.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=admin&pwd=admin123");
+                        mSb.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                         GetIPCam_ColorAndBlack(mSb, 5000, ref color_or_black);
                         // The comparison ignores case. Any reply other than "color", including an
                         // empty one, checks the black-and-white box.

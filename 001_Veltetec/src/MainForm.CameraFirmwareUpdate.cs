@@ -268,11 +268,11 @@ namespace Veltetec
                             UpDataFwform.Visible = true;
                             break;
                         }
-                        string iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + 46597, nOutDataTimeOut);
+                        string iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + 46597, nOutDataTimeOut);
                         string szFwType = StringToNetwork_cgi_GetPan(iris_cgi_string);
                         if (szFwType == "")
                         {
-                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + 46597, nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + 46597, nOutDataTimeOut);
                             szFwType = StringToNetwork_cgi_GetPan(iris_cgi_string);
                         }
                         if (szFwType != "")
@@ -309,11 +309,11 @@ namespace Veltetec
                             }
                         }
 
-                        iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut);
+                        iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut);
                         StringToNetwork_cgi(iris_cgi_string, ref szCameraBootProto, ref szCameraRouter, ref szCameraMask, ref szCameraDns);
                         if (szCameraRouter == "" || szCameraMask == "" || szCameraDns == "")
                         {
-                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut);
                             StringToNetwork_cgi(iris_cgi_string, ref szCameraBootProto, ref szCameraRouter, ref szCameraMask, ref szCameraDns);
                         }
                         if (szCameraMask == "" || szCameraDns == "" || szCameraRouter == "")
@@ -322,11 +322,11 @@ namespace Veltetec
                             UpDataFwform.Visible = true;
                             break;
                         }
-                        iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + "1", nOutDataTimeOut);
+                        iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + "1", nOutDataTimeOut);
                         StringToNetwork_Iris(iris_cgi_string, ref szSaveData);
                         if (szSaveData == "")
                         {
-                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + "1", nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/iris_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + "1", nOutDataTimeOut);
                             StringToNetwork_Iris(iris_cgi_string, ref szSaveData);
                         }
 
@@ -358,7 +358,7 @@ namespace Veltetec
                         int nPbNum = UpDataFwform.progressBar1.Value;
 
                         //重新开機
-                        bool IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/norflash_cgi?user=admin&pwd=admin123", nOutDataTimeOut);
+                        bool IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/norflash_cgi?user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"), nOutDataTimeOut);
                         if (IsReset)
                         {
                             IsReset = false;
@@ -369,7 +369,7 @@ namespace Veltetec
                                 UpDataFwform.progressBar1.Value = Math.Min(nPbNum + nPbNum2, UpDataFwform.progressBar1.Maximum);
                                 UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
-                                iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                                 string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                 StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                 if (Netmask == string.Empty)
@@ -390,7 +390,7 @@ namespace Veltetec
                         else
                         {
                             //重新啟動
-                            IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/restart_cgi?user=admin&pwd=admin123", nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/restart_cgi?user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"), nOutDataTimeOut);
                         }
                         IsReset = false;
                         for (int j = 0; j < 500; j++)
@@ -400,7 +400,7 @@ namespace Veltetec
                             UpDataFwform.progressBar1.Value = Math.Min(nPbNum + nPbNum2, UpDataFwform.progressBar1.Maximum);
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
-                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                             string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                             StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                             if (Netmask != string.Empty)
@@ -422,22 +422,22 @@ namespace Veltetec
                             break;
                         }
 
-                        IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/cameraproperty_cgi?" + @"user=admin&pwd=admin123&SerialNo=" + Uri.EscapeDataString(szFWSN) + "&WorkMode=" + szCameraWorkMode.ToString() + "&CamName=" + Uri.EscapeDataString(szCameraDispName) + "&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto) + "&SaveData1=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
+                        IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/cameraproperty_cgi?" + @"user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&SerialNo=" + Uri.EscapeDataString(szFWSN) + "&WorkMode=" + szCameraWorkMode.ToString() + "&CamName=" + Uri.EscapeDataString(szCameraDispName) + "&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto) + "&SaveData1=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
                         if (IsReset)
                         {
                             UpDataFwform.progressBar1.Value = 90;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
-                            IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=set&user=admin&pwd=admin123&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
                         }
                         else
                         {
-                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32&SerialNo=" + Uri.EscapeDataString(szFWSN), nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=32&SerialNo=" + Uri.EscapeDataString(szFWSN), nOutDataTimeOut);
 
                             IsReset = false;
                             for (int j = 0; j < 30; j++)
                             {
                                 DelaySeconds(1);
-                                iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                                 string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                 StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                 if (Netmask != string.Empty)
@@ -449,17 +449,17 @@ namespace Veltetec
                             UpDataFwform.progressBar1.Value = 75;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
-                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut);
                             System.Text.StringBuilder CamName = new System.Text.StringBuilder(MAX_PATH);
                             CamName.Append(StringToNetwork_cgi_GetCamName(iris_cgi_string));
                             if (CamName.ToString() != szCameraDispName)
                             {
-                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=set&user=admin&pwd=admin123&CamName=" + Uri.EscapeDataString(szCameraDispName), nOutDataTimeOut);
+                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/camname_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&CamName=" + Uri.EscapeDataString(szCameraDispName), nOutDataTimeOut);
                                 IsReset = false;
                                 for (int j = 0; j < 30; j++)
                                 {
                                     DelaySeconds(1);
-                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                                     string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                     StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                     if (Netmask != string.Empty)
@@ -469,12 +469,12 @@ namespace Veltetec
                                     }
                                 }
                             }
-                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=get&user=admin&pwd=admin123&Iris=" + 45314, nOutDataTimeOut);
+                            iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + 45314, nOutDataTimeOut);
                             System.Text.StringBuilder WorkMode = new System.Text.StringBuilder(MAX_PATH);
                             WorkMode.Append(StringToNetwork_cgi_GetWorkMode(iris_cgi_string));
                             if (WorkMode.ToString() != szCameraWorkMode.ToString())
                             {
-                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=" + 46082 + "&Pan=" + szCameraWorkMode.ToString(), nOutDataTimeOut);
+                                IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=" + 46082 + "&Pan=" + szCameraWorkMode.ToString(), nOutDataTimeOut);
                                 UpDataFwform.progressBar1.Value = 85;
                                 UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
 
@@ -482,7 +482,7 @@ namespace Veltetec
                                 for (int j = 0; j < 30; j++)
                                 {
                                     DelaySeconds(1);
-                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                                    iris_cgi_string = GetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                                     string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                                     StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                                     if (Netmask != string.Empty)
@@ -494,15 +494,15 @@ namespace Veltetec
                             }
                             UpDataFwform.progressBar1.Value = 90;
                             UpDataFwform.LbprogressBar1.Text = UpDataFwform.progressBar1.Value.ToString() + "%";
-                            if (szSaveData != "") IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=admin&pwd=admin123&Iris=32769&Pan=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
-                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=set&user=admin&pwd=admin123&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
+                            if (szSaveData != "") IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/iris_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&Iris=32769&Pan=" + Uri.EscapeDataString(szSaveData), nOutDataTimeOut);
+                            IsReset = SetUrlToCamera("http://" + NetAddress("CameraIP") + "/cgi-bin/network_cgi?" + @"action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&IPAddress=" + Uri.EscapeDataString(szCameraIp) + "&DefaultRouter=" + Uri.EscapeDataString(szCameraRouter) + "&DNSServer1=" + Uri.EscapeDataString(szCameraDns) + "&SubnetMask=" + Uri.EscapeDataString(szCameraMask) + "&BootProto=" + Uri.EscapeDataString(szCameraBootProto), nOutDataTimeOut);
                         }
 
                         IsReset = false;
                         for (int j = 0; j < 30; j++)
                         {
                             DelaySeconds(1);
-                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=admin&pwd=admin123", nOutDataTimeOut2);
+                            iris_cgi_string = GetUrlToCamera("http://" + szCameraIp + "/cgi-bin/network_cgi?" + @"action=get&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword"), nOutDataTimeOut2);
                             string Netmask = string.Empty, DefaultRouter = string.Empty, DNSServer = string.Empty, BootProto = string.Empty;
                             StringToNetwork_cgi(iris_cgi_string, ref BootProto, ref Netmask, ref DefaultRouter, ref DNSServer);
                             if (Netmask != string.Empty)

@@ -176,8 +176,8 @@ namespace Veltetec
                 nodeproperty.dwPlayWndNo = -1;
                 nodeproperty.dwDeviceID = mIPCamApc[j].dwDeviceID;
                 // Every device node gets the same fixed login name and password.
-                nodeproperty.szUserName = "admin";//用户名
-                nodeproperty.szUserPsw = "admin123";//密码
+                nodeproperty.szUserName = Login("CameraUser");//用户名
+                nodeproperty.szUserPsw = Login("CameraPassword");//密码
                 nodeproperty.szDeviceName = mIPCamApc[j].szDeviceName;
 
                 nodeproperty.DisplayUserName = mIPCamApc[j].DisplayUserName;

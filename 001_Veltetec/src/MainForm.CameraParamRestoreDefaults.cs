@@ -377,7 +377,7 @@ namespace Veltetec
                     StringBuilder post_url = new StringBuilder();
                     StringBuilder ck_colorToblack = new StringBuilder();
                     post_url.Length = 0;
-                    post_url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi" + "?action=get&user=admin&pwd=admin123");
+                    post_url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi" + "?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                     // Waits up to 2000 for the reply; any answer other than "black", in any case,
                     // leaves the box unchecked.
                     GetIPCam_ColorAndBlack(post_url, 2000, ref ck_colorToblack);

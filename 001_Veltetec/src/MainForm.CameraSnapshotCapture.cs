@@ -449,7 +449,7 @@ namespace Veltetec
         StringBuilder StringBuilder_ImageTmpFile = new StringBuilder(MAX_PATH);
         StringBuilder StringBuilder_ImageStreamPtz = new StringBuilder(MAX_PATH);
         StringBuilder StringBuilder_ImageStreamPtzSaveFile = new StringBuilder(MAX_PATH);
-        StringBuilder_SanpShotPath_URL.Append("http://" + selectIPCam_IP + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin123");
+        StringBuilder_SanpShotPath_URL.Append("http://" + selectIPCam_IP + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
         //正常Image存檔位置path
         StringBuilder_SanpShotPath_Path.Append(frame.PictureSavePath);
         if (!Directory.Exists(StringBuilder_SanpShotPath_Path.ToString()))
@@ -470,7 +470,7 @@ namespace Veltetec
         if (!IPcam_Image)
         {
           StringBuilder_SanpShotPath_URL.Length = 0;
-          StringBuilder_SanpShotPath_URL.Append("http://" + selectIPCam_IP + "/cgi-bin/images_cgi?channel=0&user=admin&pwd=admin");
+          StringBuilder_SanpShotPath_URL.Append("http://" + selectIPCam_IP + "/cgi-bin/images_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword"));
           DownloadPicture(StringBuilder_SanpShotPath_URL.ToString(), StringBuilder_ImageTmpFile.ToString(), 12000, hw_Players[wnds.SelectedWindowIndex].nDeviceType, hw_Players[wnds.SelectedWindowIndex].IP, directConnect, Wan_CameraIP);
         }
 

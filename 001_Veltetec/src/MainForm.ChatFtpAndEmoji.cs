@@ -111,7 +111,7 @@ namespace Veltetec
 
             // The FTP base URI and the credentials are rebuilt on every login. CreateFtpWebRequest
             // reads both fields, so this must run before any request.
-            networkCredential = new System.Net.NetworkCredential("admin", "admin");
+            networkCredential = new System.Net.NetworkCredential(Login("FtpUser"), Login("FtpPassword"));
             // The resource list is cleared before the server is contacted, so a failed login
             // leaves it empty.
             lstbxFtpResrcs.Clear();

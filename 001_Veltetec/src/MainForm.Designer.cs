@@ -174,7 +174,7 @@ namespace Veltetec
                     objQCStr = "auto";
                 else
                     objQCStr = "manual";
-                sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=" + objQCStr;
+                sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=" + objQCStr;
                 bool b = Glabal.SetAllowUnsafeHeaderParsing(true);//允许不安全的标头解析
                 System.Net.HttpWebRequest httpReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(sUrlAddr);
                 httpReq.Method = "GET";
@@ -233,21 +233,21 @@ namespace Veltetec
                     UInt16 value = (UInt16)wbValue;
                     Console.WriteLine("test111-设置R值=" + value.ToString() + "," + sIP.ToString());
                     if (adjwb_mode == AdjWb_Mode.WB_R)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbRedS=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbRedS=" + value.ToString();
                     else if (adjwb_mode == AdjWb_Mode.WB_G)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbGreenS=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbGreenS=" + value.ToString();
                     else if (adjwb_mode == AdjWb_Mode.WB_B)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbBlueS=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbBlueS=" + value.ToString();
                 }
                 else
                 {
                     UInt16 value = (UInt16)mAWBIntToUshort(wbValue);//Int转UInt16
                     if (adjwb_mode == AdjWb_Mode.WB_R)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbRed=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbRed=" + value.ToString();
                     else if (adjwb_mode == AdjWb_Mode.WB_G)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbGreen=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbGreen=" + value.ToString();
                     else if (adjwb_mode == AdjWb_Mode.WB_B)
-                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=admin&pwd=YOUR_PASSWORD&" + @"AutoAwb=manual&AwbBlue=" + value.ToString();
+                        sUrlAddr = @"http://" + sIP + @"/cgi-bin/awbparam_cgi?action=set&user=" + Login("CameraUser") + @"&pwd=" + Login("CameraPassword") + @"&" + @"AutoAwb=manual&AwbBlue=" + value.ToString();
                 }
                 
                 bool b = Glabal.SetAllowUnsafeHeaderParsing(true);//允许不安全的标头解析

@@ -369,13 +369,13 @@ namespace Veltetec
             {
                 if (Pttp_IP_select == "") return;
                 DoctheLowerToolbar.bt180.Enabled = false;
-                string url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=admin123";
+                string url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                 filpValue = "";
                 mirrorValue = "";
                 Boolean flag = GetFilpMirror(url, 2000, ref filpValue, ref mirrorValue);
                 if (!flag)
                 {
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=admin";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                     filpValue = "";
                     mirrorValue = "";
                     flag = GetFilpMirror(url, 2000, ref filpValue, ref mirrorValue);
@@ -387,36 +387,36 @@ namespace Veltetec
                 }
                 if (filpValue.ToLower() == "open" && mirrorValue.ToString() == "open")
                 {
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&FliprControl=close";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&FliprControl=close";
                     Boolean flp = SetFilpMirror(url, 2000, "", "");
                     if (!flp)
                     {
-                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&FliprControl=close";
+                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&FliprControl=close";
                         flp = SetFilpMirror(url, 2000, "", "");
                     }
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&MirrorControl=close";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&MirrorControl=close";
                     flp = SetFilpMirror(url, 2000, "", "");
                     if (!flp)
                     {
 
-                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&MirrorControl=close";
+                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&MirrorControl=close";
                         flp = SetFilpMirror(url, 2000, "", "");
                     }
                 }
                 else
                 {
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&FliprControl=open";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&FliprControl=open";
                     Boolean flp = SetFilpMirror(url, 2000, "", "");
                     if (!flp)
                     {
-                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&FliprControl=open";
+                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&FliprControl=open";
                         flp = SetFilpMirror(url, 2000, "", "");
                     }
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&MirrorControl=open";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&MirrorControl=open";
                     flp = SetFilpMirror(url, 2000, "", "");
                     if (!flp)
                     {
-                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&MirrorControl=open";
+                        url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&MirrorControl=open";
                         flp = SetFilpMirror(url, 2000, "", "");
                     }
                 }
@@ -522,13 +522,13 @@ namespace Veltetec
             {
                 if (Pttp_IP_select == "") return;
                 DoctheLowerToolbar.FitMirror.Enabled = false;
-                string url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=admin123";
+                string url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                 filpValue = "";
                 mirrorValue = "";
                 Boolean flag = GetFilpMirror(url, 2000, ref filpValue, ref mirrorValue);
                 if (!flag)
                 {
-                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=admin";
+                    url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                     filpValue = "";
                     mirrorValue = "";
                     flag = GetFilpMirror(url, 2000, ref filpValue, ref mirrorValue);
@@ -540,21 +540,21 @@ namespace Veltetec
                     case 0:
                         if (mirrorValue == "open")
                         {
-                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&MirrorControl=close";
+                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&MirrorControl=close";
                             bt = SetFilpMirror(url, 2000, "", "");
                             if (!bt)
                             {
-                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&MirrorControl=close";
+                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&MirrorControl=close";
                                 bt = SetFilpMirror(url, 2000, "", "");
                             }
                         }
                         else
                         {
-                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&MirrorControl=open";
+                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&MirrorControl=open";
                             bt = SetFilpMirror(url, 2000, "", "");
                             if (!bt)
                             {
-                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&MirrorControl=open";
+                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&MirrorControl=open";
                                 bt = SetFilpMirror(url, 2000, "", "");
                             }
                         }
@@ -562,21 +562,21 @@ namespace Veltetec
                     case 1:
                         if (filpValue == "open")
                         {
-                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&FliprControl=close";
+                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&FliprControl=close";
                             bt = SetFilpMirror(url, 2000, "", "");
                             if (!bt)
                             {
-                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&FliprControl=close";
+                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&FliprControl=close";
                                 bt = SetFilpMirror(url, 2000, "", "");
                             }
                         }
                         else
                         {
-                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin123&FliprControl=open";
+                            url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&FliprControl=open";
                             bt = SetFilpMirror(url, 2000, "", "");
                             if (!bt)
                             {
-                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=admin&FliprControl=open";
+                                url = "http://" + Pttp_IP_select.ToString() + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword") + "&FliprControl=open";
                                 bt = SetFilpMirror(url, 2000, "", "");
                             }
                         }

@@ -792,7 +792,7 @@ namespace Veltetec
         /// </summary>
         private string getSubStreamResolution(string ip)
         {
-            string Serversurl = "http://" + ip + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin123";
+            string Serversurl = "http://" + ip + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
             int cgi_w = 0, cgi_h = 0;
             // The call is retried once. If both attempts fail, the widths stay 0 and "0x0" is
             // returned.

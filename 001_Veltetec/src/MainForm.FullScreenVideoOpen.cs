@@ -395,7 +395,7 @@ namespace Veltetec
                     int retV = 0;
                     int retA = 0;
 
-                    string url = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin123";
+                    string url = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
 
                     if (hw_Players[wnds.SelectedWindowIndex].DirectConnect == false && hw_Players[wnds.SelectedWindowIndex].IP.Contains(":") == false)
                     {
@@ -407,7 +407,7 @@ namespace Veltetec
                     bool ret = GetVideSize(cStreamNum, hw_Players[wnds.SelectedWindowIndex].IP, true, 5000, ref retV, ref retA);
                     if (!ret)
                     {
-                        url = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin";
+                        url = "http://" + hw_Players[wnds.SelectedWindowIndex].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                         ret = GetVideSize(cStreamNum, hw_Players[wnds.SelectedWindowIndex].IP, false, 5000, ref retV, ref retA);
                     }
                     // If the resolution query fails or returns a zero dimension, 1920x1080 is
@@ -514,11 +514,11 @@ namespace Veltetec
                     int retV = 0;
                     int retA = 0;
 
-                    string url = "http://" + pPlayerRelay.IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin123";
+                    string url = "http://" + pPlayerRelay.IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                     bool ret = GetVideSize(id, pPlayerRelay.IP, true, 2000, ref retV, ref retA);
                     if (!ret)
                     {
-                        url = "http://" + pPlayerRelay.IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=admin";
+                        url = "http://" + pPlayerRelay.IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                         ret = GetVideSize(id, pPlayerRelay.IP, false, 2000, ref retV, ref retA);
                     }
                     if (retV == 0 || retA == 0)

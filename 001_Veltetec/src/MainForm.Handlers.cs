@@ -495,9 +495,9 @@ namespace Veltetec
             string baseUrl = "http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=";
             filpValue = "";
             mirrorValue = "";
-            if (!GetFilpMirror(baseUrl + "get&channel=0&user=admin&pwd=admin123", 2000, ref filpValue, ref mirrorValue)) return;
+            if (!GetFilpMirror(baseUrl + "get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"), 2000, ref filpValue, ref mirrorValue)) return;
             string now = mirror ? mirrorValue : filpValue;
-            SetFilpMirror(baseUrl + "set&user=admin&pwd=admin123&" + key + "=" + (now.ToLower() == "open" ? "close" : "open"), 2000, "", "");
+            SetFilpMirror(baseUrl + "set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + key + "=" + (now.ToLower() == "open" ? "close" : "open"), 2000, "", "");
         }
 
         private void btShow_Click(object sender, EventArgs e)
@@ -1112,7 +1112,7 @@ namespace Veltetec
         {
             try
             {
-                string r = HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD");
+                string r = HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=get&user={Login("CameraUser")}&pwd={Login("CameraPassword")}");
                 isAEC = (byte)((CgiValue(r, "AutoAe") ?? "auto").ToLower() == "auto" ? 0 : 1);
                 uint.TryParse(CgiValue(r, "AeTime"), out expValue);
                 uint.TryParse(CgiValue(r, "AeTimeMax"), out wExpTimeMax);
@@ -1131,7 +1131,7 @@ namespace Veltetec
         {
             try
             {
-                HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=set&user=admin&pwd=CAMERA_PASSWORD&AutoAe={(isAEC == 0 ? "auto" : "manual")}&AeTime={expValue}");
+                HttpCgi($"http://{sIP}/cgi-bin/aeparam_cgi?action=set&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&AutoAe={(isAEC == 0 ? "auto" : "manual")}&AeTime={expValue}");
                 return true;
             }
             catch (Exception ex)
@@ -1146,7 +1146,7 @@ namespace Veltetec
             try
             {
                 int fps;
-                int.TryParse(CgiValue(HttpCgi($"http://{Pttp_IP_select}/cgi-bin/videoparam_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD"), "FrameRate"), out fps);
+                int.TryParse(CgiValue(HttpCgi($"http://{Pttp_IP_select}/cgi-bin/videoparam_cgi?action=get&user={Login("CameraUser")}&pwd={Login("CameraPassword")}"), "FrameRate"), out fps);
                 return fps;
             }
             catch (Exception ex)
@@ -1165,7 +1165,7 @@ namespace Veltetec
         {
             try
             {
-                HttpCgi($"http://{sIP}/cgi-bin/videoparam_cgi?action=default&user=admin&pwd=CAMERA_PASSWORD");
+                HttpCgi($"http://{sIP}/cgi-bin/videoparam_cgi?action=default&user={Login("CameraUser")}&pwd={Login("CameraPassword")}");
                 byte maxBrightness = 0, gain = 0;
                 int maxExp = 0, expS = 0;
                 return HttpGetVideoParamsALl(sIP, ref isAEC, ref expValue, ref wExpTimeMax, ref isAwb, ref wbR, ref wbG, ref wbB, ref brightness, ref maxBrightness,
@@ -1202,7 +1202,7 @@ namespace Veltetec
         {
             try
             {
-                HttpCgi($"http://{ip}/cgi-bin/netparam_cgi?action=set&user=admin&pwd=CAMERA_PASSWORD&Protocol=udp");
+                HttpCgi($"http://{ip}/cgi-bin/netparam_cgi?action=set&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&Protocol=udp");
             }
             catch (Exception ex)
             {

@@ -141,8 +141,8 @@ namespace Veltetec
 
                 property.dwDeviceID = dwDeviceID;
 
-                property.szUserName = "admin";
-                property.szUserPsw = "admin123";
+                property.szUserName = Login("CameraUser");
+                property.szUserPsw = Login("CameraPassword");
 
                 property.szDeviceName = pDeviceName;
 
@@ -235,8 +235,8 @@ namespace Veltetec
 
                     param.dwDeviceID = dwDeviceID;
 
-                    param.szUserName = "admin";
-                    param.szUserPsw = "admin123";
+                    param.szUserName = Login("CameraUser");
+                    param.szUserPsw = Login("CameraPassword");
 
 
                     param.szDeviceName = pDeviceName;

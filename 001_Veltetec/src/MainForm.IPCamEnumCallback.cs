@@ -180,8 +180,8 @@ namespace Veltetec
                 // not yet opened or shown.
                 ipCam.dwPlayWndNo = -1;
                 ipCam.dwDeviceID = dwDeviceID;
-                ipCam.szUserName = "admin";
-                ipCam.szUserPsw = "admin123";
+                ipCam.szUserName = Login("CameraUser");
+                ipCam.szUserPsw = Login("CameraPassword");
                 ipCam.szDeviceName = pDeviceName;
 
                 ipCam.Camera_Pull_rul = "rtsp://" + pIP.ToString() + "/av0_1";
@@ -260,8 +260,8 @@ namespace Veltetec
                     newProperty.dwChannelNo = 0;
                     newProperty.dwPlayWndNo = -1;
                     newProperty.dwDeviceID = dwDeviceID;
-                    newProperty.szUserName = "admin";
-                    newProperty.szUserPsw = "admin123";
+                    newProperty.szUserName = Login("CameraUser");
+                    newProperty.szUserPsw = Login("CameraPassword");
                     newProperty.szDeviceName = pDeviceName;
                     newProperty.DisplayUserName = ipCam.DisplayUserName;
                     newProperty.ScreenNo = ipCam.ScreenNo;

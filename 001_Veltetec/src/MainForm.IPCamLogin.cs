@@ -581,14 +581,14 @@ namespace Veltetec
                 , uint.Parse(SetPowerLineCam.port.ToString())
                 , SetPowerLineCam.szDeviceName, SetPowerLineCam.szUserName
                 , SetPowerLineCam.szUserPsw, 0, 0);
-                // A handle of 0 means the login failed. It is tried once more with the password
-                // "admin".
+                // A handle of 0 means the login failed. It is tried once more with
+                // the old password (CameraOldPassword).
                 if (mServerHandle == 0) 
                 {
                     mServerHandle = mOnvifLib.LogonServer(SetPowerLineCam.szIp
                     , uint.Parse(SetPowerLineCam.port.ToString())
                     , SetPowerLineCam.szDeviceName, SetPowerLineCam.szUserName
-                , "admin", 0, 0);
+                , Login("CameraOldPassword"), 0, 0);
                 }
             }            
         }

@@ -185,7 +185,7 @@ namespace Veltetec
                 StringBuilder RetstringData = new StringBuilder();
 
                 strData.Length = 0;
-                strData.Append("http://" + this.Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=admin&pwd=PASSWORD_PLACEHOLDER");
+                strData.Append("http://" + this.Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
 
                 // This waits up to 2000 ms for the reply. Only a reply equal to "black", in any
                 // letter case, checks the box. An empty or failed reply leaves it unchecked.

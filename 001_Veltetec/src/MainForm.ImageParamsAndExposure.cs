@@ -617,8 +617,8 @@ namespace Veltetec
                 //发送设值消息 
                 string str_url;
                 str_url = "http://" + S_ip + "/cgi-bin/videocoding_cgi?action=set&channel=0" +    //channel=0
-                    "&user=admin" +   //用户名
-                    "&pwd=admin123" +   //密码
+                    "&user=" + Login("CameraUser") +   //用户名
+                    "&pwd=" + Login("CameraPassword") +   //密码
                     "&KeyInterval1=" + gp.ToString(); //输入预整
 
                 // Uses a 2000 ms timeout. The response is not inspected, and any failure is

@@ -26,7 +26,7 @@ namespace Veltetec
             {
                 int Timeout = 2000;
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/awbparam_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD";
+                requestUrl = $"http://{sIP}/cgi-bin/awbparam_cgi?action=get&user={Login("CameraUser")}&pwd={Login("CameraPassword")}";
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //创建Web访问对象
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -91,7 +91,7 @@ namespace Veltetec
             {
                 int Timeout = 5000;
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/iris_cgi?action=get&channel=0&user=admin&pwd=CAMERA_PASSWORD&Iris=45827";
+                requestUrl = $"http://{sIP}/cgi-bin/iris_cgi?action=get&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&Iris=45827";
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //创建Web访问对象
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -136,7 +136,7 @@ namespace Veltetec
             {
                 int Timeout = 2000;
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/iris_cgi?action=get&channel=0&user=admin&pwd=CAMERA_PASSWORD&Iris=45571";
+                requestUrl = $"http://{sIP}/cgi-bin/iris_cgi?action=get&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&Iris=45571";
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //创建Web访问对象
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -186,7 +186,7 @@ namespace Veltetec
             {
                 int Timeout = 3000;
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/allvideoparam_cgi?action=get&channel=0&user=admin&pwd=CAMERA_PASSWORD";
+                requestUrl = $"http://{sIP}/cgi-bin/allvideoparam_cgi?action=get&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}";
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //创建Web访问对象
                 myRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -316,7 +316,7 @@ namespace Veltetec
             {
                 int Timeout = 2000;
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/videoparameter_cgi?action=get&channel=0&user=admin&pwd=CAMERA_PASSWORD";
+                requestUrl = $"http://{sIP}/cgi-bin/videoparameter_cgi?action=get&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}";
 
                 if (directConnect == false)
                 {
@@ -397,13 +397,13 @@ namespace Veltetec
             {
                 int Timeout = 5000; // 设置Timeout值
                 string requestUrl = "";
-                requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user=admin&pwd=CAMERA_PASSWORD&{AdjcameraSetting.ToString()}={SetValue.ToString()}";
+                requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&{AdjcameraSetting.ToString()}={SetValue.ToString()}";
                 if (AdjcameraSetting == AdjCameraSetting.AntiFog)
                 {
                     if (SetValue == 0)
-                        requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user=admin&pwd=CAMERA_PASSWORD&{AdjcameraSetting.ToString()}=close"; // 关闭AntiFog
+                        requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&{AdjcameraSetting.ToString()}=close"; // 关闭AntiFog
                     else
-                        requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user=admin&pwd=CAMERA_PASSWORD&{AdjcameraSetting.ToString()}=open"; // 开启AntiFog
+                        requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=set&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}&{AdjcameraSetting.ToString()}=open"; // 开启AntiFog
                 }
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 // 创建Web访问对象
@@ -441,7 +441,7 @@ namespace Veltetec
                 int Timeout = 2000;
                 string requestUrl = "";
                 ANTIFOG = 99;
-                requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=get&channel=0&user=admin&pwd=CAMERA_PASSWORD";
+                requestUrl = $"http://{sIP}/cgi-bin/camerasetting_cgi?action=get&channel=0&user={Login("CameraUser")}&pwd={Login("CameraPassword")}";
                 bool Runvalue = Glabal.SetAllowUnsafeHeaderParsing(true);
                 //创建Web访问对象
                 HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(requestUrl);

@@ -30,7 +30,7 @@ namespace Veltetec
                 if (isAec == 0) isAecStr = "manual"; else isAecStr = "auto";
 
                 // 完整接口地址
-                webURI = "http://" + sIP + "/cgi-bin/expparam_cgi?action=set&user=admin&pwd=PASSWORD_PLACEHOLDER&AutoExp=" + isAecStr;
+                webURI = "http://" + sIP + "/cgi-bin/expparam_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&AutoExp=" + isAecStr;
                 bool value = Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(webURI);
                 request.Method = "GET";
@@ -58,7 +58,7 @@ namespace Veltetec
             try
             {
                 bool value = Glabal.SetAllowUnsafeHeaderParsing(true);
-                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create("http://" + sip + "/cgi-bin/camerasetting_cgi?action=set&user=admin&pwd=PASSWORD_PLACEHOLDER&" + sccomd);
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create("http://" + sip + "/cgi-bin/camerasetting_cgi?action=set&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + sccomd);
                 request.Method = "GET";
                 request.ContentType = "text/html;charset=UTF-8";
                 request.KeepAlive = false;

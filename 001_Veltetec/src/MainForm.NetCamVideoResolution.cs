@@ -182,18 +182,18 @@ namespace Veltetec
                 // the parsed width*height.
                 if (w2 == 4 && h2 == 3)
                 {
-                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=5184*3888";
+                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=5184*3888";
                 }
                 else if (w2 == 16 && h2 == 9)
                 {
-                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=3840*2160";
+                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=3840*2160";
                 }
                 else
                 {
-                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=" + w2.ToString() + "*" + h2.ToString();
+                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=" + w2.ToString() + "*" + h2.ToString();
                 }
                 // The password is masked before the URI is written to the console.
-                Console.WriteLine("test1111-99-=" + strPostURI.Replace("pwd=YOUR_PASSWORD", "pwd=***"));
+                Console.WriteLine("test1111-99-=" + strPostURI.Replace("pwd=" + Login("CameraPassword"), "pwd=***"));
                 bool Glabal__wrapped__0_ = Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(strPostURI);
                 webRequest.Method = "GET";
@@ -228,7 +228,7 @@ namespace Veltetec
                 {
                     selectedPrs = selectedPrs.Replace("×", "*");
                     selectedPrs = selectedPrs.Replace(" ", "F");
-                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=" + selectedPrs;
+                    strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=" + selectedPrs;
                 }
                 else if (nDeviceType2 == DVS_MACHINE_TYPE.IMX678)
                 {
@@ -236,15 +236,15 @@ namespace Veltetec
                     // For IMX678, 4:3 maps to 2880*2160. The default branch below uses 4000*3000.
                     if (w2 == 4 && h2 == 3)                       
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=2880*2160";
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=2880*2160";
                     }
                     else if (w2 == 16 && h2 == 9)
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=3840*2160";
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=3840*2160";
                     }
                     else
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=" + w2.ToString() + "*" + h2.ToString();
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=" + w2.ToString() + "*" + h2.ToString();
                     }
                 }
                 else
@@ -252,19 +252,19 @@ namespace Veltetec
                     SSSSReadResToInt(selectedPrs, ref w2, ref h2);
                     if (w2 == 4 && h2 == 3)
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=4000*3000";
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=4000*3000";
                     }
                     else if (w2 == 16 && h2 == 9)
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=3840*2160";
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=3840*2160";
                     }
                     else
                     {
-                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&Resolution1=" + w2.ToString() + "*" + h2.ToString();
+                        strPostURI = "http://" + sIP + "/cgi-bin/videocoding_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&Resolution1=" + w2.ToString() + "*" + h2.ToString();
                     }
                 }
 
-                Console.WriteLine("test1111-99-=" + strPostURI.Replace("pwd=YOUR_PASSWORD", "pwd=***"));
+                Console.WriteLine("test1111-99-=" + strPostURI.Replace("pwd=" + Login("CameraPassword"), "pwd=***"));
                 bool Glabal__wrapped__1_ = Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(strPostURI);
                 webRequest.Method = "GET";

@@ -49,8 +49,8 @@ namespace Veltetec
             temp.dwChannelNo = 0;
             temp.dwPlayWndNo = -1;
             temp.dwDeviceID = dwDeviceID;
-            temp.szUserName = "admin";
-            temp.szUserPsw = "admin123";
+            temp.szUserName = Login("CameraUser");
+            temp.szUserPsw = Login("CameraPassword");
             temp.szDeviceName = pDeviceName;
             temp.Camera_Pull_rul = "rtsp://" + pIP.ToString() + "/av0_1";
             string[] arr = pIP.Split('.');
@@ -104,8 +104,8 @@ namespace Veltetec
                     temp2.dwChannelNo = 0;
                     temp2.dwPlayWndNo = -1;
                     temp2.dwDeviceID = dwDeviceID;
-                    temp2.szUserName = "admin";
-                    temp2.szUserPsw = "admin123";
+                    temp2.szUserName = Login("CameraUser");
+                    temp2.szUserPsw = Login("CameraPassword");
                     temp2.szDeviceName = pDeviceName;
                     temp2.DisplayUserName = temp.DisplayUserName;
                     temp2.ScreenNo = temp.ScreenNo;
@@ -379,8 +379,8 @@ namespace Veltetec
             temp.dwChannelNo = 0;
             temp.dwPlayWndNo = -1;
             temp.dwDeviceID = 0;
-            temp.szUserName = "admin";
-            temp.szUserPsw = "admin123";
+            temp.szUserName = Login("CameraUser");
+            temp.szUserPsw = Login("CameraPassword");
             temp.szDeviceName = camName;
             temp.DisplayUserName = camName;
             temp.Camera_Pull_rul = "rtsp://" + camIp + "/av0_1";

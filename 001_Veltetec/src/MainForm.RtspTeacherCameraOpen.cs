@@ -71,7 +71,7 @@ namespace Veltetec
                 StringBuilder sRequest = new StringBuilder();
                 StringBuilder recvStr = new StringBuilder();
                 sRequest.Length = 0;
-                sRequest.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=admin&pwd=admin123");
+                sRequest.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                 GetIPCam_ColorAndBlack(sRequest, (2 * 1000), ref recvStr);
                 if (recvStr.ToString().ToLower() == "black")
                     this.videoParam.CK_ColorToBlack.Checked = true;

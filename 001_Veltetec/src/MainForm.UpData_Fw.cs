@@ -780,8 +780,8 @@ namespace Veltetec
                     prop.dwChannelNo = 0;
                     prop.dwPlayWndNo = -1;
                     prop.dwDeviceID = mTeacherIPCam[i].dwDeviceID;
-                    prop.szUserName = "admin";
-                    prop.szUserPsw = "admin123";
+                    prop.szUserName = Login("CameraUser");
+                    prop.szUserPsw = Login("CameraPassword");
                     prop.szDeviceName = mTeacherIPCam[i].szDeviceName;
                     prop.DisplayUserName = mTeacherIPCam[i].DisplayUserName;
                     prop.ScreenNo = mTeacherIPCam[i].ScreenNo;
@@ -828,8 +828,8 @@ namespace Veltetec
                     prop.dwChannelNo = 0;
                     prop.dwPlayWndNo = -1;
                     prop.dwDeviceID = mIPCamApc[i].dwDeviceID;
-                    prop.szUserName = "admin";
-                    prop.szUserPsw = "admin123";
+                    prop.szUserName = Login("CameraUser");
+                    prop.szUserPsw = Login("CameraPassword");
                     prop.szDeviceName = mIPCamApc[i].szDeviceName;
                     prop.DisplayUserName = mIPCamApc[i].DisplayUserName;
                     prop.ScreenNo = mIPCamApc[i].ScreenNo;

@@ -449,7 +449,7 @@ namespace Veltetec
                     StringBuilder url = new StringBuilder();
                     StringBuilder responseColorOrBlack = new StringBuilder();
                     url.Length = 0;
-                    url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=admin&pwd=PASSWORD_PLACEHOLDER");
+                    url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                     // The query waits up to 2000 ms. Only the reply "black", in any letter case,
                     // checks the box.
                     GetIPCam_ColorAndBlack(url, 2000, ref responseColorOrBlack);

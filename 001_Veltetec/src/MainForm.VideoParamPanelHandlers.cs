@@ -116,14 +116,14 @@ namespace Veltetec
             {
                 StringBuilder picUrl = new StringBuilder();
                 picUrl.Length = 0;
-                picUrl.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=admin&pwd=PASSWORD_PLACEHOLDER");
+                picUrl.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                 SetIPCam_ColorAndBlack(picUrl, 5000);
             }
             else
             {
                 StringBuilder picUrl = new StringBuilder();
                 picUrl.Length = 0;
-                picUrl.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=admin&pwd=PASSWORD_PLACEHOLDER");
+                picUrl.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                 SetIPCam_ColorAndBlack(picUrl, 5000);
             }
 

@@ -496,7 +496,7 @@ namespace Veltetec
                     StringBuilder getState1 = new StringBuilder();
                     rep1.Length = 0;
                     //CMD = /set?r=ImgMode&t=[2000]	//图像模式 彩色 or 黑白		//彩色 0 黑白 1	
-                    rep1.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=admin&pwd=CAMERA_PASSWORD_PLACEHOLDER");
+                    rep1.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=get&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                     GetIPCam_ColorAndBlack(rep1, 2000, ref getState1);
                     if (getState1.ToString().ToLower() == "black") this.videoParam.CK_ColorToBlack.Checked = true;
                     else this.videoParam.CK_ColorToBlack.Checked = false;

@@ -639,7 +639,7 @@ namespace Veltetec
                                             avInfo.nVideoHeight = nHeight;
                                         }
                                         else {
-                                            string ipmountmain = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER";
+                                            string ipmountmain = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                                             // The device is asked for its encoding size with a
                                             // 2500 ms timeout. If that fails, it is asked again
                                             // with the third argument false. The results overwrite
@@ -648,7 +648,7 @@ namespace Veltetec
                                             bool dr = this.GetVideSize(0, hw_Players[i].IP, true, 2500, ref ddMainWidth, ref ddMainHeight);
                                             System.Console.WriteLine("=============bool dr = GetVideSize");
                                             if (!dr) {
-                                                ipmountmain = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER_2";
+                                                ipmountmain = "http://" + hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                                                 dr = this.GetVideSize(0, hw_Players[i].IP, false, 2500, ref ddMainWidth, ref ddMainHeight);
                                             }
                                             // The device-reported width is compared against both
@@ -747,10 +747,10 @@ namespace Veltetec
                                                 avInfo.nVideoHeight = nHeight;
                                             }
                                             else {
-                                                string ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER";
+                                                string ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                                                 bool dr = this.GetVideSize(0, bidu_hw_Players[i].IP, true, 6500, ref ddMainWidth, ref ddMainHeight);
                                                 if (!dr) {
-                                                    ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER_2";
+                                                    ipmountmain = "http://" + bidu_hw_Players[i].IP.ToString() + "/cgi-bin/videocoding_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraOldPassword");
                                                     dr = this.GetVideSize(0, bidu_hw_Players[i].IP, false, 6500, ref ddMainWidth, ref ddMainHeight);
                                                 }
                                                 if (ddMainWidth != nWidth && ddMainWidth != nHeight) //比对宽,如果一致则不用比对比例

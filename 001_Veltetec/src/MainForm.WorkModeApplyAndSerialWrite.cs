@@ -263,7 +263,7 @@ namespace Veltetec
                 
                 // Both parameter pairs go in the query string of a single GET, so the camera
                 // receives them in one request.
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=admin&pwd=YOUR_PASSWORD&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
 
 
                 // Unsafe header parsing is switched on before the request is created, so that it

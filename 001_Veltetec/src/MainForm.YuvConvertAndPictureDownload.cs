@@ -807,7 +807,7 @@ namespace Veltetec
                     {
                         if (nDeviceType == DVS_MACHINE_TYPE.USBCamer1200Network)
                         {
-                            picUrl = "http://" + s_ip.ToString() + "/cgi-bin/bmp_cgi?channel=0&user=admin&pwd=admin123";
+                            picUrl = "http://" + s_ip.ToString() + "/cgi-bin/bmp_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                             if (!directConnect && !s_ip.Contains(":"))
                             {
                                 picUrl = picUrl.Replace("/cgi-bin", ":" + GettoWanPort(MainForm.PortType.HTTP, Wan_CameraIP).ToString() + "/cgi-bin");
@@ -835,7 +835,7 @@ namespace Veltetec
                         }
                         else if (nDeviceType == DVS_MACHINE_TYPE.IMX678)
                         {
-                            picUrl = "http://" + s_ip.ToString() + "/cgi-bin/bmp_cgi?channel=0&user=admin&pwd=admin123";
+                            picUrl = "http://" + s_ip.ToString() + "/cgi-bin/bmp_cgi?channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword");
                             if (!directConnect && !s_ip.Contains(":"))
                             {
                                 picUrl = picUrl.Replace("/cgi-bin", ":" + GettoWanPort(MainForm.PortType.HTTP, Wan_CameraIP).ToString() + "/cgi-bin");

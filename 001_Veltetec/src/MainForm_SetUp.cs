@@ -174,7 +174,7 @@ namespace Veltetec {
                 int downLoad_TimeOut = 5000;
                 // The enum member name of adjparam becomes the query key. For example, a member
                 // named Brightness with value 50 yields "...&Brightness=50".
-                string url = string.Format("http://{0}/cgi-bin/videoparameter_cgi?action=set&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&{1}={2}", sIP, adjparam, SetValue);
+                string url = string.Format("http://{0}/cgi-bin/videoparameter_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&{1}={2}", sIP, adjparam, SetValue);
                 // Lenient header parsing is switched on before every request in this file, and
                 // stays on for the process.
                 Glabal.SetAllowUnsafeHeaderParsing(true);
@@ -231,7 +231,7 @@ namespace Veltetec {
                 int downLoad_TimeOut = 5000;
                 // Uses allvideoparam_cgi and always sends AutoExp=manual together with the one
                 // setting. The reply is parsed exactly as in HttpSetVideoParameter.
-                string url = string.Format("http://{0}/cgi-bin/allvideoparam_cgi?action=set&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&AutoExp=manual&{1}={2}", sIP, adjparam, SetValue);
+                string url = string.Format("http://{0}/cgi-bin/allvideoparam_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&AutoExp=manual&{1}={2}", sIP, adjparam, SetValue);
                 Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest httpWR = (HttpWebRequest)HttpWebRequest.Create(url);
                 httpWR.Method = "GET";
@@ -275,7 +275,7 @@ namespace Veltetec {
                 // here at 7000 ms.
                 int downLoad_TimeOut = 7000;
                 string url = "";
-                url = "http://" + sIP + "/cgi-bin/videoparameter_cgi?action=set&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
+                url = "http://" + sIP + "/cgi-bin/videoparameter_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
                 Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest httpWR = (HttpWebRequest)HttpWebRequest.Create(url);
                 httpWR.Method = "GET";
@@ -358,7 +358,7 @@ namespace Veltetec {
             try {
                 int downLoad_TimeOut = 1000;
                 string url = "";
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + adjparam0.ToString() + "=" + SetValue0.ToString() + "&" + adjparam1.ToString() + "=" + SetValue1.ToString();
                 Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest httpWR = (HttpWebRequest)HttpWebRequest.Create(url);
                 httpWR.Method = "GET";
@@ -405,7 +405,7 @@ namespace Veltetec {
             try {
                 int downLoad_TimeOut = 5000;
                 string url = "";
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&" + adjparam.ToString() + "=" + SetValue.ToString();
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + adjparam.ToString() + "=" + SetValue.ToString();
 
                 Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest httpWR = (HttpWebRequest)HttpWebRequest.Create(url);
@@ -459,7 +459,7 @@ namespace Veltetec {
                 int PanBo = DataTools.setNumStationForOne(VideoDataType.panorama6Data, 5);
                 int downLoad_TimeOut = 5000;
                 string url = "";
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&" + adjparam.ToString() + "=" + SetValue.ToString() + "&Pan=" + PanBo.ToString();
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword") + "&" + adjparam.ToString() + "=" + SetValue.ToString() + "&Pan=" + PanBo.ToString();
                 Glabal.SetAllowUnsafeHeaderParsing(true);
                 HttpWebRequest httpWR = (HttpWebRequest)HttpWebRequest.Create(url);
                 httpWR.Method = "GET";

@@ -279,7 +279,7 @@ namespace Veltetec
                             // Colour/black mode is set over HTTP even in the USB branch, using
                             // Pttp_IP_select. The checkbox is updated whether or not that request
                             // succeeds.
-                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=admin&pwd=CAMERA_PASSWORD");
+                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                             SetIPCam_ColorAndBlack(url, 2000);
                             videoParam.CK_ColorToBlack.Checked = true;
                         }
@@ -287,7 +287,7 @@ namespace Veltetec
                         {
                             StringBuilder url = new StringBuilder();
                             url.Length = 0;
-                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=admin&pwd=CAMERA_PASSWORD");
+                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                             SetIPCam_ColorAndBlack(url, 2000);
                             videoParam.CK_ColorToBlack.Checked = false;
                         }
@@ -534,7 +534,7 @@ namespace Veltetec
                         {
                             StringBuilder url = new StringBuilder();
                             url.Length = 0;
-                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=admin&pwd=CAMERA_PASSWORD");
+                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Black&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                             SetIPCam_ColorAndBlack(url, 2000);
                             videoParam.CK_ColorToBlack.Checked = true;
                         }
@@ -542,7 +542,7 @@ namespace Veltetec
                         {
                             StringBuilder url = new StringBuilder();
                             url.Length = 0;
-                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=admin&pwd=CAMERA_PASSWORD");
+                            url.Append("http://" + Pttp_IP_select + "/cgi-bin/camerasetting_cgi?action=set&ColorToBlack=Color&user=" + Login("CameraUser") + "&pwd=" + Login("CameraPassword"));
                             SetIPCam_ColorAndBlack(url, 2000);
                             videoParam.CK_ColorToBlack.Checked = false;
                         }

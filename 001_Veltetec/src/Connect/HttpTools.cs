@@ -41,7 +41,7 @@ namespace Veltetec.Connect
 
                 // The parameter name comes from the enum member's name, so renaming a member
                 // changes the query.
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&" + adjparam.ToString() + "=" + SetValue.ToString();
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=get&channel=0&user=" + MainForm.Login("CameraUser") + "&pwd=" + MainForm.Login("CameraPassword") + "&" + adjparam.ToString() + "=" + SetValue.ToString();
 
                 bool flag = Glabal.SetAllowUnsafeHeaderParsing(true);
 
@@ -123,7 +123,7 @@ namespace Veltetec.Connect
                 string url = "";
 
                 // Iris is always sent with the fixed value shown, together with the new Pan.
-                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER&Iris=32769&Pan=" + newPan;
+                url = "http://" + sIP + "/cgi-bin/iris_cgi?action=set&channel=0&user=" + MainForm.Login("CameraUser") + "&pwd=" + MainForm.Login("CameraPassword") + "&Iris=32769&Pan=" + newPan;
 
                 bool flag = Glabal.SetAllowUnsafeHeaderParsing(true);
 
@@ -163,7 +163,7 @@ namespace Veltetec.Connect
             try
             {
                 int timeout = 5000;
-                string url = string.Format("http://" + ipAddress + "/cgi-bin/propertyinfo_cgi?action=get&channel=0&user=admin&pwd=PASSWORD_PLACEHOLDER"); ;
+                string url = string.Format("http://" + ipAddress + "/cgi-bin/propertyinfo_cgi?action=get&channel=0&user=" + MainForm.Login("CameraUser") + "&pwd=" + MainForm.Login("CameraPassword")); ;
 
                 bool flag = Glabal.SetAllowUnsafeHeaderParsing(true);
 

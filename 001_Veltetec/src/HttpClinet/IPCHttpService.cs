@@ -129,8 +129,8 @@ namespace Veltetec.HttpClinet
         public static string BuildUrl(string ip, string cgi, string action, bool newPwd, Dictionary<string, string> param)
         {
             var paramStr = param == null ? "" : "&" + string.Join("&", param.Select(kvp => kvp.Key + "=" + kvp.Value));
-            var pwd = newPwd ? "admin123" : "admin";
-            return "http://" + ip + "/cgi-bin/" + cgi + "?action=" + action + "&channel=0&user=admin&pwd=" + pwd + paramStr;
+            var pwd = newPwd ? MainForm.Login("CameraPassword") : MainForm.Login("CameraOldPassword");
+            return "http://" + ip + "/cgi-bin/" + cgi + "?action=" + action + "&channel=0&user=" + MainForm.Login("CameraUser") + "&pwd=" + pwd + paramStr;
         }
 
         /// <summary>

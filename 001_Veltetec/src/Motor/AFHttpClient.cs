@@ -21,7 +21,7 @@ namespace Veltetec.Motor
         {
             _client = new HttpClient();
             // Commands are appended to this URL, so each packed command has to start with "&".
-            _baseAddress = "http://" + ip + "/cgi-bin/afparam_cgi?action=set&user=admin&pwd=admin123";
+            _baseAddress = "http://" + ip + "/cgi-bin/afparam_cgi?action=set&user=" + MainForm.Login("CameraUser") + "&pwd=" + MainForm.Login("CameraPassword");
         }
 
         public void Close()
