@@ -252,7 +252,8 @@ namespace Veltetec.Tests
 
         /// <summary>
         /// The network camera that the camera list's search finds, chosen in its menu: its video parameters are
-        /// read and its MJPEG stream opens in the first video window, which shows the camera's test picture.
+        /// read (with the cameras' login from the settings) and its MJPEG stream opens in the first video window,
+        /// which shows the camera's test picture.
         /// </summary>
         [Fact]
         public void ChoosingNetworkCamera_OpensItsStreamInTheFirstWindow()
@@ -264,12 +265,13 @@ namespace Veltetec.Tests
                 {
                     AForge.Controls.VideoSourcePlayer player = form.wnds.VideoSourPlayerlist[0];
                     player.NewFrame += (object s, ref Bitmap image) => shown = image.GetPixel(200, 200);
+                    oLang.WritePrivateProfileString("Login", "CameraPassword", "pw7", Path.Combine(AppSetZentatoId.Variables.SettingIniFilePath, "setting", "app", "Veltetec.ini"));
                     ChooseNetworkCamera(form);
                     Assert.True(WaitFor(() => shown != Color.Empty), "no frame");
                     Assert.True(player.Visible);
                     player.SignalToStop();
                 });
-                Assert.Contains(camera.Requests, r => r.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get"));
+                Assert.Contains(camera.Requests, r => r.StartsWith("GET /cgi-bin/videoparameter_cgi?action=get&channel=0&user=admin&pwd=pw7 "));
                 // HTTP/1.1, or 1.0 once an earlier test's stream (which the camera answers as 1.0) taught Mono its version.
                 Assert.Contains(camera.Requests, r => r.StartsWith("GET /input.json HTTP/1."));
                 // The test picture's third bar: cyan.
