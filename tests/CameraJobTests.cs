@@ -334,6 +334,42 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// The settings' picture format, its TIFF choice (the list's last), confirmed: the snapshot
+        /// button writes a TIFF.
+        /// </summary>
+        [Fact]
+        public void PictureFormatTiff_MakesTheSnapshotATiff()
+        {
+            try
+            {
+                BehindTheCheck("CameraJobTiff", (form, cam) =>
+                {
+                    // In the settings dialog (modal), from a timer inside its loop.
+                    var pick = new System.Windows.Forms.Timer { Interval = 100 };
+                    pick.Tick += (s, e) =>
+                    {
+                        AdtSettingForm settings = Application.OpenForms.OfType<AdtSettingForm>().FirstOrDefault(f => f.Visible);
+                        if (settings == null) return;
+                        pick.Stop();
+                        settings.cbSanpShotFromat.SelectedIndex = settings.cbSanpShotFromat.Items.Count - 1;
+                        settings.ScrollControlIntoView(settings.btAdSetOK);
+                        settings.btAdSetOK.PerformClick();
+                        settings.Close();
+                    };
+                    pick.Start();
+                    ClickReached(form.btSetting);
+                    ClickReached(Member(form, "btSnapshot"));
+                    string picture = Directory.GetFiles(form.frame.PictureSavePath).Single();
+                    Assert.Equal(new byte[] { 0x49, 0x49, 0x2A, 0 }, File.ReadAllBytes(picture).Take(4));
+                });
+            }
+            finally
+            {
+                AppSetZentatoId.Variables.SanpShotFormat = ".jpg";
+            }
+        }
+
+        /// <summary>
         /// The continuous-snapshot button opens its dialog; its Start (period 1 s typed in) saves a
         /// picture of the stand-in's picture each period until Quit.
         /// </summary>

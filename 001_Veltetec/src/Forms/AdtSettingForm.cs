@@ -41,7 +41,7 @@ namespace Veltetec
             txtAdRecordFileDir = Make<TextBox>("txtAdRecordFileDir");
             btAdRecordDirBrowse = Make<TipButton>("btAdRecordDirBrowse");
             lbSanpShotFormat = Make<Label>("lbSanpShotFormat");
-            cbSanpShotFromat = List("cbSanpShotFromat", ".jpg", ".bmp", ".png", ".tif");
+            cbSanpShotFromat = List("cbSanpShotFromat", ".jpg", ".bmp", ".png", ".tiff");
             cbSnapShotAudio = List("cbSnapShotAudio", "On", "Off");
             lbLanguage = Make<Label>("lbLanguage");
             cbLanguage = List("cbLanguage", "简体中文", "English", "繁體中文", "日本語", "Русский", "Português", "Español");
