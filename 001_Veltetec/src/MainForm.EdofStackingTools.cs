@@ -297,9 +297,10 @@ namespace Veltetec
             Close_grabberThread();
             Is_proc_Exited_ing = false;
             // The rename runs after the grabber closes, and only then is the camera reopened
-            // through a posted message.
+            // through a posted message: the network camera's reopen when the auto tools were started
+            // from one (no USB camera and no USB camera name kept), else the USB camera's.
             changeJpgToPng();
-            PostMessage(Handle, MainForm.WM_OpenCamera, 1, "1");
+            PostMessage(Handle, (selectedCam == null && before_cameraName == "") ? MainForm.WM_OpenCamera_Wifi : MainForm.WM_OpenCamera, 1, "1");
         }
         public void changeJpgToPng()
         {

@@ -561,7 +561,7 @@ namespace Veltetec
                         lvDoc.ItemDrag += new ItemDragEventHandler(lvDoc_ItemDrag);//拖曳列表图
 
                     } break;
-                case WM_OpenCamera_Wifi: // the EDOF tool has ended: its network camera is reopened
+                case WM_OpenCamera_Wifi: // the EDOF or stitching tool has ended: its network camera is reopened
                 case WM_SELECTED_VIDEOCAM:  { //选择摄像头
                         lvDoc.MouseDoubleClick -= new MouseEventHandler(lvDoc_MouseDoubleClick);//禁止拼接窗口
 
