@@ -529,6 +529,8 @@ namespace Veltetec
         /// </summary>
         public void SDKCaptureImageCallBack(IntPtr handle, IntPtr userData, uint result, [MarshalAs(UnmanagedType.LPStr)] string file_name)
         {
+            // Nothing sets a handler for the capture's result, so there is nothing to hand it to.
+            if (set_capture_image_call_back_ == null) return;
             if (wnds.VideoSourPlayerlist[wnds.SelectedWindowIndex].InvokeRequired)
             {
                 BeginInvoke(set_capture_image_call_back_, result, file_name);
