@@ -123,5 +123,21 @@ namespace Veltetec.Tests
             Assert.True(adder.Join(5000), "adding a picture that is gone waits for ever");
             Assert.Single(album.lv.Items);
         }
+
+        /// <summary>
+        /// Removing a file by its path (as Save As does before it writes over one) deletes that file,
+        /// not the listed picture of the same name in the album's folder.
+        /// </summary>
+        [Fact]
+        public void AlbumRemovingAFileByPath_DeletesThatFileOnly()
+        {
+            string dir = FolderOf(Color.Red, "x.jpg"), other = FolderOf(Color.Blue, "x.jpg");
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+            album.AddItems2ListView(IntPtr.Zero, dir);
+
+            album.DelteFilesFromFilePath(Path.Combine(other, "x.jpg"));
+            Assert.True(File.Exists(Path.Combine(dir, "x.jpg")));
+            Assert.False(File.Exists(Path.Combine(other, "x.jpg")));
+        }
     }
 }

@@ -1230,10 +1230,10 @@ namespace oPhotoAlbum2
             
             int index=item.Index;
 
-            string strFullName = listFileInfo[index].FullName;
             //删除文件列表FileInfo
             listFileInfo.RemoveAt(index);
-            File.Delete(strFullName);
+            // The file at the path given goes, not the listed one of that name (which may lie in another folder).
+            File.Delete(strFilePath);
             //更新所选文件索引，之后的文件往前移
             for (int i = item.Index + 1; i < lv.Items.Count; i++)
             {
