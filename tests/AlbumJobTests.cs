@@ -203,11 +203,13 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
-        /// Rename from the list's menu: the name typed without its extension renames the file and
-        /// the list shows the file's new name with it.
+        /// Rename from the list's menu: the name typed without its extension (also one with dots in it)
+        /// renames the file and the list shows the file's new name with it.
         /// </summary>
-        [Fact]
-        public void Rename_ListShowsTheNewFileName()
+        [Theory]
+        [InlineData("scan")]
+        [InlineData("2023.12.17")]
+        public void Rename_ListShowsTheNewFileName(string typed)
         {
             Run("Rename", false, form =>
             {
@@ -217,13 +219,13 @@ namespace Veltetec.Tests
                 // The list's label editor (Mono's ListView): the name typed, then Enter.
                 object items = typeof(ListView).GetField("item_control", All).GetValue(form.lvDoc);
                 var editor = (TextBox)items.GetType().GetField("edit_text_box", All).GetValue(items);
-                editor.Text = "scan";
+                editor.Text = typed;
                 Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Enter));
 
                 var shown = form.lvDoc.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-                Assert.Contains("scan.jpg", shown);
+                Assert.Contains(typed + ".jpg", shown);
                 Assert.DoesNotContain(names[1], shown);
-                Assert.True(File.Exists(form.frame.PictureSavePath + "\\scan.jpg"));
+                Assert.True(File.Exists(form.frame.PictureSavePath + "\\" + typed + ".jpg"));
             });
         }
 

@@ -1357,8 +1357,8 @@ namespace oPhotoAlbum2
         }
         /// <summary>
         /// Renames the file on disk after a label edit. A null label means the edit was cancelled.
-        /// Names with invalid characters fall back to the old name. A missing extension is replaced
-        /// with the old one. Name clashes add "_1".
+        /// Names with invalid characters fall back to the old name. A name that does not end in the
+        /// old extension gets it added. Name clashes add "_1".
         /// </summary>
         private void lv_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
@@ -1446,8 +1446,8 @@ namespace oPhotoAlbum2
                 }
             }
 
-            // For example, "scan" typed for "a.jpg" becomes "scan.jpg".
-            if (!Path.HasExtension(strNewfileName))
+            // For example, "scan" typed for "a.jpg" becomes "scan.jpg", and "2023.12.17" becomes "2023.12.17.jpg".
+            if (string.Compare(Path.GetExtension(strNewfileName), strExt, true) != 0)
             {
                 strNewfileName += strExt;
                 notifyReceiver = true;
