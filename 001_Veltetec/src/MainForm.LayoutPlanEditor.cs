@@ -228,6 +228,8 @@ namespace Veltetec
             _count = _row * _how;
             dd_setp = int.Parse(oLang.oReadStringFromIni("Name", "dd_setp", ShowLayoutform_path_Name));
             int d_i = _count, d_left = 0, d_height = 0;
+            // The saved plan replaces the tiles on show, as a new plan does.
+            ShowLayoutform.layouPanel.Controls.Clear();
             for (int i = 0; i < (_how); i++)
             {
                 for (int k = 0; k < _row; k++)
