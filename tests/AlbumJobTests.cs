@@ -203,6 +203,35 @@ namespace Veltetec.Tests
         }
 
         /// <summary>
+        /// With a drawing on a page that has no file, the slideshow button asks for the file to be
+        /// saved first and starts no show, so the drawing stays on the page.
+        /// </summary>
+        [Fact]
+        public void SlideshowButton_OnAnUnsavedDrawing_AsksToSaveItFirst()
+        {
+            string said = null;
+            Run("SlideshowUnsaved", false, form =>
+            {
+                Pictures(form);
+                var canvas = form.wnds.KoWindows[form.wnds.SelectedWindowIndex];
+                canvas.KoAddText("note", 10, 10, 255);
+                var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                answer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault();
+                    if (box == null) return;
+                    answer.Stop();
+                    said = string.Join("", box.Controls.OfType<Label>().Select(l => l.Text));
+                    box.bt1.PerformClick();
+                };
+                using (answer) { answer.Start(); Click(form.DoclistThumbnail.Controls[2]); }
+                Assert.False(((System.Timers.Timer)Member(form, "timerSlideshow")).Enabled);
+                Assert.Equal(1, canvas.KoCheckModify());
+            });
+            Assert.Equal("Save the file first.", said);
+        }
+
+        /// <summary>
         /// Rename from the list's menu: the name typed without its extension (also one with dots in it)
         /// renames the file and the list shows the file's new name with it.
         /// </summary>

@@ -424,6 +424,13 @@ namespace Veltetec
             // window stays out of full screen.
             if (!string.IsNullOrEmpty(showpictruePath))
             {
+                // A drawing on a page with no file could not be reloaded after the show (the page
+                // would come back blank): it is to be saved first.
+                if (string.IsNullOrEmpty(frame.CurFilePath[Int32.Parse(wnds.listLabel[wnds.SelectedWindowIndex].Text)]) && wnds.KoWindows[wnds.SelectedWindowIndex].KoCheckModify() != 0)
+                {
+                    MsgFromIni2(30);
+                    return;
+                }
                 // Unhooking before hooking keeps exactly one handler attached, so starting the
                 // slideshow twice does not make each tick run twice.
                 timerSlideshow.Elapsed -= new ElapsedEventHandler(timerSlideshow_Tick);
