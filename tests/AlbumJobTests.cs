@@ -121,6 +121,22 @@ namespace Veltetec.Tests
             return Math.Abs(c.R - want.R) < 60 && Math.Abs(c.G - want.G) < 60 && Math.Abs(c.B - want.B) < 60;
         }
 
+        /// <summary>The first button of the program's next message box, pressed once it is up; its text goes to said.</summary>
+        static System.Windows.Forms.Timer AnswerMessage(Action<string> said)
+        {
+            var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault();
+                if (box == null) return;
+                answer.Stop();
+                said(string.Join("", box.Controls.OfType<Label>().Select(l => l.Text)));
+                box.bt1.PerformClick();
+            };
+            answer.Start();
+            return answer;
+        }
+
         /// <summary>The Save button of the save dialog that opens next, pressed once it is up.</summary>
         static System.Windows.Forms.Timer AnswerSave()
         {
@@ -215,16 +231,7 @@ namespace Veltetec.Tests
                 Pictures(form);
                 var canvas = form.wnds.KoWindows[form.wnds.SelectedWindowIndex];
                 canvas.KoAddText("note", 10, 10, 255);
-                var answer = new System.Windows.Forms.Timer { Interval = 100 };
-                answer.Tick += (s, e) =>
-                {
-                    var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault();
-                    if (box == null) return;
-                    answer.Stop();
-                    said = string.Join("", box.Controls.OfType<Label>().Select(l => l.Text));
-                    box.bt1.PerformClick();
-                };
-                using (answer) { answer.Start(); Click(form.DoclistThumbnail.Controls[2]); }
+                using (AnswerMessage(text => said = text)) { Click(form.DoclistThumbnail.Controls[2]); }
                 Assert.False(((System.Timers.Timer)Member(form, "timerSlideshow")).Enabled);
                 Assert.Equal(1, canvas.KoCheckModify());
             });
@@ -358,16 +365,7 @@ namespace Veltetec.Tests
                     using (AnswerSave()) form.PDF_save.PerformClick();
                     ListMenu(form, form.mnRightrefresh);
                     Open(form, "doc.pdf");
-                    var answer = new System.Windows.Forms.Timer { Interval = 100 };
-                    answer.Tick += (s, e) =>
-                    {
-                        var box = Application.OpenForms.OfType<Veltetec.oComponent.FormEx.MsgBoxInternal>().FirstOrDefault();
-                        if (box == null) return;
-                        answer.Stop();
-                        said = string.Join("", box.Controls.OfType<Label>().Select(l => l.Text));
-                        box.bt1.PerformClick();
-                    };
-                    using (answer) { answer.Start(); Click(form.DoctoolEdit.Controls[9]); }
+                    using (AnswerMessage(text => said = text)) { Click(form.DoctoolEdit.Controls[9]); }
                     Open(form, "doc.pdf");
                     Assert.True(Like(Shown(form), "Red"), Shown(form).ToString());
                 });
