@@ -48,14 +48,14 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    // Types 1 and 4 restore the most recently saved row, so the saved list works
-                    // as a stack. A restore only matches the right measurement when restores come
-                    // in the reverse order of the removals. An empty saved list at this point
-                    // makes Count - 1 equal -1, and the indexer throws.
-                    for (int i = 2; i < Measured_output26[e.nCalcIndex - 1].Length; i++) { Measured_output26[e.nCalcIndex - 1][i] = (string)Measured_delSave26[Measured_delSave26.Count - 1][i].Clone(); }
+                    // Types 1 and 4 restore the saved row whose index column (3) matches this
+                    // entity's index; with none saved for it, the row stays as it is.
+                    int delIndex = Measured_delSave26.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output26[e.nCalcIndex - 1].Length; i++) { Measured_output26[e.nCalcIndex - 1][i] = (string)Measured_delSave26[delIndex][i].Clone(); }
                     // The snapshot is removed only after its columns are copied back, so the same
                     // entry is never restored twice.
-                    Measured_delSave26.RemoveAt(Measured_delSave26.Count - 1);
+                    Measured_delSave26.RemoveAt(delIndex);
                     break;
             }
 
@@ -102,8 +102,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output27[e.nCalcIndex - 1].Length; i++) { Measured_output27[e.nCalcIndex - 1][i] = (string)Measured_delSave27[Measured_delSave27.Count - 1][i].Clone(); }
-                    Measured_delSave27.RemoveAt(Measured_delSave27.Count - 1);
+                    int delIndex = Measured_delSave27.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output27[e.nCalcIndex - 1].Length; i++) { Measured_output27[e.nCalcIndex - 1][i] = (string)Measured_delSave27[delIndex][i].Clone(); }
+                    Measured_delSave27.RemoveAt(delIndex);
                     break;
             }
 
@@ -139,8 +141,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output28[e.nCalcIndex - 1].Length; i++) { Measured_output28[e.nCalcIndex - 1][i] = (string)Measured_delSave28[Measured_delSave28.Count - 1][i].Clone(); }
-                    Measured_delSave28.RemoveAt(Measured_delSave28.Count - 1);
+                    int delIndex = Measured_delSave28.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output28[e.nCalcIndex - 1].Length; i++) { Measured_output28[e.nCalcIndex - 1][i] = (string)Measured_delSave28[delIndex][i].Clone(); }
+                    Measured_delSave28.RemoveAt(delIndex);
                     break;
             }
 
@@ -176,8 +180,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output29[e.nCalcIndex - 1].Length; i++) { Measured_output29[e.nCalcIndex - 1][i] = (string)Measured_delSave29[Measured_delSave29.Count - 1][i].Clone(); }
-                    Measured_delSave29.RemoveAt(Measured_delSave29.Count - 1);
+                    int delIndex = Measured_delSave29.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output29[e.nCalcIndex - 1].Length; i++) { Measured_output29[e.nCalcIndex - 1][i] = (string)Measured_delSave29[delIndex][i].Clone(); }
+                    Measured_delSave29.RemoveAt(delIndex);
                     break;
             }
 
@@ -213,8 +219,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output30[e.nCalcIndex - 1].Length; i++) { Measured_output30[e.nCalcIndex - 1][i] = (string)Measured_delSave30[Measured_delSave30.Count - 1][i].Clone(); }
-                    Measured_delSave30.RemoveAt(Measured_delSave30.Count - 1);
+                    int delIndex = Measured_delSave30.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output30[e.nCalcIndex - 1].Length; i++) { Measured_output30[e.nCalcIndex - 1][i] = (string)Measured_delSave30[delIndex][i].Clone(); }
+                    Measured_delSave30.RemoveAt(delIndex);
                     break;
             }
 
@@ -250,8 +258,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output31[e.nCalcIndex - 1].Length; i++) { Measured_output31[e.nCalcIndex - 1][i] = (string)Measured_delSave31[Measured_delSave31.Count - 1][i].Clone(); }
-                    Measured_delSave31.RemoveAt(Measured_delSave31.Count - 1);
+                    int delIndex = Measured_delSave31.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output31[e.nCalcIndex - 1].Length; i++) { Measured_output31[e.nCalcIndex - 1][i] = (string)Measured_delSave31[delIndex][i].Clone(); }
+                    Measured_delSave31.RemoveAt(delIndex);
                     break;
             }
 
@@ -287,8 +297,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output32[e.nCalcIndex - 1].Length; i++) { Measured_output32[e.nCalcIndex - 1][i] = (string)Measured_delSave32[Measured_delSave32.Count - 1][i].Clone(); }
-                    Measured_delSave32.RemoveAt(Measured_delSave32.Count - 1);
+                    int delIndex = Measured_delSave32.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output32[e.nCalcIndex - 1].Length; i++) { Measured_output32[e.nCalcIndex - 1][i] = (string)Measured_delSave32[delIndex][i].Clone(); }
+                    Measured_delSave32.RemoveAt(delIndex);
                     break;
             }
 
@@ -324,8 +336,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output33[e.nCalcIndex - 1].Length; i++) { Measured_output33[e.nCalcIndex - 1][i] = (string)Measured_delSave33[Measured_delSave33.Count - 1][i].Clone(); }
-                    Measured_delSave33.RemoveAt(Measured_delSave33.Count - 1);
+                    int delIndex = Measured_delSave33.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output33[e.nCalcIndex - 1].Length; i++) { Measured_output33[e.nCalcIndex - 1][i] = (string)Measured_delSave33[delIndex][i].Clone(); }
+                    Measured_delSave33.RemoveAt(delIndex);
                     break;
             }
 
@@ -361,8 +375,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output34[e.nCalcIndex - 1].Length; i++) { Measured_output34[e.nCalcIndex - 1][i] = (string)Measured_delSave34[Measured_delSave34.Count - 1][i].Clone(); }
-                    Measured_delSave34.RemoveAt(Measured_delSave34.Count - 1);
+                    int delIndex = Measured_delSave34.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output34[e.nCalcIndex - 1].Length; i++) { Measured_output34[e.nCalcIndex - 1][i] = (string)Measured_delSave34[delIndex][i].Clone(); }
+                    Measured_delSave34.RemoveAt(delIndex);
                     break;
             }
 
@@ -398,8 +414,10 @@ namespace Veltetec
                     break;
                 case 1:
                 case 4:
-                    for (int i = 2; i < Measured_output35[e.nCalcIndex - 1].Length; i++) { Measured_output35[e.nCalcIndex - 1][i] = (string)Measured_delSave35[Measured_delSave35.Count - 1][i].Clone(); }
-                    Measured_delSave35.RemoveAt(Measured_delSave35.Count - 1);
+                    int delIndex = Measured_delSave35.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
+                    for (int i = 2; i < Measured_output35[e.nCalcIndex - 1].Length; i++) { Measured_output35[e.nCalcIndex - 1][i] = (string)Measured_delSave35[delIndex][i].Clone(); }
+                    Measured_delSave35.RemoveAt(delIndex);
                     break;
             }
 

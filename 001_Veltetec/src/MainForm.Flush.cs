@@ -397,8 +397,8 @@ namespace Veltetec
                 case 0: // Add
                 case 2: // MoveDown
                 case 3: // MoveUp
-                    // A snapshot is pushed on the add and on each move; deletes take them back
-                    // from the end.
+                    // A snapshot is pushed on the add and on each move; deletes take back the
+                    // one saved for their index.
                     Measured_delSave10.Add((string[])Measured_output10[e.nCalcIndex - 1].Clone());
                     for (int i = 2; i < Measured_output10[e.nCalcIndex - 1].Length; i++)
                     {
@@ -407,16 +407,16 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
-                    // Unlike panels 7 to 9, this restores the most recently saved row whatever its
-                    // index, so saves and deletes pair up last in, first out. With nothing saved,
-                    // Count - 1 is -1 and the indexer throws. This handler has no catch, so the
-                    // exception leaves the method before the list is rebuilt.
+                    // As on panels 7 to 9, the saved row whose index column (3) matches is
+                    // restored; with none saved for this index, the row stays as it is.
+                    int delIndex = Measured_delSave10.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output10[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output10[e.nCalcIndex - 1][i] = (string)Measured_delSave10[Measured_delSave10.Count - 1][i].Clone();
+                        Measured_output10[e.nCalcIndex - 1][i] = (string)Measured_delSave10[delIndex][i].Clone();
                     }
                     // Removes the snapshot just restored.
-                    Measured_delSave10.RemoveAt(Measured_delSave10.Count - 1);
+                    Measured_delSave10.RemoveAt(delIndex);
                     break;
             }
             // tbResult is cleared and rewritten on every event, so it always shows panel 10's rows
@@ -444,7 +444,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output11 and
-        /// Measured_delSave11. A delete needs at least one saved row.
+        /// Measured_delSave11. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc11_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -461,11 +461,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave11.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output11[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output11[e.nCalcIndex - 1][i] = (string)Measured_delSave11[Measured_delSave11.Count - 1][i].Clone();
+                        Measured_output11[e.nCalcIndex - 1][i] = (string)Measured_delSave11[delIndex][i].Clone();
                     }
-                    Measured_delSave11.RemoveAt(Measured_delSave11.Count - 1);
+                    Measured_delSave11.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -491,7 +493,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output12 and
-        /// Measured_delSave12. A delete needs at least one saved row.
+        /// Measured_delSave12. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc12_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -508,11 +510,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave12.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output12[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output12[e.nCalcIndex - 1][i] = (string)Measured_delSave12[Measured_delSave12.Count - 1][i].Clone();
+                        Measured_output12[e.nCalcIndex - 1][i] = (string)Measured_delSave12[delIndex][i].Clone();
                     }
-                    Measured_delSave12.RemoveAt(Measured_delSave12.Count - 1);
+                    Measured_delSave12.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -537,7 +541,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output13 and
-        /// Measured_delSave13. A delete needs at least one saved row.
+        /// Measured_delSave13. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc13_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -554,11 +558,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave13.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output13[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output13[e.nCalcIndex - 1][i] = (string)Measured_delSave13[Measured_delSave13.Count - 1][i].Clone();
+                        Measured_output13[e.nCalcIndex - 1][i] = (string)Measured_delSave13[delIndex][i].Clone();
                     }
-                    Measured_delSave13.RemoveAt(Measured_delSave13.Count - 1);
+                    Measured_delSave13.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -583,7 +589,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output14 and
-        /// Measured_delSave14. A delete needs at least one saved row.
+        /// Measured_delSave14. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc14_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -600,11 +606,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave14.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output14[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output14[e.nCalcIndex - 1][i] = (string)Measured_delSave14[Measured_delSave14.Count - 1][i].Clone();
+                        Measured_output14[e.nCalcIndex - 1][i] = (string)Measured_delSave14[delIndex][i].Clone();
                     }
-                    Measured_delSave14.RemoveAt(Measured_delSave14.Count - 1);
+                    Measured_delSave14.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -630,7 +638,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output15 and
-        /// Measured_delSave15. A delete needs at least one saved row.
+        /// Measured_delSave15. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc15_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -647,11 +655,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave15.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output15[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output15[e.nCalcIndex - 1][i] = (string)Measured_delSave15[Measured_delSave15.Count - 1][i].Clone();
+                        Measured_output15[e.nCalcIndex - 1][i] = (string)Measured_delSave15[delIndex][i].Clone();
                     }
-                    Measured_delSave15.RemoveAt(Measured_delSave15.Count - 1);
+                    Measured_delSave15.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -676,7 +686,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output16 and
-        /// Measured_delSave16. A delete needs at least one saved row.
+        /// Measured_delSave16. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc16_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -693,11 +703,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave16.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output16[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output16[e.nCalcIndex - 1][i] = (string)Measured_delSave16[Measured_delSave16.Count - 1][i].Clone();
+                        Measured_output16[e.nCalcIndex - 1][i] = (string)Measured_delSave16[delIndex][i].Clone();
                     }
-                    Measured_delSave16.RemoveAt(Measured_delSave16.Count - 1);
+                    Measured_delSave16.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -722,7 +734,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output17 and
-        /// Measured_delSave17. A delete needs at least one saved row.
+        /// Measured_delSave17. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc17_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -739,11 +751,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave17.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output17[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output17[e.nCalcIndex - 1][i] = (string)Measured_delSave17[Measured_delSave17.Count - 1][i].Clone();
+                        Measured_output17[e.nCalcIndex - 1][i] = (string)Measured_delSave17[delIndex][i].Clone();
                     }
-                    Measured_delSave17.RemoveAt(Measured_delSave17.Count - 1);
+                    Measured_delSave17.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -769,7 +783,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output18 and
-        /// Measured_delSave18. A delete needs at least one saved row.
+        /// Measured_delSave18. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc18_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -786,11 +800,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave18.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output18[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output18[e.nCalcIndex - 1][i] = (string)Measured_delSave18[Measured_delSave18.Count - 1][i].Clone();
+                        Measured_output18[e.nCalcIndex - 1][i] = (string)Measured_delSave18[delIndex][i].Clone();
                     }
-                    Measured_delSave18.RemoveAt(Measured_delSave18.Count - 1);
+                    Measured_delSave18.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -815,7 +831,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output19 and
-        /// Measured_delSave19. A delete needs at least one saved row.
+        /// Measured_delSave19. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc19_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -832,11 +848,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave19.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output19[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output19[e.nCalcIndex - 1][i] = (string)Measured_delSave19[Measured_delSave19.Count - 1][i].Clone();
+                        Measured_output19[e.nCalcIndex - 1][i] = (string)Measured_delSave19[delIndex][i].Clone();
                     }
-                    Measured_delSave19.RemoveAt(Measured_delSave19.Count - 1);
+                    Measured_delSave19.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -862,7 +880,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output20 and
-        /// Measured_delSave20. A delete needs at least one saved row.
+        /// Measured_delSave20. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc20_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -879,11 +897,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave20.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output20[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output20[e.nCalcIndex - 1][i] = (string)Measured_delSave20[Measured_delSave20.Count - 1][i].Clone();
+                        Measured_output20[e.nCalcIndex - 1][i] = (string)Measured_delSave20[delIndex][i].Clone();
                     }
-                    Measured_delSave20.RemoveAt(Measured_delSave20.Count - 1);
+                    Measured_delSave20.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -909,7 +929,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output21 and
-        /// Measured_delSave21. A delete needs at least one saved row.
+        /// Measured_delSave21. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc21_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -926,11 +946,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave21.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output21[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output21[e.nCalcIndex - 1][i] = (string)Measured_delSave21[Measured_delSave21.Count - 1][i].Clone();
+                        Measured_output21[e.nCalcIndex - 1][i] = (string)Measured_delSave21[delIndex][i].Clone();
                     }
-                    Measured_delSave21.RemoveAt(Measured_delSave21.Count - 1);
+                    Measured_delSave21.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -956,7 +978,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output22 and
-        /// Measured_delSave22. A delete needs at least one saved row.
+        /// Measured_delSave22. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc22_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -973,11 +995,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave22.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output22[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output22[e.nCalcIndex - 1][i] = (string)Measured_delSave22[Measured_delSave22.Count - 1][i].Clone();
+                        Measured_output22[e.nCalcIndex - 1][i] = (string)Measured_delSave22[delIndex][i].Clone();
                     }
-                    Measured_delSave22.RemoveAt(Measured_delSave22.Count - 1);
+                    Measured_delSave22.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -1003,7 +1027,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output23 and
-        /// Measured_delSave23. A delete needs at least one saved row.
+        /// Measured_delSave23. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc23_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -1020,11 +1044,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave23.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output23[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output23[e.nCalcIndex - 1][i] = (string)Measured_delSave23[Measured_delSave23.Count - 1][i].Clone();
+                        Measured_output23[e.nCalcIndex - 1][i] = (string)Measured_delSave23[delIndex][i].Clone();
                     }
-                    Measured_delSave23.RemoveAt(Measured_delSave23.Count - 1);
+                    Measured_delSave23.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -1050,7 +1076,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output24 and
-        /// Measured_delSave24. A delete needs at least one saved row.
+        /// Measured_delSave24. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc24_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -1067,11 +1093,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave24.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output24[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output24[e.nCalcIndex - 1][i] = (string)Measured_delSave24[Measured_delSave24.Count - 1][i].Clone();
+                        Measured_output24[e.nCalcIndex - 1][i] = (string)Measured_delSave24[delIndex][i].Clone();
                     }
-                    Measured_delSave24.RemoveAt(Measured_delSave24.Count - 1);
+                    Measured_delSave24.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
@@ -1096,7 +1124,7 @@ namespace Veltetec
 
         /// <summary>
         /// Same immediate save, restore and rebuild as panel 10, on Measured_output25 and
-        /// Measured_delSave25. A delete needs at least one saved row.
+        /// Measured_delSave25. A delete takes back the saved row of its own index.
         /// </summary>
         private void pnDoc25_OnCalcEntityChanged(object sender, _DKoDrawEvents_OnCalcEntityChangedEvent e)
         {
@@ -1113,11 +1141,13 @@ namespace Veltetec
                     break;
                 case 1: // Delete
                 case 4: // InsDelete
+                    int delIndex = Measured_delSave25.FindIndex(s => s[3] == e.nCalcIndex.ToString());
+                    if (delIndex == -1) break;
                     for (int i = 2; i < Measured_output25[e.nCalcIndex - 1].Length; i++)
                     {
-                        Measured_output25[e.nCalcIndex - 1][i] = (string)Measured_delSave25[Measured_delSave25.Count - 1][i].Clone();
+                        Measured_output25[e.nCalcIndex - 1][i] = (string)Measured_delSave25[delIndex][i].Clone();
                     }
-                    Measured_delSave25.RemoveAt(Measured_delSave25.Count - 1);
+                    Measured_delSave25.RemoveAt(delIndex);
                     break;
             }
             tbResult.Text = "";
