@@ -85,5 +85,21 @@ namespace Veltetec.Tests
             Assert.Equal("1", frame.WifiMode);
             File.Delete(ini);
         }
+
+        /// <summary>
+        /// A dark grey pair packed by RGB2YUV422 and unpacked by YUV2RGB422 comes back as the same
+        /// grey: both sides use the same (studio) range.
+        /// </summary>
+        [Fact]
+        public void YuvRoundTrip_KeepsADarkGrey()
+        {
+            var processor = new 格式转换.ImageProcessor();
+            byte[] grey = Enumerable.Repeat((byte)20, 6).ToArray();
+
+            processor.RGB2YUV422(grey, out byte[] yuv, 2);
+            processor.YUV2RGB422(yuv, out byte[] back, 2);
+
+            Assert.All(back, b => Assert.InRange(b, 18, 22));
+        }
     }
 }

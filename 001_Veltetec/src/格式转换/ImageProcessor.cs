@@ -189,13 +189,14 @@ namespace 格式转换
                 r1 = pRGB[rgbp++];
 
                 double y0, u0, v0, y1, u1, v1;
-                // Full-range coefficients with no +16 offset, so black maps to Y=0.
-                y0 = (0.299 * r0 + 0.587 * g0 + 0.114 * b0);
-                u0 = (-0.1687 * r0 - 0.3313 * g0 + 0.5 * b0 + 128);
-                v0 = (0.5 * r0 - 0.418 * g0 - 0.082 * b0 + 128);
-                y1 = (0.299 * r1 + 0.587 * g1 + 0.114 * b1);
-                u1 = (-0.1687 * r1 - 0.3313 * g1 + 0.5 * b1 + 128);
-                v1 = (0.5 * r1 - 0.418 * g1 - 0.082 * b1 + 128);
+                // Studio-range coefficients, as in rgb2yuv422Packed and the inverse YUV2RGB422,
+                // so black maps to Y=16.
+                y0 = (0.257 * r0 + 0.504 * g0 + 0.098 * b0 + 16);
+                u0 = (-0.148 * r0 - 0.291 * g0 + 0.439 * b0 + 128);
+                v0 = (0.439 * r0 - 0.368 * g0 - 0.071 * b0 + 128);
+                y1 = (0.257 * r1 + 0.504 * g1 + 0.098 * b1 + 16);
+                u1 = (-0.148 * r1 - 0.291 * g1 + 0.439 * b1 + 128);
+                v1 = (0.439 * r1 - 0.368 * g1 - 0.071 * b1 + 128);
                 pYUV[yuvp++] = (byte)Comp(ref y0);
                 // U is the average of both pixels, so the value always stays within 0..255.
                 pYUV[yuvp++] = (byte)((Comp(ref u0) + Comp(ref u1))>>1);
