@@ -289,6 +289,9 @@ namespace Veltetec
                 teacherTile.bt0.Text = teacherTile.Text = teacherParts[1];
             }
             if (teacherParts[0].ToLower() == "true") teacherTile.Visible = true; else teacherTile.Visible = false;
+            teacherTile.bt0.Name = teacherTile.Name + "#" + teacherTile.Text;
+            teacherTile.bt0.Click -= dx_Click;
+            teacherTile.bt0.Click += dx_Click;
             string dx_image0 = @"oTool.Resources.ZoomControl.";
             teacherTile.bt0.ImageDefault = oTool.Rs.GetEmbeddedResourceImage(dx_image0 + "缩略图图标2.png");
             for (int kx = 0; kx < mTeacherIPCam.Count; kx++)
@@ -398,10 +401,12 @@ namespace Veltetec
             teacherTile.Name = "dx_teacher";
             // The presenter tile takes the first teacher camera, or "C0" when there is none.
             if (mTeacherIPCam.Count > 0)
-                teacherTile.Text = mTeacherIPCam[0].DisplayUserName.ToString();
+                teacherTile.bt0.Text = teacherTile.Text = mTeacherIPCam[0].DisplayUserName.ToString();
             else
-                teacherTile.Text = "C0";
+                teacherTile.bt0.Text = teacherTile.Text = "C0";
             teacherTile.bt0.Name = teacherTile.Name + "#" + teacherTile.Text;
+            teacherTile.bt0.Click -= dx_Click;
+            teacherTile.bt0.Click += dx_Click;
             teacherTile.Width = dx_width;
             teacherTile.Height = dx_height;
             d_left = ShowLayoutform.layouPanel.Width / 2 - (teacherTile.Width) / 2;
