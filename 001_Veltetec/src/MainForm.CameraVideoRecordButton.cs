@@ -426,6 +426,7 @@ namespace Veltetec {
             System.Windows.Forms.MessageBox.Show("录像失败!"); btRecord.Enabled=true; return;
           }
           is_recordVideoing_=true;
+          btRecord.Enabled=true;
         }
         else {
           // This is the stop branch. The timer, the stopwatch and the record thread are shut down
