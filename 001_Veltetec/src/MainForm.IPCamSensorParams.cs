@@ -68,7 +68,9 @@ namespace Veltetec
                         Byte[] inByteArray = Encoding.Default.GetBytes(tag);
                         //转换编码方式
                         Byte[] outByteArray = Encoding.Convert(Encoding.UTF8, Encoding.Default, inByteArray, 0, inByteArray.Length);
-                        string str = Encoding.Default.GetString(outByteArray, 0, outByteArray.Length);
+                        // The SDK's name comes as UTF-8 bytes read in the system code page, so it is
+                        // decoded again; the generic label is already a proper string.
+                        string str = name.Length == 0 ? tag : Encoding.Default.GetString(outByteArray, 0, outByteArray.Length);
                         combox_auido_input_devices_.Items.Add(str);
                     }
 
