@@ -565,8 +565,8 @@ namespace Veltetec
 		
 
         /// <summary>
-        /// Waits 20 s, then tries a login every 2 s. The loop only ends when SetPowerLineCam
-        /// becomes null.
+        /// Waits 20 s, then tries a login every 2 s until one succeeds. The loop also ends when
+        /// SetPowerLineCam becomes null.
         /// </summary>
         public void Tread_SetPowerLine()
         {
@@ -590,6 +590,7 @@ namespace Veltetec
                     , SetPowerLineCam.szDeviceName, SetPowerLineCam.szUserName
                 , Login("CameraOldPassword"), 0, 0);
                 }
+                if (mServerHandle != 0) return;
             }            
         }
 
