@@ -595,14 +595,16 @@ namespace Veltetec
                 }
 
             }
+            // This runs on the send thread, so the notice is changed and closed on its own thread.
             if (sendfileMsgform != null)  if (!sendfileMsgform.IsDisposed)
+              sendfileMsgform.Invoke((MethodInvoker)delegate
               {                  
                   sendfileMsgform.lbtext_2.Text = oLang.oReadLangFromIni("ToWorkHomeform", "Text_lbtext2_OK");
                   sendfileMsgform.Refresh();
-              }
+              });
             // The completed notice stays up for 5 seconds before the notice form is closed.
             DelaySeconds(5);
-            if (sendfileMsgform != null)  if (!sendfileMsgform.IsDisposed) sendfileMsgform.Close();
+            if (sendfileMsgform != null)  if (!sendfileMsgform.IsDisposed) sendfileMsgform.Invoke((MethodInvoker)sendfileMsgform.Close);
           
             
         }
