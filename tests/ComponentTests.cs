@@ -42,6 +42,44 @@ namespace Veltetec.Tests
         }
 
         [Fact]
+        public void TrackEditBarEx_NonNumberTyped_IsRefusedOrLeavesValue()
+        {
+            using (var form = new Form())
+            {
+                var bar = new TrackEditBarEx { Min = 0, Max = 10 };
+                form.Controls.Add(bar);
+                // With a listener, as in the program, a commit makes the box follow typing.
+                bar.TrackValueChaned += (s, e) => { };
+                form.Show();
+                bar.numBox.Focus();
+                bar.Value = 4;
+                // An emptied box refuses letters as a numeric one does.
+                bar.numBox.Text = "";
+                Type(bar.numBox, "ab");
+                Assert.Equal("", bar.numBox.Text);
+                // Enter on an empty box or a lone separator keeps the old value.
+                Type(bar.numBox, "\r");
+                Assert.Equal(4, bar.Value);
+                bar.numBox.Text = "";
+                Type(bar.numBox, ".\r");
+                Assert.Equal(4, bar.Value);
+                // A decimal commits its whole part, as typing it without Enter does.
+                bar.numBox.Text = "";
+                Type(bar.numBox, "6.5\r");
+                Assert.Equal(6, bar.Value);
+                // After a commit the box follows typing; a lone separator leaves the value.
+                bar.numBox.Text = "";
+                Type(bar.numBox, ".");
+                Assert.Equal(6, bar.Value);
+                // So does Enter on an empty box that shows values from a table.
+                bar.ValueTextDic = Enumerable.Range(0, 11).ToDictionary(i => i, i => i / 2.0);
+                bar.numBox.Text = "";
+                Type(bar.numBox, "\r");
+                Assert.Equal(6, bar.Value);
+            }
+        }
+
+        [Fact]
         public void MsgBox_Show_ReturnsIndexOfClickedButton()
         {
             var timer = new Timer { Interval = 200 };

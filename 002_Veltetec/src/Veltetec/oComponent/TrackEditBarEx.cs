@@ -317,10 +317,10 @@ namespace Veltetec.oComponent
             // not a TextBoxExljt, and the method then does nothing.
             var tb = sender as TextBoxExljt;
             // The && terms bind tighter than ||. The method returns when tb is null, or when the
-            // current text is not a number and the key is neither Enter ('\r') nor 'l'. With empty
-            // or non-numeric text, a typed key returns here before the character filter below and
-            // is not rejected.
-            if (tb == null || !int.TryParse(tb.Text, out int intval) && !float.TryParse(tb.Text, out float floatval) && e.KeyChar != '\r' && e.KeyChar != 'l')
+            // current text is not a number and the key is Enter ('\r') or 'l', so an empty box or a
+            // lone separator commits nothing and the old value stays. Other keys on such text
+            // still go through the character filter below.
+            if (tb == null || !int.TryParse(tb.Text, out int intval) && !float.TryParse(tb.Text, out float floatval) && (e.KeyChar == '\r' || e.KeyChar == 'l'))
                 return;
 
             // For IMX678, Enter or 'l' commits only while the table display is on, and no key is
@@ -351,8 +351,8 @@ namespace Veltetec.oComponent
                     else
                     {
                         // With a value table, numBox text is a table value and is snapped to the
-                        // nearest entry's key. Without one, int.Parse below requires a whole
-                        // number in numBox and throws FormatException otherwise.
+                        // nearest entry's key. Without one, the text is a step number and the
+                        // cast truncates, as in numBox_TextValueChaned, so "3.7" selects step 3.
                         if (mValueTextDic != null)
                         {
                             int intkey = DicKeyFromText(numBox.Text, mValueTextDic);
@@ -362,7 +362,7 @@ namespace Veltetec.oComponent
                             }
                         }
                         else
-                            Value = int.Parse(numBox.Text);
+                            Value = (int)Convert.ToDouble(numBox.Text);
                     }
                     // Raised on every commit, even when Value did not change, so listeners and the
                     // displayed text are always refreshed.
@@ -5436,10 +5436,10 @@ namespace Veltetec.oComponent
         /// </summary>
         void numBox_TextValueChaned(object sender, EventArgs e)
         {
-            if (numBox.Text == "")
+            // Empty or non-numeric text, such as a lone separator, is left until it is a number.
+            double val;
+            if (!double.TryParse(numBox.Text, out val))
                 return;
-            // Non-numeric text still throws FormatException here.
-            double val = Convert.ToDouble(numBox.Text);
 
             if (mValueTextDic != null)
             {
