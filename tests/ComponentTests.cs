@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -76,6 +77,28 @@ namespace Veltetec.Tests
                 bar.numBox.Text = "";
                 Type(bar.numBox, "\r");
                 Assert.Equal(6, bar.Value);
+            }
+        }
+
+        [Fact]
+        public void TrackEditBarEx_SliderReleaseAndKeyDown_RaiseTheControlsEventsWithArgs()
+        {
+            using (var form = new Form())
+            {
+                var bar = new TrackEditBarEx { Min = 0, Max = 10 };
+                form.Controls.Add(bar);
+                MouseEventArgs up = null;
+                var keys = new List<Keys>();
+                bar.MouseUp += (s, e) => up = e;
+                bar.KeyDown += (s, e) => keys.Add(e.KeyCode);
+                form.Show();
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                // WM_LBUTTONUP on the slider, then WM_KEYDOWN on the slider and on the box.
+                wndProc.Invoke(bar.track, new object[] { Message.Create(bar.track.Handle, 0x0202, IntPtr.Zero, (IntPtr)0x00050005) });
+                Assert.NotNull(up);
+                wndProc.Invoke(bar.track, new object[] { Message.Create(bar.track.Handle, 0x0100, (IntPtr)Keys.Up, IntPtr.Zero) });
+                wndProc.Invoke(bar.numBox, new object[] { Message.Create(bar.numBox.Handle, 0x0100, (IntPtr)Keys.Down, IntPtr.Zero) });
+                Assert.Equal(new List<Keys> { Keys.Up, Keys.Down }, keys);
             }
         }
 

@@ -284,8 +284,10 @@ namespace Veltetec.oComponent
             // kept, and Min and Max are not forced to 0 to 100.
             percentMode = false;
             // The slider commits on mouse release: MouseUp runs track_TrackValueChaned, which
-            // raises TrackValueChaned. During a drag, track_MouseMove only rewrites the text.
+            // raises TrackValueChaned, and then track_MouseUp, which raises this control's MouseUp.
+            // During a drag, track_MouseMove only rewrites the text.
             track.MouseUp += track_TrackValueChaned;
+            track.MouseUp += track_MouseUp;
             track.MouseMove += track_MouseMove;
             // numBox and textBox1 share one key handler, which tells them apart only through
             // sender.
@@ -817,27 +819,27 @@ namespace Veltetec.oComponent
         [Category("Custom"), Description("键盘按下事件")]
         public new event KeyEventHandler KeyDown;
         /// <summary>
-        /// Forwards key downs from the slider as this control's KeyDown. Subscribers get null event
-        /// args, so the pressed key cannot be read from them. The event hides Control.KeyDown, so
-        /// code subscribing through a Control or UserControl reference gets the base event instead.
+        /// Forwards key downs from the slider as this control's KeyDown, with the slider's event
+        /// args. The event hides Control.KeyDown, so code subscribing through a Control or
+        /// UserControl reference gets the base event instead.
         /// </summary>
         private void track_KeyDown(object sender, KeyEventArgs e)
         {
             if (KeyDown != null)
             {
-                KeyDown(this, null);
+                KeyDown(this, e);
             }
         }
 
         /// <summary>
-        /// Same forwarding for key downs in numBox, also with null args.
+        /// Same forwarding for key downs in numBox, also with its args.
         /// </summary>
         [Category("Custom"), Description("键盘按下事件")]
         private void numBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (KeyDown != null)
             {
-                KeyDown(this, null);
+                KeyDown(this, e);
             }
         }
 
@@ -5495,7 +5497,7 @@ namespace Veltetec.oComponent
         {
             if (MouseUp != null)
             {
-                MouseUp(this, null);
+                MouseUp(this, e);
             }
         }
         #endregion
