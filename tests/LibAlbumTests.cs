@@ -139,5 +139,51 @@ namespace Veltetec.Tests
             Assert.True(File.Exists(Path.Combine(dir, "x.jpg")));
             Assert.False(File.Exists(Path.Combine(other, "x.jpg")));
         }
+
+        /// <summary>A folder holding a.jpg red, b.jpg green and c.jpg blue, listed with their thumbnails.</summary>
+        static oPhotoAlbum2.oListView AlbumOfThree(out string dir, ListView lv = null)
+        {
+            dir = FolderOf(Color.Red, "a.jpg");
+            File.Move(Path.Combine(FolderOf(Color.Lime, "b.jpg"), "b.jpg"), Path.Combine(dir, "b.jpg"));
+            File.Move(Path.Combine(FolderOf(Color.Blue, "c.jpg"), "c.jpg"), Path.Combine(dir, "c.jpg"));
+            var album = new oPhotoAlbum2.oListView(lv ?? new ListView { View = View.LargeIcon });
+            album.AddItems2ListView(IntPtr.Zero, dir);
+            album.LoadDocs2ListView(true);
+            return album;
+        }
+
+        /// <summary>Each row shows its own file's thumbnail (a red, b green, c blue) and indexes its own file.</summary>
+        static void AssertRowsShowTheirOwnFiles(oPhotoAlbum2.oListView album)
+        {
+            Assert.Equal(album.lv.Items.Count, album.listFileInfo.Count);
+            foreach (ListViewItem row in album.lv.Items)
+            {
+                Assert.Equal(row.Text, album.listFileInfo[row.Index].Name);
+                Color tile = Middle(album, row.ImageIndex), want = row.Text == "a.jpg" ? Color.Red : row.Text == "b.jpg" ? Color.Lime : Color.Blue;
+                Assert.True(Math.Abs(tile.R - want.R) < 60 && Math.Abs(tile.G - want.G) < 60 && Math.Abs(tile.B - want.B) < 60, row.Text + " shows " + tile);
+            }
+        }
+
+        /// <summary>
+        /// Deleting the selected middle picture (the list's Delete) leaves the other rows with their
+        /// own thumbnails, files and detail columns.
+        /// </summary>
+        [Fact]
+        public void AlbumDeletingAMiddlePicture_LeavesTheOthersInStep()
+        {
+            string dir;
+            using (var form = new Form())
+            {
+                var lv = new ListView { View = View.LargeIcon };
+                form.Controls.Add(lv);
+                form.Show();
+                var album = AlbumOfThree(out dir, lv);
+                lv.Items[1].Selected = true;
+                album.DeleteFiles();
+                Assert.Equal(2, lv.Items.Count);
+                AssertRowsShowTheirOwnFiles(album);
+                Assert.All(lv.Items.Cast<ListViewItem>(), row => Assert.Equal("320*240", row.SubItems[4].Text));
+            }
+        }
     }
 }

@@ -17,8 +17,9 @@ namespace oPhotoAlbum2
 {
     /// <summary>
     /// Keeps three parallel lists in step: entry k of listFileInfo is the file shown by
-    /// lv.Items[k], and most code treats il.Images[k] as that item's thumbnail. Any insert or
-    /// remove must update all three at the same index.
+    /// lv.Items[k], and il.Images[lv.Items[k].ImageIndex] is that item's thumbnail (the same k
+    /// after a folder load; a file added later heads the list with the last image). Any insert or
+    /// remove must update all three.
     /// </summary>
     public class oListView
     {
@@ -1172,6 +1173,7 @@ namespace oPhotoAlbum2
                     }
                     //删除ListView中显示的项目
                     int n = 999999;
+                    int removedImage = -1;
                     for (int j = 0; j < lv.Items.Count; j++)
                     {
                         if (lv.Items[j].Text.ToString() == lviItem.Text.ToString())
@@ -1179,6 +1181,7 @@ namespace oPhotoAlbum2
                             try
                             {
                                 n = j;
+                                removedImage = lv.Items[n].ImageIndex;
                                 lv.Items.RemoveAt(n);
                             }
                             catch (Exception)
@@ -1188,27 +1191,29 @@ namespace oPhotoAlbum2
                         }
                     }
 
-                    // Rebuilds the rows from their text only. Detail columns are lost, and image
-                    // indexes are reassigned by position.
+                    // Rebuilds the rows from copies, so they keep their detail columns and image
+                    // indexes.
                     alistItems.Clear();
                     for (int j = 0; j < lv.Items.Count; j++)
                     {
-                        alistItems.Add(lv.Items[j].Text.ToString());
+                        alistItems.Add(lv.Items[j].Clone());
                     }
                     lv.Items.Clear();
                     for (int j = 0; j < alistItems.Count; j++)
                     {
-                        lv.Items.Add(alistItems[j].ToString());
+                        lv.Items.Add((ListViewItem)alistItems[j]);
                     }
                     // Gives up the rest of the time slice for each deleted item.
                     Thread.Sleep(1);
-                    //重新设置lv的缩略索引
-                    for (int j = 0; j < il.Images.Count; j++)
+                    //重新设置lv的缩略索引: rows whose thumbnail lies after the removed one move back by one
+                    for (int j = 0; j < lv.Items.Count; j++)
                     {
-                        if (lv.Items.Count > j)
-                            lv.Items[j].ImageIndex = j;
+                        if (removedImage >= 0 && lv.Items[j].ImageIndex > removedImage)
+                            lv.Items[j].ImageIndex--;
 
                     }
+                    //删除文件缩略图
+                    if (removedImage >= 0) il.Images.RemoveAt(removedImage);
                 }
             }
             catch
