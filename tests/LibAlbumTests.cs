@@ -185,5 +185,27 @@ namespace Veltetec.Tests
                 Assert.All(lv.Items.Cast<ListViewItem>(), row => Assert.Equal("320*240", row.SubItems[4].Text));
             }
         }
+
+        /// <summary>
+        /// Removing a picture by its path leaves the other rows in step: a file already gone
+        /// (Deleteljt), and a new capture saved over (it heads the list with the last thumbnail).
+        /// </summary>
+        [Fact]
+        public void AlbumRemovingAPictureByPath_LeavesTheOthersInStep()
+        {
+            string dir;
+            var album = AlbumOfThree(out dir);
+            album.Deleteljt(Path.Combine(dir, album.lv.Items[1].Text));
+            AssertRowsShowTheirOwnFiles(album);
+
+            album = AlbumOfThree(out dir);
+            File.Move(Path.Combine(dir, "c.jpg"), Path.Combine(dir, "c.tmp"));
+            album.AddItems2ListView(IntPtr.Zero, dir);
+            album.LoadDocs2ListView(true);
+            File.Move(Path.Combine(dir, "c.tmp"), Path.Combine(dir, "c.jpg"));
+            album.LoadDoc2ListView(dir + "\\c.jpg", IntPtr.Zero);
+            album.DelteFilesFromFilePath(Path.Combine(dir, "c.jpg"));
+            AssertRowsShowTheirOwnFiles(album);
+        }
     }
 }

@@ -1235,15 +1235,17 @@ namespace oPhotoAlbum2
             
             int index=item.Index;
 
+            // The file at the path given goes, not the listed one of that name (which may lie in another folder).
+            // If that throws, the row, its entry and its thumbnail all stay.
+            File.Delete(strFilePath);
             //删除文件列表FileInfo
             listFileInfo.RemoveAt(index);
-            // The file at the path given goes, not the listed one of that name (which may lie in another folder).
-            File.Delete(strFilePath);
             //更新所选文件索引，之后的文件往前移
-            for (int i = item.Index + 1; i < lv.Items.Count; i++)
+            for (int i = 0; i < lv.Items.Count; i++)
             {
-                // Moves later rows back by one image to fill the slot about to be removed.
-                lv.Items[i].ImageIndex--;
+                // Rows whose thumbnail lies after the removed one move back by one image (a new
+                // capture heads the list with the last thumbnail).
+                if (lv.Items[i].ImageIndex > item.ImageIndex) lv.Items[i].ImageIndex--;
             }
             //删除ListView中选中的文件项
             lv.Items.Remove(item);              //根据索引移除选中的集合
@@ -1324,10 +1326,11 @@ namespace oPhotoAlbum2
             ListViewItem item = lv.FindItemWithText(strFileName);
             if (item == null) return;
             int index = item.Index;
+            listFileInfo.RemoveAt(index);
             //更新所选文件索引，之后的文件往前移
-            for (int i = item.Index + 1; i < lv.Items.Count; i++)
+            for (int i = 0; i < lv.Items.Count; i++)
             {
-                lv.Items[i].ImageIndex--;
+                if (lv.Items[i].ImageIndex > item.ImageIndex) lv.Items[i].ImageIndex--;
             }
             //删除ListView中选中的文件项
             lv.Items.Remove(item);              //根据索引移除选中的集合
@@ -1351,9 +1354,9 @@ namespace oPhotoAlbum2
             listFileInfo.RemoveAt(index);
             File.Delete(strFullName);
             //更新所选文件索引，之后的文件往前移
-            for (int i = item.Index + 1; i < lv.Items.Count; i++)
+            for (int i = 0; i < lv.Items.Count; i++)
             {
-                lv.Items[i].ImageIndex--;
+                if (lv.Items[i].ImageIndex > item.ImageIndex) lv.Items[i].ImageIndex--;
             }
             //删除ListView中选中的文件项
             lv.Items.Remove(item);              //根据索引移除选中的集合
