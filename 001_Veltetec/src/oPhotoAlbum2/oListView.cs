@@ -136,6 +136,8 @@ namespace oPhotoAlbum2
             Graphics grImage=Graphics.FromImage(bmImage);
             grImage.Clear(Color.FromArgb(50,Color.Blue));
             lv.BeginUpdate();
+            try
+            {
             if(n==1)
             {
                 DirectoryInfo dir=new DirectoryInfo(strFolderName[0]);//获取当前路径
@@ -372,16 +374,21 @@ namespace oPhotoAlbum2
                     }
                 }
             }
-            lv.EndUpdate();
+            }
+            finally
+            {
+                // Also when a folder cannot be read, so the list does not stay frozen.
+                lv.EndUpdate();
+                grImage.Dispose();
+            }
             lv.Update();
             lv.Refresh();
             // The image list keeps the placeholder itself (Mono draws from it later), so it is
             // not disposed here.
             bmImage=null;
-            grImage.Dispose();
             grImage = null;
             // Posted only when every folder was read. An exception from GetFiles, such as a
-            // missing folder, escapes before lv.EndUpdate and before this message.
+            // missing folder, escapes after lv.EndUpdate but before this message.
             SendMessage(hwndReceiveMsg, WM_ADDITEMS_FINISHED, 0, 0);
         }
         //按文件格式供选择的来加载文件
@@ -407,6 +414,8 @@ namespace oPhotoAlbum2
             Graphics grImage = Graphics.FromImage(bmImage);
             grImage.Clear(Color.FromArgb(50, Color.Blue));
             lv.BeginUpdate();
+            try
+            {
                 DirectoryInfo dir = new DirectoryInfo(strFolderName);//获取当前路径
                 foreach (FileInfo fil in dir.GetFiles())
                 {
@@ -498,12 +507,16 @@ namespace oPhotoAlbum2
                 //设置Column
                 lv.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
             }
-    
-            lv.EndUpdate();
+            }
+            finally
+            {
+                // Also when the folder cannot be read, so the list does not stay frozen.
+                lv.EndUpdate();
+                grImage.Dispose();
+            }
             lv.Update();
             lv.Refresh();
             bmImage = null;
-            grImage.Dispose();
             grImage = null;
             SendMessage(hwndReceiveMsg, WM_ADDITEMS_FINISHED, 0, 0);
         }
