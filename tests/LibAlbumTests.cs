@@ -140,6 +140,25 @@ namespace Veltetec.Tests
             Assert.False(File.Exists(Path.Combine(other, "x.jpg")));
         }
 
+        /// <summary>
+        /// The dimensions column is added to each picture's own row, a TIFF's too, when the album
+        /// shows all four save folders and a picture lies among the PDFs (where it is not listed).
+        /// </summary>
+        [Fact]
+        public void AlbumDimensionsGoOnEachPicturesOwnRow()
+        {
+            string pics = FolderOf(Color.Red, "a.jpg"), pdfs = FolderOf(Color.Red, "b.jpg", "d.jpg");
+            using (Image jpg = Image.FromFile(Path.Combine(pics, "a.jpg"))) jpg.Save(Path.Combine(pics, "c.tiff"), ImageFormat.Tiff);
+            File.WriteAllBytes(Path.Combine(pdfs, "x.pdf"), new byte[64]);
+            string[] folders = { pics, pdfs, FolderOf(Color.Red), FolderOf(Color.Red) };
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+            album.AddItems2ListView(IntPtr.Zero, folders);
+
+            album.GetSubItemsListView(IntPtr.Zero, folders);
+            Assert.Equal(new[] { "a.jpg 6", "c.tiff 6", "x.pdf 4" }, album.lv.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems.Count).OrderBy(t => t));
+            Assert.Equal(new[] { "320*240", "320*240" }, album.lv.Items.Cast<ListViewItem>().Where(i => i.Text != "x.pdf").Select(i => i.SubItems[5].Text));
+        }
+
         /// <summary>A folder holding a.jpg red, b.jpg green and c.jpg blue, listed with their thumbnails.</summary>
         static oPhotoAlbum2.oListView AlbumOfThree(out string dir, ListView lv = null)
         {

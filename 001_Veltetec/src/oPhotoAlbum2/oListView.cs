@@ -522,8 +522,8 @@ namespace oPhotoAlbum2
         }
         /// <summary>
         /// Adds a dimensions column to the items already loaded, in the same folder and file order.
-        /// Here i advances only for jpg, bmp, png, avi, mp4, rtf and pdf. Any other type accepted
-        /// by the loader, such as .tiff or .mkv, moves later rows out of step.
+        /// Here i advances for each listed file; a file the loader left out (another type, or a
+        /// type not taken from that folder) is skipped, so later rows stay in step.
         /// </summary>
         public void GetSubItemsListView(IntPtr hwndReceiveMsg, params string[] strFolderName)
         {
@@ -536,17 +536,20 @@ namespace oPhotoAlbum2
                 DirectoryInfo dir1 = new DirectoryInfo(strFolderName[j]);//获取所有文件夹路径
                 foreach (FileInfo fil in dir1.GetFiles())
                 {
+                    if (i >= listFileInfo.Count || listFileInfo[i].FullName != fil.FullName) continue;
                     switch (fil.Extension.ToLower())//判断文件类型就行赋值
                     {
                         case ".jpg":
                         case ".bmp":
                         case ".png":
+                        case ".tiff":
                             Image img = Image.FromFile(fil.FullName);
                             lv.Items[i].SubItems.Add(img.Width.ToString() + "*" + img.Height.ToString());
                             img.Dispose();
                             break;
                         case ".avi":
                         case ".mp4":
+                        case ".mkv":
                         case ".rtf":
                         case ".pdf":
                             break;
