@@ -60,6 +60,21 @@ namespace Veltetec.Tests
             }
         }
 
+        /// <summary>A new tile size empties the album; the folder then loads again with thumbnails of that size.</summary>
+        [Fact]
+        public void AlbumTileSizeChange_LoadsTheFolderAtTheNewSize()
+        {
+            string dir = FolderOf(Color.Red, "a.jpg");
+            var album = new oPhotoAlbum2.oListView(new ListView { View = View.LargeIcon });
+            album.AddItems2ListView(IntPtr.Zero, dir);
+            album.SetImageSize(64, 48);
+            album.AddItems2ListView(IntPtr.Zero, dir);
+            album.LoadDocs2ListView(true);
+            Assert.Equal(new Size(64, 48), album.il.ImageSize);
+            Color middle = Middle(album, 0);
+            Assert.True(middle.R > 200 && middle.G < 50 && middle.B < 50, middle.ToString());
+        }
+
         /// <summary>
         /// A picture the program saves (its path in the program's "folder\name" form) joins the
         /// list under its file name, and its thumbnail is still there when the list draws.

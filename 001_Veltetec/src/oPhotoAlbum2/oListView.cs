@@ -85,12 +85,12 @@ namespace oPhotoAlbum2
             fs = new Files();
         }
         /// <summary>
-        /// Dispose() releases il and sets it to null first, so il.ImageSize is written on a null
-        /// reference right after.
+        /// Empties the view first (rows, files and thumbnails together; il stays usable), so the
+        /// folder is loaded again at the new tile size.
         /// </summary>
         public void SetImageSize(int w,int h)
         {
-            Dispose();
+            ListViewClear();
             il.ImageSize = new Size(w,h);
             il.ColorDepth = ColorDepth.Depth24Bit;
         }
